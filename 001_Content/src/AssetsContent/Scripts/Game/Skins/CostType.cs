@@ -1,0 +1,8 @@
+namespace AssetsContent.Scripts.Game.Skins
+{
+    public enum CostType
+    {
+        Money,
+        Ads
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine.Serialization;
+
+namespace AssetsContent.Scripts.Game.Skins
+{
+    public enum ESkinType
+    {
+        Unknown,
+        PlayerSkin
+    }
+}

@@ -1,0 +1,16 @@
+using Modules.Core.Modules.Scripts.ReworkModules;
+using UnityEngine;
+using Zenject;
+
+namespace AssetsContent.Scripts.UI.Widgets {
+    public class RateUsWidget : MonoBehaviour {
+        [Inject] private ModulesController m_modulesController;
+
+        private void Awake() {
+            TryShowRateUsModule();
+        }
+
+        private void TryShowRateUsModule() {
+        }
+    }
+}

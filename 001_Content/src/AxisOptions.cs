@@ -1,0 +1,1 @@
+    public enum AxisOptions { Both, Horizontal, Vertical }

@@ -1,0 +1,8 @@
+namespace Content.Scripts.BaseCharacters
+{
+    public enum CharacterState
+    {
+        Enabled,
+        Disabled
+    }
+}

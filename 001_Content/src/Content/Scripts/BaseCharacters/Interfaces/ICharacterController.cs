@@ -1,0 +1,11 @@
+namespace Content.Scripts.BaseCharacters.Interfaces
+{
+    public interface ICharacterController
+    {
+        void Init();
+
+        void DeInit();
+
+        void OnCharacterDeath();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Content.Scripts.BaseCharacters.Player
+{
+    public enum JoystickState
+    {
+        Enabled,
+        Disabled
+    }
+}

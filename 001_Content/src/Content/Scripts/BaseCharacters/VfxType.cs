@@ -1,0 +1,10 @@
+namespace Content.Scripts.BaseCharacters
+{
+    public enum VfxType
+    {
+        PlayerFlow,
+        PlayerDeath,
+        EnemyDeath,
+        EnemyFire
+    }
+}

@@ -1,0 +1,23 @@
+using Raldetra.Core.Analytics;
+using Raldetra.GameCore.Gameplay.States;
+using Raldetra.GameCore.UI;
+using Modules.Core.Modules.Scripts.ReworkModules.Modules;
+using Zenject;
+
+namespace Content.Scripts.CustomLevelStates
+{
+    public class CustomLevelStartState : BaseGameState
+    {
+        [Inject] protected IAnalytics Analytics { get; }
+        [Inject] protected SignalBus m_SignalBus { get; }
+        [Inject] protected UIManager UiManager { get; }
+        
+        protected override void OnEnter()
+        {
+        }
+
+        protected virtual void SetLevelParams()
+        {
+        }
+    }
+}

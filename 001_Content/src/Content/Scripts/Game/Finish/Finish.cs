@@ -1,0 +1,25 @@
+using Content.Scripts.BaseCharacters.Player;
+using Content.Scripts.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Content.Scripts.Game.Finish
+/**
+ * Namespace: Content.Scripts.Game.Finish
+ */
+{
+    public class Finish : MonoBehaviour
+    {
+        [Inject]
+        private SignalBus m_signalBus;
+
+        private void OnTriggerEnter(Collider other)
+        {
+            bool isPlayer = other.TryGetComponent(out PlayerController player);
+            if (isPlayer)
+            {
+                this.m_signalBus.Fire(new PlayerEnterFinish());
+            }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Content.Scripts.Game.Items.Base
+{
+    public enum ItemState
+    {
+        Empty,
+        WithPlayer
+    }
+}

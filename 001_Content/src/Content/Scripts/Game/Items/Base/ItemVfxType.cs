@@ -1,0 +1,7 @@
+namespace Content.Scripts.Game.Items.Base
+{
+    public enum ItemVfxType
+    {
+        BreakItem
+    }
+}

@@ -1,0 +1,7 @@
+namespace Content.Scripts.Game.Items.Interfaces
+{
+    public interface IBreakable
+    {
+        void Break();
+    }
+}

@@ -1,0 +1,26 @@
+using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
+using UnityEngine;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.Ball
+{
+    public class BallController : MovableObjectController
+    {
+        [SerializeField] private KillerComponent m_killerComponent;
+
+        public override void Awake()
+        {
+            base.Awake();
+            m_killerComponent.OnKill += DestroyBall;
+        }
+
+        public override void Update()
+        {
+            
+        }
+
+        private void DestroyBall()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem
+{
+    public enum Direction
+    {
+        Right,
+        Left,
+        Up,
+        Down
+    }
+}

@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using Interfaces;
+using UnityEngine;
+using UnityEngine.AI;
+using Zenject;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
+{
+    public class MovableObjectMovementController : Base.BaseItemMovementController
+    {
+        [SerializeField] private bool m_isUseMovingSettings;
+        [SerializeField] private float m_movingSpeed;
+        [SerializeField] private float m_rotationSpeed;
+
+        [SerializeField] private bool m_freezeX;
+        [SerializeField] private bool m_freezeY;
+        [SerializeField] [Space] private bool m_moveByTransporterLine;
+        [SerializeField] [Header("Acceleration")] private bool m_isNeedAcceleration;
+        [SerializeField] private float m_minSpeed;
+        [SerializeField] private float m_accelerationTime;
+
+        [Inject] private IJoystickMovement m_joystickMovement;
+        private NavMeshAgent m_agent;
+        private Camera m_camera;
+
+        private float accelerationTimer;
+        private float currentTimer;
+
+        private List<TransporterLineController> m_transporterLines;
+
+        protected virtual void Awake()
+        {
+            m_transporterLines = new List<TransporterLineController>();
+            m_agent = movementEntity.controller.agent;
+            m_camera = Camera.allCameras[0];
+        }
+
+        protected virtual void Start()
+        {
+        }
+
+        public override void Tick(Transform movingTransform)
+        {
+            TryAddTransporterLineOffset();
+            Quaternion targetRot =
+                Quaternion.LookRotation(
+                    Quaternion.Euler(new Vector3(0, m_camera.transform.localRotation.eulerAngles.y, 0)) *
+                    m_joystickMovement.GetMoveDirection(), Vector3.up);
+            float speed = m_joystickMovement.InputDirection().magnitude > 0f
+                ? m_joystickMovement.GetMovementSpeed()
+                : 0;
+            if (m_isNeedAcceleration)
+                speed = GetSpeed(speed);
+            Vector3 moveDirection = Quaternion.RotateTowards(
+                movingTransform.localRotation,
+                targetRot,
+                m_rotationSpeed * Time.fixedDeltaTime).eulerAngles;
+
+            if (m_isUseMovingSettings)
+            {
+                movementEntity.controller.rigidbody.velocity = movingTransform.forward * m_movingSpeed * speed;
+                movingTransform.localRotation = Quaternion.Euler(new Vector3(
+                    m_freezeX ? movingTransform.localEulerAngles.x : moveDirection.x,
+                    m_freezeY ? movingTransform.localEulerAngles.y : moveDirection.y,
+                    moveDirection.z));
+            }
+            else
+            {
+                Vector3 tempPos = movingTransform.forward * (speed * Time.fixedDeltaTime) + movingTransform.position;
+                float speedMultiplyer;
+                if (m_moveByTransporterLine)
+                {
+                    Vector3 transporterLinePos = GetTransporterLineMoveOffset();
+                    speedMultiplyer = transporterLinePos.magnitude > 0 ? m_joystickMovement.GetMovementSpeed() : 1f;
+
+                    Vector3 transporterLineTempPos =
+                        transporterLinePos * (speedMultiplyer * Time.fixedDeltaTime) + movingTransform.position;
+                    movementEntity.controller.agent.destination = transporterLineTempPos;
+                }
+                else
+                    movementEntity.controller.agent.destination = tempPos;
+                movementEntity.controller.agent.speed = m_minSpeed;
+
+                movingTransform.localRotation = Quaternion.Euler(new Vector3(
+                    m_freezeX ? movingTransform.localEulerAngles.x : moveDirection.x,
+                    m_freezeY ? movingTransform.localEulerAngles.y : moveDirection.y,
+                    moveDirection.z));
+            }
+        }
+
+        private void TryAddTransporterLineOffset()
+        {
+        }
+
+        public void AddTransporterLine(TransporterLineController fanController)
+        {
+            m_transporterLines.Add(fanController);
+        }
+
+        public void RemoveTransporterLine(TransporterLineController fanController)
+        {
+            m_transporterLines.Remove(fanController);
+        }
+
+
+        private Vector3 GetTransporterLineMoveOffset()
+        {
+            return default;
+        }
+
+
+        private float GetSpeed(float inputOffset)
+        {
+            return default;
+        }
+    }
+}

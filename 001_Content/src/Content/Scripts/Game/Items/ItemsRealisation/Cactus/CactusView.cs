@@ -1,0 +1,8 @@
+using Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.Cactus
+{
+    public class CactusView : FallingObjectView
+    {
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using Content.Scripts.Game.Items.Core;
+using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
+using Content.Scripts.Sound;
+using Content.Scripts.Signals;
+using Content.Scripts.Game.Signals;
+using UnityEngine;
+using Zenject;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
+{
+    public class FanView : MovableObjectView
+    {
+        [SerializeField] RotatableObject m_rotatable;
+        [SerializeField] ParticleSystem m_vfx;
+
+        [SerializeField] AudioSource m_audioSource;
+
+        [Inject] SignalBus m_signalBus;
+
+        public override void Awake()
+        {
+            base.Awake();
+            m_signalBus.Subscribe<PlayerChangeSound>(MuteFanSounds);
+        }
+
+        public override void Activate()
+        {
+            if (IsActive) return;
+
+            base.Activate();
+            m_audioSource.pitch = 1;
+            PlayFunSounds(true);
+            ToggleVFX(true);
+            m_rotatable.IsWork = true;
+        }
+
+        public override void Deactivate()
+        {
+            if (IsActive == false) return;
+
+            base.Deactivate();
+            m_audioSource.Stop();
+            m_rotatable.IsWork = false;
+            ToggleVFX(false);
+        }
+
+        private void MuteFanSounds(PlayerChangeSound obj)
+        {
+            if (m_audioSource != null)
+            {
+                m_audioSource.Stop();
+            }
+        }
+
+        public void PlayFunSounds(bool value)
+        {
+            if (value)
+            {
+                m_audioSource.Play();
+            }
+            else
+            {
+                m_audioSource.Stop();
+            }
+        }
+        
+    }
+}

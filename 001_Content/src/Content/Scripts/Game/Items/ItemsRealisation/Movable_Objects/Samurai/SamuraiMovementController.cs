@@ -1,0 +1,12 @@
+using Content.Scripts.Game.Items.Base;
+using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
+using Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.ItemGrid;
+using UnityEngine;
+using Zenject;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Samurai
+{
+    public class SamuraiMovementController : MovableObjectMovementController
+    {
+    }
+}

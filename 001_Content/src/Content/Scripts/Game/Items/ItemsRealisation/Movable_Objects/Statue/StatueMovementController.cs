@@ -1,0 +1,13 @@
+using System;
+using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
+using Raldetra.Content.Player;
+using Raldetra.GameCore.Content.CoreModules.RemoteConfigs;
+using UnityEngine;
+using Random = System.Random;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Statue
+{
+    public class StatueMovementController : MovableObjectMovementController
+    {
+    }
+}

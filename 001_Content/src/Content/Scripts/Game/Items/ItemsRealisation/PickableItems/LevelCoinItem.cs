@@ -1,0 +1,44 @@
+using DG.Tweening;
+using Modules.Core.Modules.Scripts.Audio;
+using Modules.Core.Modules.Scripts.DelayedAction;
+using Modules.Core.Modules.Scripts.VibrationManager;
+using UnityEngine;
+using Zenject;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.PickableItems
+{
+    public class LevelCoinItem : MonoBehaviour
+    {
+        [SerializeField] private GameObject m_view;
+        [SerializeField] private Collider m_collider;
+        [SerializeField] private ParticleSystem m_coinVfx;
+
+        private ParticleSystemFactory m_particleSystemFactory;
+        
+        [Inject] private SignalBus m_signalBus;
+        [Inject] public IAudioManager m_audioManager;
+
+        private void Start()
+        {
+        }
+
+        private void OnTriggerEnter(Collider other)
+        {
+            transform.DOMove(m_coinVfx.transform.position, 0.2f).OnComplete(() =>
+            {
+                m_audioManager.Play("CoinCollect");
+                m_view.SetActive(false);
+                m_coinVfx.Stop();
+
+                m_collider.enabled = false;
+                
+                this.StartDelayedAction(4f, () =>
+                {
+                    Destroy(gameObject);
+                });
+            });
+        }
+
+        
+    }
+}

@@ -1,0 +1,10 @@
+using Content.Scripts.Game.Items.Base;
+using UnityEngine;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.TeleportTV
+{
+    public class TVView : BaseItemView
+    {
+        
+    }
+}

@@ -1,0 +1,11 @@
+using Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem;
+using DG.Tweening;
+using UnityEngine;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.Wardrobe
+{
+    public class WardrobeMovementController : FallingObjectMovementController
+    {
+        
+    }
+}

@@ -1,0 +1,10 @@
+using Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem;
+using UnityEngine;
+
+namespace Content.Scripts.Game.Items.ItemsRealisation.Wardrobe
+{
+    public class WardrobeView : FallingObjectView
+    {
+        
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using UnityEngine;
+
+namespace Content.Scripts.Outlines
+{
+    [Serializable]
+    public class OutlineSettings
+    {
+        public OutlineType OutlineType;
+        public Color OutlineColor;
+        public float OutlineWidth;
+        public Outline.Mode OutlineMode;
+    }
+}

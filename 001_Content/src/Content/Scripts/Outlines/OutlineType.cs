@@ -1,0 +1,9 @@
+namespace Content.Scripts.Outlines
+{
+    public enum OutlineType
+    {
+        Item,
+        Enemy,
+        Player
+    }
+}

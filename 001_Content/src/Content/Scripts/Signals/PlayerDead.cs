@@ -1,0 +1,7 @@
+namespace Content.Scripts.Signals
+{
+    public class PlayerDead
+    {
+        public string DamageSource;
+    }
+}

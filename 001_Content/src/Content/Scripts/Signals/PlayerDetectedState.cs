@@ -1,0 +1,7 @@
+namespace Content.Scripts.Signals
+{
+    public class PlayerDetectedState
+    {
+        public bool IsDetected;
+    }
+}

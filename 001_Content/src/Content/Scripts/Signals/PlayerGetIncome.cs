@@ -1,0 +1,10 @@
+using System;
+
+namespace Content.Scripts.Signals
+{
+    [Serializable]
+    public class PlayerGetIncome
+    {
+        public IncomeType IncomeType;
+    }
+}

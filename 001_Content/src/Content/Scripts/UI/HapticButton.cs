@@ -1,0 +1,62 @@
+using DG.Tweening;
+using Modules.Core.Modules.Scripts.Audio;
+using Modules.Core.Modules.Scripts.Model.User;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Content.Scripts.UI
+{
+	public class HapticButton : MonoBehaviour
+	{
+		public bool IsHapticEnabled
+		{
+			get
+			{
+				return this._user.IsVibrationOn;
+			}
+			set
+			{
+				this._user.IsVibrationOn = value;
+				this.UdpateView();
+			}
+		}
+
+		private void Awake()
+		{
+			this.IsHapticEnabled = (this._defaultHapticValue > 0);
+			this._hapticButton.onClick.AddListener(new UnityAction(this.OnHapticClick));
+		}
+
+		private void OnHapticClick()
+		{
+			bool isHapticEnabled = !this.IsHapticEnabled;
+			this.IsHapticEnabled = isHapticEnabled;
+			Sequence seq = DOTween.Sequence();
+			seq.Insert(0f, this.EnabledIcon.transform.DOScaleX(0f, 0.12f).SetEase(Ease.InOutQuad));
+			seq.Insert(0.12f, this.EnabledIcon.transform.DOScaleX(1, 0.12f).SetEase(Ease.InOutQuad).SetDelay(0f));
+		}
+
+		private void UdpateView()
+		{
+			this.EnabledIcon.SetActive(!this.IsHapticEnabled);
+		}
+
+		private void OnDestroy()
+		{
+			this._user.Save();
+		}
+
+		[SerializeField]
+		private GameObject EnabledIcon;
+
+		[SerializeField]
+		private Button _hapticButton;
+
+		[Inject]
+		private User _user;
+
+		private int _defaultHapticValue;
+	}
+}

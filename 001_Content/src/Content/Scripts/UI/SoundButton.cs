@@ -1,0 +1,81 @@
+using System;
+using Content.Scripts.Signals;
+using Cysharp.Threading.Tasks;
+using DG.Tweening;
+using Modules.Core.Modules.Scripts.Audio;
+using Modules.Core.Modules.Scripts.Model.User;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Content.Scripts.UI
+{
+	public class SoundButton : MonoBehaviour
+	{
+		public bool IsSoundEnabled
+		{
+			get
+			{
+				return this._user.IsSoundOn;
+			}
+			set
+			{
+				this._user.IsSoundOn = value;
+				this.UdpateView();
+			}
+		}
+
+		private void Awake()
+		{
+			this.IsSoundEnabled = (this._defaultSoundValue > 0);
+			this._hapticButton.onClick.AddListener(new UnityAction(this.OnSoundClick));
+			this.m_signalBus.Subscribe<VolumeChangeSignal>((VolumeChangeSignal signal) => this.SetSoundState(signal.volume));
+		}
+
+		private void OnSoundClick()
+		{
+			bool flag = !this.IsSoundEnabled;
+			this.IsSoundEnabled = flag;
+			Sequence seq = DOTween.Sequence();
+			seq.Insert(0f, this.EnabledIcon.transform.DOScaleX(0f, 0.12f).SetEase(Ease.InOutQuad));
+			seq.Insert(0.12f, this.EnabledIcon.transform.DOScaleX(1, 0.12f).SetEase(Ease.InOutQuad).SetDelay(0f));
+			this.m_audioManager.ToogleVolume(flag, false, false).Forget(delegate(Exception e)
+			{
+				Debug.LogException(e);
+			});
+		}
+
+		private void SetSoundState(bool state)
+		{
+			this.IsSoundEnabled = state;
+		}
+
+		private void UdpateView()
+		{
+			this.EnabledIcon.SetActive(!this.IsSoundEnabled);
+		}
+
+		private void OnDestroy()
+		{
+			this._user.Save();
+		}
+
+		[SerializeField]
+		private GameObject EnabledIcon;
+
+		[SerializeField]
+		private Button _hapticButton;
+
+		[Inject]
+		private User _user;
+
+		[Inject]
+		private IAudioManager m_audioManager;
+
+		[Inject]
+		private SignalBus m_signalBus;
+
+		private int _defaultSoundValue;
+	}
+}

@@ -1,0 +1,14 @@
+using Raldetra.Core.Analytics;
+using Zenject;
+
+namespace Content.Scripts.UI
+{
+    public class StartGameClickListener : UnityEngine.MonoBehaviour
+    {
+        [Zenject.Inject] protected IAnalytics Analytics { get; }
+        
+        public void TrackStartClickAnalytics()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Content.Scripts.Utils
+{
+	public class ParentNameSetter : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ItemToToggle
+{
+    public ToggleableItemController toggleableItem;
+    public bool isEnabled;
+}

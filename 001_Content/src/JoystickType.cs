@@ -1,0 +1,1 @@
+    public enum JoystickType { Fixed, Floating, Dynamic }

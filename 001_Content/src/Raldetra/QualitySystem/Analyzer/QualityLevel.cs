@@ -1,0 +1,10 @@
+namespace Raldetra.QualitySystem.Analyzer
+{
+    public enum QualityLevel
+    {
+        Low,
+        Medium,
+        High,
+        Ultra
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Raldetra.QualitySystem.Analyzer
+{
+    [Serializable]
+    public class QualityPreset
+    {
+        public QualityLevel QualityLevel;
+        public QualityData Data;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ToggleableItemController:MonoBehaviour
+{
+	[SerializeField]
+	private ButtonType m_buttonType;
+	
+	public virtual void AssignItemToButton(bool isDisabled)
+	{
+	}
+	
+	public virtual void Toggle(bool value)
+	{
+	}
+}

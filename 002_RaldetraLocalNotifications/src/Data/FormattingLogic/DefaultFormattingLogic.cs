@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Raldetra.LocalNotifications.Data.FormattingLogic
+{
+    public abstract class DefaultFormattingLogic : ScriptableObject
+    {
+        public abstract string GetFormattedText(string text);
+    }
+}

@@ -1,0 +1,38 @@
+using Raldetra.LocalNotifications.Data.Constants;
+using Raldetra.LocalNotifications.Enums;
+using System;
+using UnityEngine;
+
+namespace Raldetra.LocalNotifications.Data.Structures
+{
+	[Serializable]
+	public struct FireTimeData
+	{
+		[SerializeField, Tooltip("День недели")]
+		private WeekDayType m_day;
+
+		[SerializeField, Tooltip("Часы")]
+		private int m_hours;
+
+		[SerializeField, Tooltip("Минуты")]
+		private int m_minutes;
+
+		public DateTime FireTime
+		{
+			get => GetFireTime();
+		}
+
+		private DateTime GetFireTime()
+		{
+			DateTime fireTime = DateTime.Now;
+
+			int daysToFire = ((int) m_day - (int) fireTime.DayOfWeek + NotificationSystemConstants.MAX_DAYS_IN_WEEK) % NotificationSystemConstants.MAX_DAYS_IN_WEEK;
+			DateTime result = fireTime.Date.AddDays(daysToFire).AddHours(m_hours).AddMinutes(m_minutes);
+
+			if (result < fireTime)
+				result = result.AddDays(NotificationSystemConstants.MAX_DAYS_IN_WEEK);
+
+			return result;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine.Scripting;
+
+namespace Raldetra.LocalNotifications.Enums
+{
+    public enum WeekDayType
+    {
+        Sunday = 0,
+        Monday = 1,
+        Tuesday = 2,
+        Wednesday = 3,
+        Thursday = 4,
+        Friday = 5,
+        Saturday = 6,
+        AnyDay = 7
+    }
+}

@@ -1,0 +1,47 @@
+using Raldetra.Core.Commands;
+using Modules.Core.Modules.Scripts.Audio;
+using UnityEngine;
+using UnityEngine.ResourceManagement.AsyncOperations;
+using UniRx;
+using Zenject;
+using UnityEngine.AddressableAssets;
+
+namespace Modules.Core.Modules.Scripts.Audio.Commands
+{
+    public class PlaySoundCommand : AbstractCommand
+    {
+        private readonly AudioSource _audioSource;
+        private readonly AudioConfig _audioConfig;
+        private readonly float _pitch;
+
+        [Inject] private SignalBus _signalBus;
+
+        public override void Execute()
+        {
+            if (!string.IsNullOrEmpty(_audioConfig.audioClipName))
+            {
+                var asset = Resources.Load<AudioClip>(_audioConfig.audioClipName);
+                PlaySound(asset);
+                return;
+            }
+
+            Addressables
+                .LoadAssetAsync<AudioClip>(_audioConfig.audioClip)
+                .Completed += OnLoadCompleted;
+        }
+
+        private void OnLoadCompleted(AsyncOperationHandle<AudioClip> handle)
+        {
+            PlaySound(handle.Result);
+        }
+
+        private void PlaySound(AudioClip audioClip)
+        {
+            if (_audioSource.isPlaying) return;
+            _audioSource.clip = audioClip;
+            _audioSource.volume = _audioConfig.volume;
+            _audioSource.pitch = _pitch;
+            _audioSource.Play();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+/*
+ * Component tied to a required Button, holding a sound name and the injected audio manager, with
+ * OnButtonClick as its click handler.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+using Zenject;
+
+namespace Modules.Core.Modules.Scripts.Audio.Components
+{
+	/// <summary>
+	/// RequireComponent makes Unity add a Button if none exists, and blocks removing it while this
+	/// component remains.
+	/// </summary>
+	[RequireComponent(typeof(Button))]
+	public class ButtonClickSound : MonoBehaviour
+	{
+		[SerializeField] private string soundName;
+
+		[Inject] private IAudioManager m_audioManager;
+
+		private Button m_button;
+
+		private void Awake()
+		{
+		}
+
+		private void OnButtonClick()
+		{
+		}
+
+		private void OnDestroy()
+		{
+		}
+	}
+}

@@ -1,0 +1,23 @@
+/*
+ * Command that holds an AssetsProvider for preloading assets, with OnAssetsLoaded as its
+ * completion callback.
+ */
+using Raldetra.Core.Commands;
+using Raldetra.Modules.Core.Addressables.Assets;
+using Zenject;
+
+namespace Modules.Core.Modules.Scripts.Commands.custom
+{
+	public class PreloadAssetsCommand : AbstractCommand
+	{
+		private readonly AssetsProvider m_assetsProvider;
+		
+		public override void Execute()
+		{
+		}
+
+		private void OnAssetsLoaded()
+		{
+		}
+    }
+}

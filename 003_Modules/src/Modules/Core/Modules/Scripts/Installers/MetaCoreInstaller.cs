@@ -1,0 +1,11 @@
+using Zenject;
+
+namespace Modules.Core.Modules.Scripts.Installers
+{
+    public class MetaCoreInstaller : Installer<MetaCoreInstaller>
+    {
+        public override void InstallBindings()
+        {
+        }
+    }
+}

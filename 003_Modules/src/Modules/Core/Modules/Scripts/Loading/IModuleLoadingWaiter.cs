@@ -1,0 +1,7 @@
+namespace Modules.Core.Modules.Scripts.Loading
+{
+    public interface IModuleLoadingWaiter
+    {
+        bool NeedWaitLoadingScreen();
+    }
+}

@@ -1,0 +1,17 @@
+using Modules.Core.Modules.Scripts.Model.Item;
+using UnityEngine;
+
+namespace Modules.Core.Modules.Scripts.Rewards.Configs
+{
+    [CreateAssetMenu(fileName = "CoinsRewardConfig", menuName = "Configs/CoinsRewardConfig")]
+    public class CoinsRewardConfig : RewardConfig
+    {
+        [SerializeField]
+        public double m_value;
+
+        public override IItem GetRewardItem()
+        {
+            return null;
+        }
+    }
+}

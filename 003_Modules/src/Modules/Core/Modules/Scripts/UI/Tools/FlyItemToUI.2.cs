@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Modules.Core.Modules.Scripts.UI.Tools
+{
+    public class FlyItemToUI : MonoBehaviour
+    {
+    }
+}

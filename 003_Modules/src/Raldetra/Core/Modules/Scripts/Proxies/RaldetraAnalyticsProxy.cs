@@ -1,0 +1,42 @@
+/*
+ * Wraps another IAnalytics and exposes the same event calls, plus a list of functions that each
+ * map a parameter dictionary to a dictionary, used to add default parameters to events.
+ */
+using System;
+using System.Collections.Generic;
+using Raldetra.Core.Analytics;
+
+namespace Raldetra.Core.Modules.Scripts.Proxies
+{
+	public class RaldetraAnalyticsProxy : IAnalytics
+	{
+		/// <summary>
+		/// The getter-only property exposes the list itself, so callers can still add or remove
+		/// fillers after construction.
+		/// </summary>
+		public List<Func<Dictionary<string, object>, Dictionary<string, object>>> ParametersFiller { get; }
+
+		private IAnalytics Analytics { get; }
+
+		/// <summary>
+		/// Parameters default to null, and the target is a combination of four AnalyticsType flags
+		/// unless given; trackDefaultParams chooses whether default parameters are added.
+		/// </summary>
+		public void CustomEvent(string eventName, Dictionary<string, object> parameters = null, AnalyticsType analyticsType = AnalyticsType.AppMetrica | AnalyticsType.Localytics | AnalyticsType.Facebook | AnalyticsType.GameAnalytics, bool trackDefaultParams = true)
+		{
+		}
+
+		public void CustomEvent(AnalyticsEvent analyticsEvent, AnalyticsType analyticsType = AnalyticsType.AppMetrica | AnalyticsType.Localytics | AnalyticsType.Facebook | AnalyticsType.GameAnalytics, bool trackDefaultParams = true)
+		{
+		}
+
+		public void OnShareAnalyticsDataValueSet(AnalyticsStatus status)
+		{
+		}
+
+		private Dictionary<string, object> SetDefaultParameters(Dictionary<string, object> customEventParams)
+		{
+			return null;
+		}
+	}
+}

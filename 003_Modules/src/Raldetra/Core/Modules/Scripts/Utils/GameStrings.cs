@@ -1,0 +1,49 @@
+using System;
+
+namespace Raldetra.Core.Modules.Scripts.Utils
+{
+    public static class GameStrings
+    {
+        public static readonly string[] NUMBERS_NAMES = {"K", "M", "B", "T", "AA", "AB", "AC", "AD", "AE", "AF", "AG", "AH", "AI", "AJ", "AK", "AL", "AM", "AO", "AP", "AQ", "AR", "AS", "AS", "AU", "AW", "AX", "AY", "BA", "BB", "BC", "BD", "BE", "BF", "BH", "BI", "BJ", "BL", "BM", "CA", "CB", "CC", "CD", "CE", "CF", "CG", "CH", "CI", "CJ", "CK", "CL", "CM", "CN", "CO", "CP", "CQ", "CR", "CS", "CT", "CU", "CV", "CW", "CX", "CZ", "DA", "DB", "DC", "DE", "DH", "DJ", "DK", "DQ", "DR", "DW", "DX", "EA", "EB", "EC", "EC", "ED", "EE", "EF", "EG", "EH", "EI", "EJ", "EK", "EL", "EM", "EM", "EN", "EN", "EO", "EO", "EP", "EQ", "ER", "ES", "ET", "EU", "EV", "EW", "EX", "AAA", "AAB", "AAC", "AAC", "AAD", "AAD", "AAE", "AAG", "AAG", "AAI", "AAK", "AAL", "AAL", "AAM", "AAM", "AAN", "AAN", "AAO", "AAP", "AAR", "AAS", "AAS", "AAT", "AAW", "AAX", "AAZ", "ABA", "ABB", "ABC", "ABF", "ABH", "ABK", "ABL", "ABM", "ABN", "ABO", "ABP", "ABQ", "ABS", "ABT", "ABV", "ABW", "ABX", "ABO", "ACA", "ACC", "ACD", "ACE", "ACF", "ACH", "ACI", "ACJ", "ACM", "ACN", "ACO", "ACO", "ACP", "ACP", "ACQ", "ACU", "ACW", "ADA", "ADA", "ADC", "ADE", "ADE", "ADL", "ADM", "ADN", "ADO", "ADQ", "ADR", "ADV", "ADW", "ADY", "ADZ", "AEA", "AEC", "AEE", "AEF", "AEG", "AEH", "AEH", "AEK", "AEL", "AEM", "AEN", "AEO", "AEO", "AEO", "AEP", "AEQ", "AER", "AES", "AET", "AEU", "AEV", "AEW", "AEX"};
+
+        public static string GetMoneyShortVariant(double doubleValue, string defaultFormat = "0")
+        {
+            for (int i = NUMBERS_NAMES.Length - 1; i >= 0; i--)
+            {
+                if (doubleValue >= 1000)
+                {
+                    doubleValue /= 1000;
+                }
+                else
+                {
+                    if (i == NUMBERS_NAMES.Length - 1)
+                    {
+                        return Convert.ToInt64(doubleValue).ToString(defaultFormat);
+                    }
+                    return doubleValue.ToString("0.##") + NUMBERS_NAMES[NUMBERS_NAMES.Length - 2 - i];
+                }
+            }
+            return "";
+        }
+        public static string GetMoneyShortVariant(int i, string defaultFormat = "0")
+        {
+            double doubleValue = i;
+            for (int idx = NUMBERS_NAMES.Length - 1; idx >= 0; idx--)
+            {
+                if (doubleValue >= 1000)
+                {
+                    doubleValue /= 1000;
+                }
+                else
+                {
+                    if (idx == NUMBERS_NAMES.Length - 1)
+                    {
+                        return i.ToString(defaultFormat);
+                    }
+                    return doubleValue.ToString("0.##") + NUMBERS_NAMES[NUMBERS_NAMES.Length - 2 - idx];
+                }
+            }
+            return "";
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using Raldetra.Core.RemoteConfigs;
+using Modules.Core.Modules.Scripts.Utils.Addressables;
+using UnityEngine;
+namespace Raldetra.ResultScreen.Configs
+{
+    [CreateAssetMenu(fileName = "ResultScreenConfig", menuName = "Raldetra/Modules/ResultScreen/ResultScreenConfig")]
+    public class ResultScreenConfig : RemoteConfig
+    {
+        [Serializable]
+        public class ResultScreenItem
+        {
+            [ConditionalField(true, "true", true)]
+            public string m_moduleName;
+            [ConditionalField(true, "true", true)]
+            public PanelAssetReference m_panelReference;
+            public bool m_onDefeat;
+            public bool m_onWin;
+        }
+        [SerializeField]
+        private ResultScreenItem[] m_resultScreenItems;
+        [SerializeField]
+        private float m_retryTimerSeconds;
+        [SerializeField]
+        private bool m_showLosePanelOnLose;
+        public ResultScreenItem[] ResultScreenItems => m_resultScreenItems;
+        public float RetryTimerSeconds => m_retryTimerSeconds;
+        public bool ShowLosePanelOnLose => m_showLosePanelOnLose;
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+namespace Raldetra.ResultScreen.DataModel
+{
+    [Serializable]
+    public class ResultScreenDataModel
+    {
+        public int ProfitMultiplierTryIndex { get; set; }
+    }
+}

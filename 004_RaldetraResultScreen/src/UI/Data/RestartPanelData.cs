@@ -1,0 +1,9 @@
+namespace Raldetra.ResultScreen.UI.Data
+{
+    public class RestartPanelData : LosePanelData
+    {
+        public RestartPanelData()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Raldetra.ResultScreen.UI.Data
+{
+    public class ResultTitleWidgetData : UIPanelData
+    {
+        public bool IsWin { get; set; }
+    }
+}

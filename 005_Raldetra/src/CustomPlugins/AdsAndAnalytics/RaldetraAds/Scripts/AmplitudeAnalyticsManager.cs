@@ -1,0 +1,88 @@
+namespace CustomPlugins.AdsAndAnalytics.RaldetraAds.Scripts
+{
+    using System.Collections.Generic;
+
+    using UnityEngine;
+    
+    using BiExtenject;
+    using Raldetra.Core.Analytics;
+    using Raldetra.Core.Ads;
+    using Amplitude.Unity.Json;
+    using Amplitude.Unity.Event;
+    using Amplitude.Unity.Framework;
+
+    using amplitude_unity;
+
+    public class AmplitudeAnalyticsManager : AnalyticsManager
+    {
+        public CrossPlatformKey AmplitudeKey = new CrossPlatformKey
+        {
+            Development = "",
+            Production = "",
+        };
+
+        public string ProdUrl = "";
+        public string DevUrl = "";
+
+        protected override AnalyticsType AnalyticsType
+        {
+            get { return AnalyticsType.Ampltitude; }
+        }
+
+        protected override bool IsInitialized
+        {
+            get { return AmplitudeClient.Instance.IsInitialized; }
+        }
+
+        private string Url
+        {
+            get
+            {
+                string result = "";
+                if(Debug.isDebugBuild)
+                {
+                    result = DevUrl;
+                }
+                else
+                {
+                    result = ProdUrl;
+                }
+
+                return result;
+            }
+        }
+
+        public override void OnShareAnalyticsDataValueSet(AnalyticsStatus status)
+        {
+            SetShareData(status == AnalyticsStatus.Allowed);
+        }
+
+        protected override void Awake()
+        {
+            base.Awake();
+            AmplitudeClient.ServerUrl = this.Url;
+            SetShareData(AnalyticsHelper.IsSharingAnalyticsData);
+            AmplitudeClient.Instance.Initialize
+            (
+                environmentApiKey: AmplitudeKey.GetSuitableKey(),
+                instanceName: Application.bundleIdentifier
+            );
+        }
+
+        private void SetShareData(bool isEnabled)
+        {
+            AmplitudeClient.SetUseOfferTracking(isEnabled);
+            AmplitudeClient.SetOptOut(!isEnabled);
+
+            Constants.LogEventsEnabled = isEnabled;
+        }
+
+        protected override void SendEvent(string customEvent, Dictionary<string, object> customEventParams = null)
+        {
+            base.SendEvent(customEvent, customEventParams);
+            AmplitudeAndroidBridge.logEvent(
+                customEvent,
+                Json.Serialize(customEventParams));
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Modules.Core.Scripts.Waiters;
+using Zenject;
+using UsedImplicitlyAttribute = Zenject_usage.UsedImplicitlyAttribute;
+
+namespace Raldetra.RaldetraAds
+{
+    [UsedImplicitly]
+    public class UAEventsWaiter : AbstractWaiter
+    {
+        [Inject]
+        private UAEventsController m_uaEventsController;
+        
+        public override int Order => 400;
+        
+        protected override void Execute()
+        {
+            m_uaEventsController.Init();
+        }
+    }
+}

@@ -1,0 +1,80 @@
+namespace Raldetra.GameCore.Configs
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Raldetra.Core.RemoteConfigs;
+    using Raldetra.GameCore.Attributes;
+    using Newtonsoft.Json;
+    using UnityEngine;
+    using Zenject;
+
+    [CreateAssetMenu(fileName = nameof(LevelsConfig), menuName = CONFIGS_PATH + nameof(LevelsConfig))]
+    public class LevelsConfig : RemoteConfig
+    {
+        [SerializeField] private RepeatLevelsConfig m_repeatLevelsConfig;
+
+        [RemoteJSONField] public List<LevelConfig> Levels;
+
+        [Inject]
+        private void Init(DiContainer container)
+        {
+        }
+
+        public virtual LevelConfig GetLevelConfig(int levelIndex)
+        {
+            var levelConfig = new LevelConfig();
+
+            if(TryGetLevelConfig(levelConfig, levelIndex))
+            {
+                return levelConfig;
+            }
+
+            return GetRepeatLevel(levelIndex);
+        }
+
+        protected virtual bool TryGetLevelConfig(LevelConfig levelConfig, int index)
+        {
+            int totalLeveled = 0;
+
+            for(int i = 0; i < Levels.Count; i++)
+            {
+                LevelConfig l = Levels[i];
+                int levelId = index - totalLeveled;
+
+                if(levelId >= 0 && levelId < l.SubLevels.Count)
+                {
+                    levelConfig.LevelId = l.SubLevels[levelId];
+                    levelConfig.RepeatLevel = l.RepeatLevel;
+                    return true;
+                }
+
+                totalLeveled += l.SubLevels.Count;
+            }
+
+            return false;
+        }
+
+        protected virtual LevelConfig GetRepeatLevel(int level)
+        {
+            return m_repeatLevelsConfig.GetRepeatLevel(level - 1, Levels);
+        }
+
+        [ContextMenu(nameof(ToJson))]
+        private void ToJson()
+        {
+            SerializeConfig(Levels.Where(x => x.RepeatLevel).ToList());
+        }
+
+        [Serializable]
+        public class LevelConfig
+        {
+            [JsonProperty] public string LevelId;
+            [JsonProperty] public bool RepeatLevel;
+
+            [JsonProperty]
+            [LevelId]
+            public List<string> SubLevels;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Raldetra.GameCore.Gameplay.States;
+
+namespace Raldetra.GameCore.Gameplay.Interfaces
+{
+    public interface IGameState
+    {
+        BaseGameState CurrentState { get; }
+        BaseGameState PreviewState { get; }
+    }
+}

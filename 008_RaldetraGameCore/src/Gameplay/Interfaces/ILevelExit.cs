@@ -1,0 +1,11 @@
+using System;
+
+namespace Raldetra.GameCore.Gameplay.Interfaces
+{
+    public interface ILevelExit
+    {
+        event Action OnReturnToMenuEvent;
+
+        void OnReturnToMenu();
+    }
+}

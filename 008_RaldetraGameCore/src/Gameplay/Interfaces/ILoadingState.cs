@@ -1,0 +1,7 @@
+namespace Raldetra.GameCore.Gameplay.Interfaces
+{
+    public interface ILoadingState
+    {
+        bool IsComplete { get; }
+    }
+}

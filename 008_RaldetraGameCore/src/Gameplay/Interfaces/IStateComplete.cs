@@ -1,0 +1,11 @@
+using System;
+
+namespace Raldetra.GameCore.Gameplay.Interfaces
+{
+    public interface IStateComplete
+    {
+        event Action OnStateCompleteEvent;
+
+        void OnStateComplete();
+    }
+}

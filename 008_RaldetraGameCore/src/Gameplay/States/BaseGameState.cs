@@ -1,0 +1,68 @@
+using Raldetra.GameCore.Gameplay.Interfaces;
+using Raldetra.GameCore.Gameplay.Loader;
+using Raldetra.GameCore.Main;
+using Raldetra.GameCore.Model;
+using Modules.Core.Modules.Scripts.Model.User;
+using UnityEngine;
+using Zenject;
+
+namespace Raldetra.GameCore.Gameplay.States
+{
+    public abstract class BaseGameState : StateMachineBehaviour
+    {
+        [Inject] private ILevelExit m_levelExit;
+        [Inject] private IStateComplete m_stateComplete;
+        private bool m_isOnState;
+        private bool m_isInit;
+        protected bool IsOnState => m_isOnState;
+        
+        [Inject] protected ILevelResult LevelResult { get; }
+        [Inject] protected IGameState GameState { get; }
+        [Inject] protected GameCoreConfig GameConfig { get; }
+        
+        [Inject] protected DataModel GameCoreDataModel { get; }
+        [Inject] protected LevelLoader LevelLoader { get; }
+        [Inject] protected User User { get; }
+        [Inject] private IGameStateListener GameStateListener { get; }
+
+        protected Animator Animator { get; private set; }
+
+        public sealed override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            if (!m_isInit)
+            {
+                OnInit(animator);
+                m_isInit = true;
+            }
+
+            m_isOnState = true;
+            
+            OnEnter();
+        }
+
+        public sealed override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            m_isOnState = false;
+            
+            OnExit();
+        }
+
+        public sealed override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            OnUpdate();
+        }
+
+        protected virtual void OnInit(Animator animator)
+        {
+            Animator = animator;
+        }
+        protected virtual void OnEnter() { }
+        protected virtual void OnExit() { }
+        protected virtual void OnUpdate() { }
+        
+        protected virtual void OnStateComplete() { }
+        protected virtual void OnLevelRestart() { }
+        protected virtual void OnLevelComplete() { }
+        protected virtual void OnReturnToMenu() { }
+    }
+}

@@ -1,0 +1,38 @@
+namespace Raldetra.GameCore.Gameplay.States
+{
+    public class SubLevelStartState : BaseGameState
+    {
+        protected override void OnEnter()
+        {
+            base.OnEnter();
+            
+            OnStateComplete();
+        }
+
+        protected override void OnExit()
+        {
+            LoadLevel();
+
+            base.OnExit();
+        }
+
+        protected virtual void LoadLevel()
+        {
+        }
+        
+        protected virtual void OnLevelShowed(LevelInfo levelInfo)
+        {
+            OnStateComplete();
+        }
+
+        protected virtual void OnLevelFail()
+        {
+            LoadLevel();
+        }
+        
+        protected override void OnLevelComplete()
+        {
+            LoadLevel();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace GDPR
+{
+    public interface IAsyncProcessor
+    {
+        Coroutine StartAsync(System.Collections.IEnumerator coroutineName);
+    }
+}

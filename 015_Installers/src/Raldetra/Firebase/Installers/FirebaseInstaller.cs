@@ -1,0 +1,38 @@
+using System.Diagnostics;
+using Raldetra.Core.Installers;
+using UnityEngine;
+
+namespace Raldetra.Firebase.Installers
+{
+    public class FirebaseInstaller : PrefabInstaller<FirebaseManager>
+    {
+        [SerializeField] FirebaseConfig m_firebaseConfig;
+        [SerializeField] FirebaseAnalyticsManager m_analytics;
+
+        public override void InstallBindings()
+        {
+            base.InstallBindings();
+
+            Instance.name = "Raldetra.Firebase.FirebaseManager";
+
+            // Install my custom added service.
+            Container.Bind<FirebaseAnalyticsManager>()
+                .FromInstance(m_analytics);
+
+            Container.Bind<FirebaseConfig>()
+                .FromInstance(m_firebaseConfig);
+
+            InitDebugVersion();
+        }
+
+        [Conditional("RALDETRA_TRACE")]
+        private void InitDebugVersion()
+        {
+        }
+
+        private static string GetFirebaseSdkVersion()
+        {
+            return string.Empty;
+        }
+    }
+}

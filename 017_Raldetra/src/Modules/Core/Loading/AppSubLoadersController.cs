@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using Raldetra.Core.Commands;
+using Raldetra.LifeTimeTask.Interfaces;
+using Raldetra.Modules.Core.Scripts.Interfaces;
+using Modules.Core.Modules.Scripts.Commands;
+using UniRx;
+using Zenject;
+
+namespace Raldetra.Modules.Core.Loading
+{
+    public class AppSubLoadersController
+    {
+        private readonly List<IDisposable> m_disposables = new List<IDisposable>();
+        private readonly List<ReactiveProperty<float>> m_progresses = new List<ReactiveProperty<float>>();
+
+        [Inject] private MacroCommandsFactory MacroCommandsFactory { get; }
+        [InjectOptional] private List<IAppSubLoader> AppSubLoaders { get; }
+
+        public ReactiveProperty<float> LoadingProgress { get; } = new ReactiveProperty<float>(0f);
+        
+        public AbstractCommand GetLoader()
+        {
+            var loadingCommand = MacroCommandsFactory.Create(false);
+
+            int subLoadersCount = 0;
+            float totalProgress = 0f;
+
+            AppSubLoaders?.ForEach(subLoader =>
+            {
+                var progress = new ReactiveProperty<float>(0f);
+                m_progresses.Add(progress);
+
+                subLoadersCount += 1;
+
+                var subscsription = progress.Subscribe(property =>
+                {
+                    totalProgress = 0f;
+                    m_progresses.ForEach(progressProperty => totalProgress += progressProperty.Value);
+                    LoaderChangeProgress(totalProgress / subLoadersCount);
+                });
+
+                m_disposables.Add(subscsription);
+
+                loadingCommand.Add(subLoader.Create(progress));
+            });
+
+            return loadingCommand;
+        }
+
+        public void Dispose()
+        {
+            m_disposables.ForEach(disposable => disposable.Dispose());
+        }
+
+        void LoaderChangeProgress(float value) => LoadingProgress.Value = value;
+    }
+}
