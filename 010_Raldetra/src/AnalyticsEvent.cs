@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 // Token: 0x02000002 RID: 2
 public struct AnalyticsEvent
@@ -15,7 +16,7 @@ public struct AnalyticsEvent
 	{
 		get
 		{
-			return null;
+			return m_name;
 		}
 	}
 
@@ -25,24 +26,27 @@ public struct AnalyticsEvent
 	{
 		get
 		{
-			return null;
+			return m_parameters;
 		}
 	}
 
 	// Token: 0x06000003 RID: 3 RVA: 0x01BF4844
 	public AnalyticsEvent(string name)
 	{
+		m_name = name;
+		m_parameters = new Dictionary<string, object>();
 	}
 
 	// Token: 0x06000004 RID: 4 RVA: 0x01BF48D0
 	public AnalyticsEvent AddParameter(string parameterName, object value)
 	{
-		return default(AnalyticsEvent);
+		m_parameters[parameterName] = value;
+		return this;
 	}
 
 	// Token: 0x06000005 RID: 5 RVA: 0x01BF4954
 	public override string ToString()
 	{
-		return null;
+		return m_name + " {" + string.Join(", ", m_parameters.Select(parameter => parameter.Key + ": " + parameter.Value)) + "}";
 	}
 }

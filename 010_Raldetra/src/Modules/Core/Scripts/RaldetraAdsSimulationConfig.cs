@@ -13,10 +13,11 @@ namespace Modules.Core.Scripts
 		{
 			get
 			{
-				return default(RaldetraAdsSimulationConfig.AdsRewardCase);
+				return m_rewardCase;
 			}
 			set
 			{
+				m_rewardCase = value;
 			}
 		}
 
@@ -26,7 +27,7 @@ namespace Modules.Core.Scripts
 		{
 			get
 			{
-				return default(float);
+				return m_delayToEndAds;
 			}
 		}
 

@@ -2,9 +2,7 @@ using System;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
 using UniRx;
-using UnityEngine;
 using Zenject;
-using Random = UnityEngine.Random;
 
 namespace Modules.Core.Scripts
 {
@@ -41,30 +39,47 @@ namespace Modules.Core.Scripts
         public void TryShowRewardedVideo(Action onClosed, Action onFinished, Action onFinishedSuccess,
             Action<string> onError, string placement)
         {
-            Observable.Timer(TimeSpan.FromSeconds(m_simulationConfig.PresentDelay))
-                .Subscribe(_ =>
+            RewardWatchedCallback = () =>
+            {
+                onFinishedSuccess?.Invoke();
+                EventRewardedVideoAdRewarded?.Invoke();
+            };
+            RewardClosedCallback = () => EventRewardedVideoAdCanceled?.Invoke();
+            NoInternetCallback = () =>
+            {
+                onError?.Invoke("No reward");
+                EventRewardedVideoAdShowFailed?.Invoke();
+            };
+            EventRewardedVideoAdRequested?.Invoke();
+
+            InvokeSimulation(() =>
+            {
+                if (GetRewardAvailability())
                 {
-                    InvokeSimulation(() =>
-                    {
-                        if (GetRewardAvailability())
-                        {
-                            m_isRewardShowing = true;
+                    m_isRewardShowing = true;
+                    EventRewardedVideoAdStarted?.Invoke();
 
-                            onFinishedSuccess?.Invoke();
-
-                            Observable.Timer(TimeSpan.FromSeconds(m_simulationConfig.RemainShowing))
-                                .Subscribe(x => { onClosed?.Invoke(); });
-                        }
-                        else
+                    Observable.Timer(TimeSpan.FromSeconds(m_simulationConfig.DelayToEndAds))
+                        .Subscribe(x =>
                         {
-                            onError?.Invoke("No reward");
-                        }
-                    });
-                });
+                            m_isRewardShowing = false;
+                            GetCallback()?.Invoke();
+                            onFinished?.Invoke();
+                            onClosed?.Invoke();
+                            EventRewardedVideoAdClosed?.Invoke();
+                        });
+                }
+                else
+                {
+                    GetCallback()?.Invoke();
+                }
+            });
         }
 
         public bool ShowInterstitial(string placement = null)
         {
+            EventInterstitialAdRequested?.Invoke();
+            InvokeSimulation(() => EventInterstitialAdClosed?.Invoke());
             return true;
         }
 
@@ -85,7 +100,9 @@ namespace Modules.Core.Scripts
 
         private Action GetCallback()
         {
-            var callback = GetRewardAvailability() ? RewardWatchedCallback : NoInternetCallback;
+            var callback = m_simulationConfig.RewardCase == RaldetraAdsSimulationConfig.AdsRewardCase.CloseReward
+                ? RewardClosedCallback
+                : GetRewardAvailability() ? RewardWatchedCallback : NoInternetCallback;
             RewardWatchedCallback = null;
             RewardClosedCallback = null;
             NoInternetCallback = null;
@@ -94,12 +111,12 @@ namespace Modules.Core.Scripts
 
         private bool GetRewardAvailability()
         {
-            return true;
+            return m_simulationConfig.RewardCase != RaldetraAdsSimulationConfig.AdsRewardCase.NoInternet;
         }
 
         private void InvokeSimulation(Action callback)
         {
-            Observable.Timer(TimeSpan.FromMilliseconds(m_simulationConfig.ResponseDelay))
+            Observable.Timer(TimeSpan.Zero)
                 .Subscribe(x => { callback?.Invoke(); });
         }
 

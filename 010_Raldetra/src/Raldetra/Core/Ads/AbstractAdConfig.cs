@@ -4,8 +4,6 @@
  */
 using UnityEngine;
 using Raldetra.Core.RemoteConfigs;
-using Raldetra.Core.attributies;
-using Raldetra.Core.RemoteConfigs.Attributies;
 
 namespace Raldetra.Core.Ads {
     public abstract class AbstractAdConfig : RemoteConfig {
@@ -25,11 +23,15 @@ namespace Raldetra.Core.Ads {
         private bool m_enableBannerOnStart;
         [SerializeField]
         private BannerPosition m_bannerPosition;
+        [SerializeField]
+        [RemoteBoolField]
+        private bool m_shouldLoadAds = true;
         
         public float InterstitialTimeout => m_interstitialTimeout;
         public int InterstitialReloadTimeoutSec => m_interstitialReloadTimeoutSec;
         public int IntersitialReloadMaxAttempts => m_interstitialReloadMaxAttempts;
         public bool EnableBannerOnStart => m_enableBannerOnStart;
         public BannerPosition BannerPosition => m_bannerPosition;
+        public bool ShouldLoadAds => m_shouldLoadAds;
     }
 }

@@ -46,7 +46,7 @@ namespace Raldetra.Core.Ads
         public bool IsBannerLoaded => m_isBannerLoaded;
         public bool IsSkipInterstitial { get; set; }
         public bool IsInterstitialAvailable => IsInterstitialReady();
-        protected bool IsShareAdsData => m_adsConfig.IsShareAdsData;
+        protected bool IsShareAdsData => SendStatus.IsEnabled();
 
         [InjectOptional]
         protected AnalyticsStatus SendStatus { get; private set; }
@@ -80,7 +80,7 @@ namespace Raldetra.Core.Ads
             }
             else
             {
-                OnAdFailedEvent(AdStatus.RewardedShowFailed, AnalyticsStatus.EmptyApiUsageError);
+                OnAdFailedEvent(AdStatus.RewardedShowFailed, AdStatus.EmptyApiUsageError);
 
                 m_onRewardedVideoAdFinishedCommonAction?.Invoke();
                 RewardedVideoAdRewardedEvent();
@@ -88,7 +88,7 @@ namespace Raldetra.Core.Ads
             }
         }
 
-        public static void OnAdFailedEvent(IAnalytics analytics, string eventName, string errorCode, string placement = AnalyticsStatus.Empty)
+        public static void OnAdFailedEvent(IAnalytics analytics, string eventName, string errorCode, string placement = AdStatus.Empty)
         {
             if (analytics == null)
             {
@@ -101,26 +101,26 @@ namespace Raldetra.Core.Ads
                 Placement = placement
             };
 
-            analytics.SendAd(eventName, ad);
+            analytics.CustomEvent(new AnalyticsEvent(eventName).AddParameter("error_code", ad.ErrorCode).AddParameter("placement", ad.Placement));
         }
 
-        private void OnAdFailedEvent(string eventName, string errorCode, string placement = AnalyticsStatus.Empty)
+        private void OnAdFailedEvent(string eventName, string errorCode, string placement = AdStatus.Empty)
         {
             OnAdFailedEvent(m_analytics, eventName, errorCode, placement);
         }
 
         public bool ShowInterstitial(string placement)
         {
-            if (HasAds() && m_adsConfig.IsInterCooldown == false && IsSkipInterstitial == false)
+            if (HasAds() && m_isInterstitialCooldown == false && IsSkipInterstitial == false)
             {
                 m_placement = placement;
 
                 ShowInterstitial();
             }
-            else if (m_adsConfig.IsInterCooldown == false)
+            else if (m_isInterstitialCooldown == false)
             {
                 InterstitialAdClosedEvent();
-                InterstitialAdShowFailedEvent(AnalyticsStatus.EmptyApiUsageError);
+                InterstitialAdShowFailedEvent(AdStatus.EmptyApiUsageError);
             }
 
             return IsInterstitialAvailable;
@@ -268,7 +268,7 @@ namespace Raldetra.Core.Ads
 
         private void ReloadInterstitial()
         {
-            var interval = m_adsConfig.InterReloadIntervalBase;
+            var interval = m_adsConfig.InterstitialReloadTimeoutSec;
 
             m_interReload = Observable.Timer(TimeSpan.FromSeconds(interval)).ObserveOnMainThread().Subscribe(OnInterstitialReloadTimer);
         }
@@ -277,8 +277,7 @@ namespace Raldetra.Core.Ads
         {
             m_isInterstitialCooldown = true;
 
-            var isAds = IsSkipInterstitial == false;
-            var cooldown = m_adsConfig.GetInterstitialCooldown(isAds);
+            var cooldown = m_adsConfig.InterstitialTimeout;
 
             m_interCooldown = Observable.Timer(TimeSpan.FromSeconds(cooldown)).ObserveOnMainThread().Subscribe(OnInterstitialCooldownTimer);
         }

@@ -9,7 +9,7 @@ using UnityEngine;
 namespace Raldetra.Core.Ads
 {
 	[Token(Token = "0x200003F")]
-	[Attribute(Name = "CreateAssetMenuAttribute", RVA = "0x424824", Offset = "0x424824")]
+	[CreateAssetMenu]
 	public class SkAdNetworkIdentifiers : ScriptableObject
 	{
 		/// <summary>

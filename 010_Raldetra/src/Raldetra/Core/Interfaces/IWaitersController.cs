@@ -10,5 +10,7 @@ namespace Raldetra.Core.Interfaces
 	{
 		[Token(Token = "0x60000BF")]
 		AbstractCommand GetWaitersLoader();
+
+		bool AreReady();
 	}
 }

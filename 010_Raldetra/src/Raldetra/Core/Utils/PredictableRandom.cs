@@ -12,7 +12,12 @@ namespace Raldetra.Core.Utils
     {
         private readonly Random.State m_savedState;
 
-        
+        public PredictableRandom(int seed)
+        {
+            m_savedState = Random.state;
+            Random.InitState(seed);
+        }
+
         public void Dispose()
         {
             Random.state = m_savedState;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Raldetra.Core.Commands;
-using Raldetra.LifeTimeTask.Interfaces;
 using Raldetra.Modules.Core.Scripts.Interfaces;
 using Modules.Core.Modules.Scripts.Commands;
 using UniRx;
@@ -14,21 +13,21 @@ namespace Raldetra.Modules.Core.Loading
         private readonly List<IDisposable> m_disposables = new List<IDisposable>();
         private readonly List<ReactiveProperty<float>> m_progresses = new List<ReactiveProperty<float>>();
 
-        [Inject] private MacroCommandsFactory MacroCommandsFactory { get; }
+        [Inject] private CustomMacroCommandsFactory MacroCommandsFactory { get; }
         [InjectOptional] private List<IAppSubLoader> AppSubLoaders { get; }
 
         public ReactiveProperty<float> LoadingProgress { get; } = new ReactiveProperty<float>(0f);
         
         public AbstractCommand GetLoader()
         {
-            var loadingCommand = MacroCommandsFactory.Create(false);
+            var loadingCommand = MacroCommandsFactory.Create(MacroCommandType.Sequence);
 
             int subLoadersCount = 0;
             float totalProgress = 0f;
 
             AppSubLoaders?.ForEach(subLoader =>
             {
-                var progress = new ReactiveProperty<float>(0f);
+                var progress = subLoader.LoadingProgress;
                 m_progresses.Add(progress);
 
                 subLoadersCount += 1;
@@ -42,7 +41,7 @@ namespace Raldetra.Modules.Core.Loading
 
                 m_disposables.Add(subscsription);
 
-                loadingCommand.Add(subLoader.Create(progress));
+                loadingCommand.Add(subLoader.GetLoader());
             });
 
             return loadingCommand;

@@ -33,7 +33,10 @@ namespace Raldetra.Modules.Core.Loading
 
         protected virtual IEnumerator LoadCoroutine()
         {
+            m_loadingScreenController.Initialize(m_useDratenexLoadings);
+
             yield return new WaitUntil(m_waitersController.AreReady);
+            Debug.Log("Startup waiters ready");
 
             m_loadingScreenController.SetBackgroundCamera(m_camera);
 
@@ -48,19 +51,22 @@ namespace Raldetra.Modules.Core.Loading
             AbstractCommand loadingCommands = m_appSubLoadersController.GetLoader();
 
             var progressSubscription = m_appSubLoadersController.LoadingProgress
-                .Subscribe(value => m_loadingScreenController.SetProgress(value));
+                .Subscribe(value => m_loadingScreenController.ChangeProgress(value));
 
             loadingCommands.Execute();
 
-            while (loadingCommands.IsExecuting)
+            while (!loadingCommands.IsCompleted)
                 yield return null;
 
+            Debug.Log("App sub-loaders finished");
             progressSubscription.Dispose();
             m_appSubLoadersController.Dispose();
         }
         IEnumerator LoadingComplete()
         {
-            yield return null;
+            m_loadingScreenController.ChangeProgress(1f);
+            yield return new WaitUntil(() => m_loadingScreenController.IsProgressFilled);
+            m_loadingScreenController.EndProgress();
         }
 
         Scene GetSceneByIndex(int sceneIndex)

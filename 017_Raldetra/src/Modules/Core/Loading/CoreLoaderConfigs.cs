@@ -22,7 +22,7 @@ namespace Raldetra.Modules.Core.Loading
         public override void InstallBindings()
         {
             foreach (var installer in PrefabInstallers)
-                installer.InstallBindings();
+                Container.InstantiatePrefabForComponent<MonoInstaller>(installer).InstallBindings();
         }
     }
 }

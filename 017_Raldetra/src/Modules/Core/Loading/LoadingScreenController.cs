@@ -27,14 +27,23 @@ namespace Raldetra.Modules.Core.Loading
         private float m_oldValue;
         private float m_progress;
 
+        public bool IsProgressFilled => m_percentValue >= 1f;
+
         public void Initialize(bool showDratenexLogo)
         {
             m_dratenexLogo.SetActive(showDratenexLogo);
             m_gameNameText.SetActive(!showDratenexLogo);
+            m_gameIcon.sprite = Application.platform == RuntimePlatform.IPhonePlayer ? m_iosIcon : m_androidIcon;
         }
 
         public void DeInitialize()
         {
+            StopUpdateCoroutine();
+        }
+
+        public void SetBackgroundCamera(Camera backgroundCamera)
+        {
+            GetComponent<Canvas>().worldCamera = backgroundCamera;
         }
 
         public void ChangeProgress(float percent)

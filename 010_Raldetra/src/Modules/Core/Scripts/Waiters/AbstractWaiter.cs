@@ -8,8 +8,8 @@ using System;
 using Raldetra.Core.Commands;
 using Raldetra.Core.Commands.custom;
 using Raldetra.Core.Interfaces;
+using UnityEngine;
 using Zenject;
-using ILogger = Raldetra.Core.Interfaces.ILogger;
 
 namespace Modules.Core.Scripts.Waiters
 {
@@ -47,6 +47,7 @@ namespace Modules.Core.Scripts.Waiters
         {
             m_result = result;
             m_completed = true;
+            Debug.Log($"{GetType().Name} complete: {result}");
             m_completedCallback?.Invoke(result);
         }
     }

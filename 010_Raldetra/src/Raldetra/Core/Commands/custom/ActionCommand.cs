@@ -3,6 +3,7 @@
  * given.
  */
 using System;
+using Zenject;
 
 namespace Raldetra.Core.Commands.custom {
     public class ActionCommand : AbstractCommand {
@@ -15,6 +16,9 @@ namespace Raldetra.Core.Commands.custom {
             // Passes OnCompleted as that callback, so the delegate's result reaches the Completed
             // subscribers.
             m_action(OnCompleted);
+        }
+
+        public class Factory : PlaceholderFactory<Action<Action<bool>>, ActionCommand> {
         }
     }
 }

@@ -1,4 +1,3 @@
-using Modules.Core.Modules.Scripts.Settings;
 using Zenject;
 
 namespace Modules.Core.Modules.Scripts.Commands
@@ -6,10 +5,20 @@ namespace Modules.Core.Modules.Scripts.Commands
 	// Token: 0x02000004 RID: 4
 	public sealed class CustomMacroCommandsFactory : IFactory<MacroCommandType, MacroCommand>, IFactory
 	{
-		// Token: 0x06000008 RID: 8 RVA: 0x01BF51D8
-		public MacroCommand Create(MacroCommandType commandType)
+		public CustomMacroCommandsFactory(SequenceCommand.Factory sequenceCommandFactory, ParallelCommand.Factory parallelCommandFactory)
 		{
-			return null;
+			_sequenceCommandFactory = sequenceCommandFactory;
+			_parallelCommandFactory = parallelCommandFactory;
+		}
+
+		// Token: 0x06000008 RID: 8 RVA: 0x01BF51D8
+		public MacroCommand Create(MacroCommandType commandType = MacroCommandType.Sequence)
+		{
+			if (commandType == MacroCommandType.Parallel)
+			{
+				return _parallelCommandFactory.Create();
+			}
+			return _sequenceCommandFactory.Create();
 		}
 
 		// Token: 0x04000003 RID: 3

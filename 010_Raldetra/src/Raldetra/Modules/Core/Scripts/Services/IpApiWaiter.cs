@@ -7,11 +7,7 @@ using Raldetra.Core.Commands.custom;
 using Raldetra.Core.Utils;
 using JetBrains.Annotations;
 using Modules.Core.Scripts.Waiters;
-using UniRx.Diagnostics;
-using UnityEngine.Assertions;
-using UnityEngine.Networking;
 using Zenject;
-using ILogger = Raldetra.Core.Interfaces.ILogger;
 
 namespace Raldetra.Modules.Core.Scripts.Services
 {

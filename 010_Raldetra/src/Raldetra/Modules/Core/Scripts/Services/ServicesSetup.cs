@@ -1,0 +1,18 @@
+/*
+ * Device services the startup steps read: ADD holds the advertising identifier, null until the
+ * device has told it.
+ */
+namespace Raldetra.Modules.Core.Scripts.Services
+{
+    public class ServicesSetup
+    {
+        public static ServicesSetup Instance { get; } = new ServicesSetup();
+
+        public AdvertisingData ADD { get; } = new AdvertisingData();
+
+        public class AdvertisingData
+        {
+            public string AdvertisingIdentifier { get; set; }
+        }
+    }
+}

@@ -1,0 +1,153 @@
+// The start's typed commands, one a line: wait S, screen, click NAME, joystick X Y, release, pause,
+// resume, quit. `screen` prints what a person would see: the active UI under each canvas with its
+// texts, fills, buttons and toggles.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Start
+{
+    public static class Commands
+    {
+        public static void Run(TextReader input, TextWriter output)
+        {
+            PlayerLoop.Step();
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                    continue;
+                output.WriteLine($"> {line}");
+                if (!Execute(line, output))
+                    return;
+            }
+        }
+
+        public static bool Execute(string line, TextWriter output)
+        {
+            var parts = line.Split(' ', 2);
+            var argument = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (parts[0])
+            {
+                case "wait":
+                    PlayerLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
+                    break;
+                case "screen":
+                    output.Write(Screen());
+                    break;
+                case "click":
+                    if (!Click(argument))
+                        output.WriteLine($"nothing to click named '{argument}'");
+                    PlayerLoop.Step();
+                    break;
+                case "pause":
+                case "resume":
+                    bool paused = parts[0] == "pause";
+                    foreach (var behaviour in ActiveBehaviours())
+                    {
+                        Call(behaviour, "OnApplicationFocus", !paused);
+                        Call(behaviour, "OnApplicationPause", paused);
+                    }
+                    PlayerLoop.Step();
+                    break;
+                case "quit":
+                    foreach (var behaviour in ActiveBehaviours())
+                        Call(behaviour, "OnApplicationQuit");
+                    return false;
+                default:
+                    output.WriteLine($"unknown command '{parts[0]}'");
+                    break;
+            }
+            return true;
+        }
+
+        public static string Screen()
+        {
+            var text = new System.Text.StringBuilder("=== screen ===\n");
+            foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
+                Describe(canvas.transform, 0, text);
+            return text.ToString();
+        }
+
+        private static void Describe(Transform transform, int depth, System.Text.StringBuilder text)
+        {
+            var go = transform.gameObject;
+            if (!go.activeInHierarchy)
+                return;
+            var values = new List<string>();
+            foreach (var component in go.GetComponents<Component>())
+            {
+                switch (component)
+                {
+                    case Slider slider: values.Add($"bar {slider.value * 100f:0}%"); break;
+                    case TMP_Text tmp: values.Add($"\"{tmp.text}\""); break;
+                    case Text plain: values.Add($"\"{plain.text}\""); break;
+                    case Button button: values.Add(button.interactable ? "[button]" : "[button, disabled]"); break;
+                    case Toggle toggle: values.Add(toggle.isOn ? "[x]" : "[ ]"); break;
+                    case Image image when image.fillAmount < 1f: values.Add($"fill {image.fillAmount * 100f:0}%"); break;
+                }
+            }
+            text.Append(new string(' ', depth * 2)).Append(go.name);
+            if (values.Count > 0)
+                text.Append(": ").Append(string.Join(" ", values));
+            text.Append('\n');
+            foreach (Transform child in transform)
+                Describe(child, depth + 1, text);
+        }
+
+        // Clicks the active button or toggle whose path ends with the name; else runs that public method
+        // of an active component (the prefab's UnityEvent wiring); else presses that IMGUI button.
+        public static bool Click(string name)
+        {
+            var selectable = UnityEngine.Object.FindObjectsOfType<Selectable>()
+                .Where(s => s.interactable && Path(s.transform).EndsWith(name)).FirstOrDefault();
+            if (selectable is Button button)
+            {
+                button.onClick.Invoke();
+                return true;
+            }
+            if (selectable is Toggle toggle)
+            {
+                toggle.isOn = !toggle.isOn;
+                return true;
+            }
+            foreach (var behaviour in ActiveBehaviours())
+            {
+                var method = behaviour.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
+                if (method != null)
+                {
+                    method.Invoke(behaviour, null);
+                    return true;
+                }
+            }
+            if (ActiveBehaviours().Any(b => b.GetType().GetMethod("OnGUI", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
+            {
+                GUI.Click(name);
+                PlayerLoop.Step();
+                return !GUI.Pending.Contains(name);
+            }
+            return false;
+        }
+
+        private static string Path(Transform transform) =>
+            transform.parent == null ? transform.name : Path(transform.parent) + "/" + transform.name;
+
+        private static IEnumerable<MonoBehaviour> ActiveBehaviours() =>
+            UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.isActiveAndEnabled).ToList();
+
+        private static void Call(MonoBehaviour behaviour, string method, params object[] args)
+        {
+            var info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (info != null && info.GetParameters().Length == args.Length)
+                info.Invoke(behaviour, args);
+        }
+    }
+}

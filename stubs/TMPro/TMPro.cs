@@ -1,0 +1,15 @@
+// Stand-in for TextMeshPro: text components that keep their text.
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public class TMP_Text : Graphic
+    {
+        public virtual string text { get; set; } = "";
+        public float fontSize { get; set; } = 36f;
+    }
+
+    public class TextMeshProUGUI : TMP_Text { }
+    public class TextMeshPro : TMP_Text { }
+}

@@ -1,0 +1,165 @@
+// Stand-in for UnityEngine.Transform and RectTransform: parent and children, local and world position,
+// rotation and scale (composed with real math), Find, GetChild; RectTransform keeps its rect values.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public enum Space { World, Self }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform m_parent;
+        internal readonly List<Transform> m_children = new List<Transform>();
+
+        public Vector3 localPosition { get; set; }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Vector3 localScale { get; set; } = Vector3.one;
+
+        public Transform parent { get => m_parent; set => SetParent(value); }
+        public Transform root => m_parent == null ? this : m_parent.root;
+        public int childCount => m_children.Count;
+        public Transform GetChild(int index) => m_children[index];
+        public int GetSiblingIndex() => m_parent?.m_children.IndexOf(this) ?? 0;
+        public void SetAsLastSibling() { if (m_parent != null) { m_parent.m_children.Remove(this); m_parent.m_children.Add(this); } }
+        public void SetAsFirstSibling() { if (m_parent != null) { m_parent.m_children.Remove(this); m_parent.m_children.Insert(0, this); } }
+        public void SetSiblingIndex(int index) { if (m_parent != null) { m_parent.m_children.Remove(this); m_parent.m_children.Insert(Mathf.Clamp(index, 0, m_parent.m_children.Count), this); } }
+        public IEnumerator GetEnumerator() => m_children.ToList().GetEnumerator();
+
+        public void SetParent(Transform newParent) => SetParent(newParent, true);
+
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            if (newParent == m_parent)
+                return;
+            var position = this.position;
+            var rotation = this.rotation;
+            bool wasActive = gameObject.activeInHierarchy;
+            if (m_parent == null)
+                gameObject.m_scene.Roots.Remove(gameObject);
+            else
+                m_parent.m_children.Remove(this);
+            m_parent = newParent;
+            if (newParent == null)
+            {
+                gameObject.m_scene = SceneManager.SceneForNewObjects;
+                gameObject.m_scene.Roots.Add(gameObject);
+            }
+            else
+                newParent.m_children.Add(this);
+            if (worldPositionStays)
+            {
+                this.position = position;
+                this.rotation = rotation;
+            }
+            if (wasActive != gameObject.activeInHierarchy)
+                Lifecycle.ActiveChanged(gameObject, !wasActive);
+        }
+
+        public Vector3 position
+        {
+            get => m_parent == null ? localPosition : m_parent.TransformPoint(localPosition);
+            set => localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value);
+        }
+
+        public Quaternion rotation
+        {
+            get => m_parent == null ? localRotation : m_parent.rotation * localRotation;
+            set => localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
+        }
+
+        public Vector3 lossyScale => m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale);
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 right => rotation * Vector3.right;
+        public Vector3 up => rotation * Vector3.up;
+
+        public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
+        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
+        public Vector3 TransformVector(Vector3 vector) => rotation * Vector3.Scale(lossyScale, vector);
+        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
+
+        public Vector3 InverseTransformPoint(Vector3 point)
+        {
+            var local = Quaternion.Inverse(rotation) * (point - position);
+            var scale = lossyScale;
+            return new Vector3(Div(local.x, scale.x), Div(local.y, scale.y), Div(local.z, scale.z));
+        }
+
+        private static float Div(float a, float b) => b == 0f ? 0f : a / b;
+
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
+            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+
+        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
+        {
+            var delta = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self)
+                localRotation = localRotation * delta;
+            else
+                rotation = delta * rotation;
+        }
+
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+        public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position); }
+        public void LookAt(Transform target) => LookAt(target.position);
+
+        public Transform Find(string path)
+        {
+            Transform current = this;
+            foreach (var part in path.Split('/'))
+            {
+                current = current.m_children.FirstOrDefault(c => c.name == part);
+                if (current == null)
+                    return null;
+            }
+            return current;
+        }
+
+        public bool IsChildOf(Transform other)
+        {
+            for (var t = this; t != null; t = t.m_parent)
+                if (t == other)
+                    return true;
+            return false;
+        }
+
+        internal IEnumerable<Transform> SelfAndDescendants()
+        {
+            yield return this;
+            foreach (var child in m_children.ToList())
+                foreach (var t in child.SelfAndDescendants())
+                    yield return t;
+        }
+
+        internal static RectTransform MakeRect(GameObject go)
+        {
+            var old = go.transform;
+            var rect = new RectTransform
+            {
+                m_gameObject = go, m_parent = old.m_parent, localPosition = old.localPosition,
+                localRotation = old.localRotation, localScale = old.localScale
+            };
+            rect.m_children.AddRange(old.m_children);
+            foreach (var child in old.m_children)
+                child.m_parent = rect;
+            if (old.m_parent != null)
+                old.m_parent.m_children[old.m_parent.m_children.IndexOf(old)] = rect;
+            go.m_components[0] = rect;
+            return rect;
+        }
+    }
+
+    public class RectTransform : Transform
+    {
+        public Vector2 anchoredPosition { get; set; }
+        public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
+        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
+        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
+        public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
+    }
+}

@@ -1,0 +1,70 @@
+// Helpers for the tests: a fresh engine and save folder, the game's log, and a small HTTP server on
+// this machine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public sealed class TestGame : IDisposable
+    {
+        public readonly List<string> Log = new List<string>();
+        public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+        public TestGame()
+        {
+            PlayerLoop.Reset();
+            Application.persistentDataPath = DataFolder;
+            Debug.Logged += OnLogged;
+        }
+
+        public void Boot(RuntimePlatform platform = RuntimePlatform.Android) => Start.Program.Boot(DataFolder, platform);
+
+        public void Run(float seconds) => PlayerLoop.Run(seconds);
+
+        public bool Logged(string text) => Log.Exists(line => line.Contains(text));
+
+        private void OnLogged(string text, LogType type) => Log.Add(text);
+
+        public void Dispose()
+        {
+            Debug.Logged -= OnLogged;
+            PlayerLoop.Reset();
+        }
+    }
+
+    // Answers every GET with the status and body the test gives, on 127.0.0.1.
+    public sealed class LocalServer : IDisposable
+    {
+        private readonly HttpListener m_listener = new HttpListener();
+
+        public LocalServer(int status, string body)
+        {
+            Port = new System.Random().Next(20000, 40000);
+            m_listener.Prefixes.Add($"http://127.0.0.1:{Port}/");
+            m_listener.Start();
+            Task.Run(async () =>
+            {
+                while (m_listener.IsListening)
+                {
+                    var context = await m_listener.GetContextAsync();
+                    context.Response.StatusCode = status;
+                    var bytes = System.Text.Encoding.UTF8.GetBytes(body);
+                    await context.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            });
+        }
+
+        public int Port { get; }
+        public string Url => $"http://127.0.0.1:{Port}/";
+
+        public void Dispose() => m_listener.Close();
+    }
+}
