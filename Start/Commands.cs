@@ -1,4 +1,4 @@
-// The start's typed commands, one a line: wait S, screen, click NAME, joystick X Y, release, pause,
+// The start's typed commands, one a line: wait S (in real time), screen, click NAME, joystick X Y, release, pause,
 // resume, quit. `screen` prints what a person would see: the active UI under each canvas with its
 // texts, fills, buttons and toggles.
 using System;
@@ -38,7 +38,7 @@ namespace Start
             switch (parts[0])
             {
                 case "wait":
-                    PlayerLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
+                    Wait(float.Parse(argument, CultureInfo.InvariantCulture));
                     break;
                 case "screen":
                     output.Write(Screen());
@@ -67,6 +67,19 @@ namespace Start
                     break;
             }
             return true;
+        }
+
+        // Runs the frames in real time, as the player does, so that network answers arrive in game time.
+        private static void Wait(float seconds)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int frame = 1; frame <= Mathf.RoundToInt(seconds / PlayerLoop.DefaultFrame); frame++)
+            {
+                PlayerLoop.Step();
+                var ahead = frame * PlayerLoop.DefaultFrame * 1000f - clock.ElapsedMilliseconds;
+                if (ahead > 0)
+                    System.Threading.Thread.Sleep((int)ahead);
+            }
         }
 
         public static string Screen()

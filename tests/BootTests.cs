@@ -19,9 +19,10 @@ namespace Tests
         {
             using var game = new TestGame();
             game.Boot();
-            game.Run(5f);
+            Assert.True(game.RunUntil(() => game.Logged("App sub-loaders finished")));
+            game.Run(2f);
 
-            Assert.True(game.Logged("IpApiWaiter complete"));
+            Assert.True(game.Logged("IpApiWaiter complete: False"));
             Assert.True(game.Logged("Startup waiters ready"));
             Assert.True(game.Logged("App sub-loaders finished"));
             Assert.Contains("ProgressBar: bar 100%", Start.Commands.Screen());

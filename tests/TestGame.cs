@@ -28,6 +28,37 @@ namespace Tests
 
         public void Run(float seconds) => PlayerLoop.Run(seconds);
 
+        // Steps frames, letting real time pass for network answers, until the condition holds.
+        public bool RunUntil(Func<bool> condition, float realSeconds = 10f)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (clock.Elapsed.TotalSeconds > realSeconds)
+                    return false;
+                PlayerLoop.Step();
+                System.Threading.Thread.Sleep(2);
+            }
+            return true;
+        }
+
+        // Replaces an asset's file for this game (in a copy of Assets/), as a setting would.
+        public void SetAsset(string key, string json)
+        {
+            var root = Path.Combine(DataFolder, "Assets");
+            if (!Directory.Exists(root))
+            {
+                foreach (var file in Directory.GetFiles(AssetDatabase.Root, "*", SearchOption.AllDirectories))
+                {
+                    var target = Path.Combine(root, Path.GetRelativePath(AssetDatabase.Root, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(target));
+                    File.Copy(file, target);
+                }
+            }
+            File.WriteAllText(Path.Combine(root, key + ".json"), json);
+            AssetDatabase.Root = root;
+        }
+
         public bool Logged(string text) => Log.Exists(line => line.Contains(text));
 
         private void OnLogged(string text, LogType type) => Log.Add(text);
@@ -36,6 +67,7 @@ namespace Tests
         {
             Debug.Logged -= OnLogged;
             PlayerLoop.Reset();
+            AssetDatabase.Root = null;
         }
     }
 

@@ -42,6 +42,16 @@ namespace UnityEngine
             }
         }
 
+        // Unloads every asset: ScriptableObjects get OnDisable, as Unity gives them when unloaded.
+        internal static void Forget()
+        {
+            foreach (var asset in s_loaded.Values.OfType<ScriptableObject>())
+                Lifecycle.Method(asset.GetType(), "OnDisable")?.Invoke(asset, null);
+            s_loaded.Clear();
+            Lifecycle.DestroyNow(s_prefabHolder);
+            s_prefabHolder = null;
+        }
+
         public static string FindFile(string key)
         {
             var name = key.Replace('\\', '/');

@@ -57,10 +57,16 @@ namespace UnityEngine
                 Step(dt);
         }
 
-        // Destroys every object and scene and forgets all frame work: a fresh engine for a test or a start.
+        // Raised by Reset, so libraries forget the statics of the last session (as a domain reload would).
+        public static event Action Resetting;
+
+        // Destroys every object and scene and forgets all frame work and loaded assets: a fresh engine
+        // for a test or a start.
         public static void Reset()
         {
+            Resetting?.Invoke();
             SceneManagement.SceneManager.Reset();
+            AssetDatabase.Forget();
             s_behaviours.Clear();
             s_pendingStart.Clear();
             s_coroutines.Clear();

@@ -76,6 +76,17 @@ namespace UnityEngine
             set => s_persistentDataPath = value;
         }
 
+        // The device's advertising identifier, as the device tells it (a new one each start of the player).
+        public static string AdvertisingIdentifier { get; set; } = Guid.NewGuid().ToString();
+
+        public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
+
+        public static bool RequestAdvertisingIdentifierAsync(AdvertisingIdentifierCallback callback)
+        {
+            callback(AdvertisingIdentifier, AdvertisingIdentifier != null, AdvertisingIdentifier == null ? "not available" : null);
+            return true;
+        }
+
         public static void OpenURL(string url) => Debug.Log($"[Application] OpenURL {url}");
         public static void Quit() => Debug.Log("[Application] Quit");
     }

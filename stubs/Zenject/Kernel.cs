@@ -116,6 +116,12 @@ namespace Zenject
 
         public static event Action EditorPreInstall;
 
+        static ProjectKernel() => PlayerLoop.Resetting += () =>
+        {
+            EditorPreInstall = null;
+            s_pending.Clear();
+        };
+
         public static void InstallProjectModule<TInstaller>(bool option) where TInstaller : IInstaller
         {
             var target = s_installing ?? (ProjectContext.HasInstance ? ProjectContext.Instance.Container : null);

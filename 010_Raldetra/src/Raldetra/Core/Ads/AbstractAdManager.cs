@@ -60,6 +60,8 @@ namespace Raldetra.Core.Ads
 
         public void Dispose()
         {
+            TryStop(m_interCooldown);
+            TryStop(m_interReload);
         }
 
         public void TryShowRewardedVideo(Action closedCommonAction, Action finishedCommonAction, Action finishedSuccessAction, Action<string> errorAction, string placement)
@@ -133,6 +135,7 @@ namespace Raldetra.Core.Ads
 
         public void ClearInterstitialTimer()
         {
+            m_isInterstitialCooldown = false;
         }
 
         public void StopInterstitialCooldown()
@@ -217,6 +220,12 @@ namespace Raldetra.Core.Ads
 
         protected void InterstitialAdLoadFailedEvent()
         {
+            m_interstitialReloadAttempts++;
+
+            if (m_interstitialReloadAttempts < m_adsConfig.IntersitialReloadMaxAttempts)
+            {
+                ReloadInterstitial();
+            }
         }
 
         protected void InterstitialAdShowFailedEvent(string errorCode)

@@ -24,19 +24,33 @@ namespace Raldetra.Core.Ads
 		[Address(RVA = "0x1BF50E0", Offset = "0x1BF50E0", VA = "0x1BF50E0")]
 		public string GetKey()
 		{
-			return null;
+			switch (Application.platform)
+			{
+				case RuntimePlatform.Android:
+					return m_androidKey;
+				case RuntimePlatform.IPhonePlayer:
+					return m_iosKey;
+				default:
+					return string.Empty;
+			}
 		}
 
 		[Token(Token = "0x6000131")]
 		[Address(RVA = "0x1BF5104", Offset = "0x1BF5104", VA = "0x1BF5104")]
 		public void Check(string android, string ios)
 		{
+			CheckKey(m_androidKey, android, nameof(m_androidKey));
+			CheckKey(m_iosKey, ios, nameof(m_iosKey));
 		}
 
 		[Token(Token = "0x6000132")]
 		[Address(RVA = "0x1BF518C", Offset = "0x1BF518C", VA = "0x1BF518C")]
 		private static void CheckKey(string configKey, string checkWithKey, string name)
 		{
+			if (configKey == checkWithKey)
+				Debug.Log($"{name} is match.");
+			else
+				Debug.LogError($"{name} is not match. [Config: {configKey}] != [Project Setting: {checkWithKey}]");
 		}
 
 		/// <summary>

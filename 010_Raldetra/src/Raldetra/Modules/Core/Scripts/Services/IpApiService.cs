@@ -30,26 +30,24 @@ namespace Raldetra.Modules.Core.Scripts.Services
             using (var request = UnityWebRequest.Get(m_config.URL))
             {
                 yield return request.SendWebRequest();
-                try
+                GeoData data = null;
+                // On a network error, data stays null, so the callback gets null and the cached
+                // GeoData keeps its old value. An HTTP error status is not a network error, so its
+                // body is still parsed; a body that does not parse also gives null.
+                if (!request.isNetworkError)
                 {
-                    GeoData data = null;
-                    // On a network error, data stays null, so the callback gets null and the
-                    // cached GeoData keeps its old value. An HTTP error status is not a network
-                    // error, so its body is still parsed.
-                    if (!request.isNetworkError)
+                    try
                     {
                         data = Newtonsoft.Json.JsonConvert.DeserializeObject<GeoData>(request.downloadHandler.text);
                         GeoData = data;
                     }
+                    catch (Exception e)
+                    {
+                        Debug.LogWarning($"Geo data could not be read: {e.Message}");
+                    }
+                }
 
-                    // If parsing or the callback throws, the catch takes it and the callback is
-                    // not called for that request.
-                    response?.Invoke(data);
-                }
-                catch (Exception e)
-                {
-                    //ignore
-                }
+                response?.Invoke(data);
             }
         }
     }

@@ -2,6 +2,8 @@
  * Device services the startup steps read: ADD holds the advertising identifier, null until the
  * device has told it.
  */
+using UnityEngine;
+
 namespace Raldetra.Modules.Core.Scripts.Services
 {
     public class ServicesSetup
@@ -12,7 +14,13 @@ namespace Raldetra.Modules.Core.Scripts.Services
 
         public class AdvertisingData
         {
-            public string AdvertisingIdentifier { get; set; }
+            public AdvertisingData()
+            {
+                Application.RequestAdvertisingIdentifierAsync((advertisingId, trackingEnabled, error) =>
+                    AdvertisingIdentifier = string.IsNullOrEmpty(advertisingId) ? null : advertisingId);
+            }
+
+            public string AdvertisingIdentifier { get; private set; }
         }
     }
 }
