@@ -1,6 +1,6 @@
 // The start's typed commands, one a line: wait S (in real time), screen, click NAME, joystick X Y, release, pause,
 // resume, quit. `screen` prints what a person would see: the active UI under each canvas with its
-// texts, fills, buttons and toggles.
+// texts, fills, buttons and toggles, and the level's objects with their positions on the ground.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,6 +11,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Raldetra.GameCore.Gameplay.Loader;
 
 namespace Start
 {
@@ -87,6 +88,12 @@ namespace Start
             var text = new System.Text.StringBuilder("=== screen ===\n");
             foreach (var canvas in UnityEngine.Object.FindObjectsOfType<Canvas>())
                 Describe(canvas.transform, 0, text);
+            var level = UnityEngine.Object.FindObjectOfType<LevelLoader>()?.CurrentLevel;
+            if (level != null)
+            {
+                text.Append("level ");
+                Describe(level.transform, 0, text);
+            }
             return text.ToString();
         }
 
@@ -109,6 +116,8 @@ namespace Start
                 }
             }
             text.Append(new string(' ', depth * 2)).Append(go.name);
+            if (go.GetComponentInParent<Canvas>() == null)
+                text.Append(FormattableString.Invariant($" at ({go.transform.position.x:0.#}, {go.transform.position.z:0.#})"));
             if (values.Count > 0)
                 text.Append(": ").Append(string.Join(" ", values));
             text.Append('\n');

@@ -16,6 +16,9 @@ namespace Start
     {
         public const string StartScene = "Core.DevCommon.AssetLoaderTest";
 
+        // The scenes of the build, by build index: the start scene, then the scenes that modules load.
+        private static readonly string[] s_buildScenes = { StartScene, "GameCore" };
+
         // The objects the start scene holds, by their prefab in Assets/, and the plain ones it creates.
         private static readonly string[] s_startScenePrefabs = { "CoreLoader" };
         private static readonly Type[] s_startSceneObjects = { typeof(UsingExample), typeof(InstallReffererBridge) };
@@ -50,7 +53,8 @@ namespace Start
             Application.persistentDataPath = persistentDataPath;
             Directory.CreateDirectory(persistentDataPath);
 
-            SceneManager.BuildScenes.Add(StartScene);
+            SceneManager.BuildScenes.AddRange(s_buildScenes);
+            SceneManager.SceneContentRequested += scene => new GameObject("SceneContext").AddComponent<SceneContext>();
             RunInitializeHooks(RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded,
                 RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad);
 

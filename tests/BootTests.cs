@@ -19,14 +19,13 @@ namespace Tests
         {
             using var game = new TestGame();
             game.Boot();
-            Assert.True(game.RunUntil(() => game.Logged("App sub-loaders finished")));
-            game.Run(2f);
+            Assert.True(game.RunUntil(() => Start.Commands.Screen().Contains("ProgressBar: bar 100%")));
+            Assert.Contains("GameNameText", Start.Commands.Screen());
 
             Assert.True(game.Logged("IpApiWaiter complete: False"));
             Assert.True(game.Logged("Startup waiters ready"));
             Assert.True(game.Logged("App sub-loaders finished"));
-            Assert.Contains("ProgressBar: bar 100%", Start.Commands.Screen());
-            Assert.Contains("GameNameText", Start.Commands.Screen());
+            Assert.True(game.RunUntil(() => !Start.Commands.Screen().Contains("LoadingScreen")));
         }
 
         private class RecordingWaiter : AbstractWaiter

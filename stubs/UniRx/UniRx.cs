@@ -103,6 +103,34 @@ namespace UniRx
     [Serializable] public class DoubleReactiveProperty : ReactiveProperty<double> { public DoubleReactiveProperty() { } public DoubleReactiveProperty(double initialValue) : base(initialValue) { } }
     [Serializable] public class StringReactiveProperty : ReactiveProperty<string> { public StringReactiveProperty() { } public StringReactiveProperty(string initialValue) : base(initialValue) { } }
 
+    public struct Unit
+    {
+        public static readonly Unit Default = new Unit();
+    }
+
+    // The hidden object that runs UniRx's coroutines on the player loop.
+    internal sealed class MainThreadDispatcher : MonoBehaviour
+    {
+        private static MainThreadDispatcher s_instance;
+
+        internal static Coroutine Run(System.Collections.IEnumerator routine)
+        {
+            if (s_instance == null)
+            {
+                var host = new GameObject(nameof(MainThreadDispatcher));
+                DontDestroyOnLoad(host);
+                s_instance = host.AddComponent<MainThreadDispatcher>();
+            }
+            return s_instance.StartCoroutine(routine);
+        }
+
+        internal static void Stop(Coroutine routine)
+        {
+            if (s_instance != null && routine != null)
+                s_instance.StopCoroutine(routine);
+        }
+    }
+
     public static class Disposable
     {
         public static readonly IDisposable Empty = Create(() => { });
@@ -177,6 +205,45 @@ namespace UniRx
         });
 
         public static IObservable<T> ObserveOnMainThread<T>(this IObservable<T> source) => source;
+
+        // Runs the coroutine on the player loop; emits once and completes when it ends.
+        public static IObservable<Unit> FromCoroutine(Func<System.Threading.CancellationToken, System.Collections.IEnumerator> coroutine) => Create<Unit>(observer =>
+        {
+            var cancel = new System.Threading.CancellationTokenSource();
+            var routine = MainThreadDispatcher.Run(Wrap());
+            System.Collections.IEnumerator Wrap()
+            {
+                yield return coroutine(cancel.Token);
+                observer.OnNext(Unit.Default);
+                observer.OnCompleted();
+            }
+            return Disposable.Create(() =>
+            {
+                cancel.Cancel();
+                MainThreadDispatcher.Stop(routine);
+            });
+        });
+
+        public static IObservable<T> DistinctUntilChanged<T>(this IObservable<T> source) => Create<T>(o =>
+        {
+            bool hasLast = false;
+            T last = default;
+            return source.Subscribe(new AnonymousObserver<T>(v =>
+            {
+                if (hasLast && EqualityComparer<T>.Default.Equals(last, v))
+                    return;
+                hasLast = true;
+                last = v;
+                o.OnNext(v);
+            }, o.OnError, o.OnCompleted));
+        });
+
+        public static IReadOnlyReactiveProperty<T> ToReadOnlyReactiveProperty<T>(this IObservable<T> source)
+        {
+            var property = new ReactiveProperty<T>();
+            source.Subscribe(v => property.Value = v);
+            return property;
+        }
 
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate) =>
             Create<T>(o => source.Subscribe(new AnonymousObserver<T>(v => { if (predicate(v)) o.OnNext(v); }, o.OnError, o.OnCompleted)));

@@ -136,7 +136,7 @@ namespace UnityEngine
         {
             var asset = ScriptableObject.CreateInstance(FindType((string)json["$type"]));
             asset.name = Path.GetFileName(key);
-            Serialization.Populate(asset, json, null);
+            UnitySerializer.Populate(asset, json, null);
             return asset;
         }
 
@@ -162,11 +162,11 @@ namespace UnityEngine
             if (json["tag"] != null)
                 go.tag = (string)json["tag"];
             if (json["position"] != null)
-                go.transform.localPosition = json["position"].ToObject<Vector3>(Serialization.Serializer);
+                go.transform.localPosition = json["position"].ToObject<Vector3>(UnitySerializer.Serializer);
             if (json["rotation"] != null)
-                go.transform.localEulerAngles = json["rotation"].ToObject<Vector3>(Serialization.Serializer);
+                go.transform.localEulerAngles = json["rotation"].ToObject<Vector3>(UnitySerializer.Serializer);
             if (json["scale"] != null)
-                go.transform.localScale = json["scale"].ToObject<Vector3>(Serialization.Serializer);
+                go.transform.localScale = json["scale"].ToObject<Vector3>(UnitySerializer.Serializer);
             if (json["components"] is JObject components)
                 foreach (var property in components.Properties())
                     if (go.GetComponent(FindType(property.Name)) == null)
@@ -183,7 +183,7 @@ namespace UnityEngine
         {
             if (json["components"] is JObject components)
                 foreach (var property in components.Properties())
-                    Serialization.Populate(go.GetComponent(FindType(property.Name)), (JObject)property.Value, root);
+                    UnitySerializer.Populate(go.GetComponent(FindType(property.Name)), (JObject)property.Value, root);
             if (json["children"] is JArray children)
                 for (int i = 0; i < children.Count; i++)
                     Apply(go.transform.GetChild(i).gameObject, (JObject)children[i], root);
@@ -201,13 +201,13 @@ namespace UnityEngine
 
         private static void FillFields(object target, GameObject owner, int depth)
         {
-            foreach (var field in Serialization.SerializedFields(target.GetType()))
+            foreach (var field in UnitySerializer.SerializedFields(target.GetType()))
             {
                 if (field.GetValue(target) is object existing)
                 {
                     if (existing is IList list && !(existing is Array) && depth < 3)
                         foreach (var item in list)
-                            if (item != null && Serialization.IsSerializableClass(item.GetType()))
+                            if (item != null && UnitySerializer.IsSerializableClass(item.GetType()))
                                 FillFields(item, owner, depth + 1);
                     continue;
                 }
@@ -239,7 +239,7 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type))
                 return type.Assembly == typeof(Object).Assembly && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
                     && !typeof(ScriptableObject).IsAssignableFrom(type) ? Activator.CreateInstance(type) : null;
-            if (Serialization.IsSerializableClass(type) && depth < 3)
+            if (UnitySerializer.IsSerializableClass(type) && depth < 3)
             {
                 var instance = Activator.CreateInstance(type, true);
                 FillFields(instance, owner, depth + 1);
@@ -264,7 +264,7 @@ namespace UnityEngine
     }
 
     // Unity's serialization rule: public and [SerializeField] instance fields, no properties.
-    internal static class Serialization
+    internal static class UnitySerializer
     {
         [ThreadStatic] private static GameObject s_tree;
 
@@ -294,6 +294,15 @@ namespace UnityEngine
                         yield return field;
         }
 
+        // An engine component in a prefab file sets its plain fields by name.
+        private static List<FieldInfo> EngineFields(Type type)
+        {
+            var fields = new List<FieldInfo>();
+            for (var t = type; t != null && t != typeof(Object); t = t.BaseType)
+                fields.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly));
+            return fields;
+        }
+
         // The engine's own types keep their values in plain fields that Instantiate copies whole.
         private static bool IsEngineType(Type type) => type.Namespace != null && type.Namespace.StartsWith("UnityEngine");
 
@@ -307,7 +316,7 @@ namespace UnityEngine
             s_tree = tree;
             try
             {
-                var fields = SerializedFields(target.GetType()).ToList();
+                var fields = IsEngineType(target.GetType()) ? EngineFields(target.GetType()) : SerializedFields(target.GetType()).ToList();
                 foreach (var property in json.Properties().Where(p => p.Name != "$type"))
                 {
                     var field = fields.FirstOrDefault(f => f.Name == property.Name)
@@ -420,7 +429,7 @@ namespace UnityEngine
 
         private static void CopyFields(object source, object target, Dictionary<Object, Object> map)
         {
-            foreach (var field in Serialization.CopiedFields(source.GetType()))
+            foreach (var field in UnitySerializer.CopiedFields(source.GetType()))
                 field.SetValue(target, CopyValue(field.GetValue(source), map));
         }
 
@@ -443,7 +452,7 @@ namespace UnityEngine
                         newList.Add(CopyValue(item, map));
                     return newList;
             }
-            if (Serialization.IsSerializableClass(value.GetType()))
+            if (UnitySerializer.IsSerializableClass(value.GetType()))
             {
                 var copy = Activator.CreateInstance(value.GetType(), true);
                 CopyFields(value, copy, map);
@@ -458,17 +467,17 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint = false)
         {
             var writer = new StringWriter();
-            Serialization.Serializer.Serialize(new JsonTextWriter(writer) { Formatting = prettyPrint ? Formatting.Indented : Formatting.None }, obj);
+            UnitySerializer.Serializer.Serialize(new JsonTextWriter(writer) { Formatting = prettyPrint ? Formatting.Indented : Formatting.None }, obj);
             return writer.ToString();
         }
 
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-        public static object FromJson(string json, Type type) => JToken.Parse(json).ToObject(type, Serialization.Serializer);
+        public static object FromJson(string json, Type type) => JToken.Parse(json).ToObject(type, UnitySerializer.Serializer);
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             using (var reader = new StringReader(json))
-                Serialization.Serializer.Populate(reader, objectToOverwrite);
+                UnitySerializer.Serializer.Populate(reader, objectToOverwrite);
         }
     }
 

@@ -184,6 +184,4 @@ namespace UnityEngine
         public RenderMode renderMode { get; set; }
         public int sortingOrder { get; set; }
     }
-
-    public class Animator : Behaviour { }
 }

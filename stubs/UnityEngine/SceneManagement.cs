@@ -106,6 +106,9 @@ namespace UnityEngine.SceneManagement
             s_scenes.Clear();
             s_active = null;
             BuildScenes.Clear();
+            sceneLoaded = null;
+            sceneUnloaded = null;
+            SceneContentRequested = null;
         }
 
         private static void Move(GameObject root, SceneData scene)

@@ -52,6 +52,12 @@ namespace Zenject
         protected static List<MonoBehaviour> InjectableBehaviours(IEnumerable<GameObject> roots) =>
             roots.SelectMany(r => r.GetComponentsInChildren(typeof(MonoBehaviour), true)).Cast<MonoBehaviour>()
                 .Where(b => !(b is Context || b is MonoInstallerBase || b is MonoKernel)).ToList();
+
+        // Zenject's ZenjectStateMachineBehaviourAutoInjecter: the state-machine behaviours of every Animator
+        // in the trees (made from its controller now), to be injected before the Animator enters a state.
+        internal static List<StateMachineBehaviour> StateBehaviours(IEnumerable<GameObject> roots) =>
+            roots.SelectMany(r => r.GetComponentsInChildren(typeof(Animator), true)).Cast<Animator>()
+                .SelectMany(a => a.GetBehaviours<StateMachineBehaviour>()).ToList();
     }
 
     public class ProjectContext : Context
@@ -94,9 +100,10 @@ namespace Zenject
             m_container = new DiContainer { DefaultParent = transform };
             gameObject.AddComponent<ProjectKernel>().Kernel = m_container.Kernel;
             InjectableBehaviours(new[] { gameObject }).ForEach(m_container.QueueForInject);
+            StateBehaviours(new[] { gameObject }).ForEach(m_container.QueueForInject);
             m_container.Bind(typeof(Context), typeof(ProjectContext)).FromInstance(this);
             m_container.Bind<ZenjectSceneLoader>().AsSingle();
-            // Signals: SignalBus is to be installed here (before the project's own installers).
+            SignalBusInstaller.Install(m_container);
             ProjectKernel.Install(m_container, () => InstallInstallers(m_container));
             m_container.FinishInstall();
             gameObject.SetActive(true);
@@ -133,7 +140,9 @@ namespace Zenject
             m_container.Kernel.Detach();
             (GetComponent<SceneKernel>() ?? gameObject.AddComponent<SceneKernel>()).Kernel = m_container.Kernel;
             var scene = gameObject.scene;
-            var injectables = InjectableBehaviours(scene.IsValid() ? scene.GetRootGameObjects() : new[] { transform.root.gameObject });
+            var roots = scene.IsValid() ? scene.GetRootGameObjects() : new[] { transform.root.gameObject };
+            var injectables = InjectableBehaviours(roots);
+            var stateBehaviours = StateBehaviours(roots);
             m_container.Bind(typeof(Context), typeof(SceneContext)).FromInstance(this);
             var extra = ExtraBindingsInstallMethod;
             var extraLate = ExtraBindingsLateInstallMethod;
@@ -142,6 +151,7 @@ namespace Zenject
             InstallInstallers(m_container);
             DiContainer.RunInstalling(m_container, () => extraLate?.Invoke(m_container));
             injectables.ForEach(m_container.QueueForInject);
+            stateBehaviours.ForEach(m_container.QueueForInject);
             m_container.FinishInstall();
             m_container.Kernel.Initialize();
             HasResolved = true;

@@ -167,7 +167,8 @@ namespace Zenject
             foreach (var matches in Sources(context.SourceType).Select(c => c.LocalMatches(context, type)).Where(m => m.Count > 0))
             {
                 var instances = matches.SelectMany(b => b.GetInstances(type, context)).ToList();
-                if (instances.Count > 1)
+                // Several bindings of one object (a module binds itself under its type more than once) are one.
+                if (instances.Distinct().Count() > 1)
                     throw new ZenjectException($"Found {instances.Count} bindings for '{Name(type)}'{IdText(context.Identifier)} where one was expected{Target(context)}");
                 value = instances[0];
                 return true;

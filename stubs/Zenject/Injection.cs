@@ -49,6 +49,7 @@ namespace Zenject
         {
             foreach (var behaviour in gameObject.GetComponentsInChildren(typeof(MonoBehaviour), true))
                 Inject(behaviour);
+            Context.StateBehaviours(new[] { gameObject }).ForEach(Inject);
         }
 
         internal static List<TypeValuePair> ToArgs(IEnumerable<object> args) =>
@@ -243,6 +244,7 @@ namespace Zenject
             }
             foreach (var behaviour in copy.GetComponentsInChildren(typeof(MonoBehaviour), true))
                 InjectExplicit(behaviour, behaviour == component ? args : null);
+            Context.StateBehaviours(new[] { copy }).ForEach(Inject);
             copy.SetActive(wasActive);
             return copy;
         }

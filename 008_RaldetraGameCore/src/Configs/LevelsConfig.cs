@@ -57,13 +57,14 @@ namespace Raldetra.GameCore.Configs
 
         protected virtual LevelConfig GetRepeatLevel(int level)
         {
-            return m_repeatLevelsConfig.GetRepeatLevel(level - 1, Levels);
+            var repeatLevel = m_repeatLevelsConfig.GetRepeatLevel(level - Levels.Sum(l => l.SubLevels.Count), Levels);
+            return new LevelConfig { LevelId = repeatLevel.SubLevels[0], RepeatLevel = repeatLevel.RepeatLevel };
         }
 
         [ContextMenu(nameof(ToJson))]
         private void ToJson()
         {
-            SerializeConfig(Levels.Where(x => x.RepeatLevel).ToList());
+            SerializeConfig(Levels);
         }
 
         [Serializable]

@@ -27,11 +27,11 @@ namespace Raldetra.GameCore.Configs
 
         public AssetReference GetLevel(string levelId)
         {
-            foreach(var level in Levels)
+            for(var i = 0; i < LevelInfos.Length; i++)
             {
-                if(level.Asset != null && level.Asset.name == levelId)
+                if(LevelInfos[i].Name == levelId)
                 {
-                    return level;
+                    return Levels[i];
                 }
             }
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
-using Zenject.Internal;
 
 namespace Raldetra.GameCore.Configs
 {
@@ -14,25 +14,39 @@ namespace Raldetra.GameCore.Configs
 
         private int[] RemainingLevelIndexes
         {
-            get => null;
-            set { }
+            get => PlayerPrefs.GetString(REMAINING_LEVEL_INDEXES_KEY, "")
+                .Split(REMAINING_LEVEL_INDEXES_SEPARATOR, System.StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
+            set => PlayerPrefs.SetString(REMAINING_LEVEL_INDEXES_KEY, string.Join(REMAINING_LEVEL_INDEXES_SEPARATOR, value));
         }
 
         private int RemainingLevelLastIndex
         {
-            get => 0;
-            set { }
+            get => PlayerPrefs.GetInt(REMAINING_LEVEL_LAST_INDEX, 0);
+            set => PlayerPrefs.SetInt(REMAINING_LEVEL_LAST_INDEX, value);
         }
 
         private int RemainingLevelLastLevel
         {
-            get => 0;
-            set { }
+            get => PlayerPrefs.GetInt(REMAINING_LEVEL_LAST_LEVEL, -1);
+            set => PlayerPrefs.SetInt(REMAINING_LEVEL_LAST_LEVEL, value);
         }
 
         public override LevelsConfig.LevelConfig GetRepeatLevel(int level, List<LevelsConfig.LevelConfig> levels)
         {
-            return default(LevelsConfig.LevelConfig);
+            var repeatLevels = levels.FindAll(x => x.RepeatLevel);
+
+            if (RemainingLevelLastLevel != level)
+            {
+                var remaining = RemainingLevelIndexes.ToList();
+                if (remaining.Count == 0) remaining = Enumerable.Range(0, repeatLevels.Count).ToList();
+
+                RemainingLevelLastIndex = remaining[Random.Range(0, remaining.Count)];
+                remaining.Remove(RemainingLevelLastIndex);
+                RemainingLevelIndexes = remaining.ToArray();
+                RemainingLevelLastLevel = level;
+            }
+
+            return repeatLevels[RemainingLevelLastIndex];
         }
     }
 }

@@ -1,13 +1,13 @@
 namespace Raldetra.GameCore.Extensions
 {
     using Raldetra.GameCore.Model;
-    using Modules.Core.Modules.Scripts.Model.User;
+    using global::Modules.Core.Modules.Scripts.Model.User;
 
     public static class UserExtension
     {
         public static string GetTargetLevelId(this User user, GameCoreConfig gameConfig)
         {
-            var levelId = user.LevelId.Value;
+            var levelId = user.Data.CurrentLevelIndex.Value;
             var levelConfig = gameConfig.LevelsConfig.GetLevelConfig(levelId);
 
             if(levelConfig != null)

@@ -1,7 +1,7 @@
 namespace Raldetra.GameCore.Gameplay
 {
 	using System;
-	using Configs;
+	using LevelConfig = Configs.LevelsConfig.LevelConfig;
 	using UnityEngine;
 	using Object = UnityEngine.Object;
 

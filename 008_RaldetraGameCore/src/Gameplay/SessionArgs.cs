@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
+using static Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
 
 namespace Raldetra.GameCore.Gameplay
 {
@@ -25,8 +25,8 @@ namespace Raldetra.GameCore.Gameplay
 
 		public T GetOrCreateWidgetArgs<T>() where T : UIPanelData, new()
 		{
-			var args = GetOrCreateWidgetArgs(typeof(T));
-			if (args is not T t) t = new T();
+			var args = GetWidgetArgs(typeof(T));
+			if (args is not T t) m_widgetArgs.Add(t = new T());
 
 			return t;
 		}

@@ -21,9 +21,14 @@ namespace Raldetra.GameCore.Gameplay
 		public BaseGameStateEvent StateEnterSubscribers { get; } = new();
 		public BaseGameStateEvent StateExitSubscribers { get; } = new();
 
-		private void OnStateEnter(BaseGameState baseGameState) => StateEnterSubscribers.Invoke(baseGameState);
+		public void OnStateEnter(BaseGameState baseGameState)
+		{
+			PreviewState = CurrentState;
+			CurrentState = baseGameState;
+			StateEnterSubscribers.CallEvent(baseGameState);
+		}
 
-		private void OnStateExit(BaseGameState baseGameState) => StateExitSubscribers.Invoke(baseGameState);
+		public void OnStateExit(BaseGameState baseGameState) => StateExitSubscribers.CallEvent(baseGameState);
 		
 		public void OnStateComplete() => OnStateCompleteEvent?.Invoke();
 

@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
 using Raldetra.Core.Modules;
-using Raldetra.Core.Modules.GameState;
-using Raldetra.Core.Modules.Logging;
 using Raldetra.Core.UI;
 using Raldetra.GameCore.Configs;
 using Raldetra.GameCore.Gameplay;
-using Raldetra.GameCore.Utils;
-using Raldetra.Hardcode;
-using Muks.System;
-using Muks;
 using Zenject;
-using Modules.Core.Modules.Scripts.ReworkModules.Model.Common;
 using Raldetra.Core;
 using Raldetra.Core.RemoteConfigs;
 using Raldetra.GameCore.Model;
@@ -72,7 +65,7 @@ namespace Raldetra.GameCore.Main
         {
             foreach (KeyValuePair<Type, List<Action<BaseGameState>>> keyValuePair in this)
             {
-                if (!state.TryCallEvent(keyValuePair.Key, out Type baseType))
+                if (!keyValuePair.Key.IsInstanceOfType(state))
                     continue;
                 
                 keyValuePair.Value.ForEach(action => action?.Invoke(state));

@@ -5,37 +5,19 @@ namespace Raldetra.GameCore.Main
 	using System.Runtime.CompilerServices;
 	using Core.Ads;
 	using Core.Analytics;
-	using Core.Query;
-	using Core.Reusable.Interfaces.Queries;
-	using Core.Analytics.Queries;
-	using Core.Send.Queries;
-	using Gameplay.Game;
 	using Gameplay.Interfaces;
-	using Gameplay.Interfaces.Configs;
 	using Gameplay.Loader;
 	using GameCore.Gameplay.Interfaces;
 	using Model;
-	using Model.RemoteConfig.Parameters.Temp;
-	using Modules.Core.Modules.Reusable.Command;
-	using Modules.Core.Modules.Scripts;
-	using Modules.Core.Modules.Scripts.Api.Common;
-	using Modules.Core.Modules.Scripts.Api.State;
-	using Modules.Core.Modules.Scripts.Domain.Definitions;
-	using Modules.Core.Modules.Scripts.Domain.Loading;
-	using Modules.Core.Modules.Scripts.Domain.Reward;
-	using Modules.Core.Modules.Scripts.Domain.Reward.Events;
-	using Modules.Core.Modules.Scripts.ModuleParameters.Common;
-	using Modules.Core.Modules.Scripts.ModuleParameters.Common.Widgets;
-	using Modules.Core.Modules.Scripts.ReworkModules;
-	using Modules.Core.Modules.Scripts.ReworkModules.Modules;
-	using Stats;
-	using Queries;
+	using global::Modules.Core.Modules.Scripts;
+	using global::Modules.Core.Modules.Scripts.ReworkModules;
+	using global::Modules.Core.Modules.Scripts.ReworkModules.Modules;
 	using SRDebugger;
 	using UniRx;
 	using UnityEngine;
 	using Zenject;
 	using JetBrains.Annotations;
-	using Modules.Core.Modules.Scripts.Model.User;
+	using global::Modules.Core.Modules.Scripts.Model.User;
 	using Object = UnityEngine.Object;
 
 	public class DebugGame : INotifyPropertyChanged
@@ -68,7 +50,7 @@ namespace Raldetra.GameCore.Main
 		/// Сохраняет данные об уровнях пользователя
 		/// </summary>
 		[Inject]
-		private Modules.Core.Modules.Scripts.Model.User.User User { get; }
+		private global::Modules.Core.Modules.Scripts.Model.User.User User { get; }
 		
 		/// <summary>
 		/// Загрузчик уровней
@@ -90,33 +72,32 @@ namespace Raldetra.GameCore.Main
 		
 		private void Updater(long val)
 		{
-			DebugTestStatus.HandleUpdate(val);
 		}
 
 		[Category("Ads")]
 		public bool IsSkipRewardedVideo
 		{
-			get => DebugTestStatus.IsSkipRewardedVideo.Value;
-			set => DebugTestStatus.IsSkipRewardedVideo.Value = value;
+			get => Ads.IsSkipRewardedVideo;
+			set => Ads.IsSkipRewardedVideo = value;
 		}
 
 		[Category("Ads")]
 		public bool IsSkipInterstitial
 		{
-			get => DebugTestStatus.IsSkipInterstitial.Value;
-			set => DebugTestStatus.IsSkipInterstitial.Value = value;
+			get => Ads.IsSkipInterstitial;
+			set => Ads.IsSkipInterstitial = value;
 		}
 
 		[Category("Ads")]
 		public void ShowRewardedVideo()
 		{
-			Ads.ShowRewarded(null);
+			Ads.TryShowRewardedVideo(null, null, null, null, null);
 		}
 
 		[Category("Ads")]
 		public void DisplayBanner()
 		{
-			Ads.LoadAndDisplayBanner();
+			Ads.DisplayBanner();
 		}
 		
 		[Category("Ads")]
@@ -128,38 +109,32 @@ namespace Raldetra.GameCore.Main
 		[Category("Ads")]
 		public void ShowInterstitial()
 		{
-			Ads.Interstitial.AttemptShow(InterstitialContext.Intergame);
+			Ads.ShowInterstitial();
 		}
 
 		[Category("Ads")]
 		public void ClearInterstitialTimer()
 		{
-			Ads.Interstitial.SetShowed();
+			Ads.ClearInterstitialTimer();
 		}
 
 		[Category("Tests")]
 		public void TestEvent()
 		{
-			Analytics.Send(new TestAnalyticsEvent());
+			Analytics.CustomEvent(nameof(TestEvent));
 		}
 
 		[Category("Level")]
 		public double CoinsCount
 		{
-			get => GameCoreConfig.EndLevelReward?.Main.Amount ?? 0;
-			set
-			{
-				if (GameCoreConfig.EndLevelReward != null)
-				{
-					GameCoreConfig.EndLevelReward.Main.Amount = value;
-				}
-			}
+			get => User.CoinsCount;
+			set => User.CoinsCount = value;
 		}
 		
 		[Category("Level")]
 		public int LevelNumber
 		{
-			get => User.Levels.FromDisplayNumber(m_lastLevelNumberValue).Progress.Condition.LocalNumber;
+			get => m_lastLevelNumberValue;
 			set => m_lastLevelNumberValue = value;
 		}
 		
@@ -169,13 +144,13 @@ namespace Raldetra.GameCore.Main
 		[Category("Level")]
 		public void CompleteLevel()
 		{
-			LevelResult.Success(LevelId);
+			LevelResult.OnLevelComplete();
 		}
 		
 		[Category("Level")]
 		public void FailLevel()
 		{
-			LevelResult.Fail(LevelId);
+			LevelResult.OnLevelFail();
 		}
 		
 		[Category("Level")]
@@ -187,7 +162,7 @@ namespace Raldetra.GameCore.Main
 		[Category("Level")]
 		public void ReloadLevel()
 		{
-			LevelLoader.LoadLevel(m_lastLevelNumberValue);
+			LevelLoader.Show(GameCoreConfig.LevelsConfig.GetLevelConfig(m_lastLevelNumberValue).LevelId, null, true);
 		}
 
 		[Category("Modules")]

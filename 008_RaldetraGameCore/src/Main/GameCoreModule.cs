@@ -5,42 +5,22 @@ namespace Raldetra.GameCore.Main
 	using System.Diagnostics;
 	using System.Linq;
 	using Core.Ads;
-	using Core.Ads.Queries;
 	using Core.Analytics;
-	using Core.Query;
-	using Gameplay.Bonus;
-	using Gameplay.CallBacks.Queries;
-	using Gameplay.Currency.Queries;
+	using Constants;
 	using Gameplay.Interfaces;
 	using Model;
-	using Modules.Core.Modules.Scripts.Api.Common;
-	using Modules.Core.Modules.Scripts.Api.Common.Queries;
-	using Modules.Core.Modules.Scripts.Api.Reward.Commands;
-	using Modules.Core.Modules.Scripts.Api.State;
-	using Modules.Core.Modules.Scripts.Api.State.Queries;
-	using Modules.Core.Modules.Scripts.Conditions.Commands;
-	using Modules.Core.Modules.Scripts.Domain.Definitions;
-	using Modules.Core.Modules.Scripts.Domain.Loading;
-	using Modules.Core.Modules.Scripts.Domain.Reward;
-	using Modules.Core.Modules.Scripts.ModuleParameters.Common;
-	using Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
-	using Raldetra.Stats;
-	using Queries;
-	using Reward;
+	using static global::Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
 	using SRDebugger;
 	using UniRx;
 	using UnityEngine;
 	using Zenject;
 	using Raldetra.GameCore.Gameplay.Interfaces;
-	using Modules.Core.Modules.Scripts;
-	using Modules.Core.Modules.Scripts.Loading;
-	using Modules.Core.Modules.Scripts.Model.Common;
-	using Modules.Core.Modules.Scripts.Model.Common.Types;
-	using Modules.Core.Modules.Scripts.Model.User;
-	using Modules.Core.Modules.Scripts.ModuleParameters.Common.Widgets;
-	using Modules.Core.Modules.Scripts.ReworkModules.Modules;
+	using global::Modules.Core.Modules.Scripts;
+	using global::Modules.Core.Modules.Scripts.Loading;
+	using global::Modules.Core.Modules.Scripts.Model.Common;
+	using global::Modules.Core.Modules.Scripts.Model.User;
+	using global::Modules.Core.Modules.Scripts.ReworkModules.Modules;
 	using Object = UnityEngine.Object;
-	using Gameplay.Interfaces.Configs;
 
 	public class GameCoreModule : Module, IModuleLoadingWaiter
 	{
@@ -58,6 +38,7 @@ namespace Raldetra.GameCore.Main
 		
 		protected override void OnInit()
 		{
+			m_analytics.ParametersFiller.Add(DefaultParameters);
 			InitDebug();
 		}
 
@@ -86,7 +67,7 @@ namespace Raldetra.GameCore.Main
 			}
 		}
 
-		bool IModuleLoadingWaiter.IsLoadingFinished() => !Config.IsCharactersEmpty;
+		bool IModuleLoadingWaiter.NeedWaitLoadingScreen() => !m_loadingState.IsComplete;
 		
 		private Dictionary<string, object> DefaultParameters(Dictionary<string, object> parameters)
 		{
@@ -94,16 +75,16 @@ namespace Raldetra.GameCore.Main
 
 			var ret = parameters ?? new Dictionary<string, object>();
 			
-			ret[LevelParameters.LEVEL_ID] = $"{m_user.Levels.FromDisplayNumber(m_user.Levels.Current.DisplayNumber - 1).Progress.Condition.LocalNumber}";
+			ret[LevelParameters.LEVEL_ID] = $"{m_user.Data.CurrentLevelIndex.Value}";
 			ret[LevelParameters.SUBLEVEL_ID] = sublevelId;
-			ret[LevelParameters.LEVEL_NAME] = $"{m_user.Levels.Current.DisplayNumber}";
+			ret[LevelParameters.LEVEL_NAME] = $"{m_user.Data.CurrentLevelNumber}";
 			
 			return ret;
 		}
 
 		private string GetSublevelId()
 		{
-			var sublevelType = m_user.Levels.Current.Progress.Condition.Sublevel ?? 0;
+			var sublevelType = m_user.Data.CurrentSubLevel.Value;
 
 			if (sublevelType <= 0)
 			{

@@ -1,26 +1,13 @@
 namespace Raldetra.GameCore.Main
 {
-	using Gameplay.Bonus;
 	using Core.Ads;
-	using Core.Query;
-	using Gameplay.Currency.Queries;
+	using Gameplay;
 	using Gameplay.Interfaces;
-	using Gameplay.Interfaces.Configs;
+	using Gameplay.Loader;
+	using Gameplay.States;
 	using Model;
-	using Model.RemoteConfig.Parameters.Temp;
-	using Modules.Core.Modules.Reusable.Command;
-	using Modules.Core.Modules.Scripts;
-	using Modules.Core.Modules.Scripts.Api.Common;
-	using Modules.Core.Modules.Scripts.Api.Common.Queries;
-	using Modules.Core.Modules.Scripts.Api.State;
-	using Modules.Core.Modules.Scripts.Api.State.Queries;
-	using Modules.Core.Modules.Scripts.Domain.Loading;
-	using Modules.Core.Modules.Scripts.Domain.Reward;
-	using Modules.Core.Modules.Scripts.Domain.Zenject;
-	using Modules.Core.Modules.Scripts.Loading;
-	using Modules.Core.Modules.Scripts.Model.Settings;
-	using Stats;
-	using Queries;
+	using global::Modules.Core.Modules.Scripts;
+	using global::Modules.Core.Modules.Scripts.Loading;
 	using SRDebugger;
 	using UnityEngine;
 	using Zenject;
@@ -30,7 +17,14 @@ namespace Raldetra.GameCore.Main
 	{
 		public override void InstallBindings(DiContainer container)
 		{
-			
+			base.InstallBindings(container);
+
+			Container.BindInterfacesAndSelfTo<StateManagerProxy>().AsSingle();
+			Container.Bind<LevelLoader>().FromComponentInHierarchy().AsSingle();
+			Container.BindFactory<string, LevelResourceLoader, LevelResourceLoader.Factory>();
+			BindData<DataModel>();
+			Container.Bind<ILoadingState>().FromMethod(_ =>
+				Container.DefaultParent.Find("GameManager").GetComponent<Animator>().GetBehaviour<LoadingState>()).AsSingle();
 		}
 	}
 }

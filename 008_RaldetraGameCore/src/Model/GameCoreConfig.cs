@@ -1,5 +1,4 @@
 using Raldetra.GameCore.Configs;
-using Raldetra.Hardcode;
 using UnityEngine;
 using Zenject;
 

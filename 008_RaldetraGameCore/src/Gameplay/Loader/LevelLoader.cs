@@ -19,7 +19,7 @@ namespace Raldetra.GameCore.Gameplay.Loader
 
         private LevelInfo m_instantiatedLevel;
         
-        private ReactiveProperty<LevelInfo> m_currentLevelReactive;
+        private ReactiveProperty<LevelInfo> m_currentLevelReactive = new ReactiveProperty<LevelInfo>();
 
         public string CurrentLevelId { get; private set; }
         
@@ -47,9 +47,9 @@ namespace Raldetra.GameCore.Gameplay.Loader
         {
             if (CurrentLevel == null) return null;
 
-            var currentLevelId = CurrentLevel.LevelId;
+            var currentLevelId = CurrentLevelId;
             
-            return CurrentLevel == null || CurrentLevel.LevelData == null
+            return CurrentLevel == null
                        ? null
                        : GetLevelResourceLoader(currentLevelId);
         }
@@ -61,41 +61,72 @@ namespace Raldetra.GameCore.Gameplay.Loader
 
         public void Load(string levelId, Action<LevelResourceLoader> callback = null)
         {
+            GetLevelResourceLoader(levelId).Load(callback);
         }
         
         public void Show(string levelId, Action<LevelInfo> callback = null, bool reshow = false)
         {
+            Load(levelId, loader => ShowLevelOnLoaded(loader, callback, reshow));
         }
         
         private void ShowLevelOnLoaded(LevelResourceLoader levelResourceLoader, Action<LevelInfo> callback = null,
             bool reshow = false)
         {
+            if (IsLevel(levelResourceLoader.Id) && !reshow)
+            {
+                callback?.Invoke(CurrentLevel);
+                return;
+            }
+
+            TryHideCurrentLevel();
+            InternalShowLevel(levelResourceLoader, callback);
         }
 
         private void InternalShowLevel(LevelResourceLoader levelResourceLoader, Action<LevelInfo> callback = null)
         {
+            m_instantiatedLevel = CreateLevel(levelResourceLoader.Asset as GameObject);
+            CurrentLevelId = levelResourceLoader.Id;
+            IsLevelShowed = true;
+            m_instantiatedLevel.Initialize();
+            m_currentLevelReactive.Value = m_instantiatedLevel;
+            callback?.Invoke(m_instantiatedLevel);
         }
 
         public void TryUnload(string levelId, Action<LevelResourceLoader> callback = null)
         {
+            var loader = GetLevelResourceLoader(levelId, false);
+
+            if (loader != null) Unload(loader, callback);
         }
 
         private void Unload(LevelResourceLoader currentResourceLoader, Action<LevelResourceLoader> callback = null)
         {
+            currentResourceLoader.Unload(loader => OnUnloadedResource(loader, callback));
         }
 
         private void OnUnloadedResource(LevelResourceLoader loader, Action<LevelResourceLoader> callback)
         {
+            Loaders.Remove(loader.Id);
+            callback?.Invoke(loader);
         }
 
         public bool TryHideCurrentLevel()
         {
-            return CurrentLevel != null;
+            if (CurrentLevel == null) return false;
+
+            m_instantiatedLevel.DeInitialize();
+            Destroy(m_instantiatedLevel.gameObject);
+            m_instantiatedLevel = null;
+            CurrentLevelId = null;
+            IsLevelShowed = false;
+            m_currentLevelReactive.Value = null;
+
+            return true;
         }
 
         protected virtual LevelInfo CreateLevel(GameObject prefab)
         {
-            return null;
+            return Container.InstantiatePrefabForComponent<LevelInfo>(prefab, m_levelRoot);
         }
     }
 }

@@ -31,6 +31,13 @@ namespace Raldetra.GameCore.Gameplay.Loader
         [Inject]
         protected GameCoreConfig GameConfig { get; }
 
+        public LevelResourceLoader(string id)
+        {
+            Id = id;
+            CurState = new ReactiveProperty<State>(State.None);
+            IsLoaded = CurState.Select(s => s == State.Loaded).ToReadOnlyReactiveProperty();
+        }
+
         public virtual async void Load([Optional] Action<LevelResourceLoader> callback)
         {
             m_loadCallbacks.Add(callback);
@@ -94,6 +101,10 @@ namespace Raldetra.GameCore.Gameplay.Loader
             var calls = callbacks.ToList();
             callbacks.Clear();
             calls.ForEach(c => c?.Invoke(this));
+        }
+
+        public class Factory : PlaceholderFactory<string, LevelResourceLoader>
+        {
         }
     }
 }

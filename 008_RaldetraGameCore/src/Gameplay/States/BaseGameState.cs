@@ -36,6 +36,13 @@ namespace Raldetra.GameCore.Gameplay.States
             }
 
             m_isOnState = true;
+
+            m_stateComplete.OnStateCompleteEvent += OnStateComplete;
+            LevelResult.OnLevelCompleteEvent += OnLevelComplete;
+            LevelResult.OnLevelFailEvent += OnLevelFail;
+            LevelResult.OnLevelRestartEvent += OnLevelRestart;
+            m_levelExit.OnReturnToMenuEvent += OnReturnToMenu;
+            GameStateListener.OnStateEnter(this);
             
             OnEnter();
         }
@@ -43,8 +50,16 @@ namespace Raldetra.GameCore.Gameplay.States
         public sealed override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
             m_isOnState = false;
+
+            m_stateComplete.OnStateCompleteEvent -= OnStateComplete;
+            LevelResult.OnLevelCompleteEvent -= OnLevelComplete;
+            LevelResult.OnLevelFailEvent -= OnLevelFail;
+            LevelResult.OnLevelRestartEvent -= OnLevelRestart;
+            m_levelExit.OnReturnToMenuEvent -= OnReturnToMenu;
             
             OnExit();
+
+            GameStateListener.OnStateExit(this);
         }
 
         public sealed override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
@@ -60,9 +75,10 @@ namespace Raldetra.GameCore.Gameplay.States
         protected virtual void OnExit() { }
         protected virtual void OnUpdate() { }
         
-        protected virtual void OnStateComplete() { }
-        protected virtual void OnLevelRestart() { }
-        protected virtual void OnLevelComplete() { }
-        protected virtual void OnReturnToMenu() { }
+        protected virtual void OnStateComplete() => Animator.SetTrigger(Constants.GameState.OnNext);
+        protected virtual void OnLevelRestart() => Animator.SetTrigger(Constants.GameState.OnLevelRestart);
+        protected virtual void OnLevelComplete() => Animator.SetTrigger(Constants.GameState.OnLevelComplete);
+        protected virtual void OnLevelFail() => Animator.SetTrigger(Constants.GameState.OnLevelFail);
+        protected virtual void OnReturnToMenu() => Animator.SetTrigger(Constants.GameState.ToMenu);
     }
 }

@@ -18,10 +18,6 @@ namespace Raldetra.GameCore.Gameplay.States
 
         protected virtual void SetLevelParams()
         {
-            LevelResult.Result = LevelResult.Status.None;
-            LevelResult.SubStatus = LevelResult.Status.None;
-            GameState.IsSkipLevel = false;
-            GameState.OpenLevelData = null;
         }
     }
 }

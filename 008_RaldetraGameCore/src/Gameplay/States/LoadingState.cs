@@ -2,7 +2,7 @@ using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
 using Raldetra.GameCore.Gameplay.Interfaces;
 using Raldetra.GameCore.Gameplay.Loader;
-using Game;
+using Raldetra.GameCore.Extensions;
 using Zenject;
 
 namespace Raldetra.GameCore.Gameplay.States
@@ -18,25 +18,19 @@ namespace Raldetra.GameCore.Gameplay.States
         {
             base.OnEnter();
 
-            StartLoading();
-        }
-
-        protected override void OnExit()
-        {
             IsComplete = false;
-            base.OnExit();
+            StartLoading();
         }
 
         private void StartLoading()
         {
-            var level = GameState.CurrentLevel;
-            var requestIndex = LevelState.CurrentLevelQueue;
-            LevelLoader.LoadLevel(OnLeveLoaded, level, requestIndex);
+            LevelLoader.Load(User.GetTargetLevelId(GameConfig), OnLeveLoaded);
         }
 
         private void OnLeveLoaded(LevelResourceLoader resourceLoader)
         {
             IsComplete = true;
+            OnStateComplete();
         }
     }
 }

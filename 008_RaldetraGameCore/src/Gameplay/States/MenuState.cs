@@ -1,3 +1,4 @@
+using Raldetra.GameCore.UI.Data;
 using UnityEngine;
 using Zenject;
 
@@ -6,22 +7,13 @@ namespace Raldetra.GameCore.Gameplay.States
     public class MenuState : BaseGameState
     {
         [Inject] protected UIManager UiManager { get; }
+        [Inject] protected DiContainer Container { get; }
 
         protected override void OnEnter()
         {
             base.OnEnter();
             
-            if (GameState.IsSkipLevel)
-            {
-                OnStateComplete();
-            }
-        }
-
-        protected override void OnStateComplete()
-        {
-            base.OnStateComplete();
-
-            _ = LevelResult.Result != LevelResult.Status.Win ? GameState.MainState : GameState.NextLevel;
+            UiManager.ShowPanel(UIPanels.MenuPanel, new MenuPanelData(), Container);
         }
         
         protected override void OnExit()

@@ -1,3 +1,5 @@
+using Raldetra.GameCore.Extensions;
+
 namespace Raldetra.GameCore.Gameplay.States
 {
     public class SubLevelStartState : BaseGameState
@@ -18,6 +20,7 @@ namespace Raldetra.GameCore.Gameplay.States
 
         protected virtual void LoadLevel()
         {
+            LevelLoader.Show(User.GetTargetLevelId(GameConfig), OnLevelShowed);
         }
         
         protected virtual void OnLevelShowed(LevelInfo levelInfo)
@@ -25,7 +28,7 @@ namespace Raldetra.GameCore.Gameplay.States
             OnStateComplete();
         }
 
-        protected virtual void OnLevelFail()
+        protected override void OnLevelFail()
         {
             LoadLevel();
         }

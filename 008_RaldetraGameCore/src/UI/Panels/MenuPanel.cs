@@ -32,6 +32,7 @@ namespace Raldetra.GameCore.UI.Panels
 
         public virtual void OnStartGame()
         {
+            m_stateComplete.OnStateComplete();
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Raldetra.GameCore.Gameplay.States.LevelEnd
             
             foreach (var module in m_modulesController.ActiveModules)
                 if (module.HideOnLevelEnd)
-                    module.Close();
+                    m_modulesController.HideModule(module);
         }
 
         protected override void OnExit()
@@ -35,12 +35,7 @@ namespace Raldetra.GameCore.Gameplay.States.LevelEnd
         
         protected virtual void OnTrackEvent()
         {
-            var isMainLevel = !LevelState.IsSubLevelCompleted;
-            var levelName = LevelState.GetLevelName();
-            var params1 = User.LevelInfo.LevelInfoData.Level;
-            var params2 = User.LevelInfo.LevelInfoData.Experience;
-
-            CompleteListener?.OnLevelComplete(isMainLevel, levelName, params1, params2);
+            CompleteListener?.OnLevelComplete(User.Data.CurrentLevelNumber);
         }
 
         private void OnModuleHide(Module module)
@@ -53,14 +48,12 @@ namespace Raldetra.GameCore.Gameplay.States.LevelEnd
         
         protected override void OnStateComplete()
         {
-            OnStateComplete(LevelResult.Result);
+            base.OnStateComplete();
         }
         
         protected override void OnLevelRestart()
         {
             base.OnLevelRestart();
-
-            _ = GameState.MainState;
         }
         
         protected override void OnReturnToMenu()

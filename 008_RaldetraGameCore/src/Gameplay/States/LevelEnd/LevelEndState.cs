@@ -1,6 +1,5 @@
 using Raldetra.Core.Analytics;
 using Raldetra.Core.UI;
-using Raldetra.GameCore.Signals;
 using Raldetra.GameCore.UI;
 using Modules.Core.Modules;
 using UnityEngine;
@@ -24,5 +23,9 @@ namespace Raldetra.GameCore.Gameplay.States.LevelEnd
         }
 
         protected abstract void PreConfigurateSessionData(SessionArgs sessionData);
+
+        protected void ShowEndWindow()
+        {
+        }
     }
 }

@@ -1,12 +1,7 @@
 using Raldetra.Core;
 using Raldetra.Core.Analytics;
-using Raldetra.Core.Configs.StaticConfigs;
 using Raldetra.Core.UI;
 using Raldetra.GameCore.Configs;
-using Raldetra.GameCore.Configs.StaticConfigs.ConfigsPropertiesKeys;
-using Raldetra.GameCore.Saving;
-using Raldetra.GameCore.Signals;
-using Raldetra.GameCore.UI.GameEndScreens;
 using Modules.Core.Modules;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using UnityEngine;

@@ -7,6 +7,12 @@ namespace Modules.Core.Modules.ReworkModules.Signals
 {
 	public class HideModuleSignal
 	{
+		public HideModuleSignal(HideModuleOperation operation, string moduleName)
+		{
+			Operation = operation;
+			ModuleName = moduleName;
+		}
+
 		public HideModuleOperation Operation { get; }
 
 		public string ModuleName { get; }

@@ -7,6 +7,12 @@ namespace Modules.Core.Modules.ReworkModules.Signals
 {
 	public class ShowModuleSignal
 	{
+		public ShowModuleSignal(ShowModuleOperation operation, string moduleName)
+		{
+			Operation = operation;
+			ModuleName = moduleName;
+		}
+
 		public ShowModuleOperation Operation { get; }
 
 		public string ModuleName { get; }

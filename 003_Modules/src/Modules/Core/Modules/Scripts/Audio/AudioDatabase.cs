@@ -15,7 +15,7 @@ namespace Modules.Core.Modules.Scripts.Audio
 		{
 			// First throws when no entry matches, or when the array is null. If names repeat, the
 			// earliest entry wins.
-			return audioClips.First(audioConfig => audioConfig.soundName == soundName);
+			return audioClips.First(audioConfig => audioConfig.audioClipName == soundName);
         }
     }
 }

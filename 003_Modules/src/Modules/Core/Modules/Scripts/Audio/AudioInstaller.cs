@@ -19,16 +19,16 @@ namespace Modules.Core.Modules.Scripts.Audio
 			// that injects the audio interfaces cannot resolve.
 			if (audioDatabase == null)
 			{
-				Debug.Log("AudioDatabase is Empty, AudioManager will not be bounded");
+				UnityEngine.Debug.Log("AudioDatabase is Empty, AudioManager will not be bounded");
 				return;
 			}
     
 			Container.Bind<IAudioDatabase>()
 			         .FromInstance(audioDatabase);
 
-			Container.BindFactory<PlaySoundCommand, PlaySoundCommand.Factory>();
+			Container.BindFactory<AudioSource, AudioConfig, float, PlaySoundCommand, PlaySoundCommand.Factory>();
 
-			Container.BindFactory<ChangeMusicCommand, ChangeMusicCommand.Factory>();
+			Container.BindFactory<AudioSource, AudioConfig, float, ChangeMusicCommand, ChangeMusicCommand.Factory>();
 
 			// BindInterfacesAndSelfTo exposes the manager as IAudioManager as well as
 			// AudioManager. NonLazy instantiates the prefab when the container starts instead of

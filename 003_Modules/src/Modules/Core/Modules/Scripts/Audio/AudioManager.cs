@@ -39,19 +39,31 @@ namespace Modules.Core.Modules.Scripts.Audio
 		/// </summary>
 		private bool IsCooldown => _cooldown > 0f;
 
-		public bool IsSoundActive   { get; set; }
-		public bool IsMusicActive { get; set; }
+		private bool m_isSoundActive;
+		private bool m_isMusicActive;
+
+		/// <summary>
+		/// The player's settings: switching one mutes or unmutes its channel.
+		/// </summary>
+		public bool IsSoundActive   { get => m_isSoundActive; set { m_isSoundActive = value; OnSoundActiveChanged(value); } }
+		public bool IsMusicActive { get => m_isMusicActive; set { m_isMusicActive = value; OnMusicActiveChanged(value); } }
 		
 		private void Awake()
 		{
+			CanPlay = true;
+			IsSoundActive = true;
+			IsMusicActive = true;
 		}
 
 		private void OnApplicationPause(bool pauseStatus)
 		{
+			OnSoundActiveChanged(!pauseStatus && IsSoundActive);
+			OnMusicActiveChanged(!pauseStatus && IsMusicActive);
 		}
 
 		private void Update()
 		{
+			_cooldown -= Time.deltaTime;
 		}
 
 		/// <summary>
@@ -59,34 +71,48 @@ namespace Modules.Core.Modules.Scripts.Audio
 		/// </summary>
 		public void PlaySound(string soundName, float pitch = 1, float cooldown = 0)
 		{
+			if (!CanPlay || IsCooldown) return;
+			_cooldown = cooldown;
+			m_playSoundFactory.Create(soundsSource, m_audioDatabase.GetSoundByName(soundName), pitch).Execute();
 		}
 
 		public void PlayMusic(string musicName, float fadeTime)
 		{
+			m_changeMusicCommand?.Destroy();
+			m_changeMusicCommand = m_changeMusicFactory.Create(musicSource, m_audioDatabase.GetSoundByName(musicName), fadeTime);
+			m_changeMusicCommand.Execute();
 		}
 
 		private void OnSoundActiveChanged(bool active)
 		{
+			if (active) UnMuteSounds();
+			else MuteSounds();
 		}
 
 		private void OnMusicActiveChanged(bool active)
 		{
+			if (active) UnMuteMusic();
+			else MuteMusic();
 		}
 
 		public void MuteSounds()
 		{
+			soundsSource.mute = true;
 		}
 
 		public void MuteMusic()
 		{
+			musicSource.mute = true;
 		}
 
 		public void UnMuteSounds()
 		{
+			soundsSource.mute = false;
 		}
 
 		public void UnMuteMusic()
 		{
+			musicSource.mute = false;
 		}
 	}
 }

@@ -14,11 +14,23 @@ namespace Modules.Core.Modules.Scripts.CustomAttributes
 	/// <para/>
 	/// Given field will be used to check if serialized property should be displayed. Note that target field must also be serialized.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Field)]
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class ConditionalFieldAttribute : PropertyAttribute 
 	{
 		public readonly string FieldToCheck;
 		public readonly string[] CompareValues;
 		public readonly bool Inverse;
+
+		public ConditionalFieldAttribute(string fieldToCheck, bool compareValue)
+		{
+			FieldToCheck = fieldToCheck;
+			CompareValues = new[] { compareValue.ToString().ToUpper() };
+		}
+
+		public ConditionalFieldAttribute(bool useMethod, string method, bool inverse)
+		{
+			FieldToCheck = method;
+			Inverse = inverse;
+		}
 	}
 }

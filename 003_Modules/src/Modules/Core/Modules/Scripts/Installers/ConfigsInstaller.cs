@@ -10,10 +10,16 @@ namespace Modules.Core.Modules.Scripts.Installers
 
         public override void InstallBindings()
         {
+            InstallBindings(Container, m_configs);
         }
 
         public static void InstallBindings(DiContainer container, ScriptableObject[] configs)
         {
+            foreach (var config in configs ?? new ScriptableObject[0])
+            {
+                container.Bind(config.GetType()).FromInstance(config).AsSingle();
+                container.QueueForInject(config);
+            }
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Raldetra.Core.ExtendedTypes;
 using Modules.Core.Modules.Scripts.Model.Common;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
@@ -30,26 +29,35 @@ namespace Modules.Core.Modules.Scripts.Loading
         [SerializeField] private Mode m_loadMode;
         [SerializeField] protected List<SceneLoadingSettings> m_scenes;
         [SerializeField, FormerlySerializedAs("moduleRef")] private ModuleAssetReference m_moduleRef;
-        public bool LoadOnStart => default;
+        public bool LoadOnStart => (m_loadMode & Mode.LoadOnStart) != 0;
 
-        public string Name => default;
-        public Mode LoadMode => default;
-        public virtual List<SceneLoadingSettings> Scenes => default;
+        public string Name => m_name;
+        public Mode LoadMode => m_loadMode;
+        public virtual List<SceneLoadingSettings> Scenes => m_scenes;
 
-        public bool IsAssetRefValid => default;
-        public ModuleAssetReference ModuleRef => default;
+        public bool IsAssetRefValid => m_moduleRef != null && m_moduleRef.RuntimeKeyIsValid();
+        public ModuleAssetReference ModuleRef => m_moduleRef;
 
         public void InstallConfigs(DiContainer container)
         {
+            Installers.ConfigsInstaller.InstallBindings(container, m_configs);
         }
 
         public void InstallBindings(DiContainer container)
         {
+            if (m_installer != null)
+            {
+                m_installer.InstallBindings(container);
+            }
         }
 
         [Inject]
         protected virtual void Init(DiContainer container)
         {
+            if (m_validator != null)
+            {
+                container.Inject(m_validator);
+            }
         }
 
         private void OnValidate()
@@ -58,7 +66,7 @@ namespace Modules.Core.Modules.Scripts.Loading
 
         public bool IsCanShow(BaseModule.AbstractArgs args)
         {
-            return default;
+            return m_validator == null || m_validator.CanShow(args);
         }
     }
 }

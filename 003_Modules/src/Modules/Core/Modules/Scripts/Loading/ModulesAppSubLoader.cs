@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
-using Raldetra.Core.AddressablesCore.Scripts.Asset;
 using Raldetra.Core.Commands.custom;
 using Raldetra.Modules.Core.Scripts.Interfaces;
 using Modules.Core.Modules.Scripts.Commands;
 using Modules.Core.Modules.Scripts.Commands.custom;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using UniRx;
+using Raldetra.Modules.Core.Scripts.Services;
 using Zenject;
 
 namespace Modules.Core.Modules.Scripts.Loading
@@ -18,15 +18,28 @@ namespace Modules.Core.Modules.Scripts.Loading
         [Inject] private ActionCommand.Factory m_commandFactory;
 
         private Action<bool> m_completeCallback;
-        public ReactiveProperty<float> LoadingProgress { get; }
+        public ReactiveProperty<float> LoadingProgress { get; } = new ReactiveProperty<float>(0f);
 
         public Raldetra.Core.Commands.AbstractCommand GetLoader()
         {
-            return default;
+            return m_commandFactory.Create(Load);
         }
 
         protected virtual void Load(Action<bool> action)
         {
+            m_completeCallback = action;
+            InitLocalization();
+            StaticCoroutine.Run(LoadSteps());
+        }
+
+        private IEnumerator LoadSteps()
+        {
+            yield return WaitResources();
+            LoadingProgress.Value = 0.5f;
+            yield return LoadModules();
+            LoadingProgress.Value = 1f;
+            m_modulesController.ShowMainModule();
+            m_completeCallback?.Invoke(true);
         }
 
         protected virtual void InitLocalization()
@@ -35,12 +48,18 @@ namespace Modules.Core.Modules.Scripts.Loading
 
         protected virtual IEnumerator WaitResources()
         {
-            return default;
+            var preload = m_preloadAssetsCommandFactory.Create();
+            preload.Execute();
+            while (!preload.IsCompleted)
+                yield return null;
         }
 
         protected virtual IEnumerator LoadModules()
         {
-            return default;
+            var load = m_modulesController.LoadOnStartModules();
+            load.Execute();
+            while (!load.IsCompleted)
+                yield return null;
         }
     }
 }

@@ -33,10 +33,10 @@ namespace Modules.Core.Modules.Scripts.Proxies
         public event Action EventBannerAdLoaded;
 #pragma warning restore CS0067
 
-        public bool IsSkipRewardedVideo { get; set; }
-        public bool IsRewardedVideoAvailable { get; }
-        public bool IsSkipInterstitial { get; set; }
-        public bool IsInterstitialAvailable { get; }
+        public bool IsSkipRewardedVideo { get => Ads.IsSkipRewardedVideo; set => Ads.IsSkipRewardedVideo = value; }
+        public bool IsRewardedVideoAvailable => Ads.IsRewardedVideoAvailable;
+        public bool IsSkipInterstitial { get => Ads.IsSkipInterstitial; set => Ads.IsSkipInterstitial = value; }
+        public bool IsInterstitialAvailable => Ads.IsInterstitialAvailable;
 
         private bool IsUnderShowing { get; set; }
         private float LastShowingTime { get; set; }
@@ -44,6 +44,11 @@ namespace Modules.Core.Modules.Scripts.Proxies
         
         [Inject] private UIManager UiManager { get; }
         [Inject] private IAnalytics Analytics { get; }
+
+        public RaldetraAdsProxy(IAds ads)
+        {
+            Ads = ads;
+        }
 
         public void TryShowRewardedVideo(
             Action onClosed, 
@@ -87,27 +92,32 @@ namespace Modules.Core.Modules.Scripts.Proxies
 
         public bool ShowInterstitial(string placement = null)
         {
-            return false;
+            return Ads.ShowInterstitial(placement);
         }
 
         public void DisplayBanner()
         {
+            Ads.DisplayBanner();
         }
 
         public void HideBanner()
         {
+            Ads.HideBanner();
         }
 
         public void ClearInterstitialTimer()
         {
+            Ads.ClearInterstitialTimer();
         }
 
         public void StopInterstitialCooldown()
         {
+            Ads.StopInterstitialCooldown();
         }
 
         public void OnShareAdsDataValueSet(AnalyticsStatus status)
         {
+            Ads.OnShareAdsDataValueSet(status);
         }
 
         private CantShowReason GetCantShow()
@@ -125,6 +135,6 @@ namespace Modules.Core.Modules.Scripts.Proxies
             return CantShowReason.None;
         }
 
-        public bool IsBannerLoaded => false;
+        public bool IsBannerLoaded => Ads.IsBannerLoaded;
     }
 }

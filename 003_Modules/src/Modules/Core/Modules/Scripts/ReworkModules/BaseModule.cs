@@ -32,11 +32,14 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
         [Inject]
         private void Init()
         {
+            CurrentSubscriptionStage = SubscriptionStage.Show;
+            SubscribeStateEvents();
+            OnInit();
         }
 
         private void OnDestroy()
         {
-            if (CurrentSubscriptionStage == SubscriptionStage.Subscribed)
+            if (CurrentSubscriptionStage == SubscriptionStage.Show)
             {
                 m_signalBus.Fire(new ModuleDestroyed {Target = this});
                 OnDeInit();
@@ -82,6 +85,7 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
 
             OnShow();
 
+            OnShowed();
             m_showCallback?.Invoke();
             m_showCallback = null;
 
@@ -121,6 +125,7 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
         /// </summary>
         protected virtual void OnLoadAssets()
         {
+            OnAssetsLoaded(true);
         }
 
         /// <summary>
@@ -135,6 +140,7 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
         /// </summary>
         public void Hide()
         {
+            IsShowed.Value = false;
             OnHide();
 
             m_signalBus.Fire(new ModuleHided {Target = this});
@@ -192,25 +198,25 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
 
             var bindingBase = Container.Bind(BaseClass);
             OnBindingBase(bindingBase);
-            bindingBase.AsSingle();
+            bindingBase.FromInstance(this).AsSingle();
 
             var bindingInherited = Container.Bind(BaseClass.BaseType);
             OnBindingInherited(bindingInherited);
-            bindingInherited.AsSingle();
+            bindingInherited.FromInstance(this).AsSingle();
 
             var bindingInterfaces = Container.Bind(GetType()
                 .GetInterfaces()
                 .Where(c => c != BaseClass && c != BaseClass.BaseType));
             OnBindingBaseInterfaces(bindingInterfaces);
-            bindingInterfaces.AsSingle();
+            bindingInterfaces.FromInstance(this).AsSingle();
 
             var bindingTypeId = Container.Bind(BaseClass).WithId(this);
             OnBindingBaseWithId(bindingTypeId);
-            bindingTypeId.AsSingle();
+            bindingTypeId.FromInstance(this).AsSingle();
 
             var bindingAny = Container.Bind(GetType());
             OnAnyBindingBase(bindingAny);
-            bindingAny.AsSingle();
+            bindingAny.FromInstance(this).AsSingle();
         }
 
         /// <summary>

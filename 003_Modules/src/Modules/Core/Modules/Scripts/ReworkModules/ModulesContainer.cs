@@ -63,7 +63,7 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
 
         public Module GetActiveModule()
         {
-            return m_moduleContainers.Find(c => c.Module.IsShowed.Value).Module;
+            return m_moduleContainers.Find(c => c.Module.IsShowed.Value)?.Module;
         }
 
         public Module GetModule(string moduleName)
@@ -125,7 +125,7 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
                 result2 += " M_containers contains view for " + moduleName + " " +
                            m_moduleContainers.Exists(c => c.Module.TypeName == moduleName && c.View != null);
                 
-                Debug.LogError(result2);
+                UnityEngine.Debug.LogError(result2);
                 
                 throw new Exception(result2);
             }
@@ -136,6 +136,13 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
 
     public class Container
     {
+        public Container(Module module, ModuleViewBase view, DependedUiBase ui)
+        {
+            Module = module;
+            View = view;
+            Ui = ui;
+        }
+
         public Module Module { get; private set; }
         public ModuleViewBase View { get; private set; }
         public DependedUiBase Ui { get; private set; }

@@ -16,7 +16,7 @@ namespace Raldetra.Core.Modules.Scripts.Extensions
 		/// </summary>
 		public static Vector3 GetBezierCurvePoint(Vector3 p0, Vector3 p1, Vector3 p2, float t)
 		{
-			return default(Vector3);
+			return Vector3.Lerp(Vector3.Lerp(p0, p1, t), Vector3.Lerp(p1, p2, t), t);
 		}
 
 		public static string ToFullString(this Vector2 vector)

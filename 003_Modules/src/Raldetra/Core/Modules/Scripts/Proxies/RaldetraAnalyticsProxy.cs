@@ -18,25 +18,36 @@ namespace Raldetra.Core.Modules.Scripts.Proxies
 
 		private IAnalytics Analytics { get; }
 
-		/// <summary>
-		/// Parameters default to null, and the target is a combination of four AnalyticsType flags
-		/// unless given; trackDefaultParams chooses whether default parameters are added.
-		/// </summary>
-		public void CustomEvent(string eventName, Dictionary<string, object> parameters = null, AnalyticsType analyticsType = AnalyticsType.AppMetrica | AnalyticsType.Localytics | AnalyticsType.Facebook | AnalyticsType.GameAnalytics, bool trackDefaultParams = true)
+		public RaldetraAnalyticsProxy(IAnalytics analytics)
 		{
+			Analytics = analytics;
+			ParametersFiller = new List<Func<Dictionary<string, object>, Dictionary<string, object>>>();
 		}
 
-		public void CustomEvent(AnalyticsEvent analyticsEvent, AnalyticsType analyticsType = AnalyticsType.AppMetrica | AnalyticsType.Localytics | AnalyticsType.Facebook | AnalyticsType.GameAnalytics, bool trackDefaultParams = true)
+		/// <summary>
+		/// Parameters default to null, and the target is every AnalyticsType flag unless given;
+		/// trackDefaultParams chooses whether default parameters are added.
+		/// </summary>
+		public void CustomEvent(string eventName, Dictionary<string, object> parameters = null, AnalyticsType analyticsType = AnalyticsType.All, bool trackDefaultParams = true)
 		{
+			Analytics.CustomEvent(eventName, trackDefaultParams ? SetDefaultParameters(parameters) : parameters, analyticsType, trackDefaultParams);
+		}
+
+		public void CustomEvent(AnalyticsEvent analyticsEvent, AnalyticsType analyticsType = AnalyticsType.All, bool trackDefaultParams = true)
+		{
+			CustomEvent(analyticsEvent.Name, analyticsEvent.Parameters, analyticsType, trackDefaultParams);
 		}
 
 		public void OnShareAnalyticsDataValueSet(AnalyticsStatus status)
 		{
+			Analytics.OnShareAnalyticsDataValueSet(status);
 		}
 
 		private Dictionary<string, object> SetDefaultParameters(Dictionary<string, object> customEventParams)
 		{
-			return null;
+			var parameters = customEventParams ?? new Dictionary<string, object>();
+			ParametersFiller.ForEach(filler => parameters = filler(parameters));
+			return parameters;
 		}
 	}
 }

@@ -14,6 +14,7 @@ namespace Raldetra.Modules.Core.Modules.Debug
         [Inject]
         private void Init()
         {
+            SRDebug.Instance.AddOptionContainer(this);
         }
     }
 }

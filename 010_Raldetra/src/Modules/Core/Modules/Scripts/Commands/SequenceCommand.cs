@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using Raldetra.Core.Commands;
+using Raldetra.Core.Commands.custom;
 using Zenject;
 
 namespace Modules.Core.Modules.Scripts.Commands
@@ -11,6 +13,16 @@ namespace Modules.Core.Modules.Scripts.Commands
 		public override void Add(ICommand command)
 		{
 			_commands.Enqueue(command);
+		}
+
+		public void Add(Action<Action<bool>> action)
+		{
+			Add(new ActionCommand(action));
+		}
+
+		public void Add<T>(Action<T, Action<bool>> action, T argument)
+		{
+			Add(new ActionCommand(callback => action(argument, callback)));
 		}
 
 		// Token: 0x06000012 RID: 18 RVA: 0x01BF9A20

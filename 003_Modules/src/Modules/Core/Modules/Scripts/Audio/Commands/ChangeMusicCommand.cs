@@ -18,6 +18,13 @@ namespace Modules.Core.Modules.Scripts.Audio.Commands
 
         private IDisposable _disposable;
 
+        public ChangeMusicCommand(AudioSource audioSource, AudioConfig audioConfig, float fadeTime)
+        {
+            _audioSource = audioSource;
+            _audioConfig = audioConfig;
+            m_fadeTime = fadeTime;
+        }
+
         public override void Execute()
         {
             Addressables
@@ -59,6 +66,11 @@ namespace Modules.Core.Modules.Scripts.Audio.Commands
         private void OnChangeMusicCompleted()
         {
             _disposable?.Dispose();
+            OnCompleted(true);
+        }
+
+        public class Factory : PlaceholderFactory<AudioSource, AudioConfig, float, ChangeMusicCommand>
+        {
         }
     }
 }

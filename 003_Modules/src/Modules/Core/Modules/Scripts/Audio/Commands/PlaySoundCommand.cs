@@ -16,6 +16,13 @@ namespace Modules.Core.Modules.Scripts.Audio.Commands
 
         [Inject] private SignalBus _signalBus;
 
+        public PlaySoundCommand(AudioSource audioSource, AudioConfig audioConfig, float pitch)
+        {
+            _audioSource = audioSource;
+            _audioConfig = audioConfig;
+            _pitch = pitch;
+        }
+
         public override void Execute()
         {
             if (!string.IsNullOrEmpty(_audioConfig.audioClipName))
@@ -37,11 +44,15 @@ namespace Modules.Core.Modules.Scripts.Audio.Commands
 
         private void PlaySound(AudioClip audioClip)
         {
-            if (_audioSource.isPlaying) return;
             _audioSource.clip = audioClip;
             _audioSource.volume = _audioConfig.volume;
             _audioSource.pitch = _pitch;
             _audioSource.Play();
+            OnCompleted(true);
+        }
+
+        public class Factory : PlaceholderFactory<AudioSource, AudioConfig, float, PlaySoundCommand>
+        {
         }
     }
 }

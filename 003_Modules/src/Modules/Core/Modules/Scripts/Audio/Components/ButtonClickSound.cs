@@ -23,14 +23,18 @@ namespace Modules.Core.Modules.Scripts.Audio.Components
 
 		private void Awake()
 		{
+			m_button = GetComponent<Button>();
+			m_button.onClick.AddListener(OnButtonClick);
 		}
 
 		private void OnButtonClick()
 		{
+			m_audioManager.PlaySound(soundName);
 		}
 
 		private void OnDestroy()
 		{
+			m_button.onClick.RemoveListener(OnButtonClick);
 		}
 	}
 }

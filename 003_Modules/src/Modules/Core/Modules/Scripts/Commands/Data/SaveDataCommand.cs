@@ -11,9 +11,17 @@ namespace Modules.Core.Modules.Scripts.Commands.Data
 	{
 		private readonly IStorage _storage;
 		private readonly IPersistence _data;
+
+		public SaveDataCommand(IStorage storage, IPersistence data)
+		{
+			_storage = storage;
+			_data = data;
+		}
 		
 		public override void Execute()
 		{
+			_storage.Save(_data);
+			OnCompleted(true);
 		}
 	}
 }

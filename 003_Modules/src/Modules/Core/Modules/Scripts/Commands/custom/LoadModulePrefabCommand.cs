@@ -15,9 +15,15 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
 	public class LoadModulePrefabCommand : AbstractCommand
 	{
 		private readonly ModuleAssetReference _moduleRef;
+
+		public LoadModulePrefabCommand(ModuleAssetReference moduleRef)
+		{
+			_moduleRef = moduleRef;
+		}
 		
 		public override void Execute()
 		{
+			ExecuteAsync();
 		}
 		
         /// <summary>
@@ -29,6 +35,11 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
             var handle = ModulesLoader.Instance().LoadModuleAsync<PrefabModuleInstaller>(_moduleRef);
             // Awaiting the handle's Task yields the loaded installer.
             var setup = await handle.Task;
+            OnCompleted(setup != null);
         }
+
+		public class Factory : PlaceholderFactory<ModuleAssetReference, LoadModulePrefabCommand>
+		{
+		}
     }
 }

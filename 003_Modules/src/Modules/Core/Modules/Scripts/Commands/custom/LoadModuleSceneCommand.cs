@@ -18,6 +18,14 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
 	public class LoadModuleSceneCommand : LoadSceneCommand
 	{
 		protected override Action<DiContainer> ExtraBindingsFunc => ExtraBindings;
+
+		public LoadModuleSceneCommand(SceneLoadingSettings sceneSettings, ZenjectSceneLoader sceneLoader) : base(sceneSettings, sceneLoader)
+		{
+		}
+
+		public class Factory : PlaceholderFactory<SceneLoadingSettings, LoadModuleSceneCommand>
+		{
+		}
 		
 		public static void ExtraBindings(DiContainer container)
 		{

@@ -19,9 +19,17 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
 		/// Null by default, meaning the base command adds no extra bindings.
 		/// </summary>
 		protected virtual Action<DiContainer> ExtraBindingsFunc => null;
+
+		public LoadSceneCommand(SceneLoadingSettings sceneSettings, ZenjectSceneLoader sceneLoader)
+		{
+			m_sceneSettings = sceneSettings;
+			_sceneLoader = sceneLoader;
+		}
 		
 		public override void Execute()
 		{
+			SceneManager.sceneLoaded += OnSceneLoaded;
+			_sceneLoader.LoadSceneAsync(m_sceneSettings.m_name, m_sceneSettings.m_mode, ExtraBindingsFunc);
 		}
 		
 		/// <summary>
@@ -29,6 +37,10 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
 		/// </summary>
 		private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
+            if (scene.name != m_sceneSettings.m_name)
+                return;
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+            OnCompleted(true);
         }
     }
 }

@@ -11,12 +11,23 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
 	public class PreloadAssetsCommand : AbstractCommand
 	{
 		private readonly AssetsProvider m_assetsProvider;
+
+		public PreloadAssetsCommand(AssetsProvider assetsProvider)
+		{
+			m_assetsProvider = assetsProvider;
+		}
 		
 		public override void Execute()
 		{
+			m_assetsProvider.Preload(OnAssetsLoaded);
 		}
 
 		private void OnAssetsLoaded()
+		{
+			OnCompleted(true);
+		}
+
+		public class Factory : PlaceholderFactory<PreloadAssetsCommand>
 		{
 		}
     }

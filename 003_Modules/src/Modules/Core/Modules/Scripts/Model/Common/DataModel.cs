@@ -5,6 +5,12 @@ namespace Modules.Core.Modules.Scripts.Model.Common
 {
     public class DataModel<T> : DataModel where T : new()
     {
-        public T Data { get; private set; }
+        public T Data { get; private set; } = new T();
+
+        public override object Persistence
+        {
+            get => Data;
+            set => Data = (T)value;
+        }
     }
 }

@@ -11,25 +11,32 @@ namespace Modules.Core.Modules.Scripts.Model.User
     {
         public override object Persistence
         {
-            get => null;
+            get => base.Persistence;
 
-            set { }
+            set
+            {
+                base.Persistence = value;
+                Data.AfterLoad();
+                m_coinsCountReactive.Value = Data.Coins;
+            }
         }
 
         public double CoinsCount
         {
-            get { return Model.Coins; }
+            get { return Data.Coins; }
             set
             {
-                if (Model.Coins != value)
+                if (Data.Coins != value)
                 {
-                    Model.Coins = value;
+                    Data.Coins = value;
+                    m_coinsCountReactive.Value = value;
                     Save();
                 }
             }
         }
 
-        public IReadOnlyReactiveProperty<double> CoinsCountReactive { get; }
+        private readonly DoubleReactiveProperty m_coinsCountReactive = new DoubleReactiveProperty();
+        public IReadOnlyReactiveProperty<double> CoinsCountReactive => m_coinsCountReactive;
         private void OnCoinsChanged(double val) => CoinsCount = val;
 
         private System.IDisposable m_coinsSubscriber;
@@ -41,7 +48,7 @@ namespace Modules.Core.Modules.Scripts.Model.User
 
         public IItem GetItem<T>() where T : IItem
         {
-            return Model.Items.Find(i => i is T);
+            return Data.Items.Find(i => i is T);
         }
 
         public IItem GetOrCreateItem<T>() where T : IItem, new()
@@ -59,15 +66,15 @@ namespace Modules.Core.Modules.Scripts.Model.User
 
         public IItem GetItem(string itemId)
         {
-            return Model.Items.Find(i => i.Id == itemId);
+            return Data.Items.Find(i => i.Id == itemId);
         }
 
         public void AddItem<T>(T addItem, bool autoEquip = true, bool autoUnequip = true) where T : IItem
         {
-            var item = Model.Items.Find(i => i.Id == addItem.Id);
+            var item = Data.Items.Find(i => i.Id == addItem.Id);
 
             if (item == null)
-                Model.Items.Add(addItem);
+                Data.Items.Add(addItem);
 
             if (autoEquip) EquipItem(addItem, autoUnequip);
 
@@ -80,24 +87,24 @@ namespace Modules.Core.Modules.Scripts.Model.User
             {
                 UnequipItem(addItem);
             }
-            Model.Items.Remove(addItem);
+            Data.Items.Remove(addItem);
 
             Save();
         }
 
         public List<IItem> GetItems<T>() where T : IItem
         {
-            return Model.Items.FindAll(i => i is T);
+            return Data.Items.FindAll(i => i is T);
         }
 
         public bool IsEquippedItem(IItem item)
         {
-            return Model.Equiped.Exists(ei => ei == item.Id);
+            return Data.EquippedItems.Exists(ei => ei.Id == item.Id);
         }
 
         public IItem GetEquippedItem(Type type)
         {
-            var item = Model.Items.Find(i => i.Type == type && i.IsEquiped);
+            var item = Data.Items.Find(i => i.GetType() == type && IsEquippedItem(i));
 
             if (item is null)
             {
@@ -111,12 +118,11 @@ namespace Modules.Core.Modules.Scripts.Model.User
         {
             if (!IsEquippedItem(item)) return;
 
-            var _item = Model.Items.FirstOrDefault(x => x.Id == item.Id);
+            var _item = Data.Items.FirstOrDefault(x => x.Id == item.Id);
 
             if (_item == null) return;
 
-            _item.IsEquiped = false;
-            Model.Equiped.Remove(_item.Id);
+            Data.EquippedItems.RemoveAll(ei => ei.Id == _item.Id);
             EventItemUnequiped?.Invoke(_item);
         }
 
@@ -136,22 +142,22 @@ namespace Modules.Core.Modules.Scripts.Model.User
 
             if (unequipSameType)
             {
-                var equipped = GetEquippedItem(item.Type);
+                var equipped = GetEquippedItem(item.GetType());
                 if (equipped != null) UnequipItem(equipped);
             }
 
-            var _item = Model.Items.FirstOrDefault(x => x.Id == item.Id);
+            var _item = Data.Items.FirstOrDefault(x => x.Id == item.Id);
 
             if (_item == null) return;
 
-            _item.IsEquiped = true;
-            Model.Equiped.Add(_item.Id);
+            Data.EquippedItems.Add(_item);
             EventItemEquiped?.Invoke(_item);
         }
 
         public void IncAttemptsCount()
         {
-            Model.AttemptsCount++;
+            Data.AttemptsCount++;
+            Save();
         }
     }
 }

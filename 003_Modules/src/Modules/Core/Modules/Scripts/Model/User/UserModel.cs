@@ -19,8 +19,8 @@ namespace Modules.Core.Modules.Scripts.Model.User
     [Serializable]
     public partial class UserModel
     {
-        private List<IItem> m_items;
-        private List<IItem> m_equippedItems;
+        [JsonProperty] private readonly List<IItem> m_items = new List<IItem>();
+        [JsonProperty] private readonly List<IItem> m_equippedItems = new List<IItem>();
         private int m_failsCount;
 
         /// <summary>
@@ -56,13 +56,13 @@ namespace Modules.Core.Modules.Scripts.Model.User
         public bool SoundEnabled { get; set; }
         public bool VibrationEnabled { get; set; }
         /// <summary>
-        /// Returns a copy, so callers cannot change the owned list, while EquippedItems returns the
-        /// live list.
+        /// Both return the live lists, so User adds, removes and equips items in place.
         /// </summary>
-        public List<IItem> Items => new List<IItem>(m_items);
+        public List<IItem> Items => m_items;
         public List<IItem> EquippedItems => m_equippedItems;
 
         public int FailsCount => m_failsCount;
+        public double Coins { get; set; }
 
         public void AfterLoad()
         {
@@ -126,7 +126,7 @@ namespace Modules.Core.Modules.Scripts.Model.User
 
         public float GetTotalBonusTime(float gameTime)
         {
-            float inGameTimeLeft = CurrentTimeBonus.EndTime - GameTimeSeconds;
+            float inGameTimeLeft = (float)GetBonusTimeLeft().TotalSeconds;
             if (inGameTimeLeft >= gameTime)
                 return 0;
             // InverseLerp clamps to 0..1, so with a gameTime of 60 and 20 left this gives 40.
@@ -137,7 +137,7 @@ namespace Modules.Core.Modules.Scripts.Model.User
         {
             if (CurrentTimeBonus == null)
                 return 0;
-            float inGameTimeLeft = CurrentTimeBonus.EndTime - GameTimeSeconds;
+            float inGameTimeLeft = (float)GetBonusTimeLeft().TotalSeconds;
             if (inGameTimeLeft >= gameTime)
                 return gameTime;
             // Clamps the remaining time into 0..gameTime: 20 left of 60 gives 20, and a negative

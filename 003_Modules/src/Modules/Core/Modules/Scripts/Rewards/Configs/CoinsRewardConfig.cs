@@ -1,4 +1,5 @@
 using Modules.Core.Modules.Scripts.Model.Item;
+using Modules.Core.Modules.Scripts.Model.Item.Currency;
 using UnityEngine;
 
 namespace Modules.Core.Modules.Scripts.Rewards.Configs
@@ -11,7 +12,7 @@ namespace Modules.Core.Modules.Scripts.Rewards.Configs
 
         public override IItem GetRewardItem()
         {
-            return null;
+            return new CoinsCurrency { Value = m_value };
         }
     }
 }

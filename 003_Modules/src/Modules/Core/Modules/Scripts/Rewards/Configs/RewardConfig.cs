@@ -26,7 +26,7 @@ namespace Modules.Core.Modules.Scripts.Rewards.Configs
         
         private void OnValidate()
         {
-            if (Id == string.Empty)
+            if (string.IsNullOrEmpty(Id))
             {
                 Id = Guid.NewGuid().ToString();
             }

@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using Modules.Core.Modules.Scripts.ReworkModules.Events;
 using UnityEngine;
 using Zenject;
 
@@ -10,13 +9,22 @@ namespace Modules.Core.Modules.Scripts.ReworkModules.Modules {
 
         [SerializeField] private Camera _camera;
         [SerializeField] private GameObject _environment;
+        [SerializeField] private bool _hideOnLevelEnd;
         public Camera Camera => _camera;
         public GameObject Environment => _environment;
+        public bool HideOnLevelEnd => _hideOnLevelEnd;
 
         [Inject]
         public Context Context { get; }
 
-        protected override Type BaseClass => typeof(Module<>);
+        [Inject]
+        private ModulesController Manager { get; }
+
+        protected override Type BaseClass => GetType();
+
+        public void Close() {
+            Manager.HideModule(this);
+        }
 
         protected override void OnInit() {
             base.OnInit();

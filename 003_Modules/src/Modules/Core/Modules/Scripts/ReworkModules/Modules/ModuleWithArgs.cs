@@ -3,13 +3,13 @@ namespace Modules.Core.Modules.Scripts.ReworkModules.Modules {
         public T Args { get; private set; }
 
         protected override void OnShow() {
-            if (IsShowed) { base.OnShow(); }
-            Args = (T)LastArgs;
+            Args = (T)BaseArgs;
+            base.OnShow();
         }
 
         protected override void OnHide() {
             base.OnHide();
-            if (!IsShowed) { Args = null; }
+            if (!IsShowed.Value) { Args = null; }
         }
 
         protected override BaseModule.AbstractArgs CreateDefaultArgs() => CreateDefaultModuleArgs();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
+using Raldetra.Modules.Core.Scripts.Services;
 using Zenject;
 
 namespace Modules.Core.Modules.Scripts.ReworkModules.Ui {
@@ -23,12 +24,12 @@ namespace Modules.Core.Modules.Scripts.ReworkModules.Ui {
         protected Utils.Addressables.PanelAssetReference m_startPanelRef;
 
         [Inject] protected UIManager UiManager { get; }
-        protected override Type BaseClass => typeof(DependedUi<,>);
+        protected override Type BaseClass => GetType();
 
         protected override void OnLoadAssets() {
             base.OnLoadAssets();
             if (m_startPanelRef.RuntimeKeyIsValid()) {
-                MainThread.Instance().StartCoroutine(IeLoadUi());
+                StaticCoroutine.Run(IeLoadUi());
             } else {
                 UnityEngine.Debug.LogError($"DependedUi {GetType().Name} doesn't have start panel");
             }
@@ -37,26 +38,26 @@ namespace Modules.Core.Modules.Scripts.ReworkModules.Ui {
         protected override void OnShow() {
             base.OnShow();
             UiManager.AddPanel(CreatePanelData());
-            UiManager.SetOnLoaded(m_startPanelRef.Name, OnUILoaded);
-            UiManager.SetOnShowed(m_startPanelRef.Name, OnUIShowed);
-            UiManager.TryShow(m_startPanelRef.Name);
+            UiManager.SetOnLoaded(m_startPanelRef.PanelId, OnUILoaded);
+            UiManager.SetOnShowed(m_startPanelRef.PanelId, OnUIShowed);
+            UiManager.TryShow(m_startPanelRef.PanelId);
         }
 
         protected virtual void OnUILoaded(bool result) { }
         protected virtual void OnUIShowed() { }
 
         protected override void OnHide() {
-            UiManager.TryHide(m_startPanelRef.Name);
+            UiManager.TryHide(m_startPanelRef.PanelId);
             base.OnHide();
         }
 
         protected virtual UIPanelData CreatePanelData() {
-            return UiManager.CreateDefaultPanelData(m_startPanelRef.Name, m_startPanelRef.RuntimeKey.ToString());
+            return UiManager.CreateDefaultPanelData(m_startPanelRef.PanelId, m_startPanelRef.RuntimeKey.ToString());
         }
 
         private IEnumerator IeLoadUi() {
             yield return null;
-            UiManager.TryLoad(m_startPanelRef.Name);
+            UiManager.TryLoad(m_startPanelRef.PanelId);
         }
 
         protected override void OnBindingInherited(FromBinderNonGeneric bindingInherited) { }

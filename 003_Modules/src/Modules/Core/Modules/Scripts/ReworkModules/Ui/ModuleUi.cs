@@ -23,14 +23,13 @@ namespace Modules.Core.Modules.Scripts.ReworkModules.Ui {
         protected override UIPanelData CreatePanelData() {
             var data = base.CreatePanelData();
             data.IsEnabled = Module.IsEnabled && !Module.IsControlsIsLocker;
-            data.IsVisible = Module.IsShowed;
+            data.IsVisible = Module.IsShowed.Value;
             data.IsBlockCanvas = Module.IsControlsIsLocker;
             return data;
         }
 
         protected override void OnUILoaded(bool result) {
             base.OnUILoaded(result);
-            if (result) { Apply(ViewParameter.ShowInformation.LayoutType); }
         }
 
         protected override void OnUIShowed() {

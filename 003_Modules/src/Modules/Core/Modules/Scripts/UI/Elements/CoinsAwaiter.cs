@@ -1,8 +1,4 @@
 using System;
-using Core.Modules.Modules.Scripts.UI.Elements;
-using Raldetra.Core.Extensions;
-using Modules.Core.Modules.Scripts.Model.Balance;
-using Modules.Core.Modules.Scripts.Services.User.Signals;
 
 namespace Modules.Core.Modules.Scripts.UI.Elements;
 
@@ -10,7 +6,7 @@ using UnityEngine;
 
 public class CoinsAwaiter
 {
-    public Transform Tag { get; }
-    public double PreparedCoins { get; }
-    public Action Callback { get; }
+    public Transform Tag { get; set; }
+    public double PreparedCoins { get; set; }
+    public Action Callback { get; set; }
 }

@@ -1,20 +1,13 @@
 #region
 
 using System;
-using Core.Modules.Modules.Scripts.UI.Elements;
-using Core.UI.Components;
-using Core.UI.Managers;
 using DG.Tweening;
 using Raldetra.Core.Extensions;
 using Raldetra.Meta.Core.Pool;
-using Raldetra.UI.Common.Base;
 using Modules.Core.Modules.Scripts.Model.User;
-using Modules.Core.Modules.Scripts.Services.User.Signals;
 using Modules.Core.Modules.Scripts.UI.Elements;
 using Modules.Core.Modules.Scripts.UI.Tools;
 using TMPro;
-using UI.Managers;
-using UI.Managers.General;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
@@ -46,6 +39,7 @@ public class CoinsPanel : UiPanel<CoinsPanel.CoinsPanelData>
     [Inject] private User User { get; }
     [Inject] private SignalBus SignalBus { get; }
     private IDisposable m_subscriber;
+    private IDisposable m_coinsSubscriber;
     private CoinsAwaiter m_lastAwaiter;
 
     private double m_lastCoinsCount;
@@ -83,8 +77,9 @@ public class CoinsPanel : UiPanel<CoinsPanel.CoinsPanelData>
         if (m_preparedData.AnchorPosition != Vector2.zero)
             m_rectTransform.anchoredPosition = m_preparedData.AnchorPosition;
 
-        User.VcoinsExchanger.OnCoinsChanged += OnCoinsChanged;
-        ShowedCoins = User.Coins.Value;
+        ShowedCoins = User.CoinsCount;
+        m_coinsSubscriber?.Dispose();
+        m_coinsSubscriber = User.CoinsCountReactive.Subscribe(OnCoinsChanged);
     }
 
     public override void ShowPanel(bool showInstance = false)
@@ -95,7 +90,7 @@ public class CoinsPanel : UiPanel<CoinsPanel.CoinsPanelData>
 
     public override void HidePanel(bool hideInstance = false)
     {
-        User.VcoinsExchanger.OnCoinsChanged -= OnCoinsChanged;
+        m_coinsSubscriber?.Dispose();
         base.HidePanel(hideInstance);
     }
 
@@ -106,17 +101,12 @@ public class CoinsPanel : UiPanel<CoinsPanel.CoinsPanelData>
 
         m_lastAwaiter = awaiter;
         m_increaseFxParticleSystem.Play();
-        m_flyItemLogic.StartFlyItem(new FlyItemData()
+        m_flyItemLogic.StartFlyItem(new FlyItemData(awaiter.PreparedCoins, new Vector2(64, 0), Vector3.zero, m_coinPool), d =>
         {
-            Number = awaiter.PreparedCoins,
-            CustomParent = m_coinPool.CanvasHolder,
-            FinishPosition = new Vector2(64, 0)
-        }, d =>
-        {
-            ShowedCoins = User.Coins.Value - m_lastAwaiter.PreparedCoins + d;
+            ShowedCoins = User.CoinsCount - m_lastAwaiter.PreparedCoins + d;
         }, () =>
         {
-            if (m_lastAwaiter != awaiter)
+            if (m_lastAwaiter == awaiter)
                 awaiter.Callback();
         });
     }

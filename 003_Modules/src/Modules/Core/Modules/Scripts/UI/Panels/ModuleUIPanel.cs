@@ -1,9 +1,7 @@
 #region
 
-using Raldetra.UI.Common.Base;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
 using Modules.Core.Modules.Scripts.UI.Panels.Data;
-using UI.Managers.General;
 
 #endregion
 

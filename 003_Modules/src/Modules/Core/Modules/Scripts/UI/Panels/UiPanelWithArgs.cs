@@ -1,4 +1,4 @@
-using Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
+using static Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
 using Modules.Core.Modules.Scripts.UI.Panels.Data;
 using UnityEngine;

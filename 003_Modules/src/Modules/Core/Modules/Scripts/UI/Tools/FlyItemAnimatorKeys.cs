@@ -2,6 +2,8 @@
  * Static readonly animator parameter IDs for showing the item and for appearance duration and
  * speed, assignable only in the static constructor.
  */
+using UnityEngine;
+
 namespace Modules.Core.Modules.Scripts.UI.Tools
 {
 	public static class FlyItemAnimatorKeys
@@ -14,6 +16,9 @@ namespace Modules.Core.Modules.Scripts.UI.Tools
 
 		static FlyItemAnimatorKeys()
 		{
+			show_item = Animator.StringToHash(nameof(show_item));
+			appearance_anim_duration = Animator.StringToHash(nameof(appearance_anim_duration));
+			appearance_anim_speed = Animator.StringToHash(nameof(appearance_anim_speed));
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Raldetra.Core.Modules.Scripts.Extensions;
 
 namespace Modules.Core.Modules.Scripts.UI.Tools;
 
@@ -28,7 +29,10 @@ public class FlyItemToUI : MonoBehaviour
 
     private IEnumerator ShowAppearanceAnimationCoroutine(float delay, float duration)
     {
-        yield break;
+        yield return new WaitForSeconds(delay);
+        m_Animator.SetFloat(FlyItemAnimatorKeys.appearance_anim_duration, duration);
+        m_Animator.SetFloat(FlyItemAnimatorKeys.appearance_anim_speed, 1f / duration);
+        m_Animator.SetTrigger(FlyItemAnimatorKeys.show_item);
     }
 
     public void ShowFlyAnimation(Camera gameCamera, Vector3 finishPosition, Vector4 flyOffsetPositions, float delay,
@@ -44,6 +48,17 @@ public class FlyItemToUI : MonoBehaviour
         Vector4 flyOffsetPositions, float delay, float duration,
         Action<FlyItemToUI> onFinished)
     {
-        yield break;
+        // Scatters inside the offset ranges (left, right, down, up), then curves to the finish.
+        m_StartPosition = transform.localPosition;
+        m_OffsetPosition = m_StartPosition + new Vector3(UnityEngine.Random.Range(-flyOffsetPositions.x, flyOffsetPositions.y),
+            UnityEngine.Random.Range(-flyOffsetPositions.z, flyOffsetPositions.w));
+        yield return new WaitForSeconds(delay);
+        for (var t = 0f; t < duration; t += Time.deltaTime)
+        {
+            transform.localPosition = VectorExtension.GetBezierCurvePoint(m_StartPosition, m_OffsetPosition, m_FinishPosition, t / duration);
+            yield return null;
+        }
+        transform.localPosition = m_FinishPosition;
+        onFinished?.Invoke(this);
     }
 }

@@ -1,10 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Core.Modules.Modules.Scripts.UI.Elements;
-using Core.UI.Components;
-using Raldetra.Core.Extensions;
 using Raldetra.Meta.Core.Pool;
-using UI.Managers;
 using UnityEngine;
 
 namespace Modules.Core.Modules.Scripts.UI.Tools;
@@ -18,34 +15,40 @@ public class FlyMultipleItemLogic : FlyItemLogic
     [SerializeField] private float m_maxFlyInterval = 0.2f;
     [SerializeField] [Header("Animation")] private float m_waitTime = 0.1f;
 
+    private readonly List<Transform> m_flyingItems = new List<Transform>();
+    private TransformPool m_pool;
+
     public override void StartFlyItem(FlyItemData flyItemData, Action<double> onStepCompleted = null,
         Action onCompleted = null)
     {
-        var pool = new TransformPool(componentType, flyItemData.CustomParent.Parent, m_maxItemsCount);
-        flyItemData.CustomParent.gameObject.SetActive(true);
+        var pool = m_pool = flyItemData.Pool;
+        pool.CanvasHolder.gameObject.SetActive(true);
+
+        var curAdd = 0.0;
+        var add = flyItemData.ItemsCount / m_maxItemsCount;
+        var landed = 0;
 
         for (var i = 0; i < m_maxItemsCount; i++)
         {
             var item = pool.Spawn<Transform>(true);
             item.localScale = Vector3.one;
             item.localPosition = Vector3.zero;
+            m_flyingItems.Add(item);
 
-            var curAdd = 0.0;
-            var add = flyItemData.Number / m_maxItemsCount;
-
-            item.GetComponent<FlyItemToUI>().ShowFlyAnimation(flyItemData.GameCamera,
-                    flyItemData.FinishPosition, new Vector4(m_explosionRadius.x, m_explosionRadius.x,
+            item.GetComponent<FlyItemToUI>().ShowFlyAnimation(Camera.main,
+                    flyItemData.TargetPosition, new Vector4(m_explosionRadius.x, m_explosionRadius.x,
                         m_explosionRadius.y, m_explosionRadius.y),
-                    m_waitTime + UnityEngine.Random.Range(m_minFlyInterval, m_maxFlyInterval), Duration,
+                    m_waitTime + UnityEngine.Random.Range(m_minFlyInterval, m_maxFlyInterval), m_flyTime,
                     _ =>
                     {
                         curAdd += add;
-                        onStepCompleted?.Invoke(add);
+                        onStepCompleted?.Invoke(curAdd);
+                        m_flyingItems.Remove(item);
                         pool.Despawn(item);
 
-                        if (curAdd >= flyItemData.Number)
+                        if (++landed == m_maxItemsCount)
                         {
-                            flyItemData.CustomParent.gameObject.SetActive(false);
+                            pool.CanvasHolder.gameObject.SetActive(false);
                             onCompleted?.Invoke();
                         }
                     }
@@ -55,5 +58,9 @@ public class FlyMultipleItemLogic : FlyItemLogic
 
     public override void Stop()
     {
+        foreach (var item in m_flyingItems)
+            m_pool.Despawn(item);
+        m_flyingItems.Clear();
+        m_pool?.CanvasHolder.gameObject.SetActive(false);
     }
 }

@@ -16,24 +16,28 @@ namespace Modules.Core.Modules.Scripts.Utils.Addressables
 	/// </summary>
 	public class ComponentReference<TComponent> : AssetReference where TComponent : Component
 	{
+		public ComponentReference(string guid) : base(guid)
+		{
+		}
+
 		public AsyncOperationHandle<TComponent> InstantiateAsync(Vector3 position, Quaternion rotation, Transform parent = null)
 		{
-			return default(AsyncOperationHandle<TComponent>);
+			return UnityEngine.AddressableAssets.Addressables.ResourceManager.CreateChainOperation(base.InstantiateAsync(position, rotation, parent), GameObjectReady);
 		}
 
 		public AsyncOperationHandle<TComponent> InstantiateAsync(Transform parent = null, bool instantiateInWorldSpace = false)
 		{
-			return default(AsyncOperationHandle<TComponent>);
+			return UnityEngine.AddressableAssets.Addressables.ResourceManager.CreateChainOperation(base.InstantiateAsync(parent, instantiateInWorldSpace), GameObjectReady);
 		}
 
 		public AsyncOperationHandle<TComponent> LoadAssetAsync()
 		{
-			return default(AsyncOperationHandle<TComponent>);
+			return UnityEngine.AddressableAssets.Addressables.ResourceManager.CreateChainOperation(LoadAssetAsync<GameObject>(), GameObjectReady);
 		}
 
 		private AsyncOperationHandle<TComponent> GameObjectReady(AsyncOperationHandle<GameObject> arg)
 		{
-			return default(AsyncOperationHandle<TComponent>);
+			return UnityEngine.AddressableAssets.Addressables.ResourceManager.CreateCompletedOperation(arg.Result != null ? arg.Result.GetComponent<TComponent>() : null, string.Empty);
 		}
 
 		/// <summary>
@@ -42,14 +46,12 @@ namespace Modules.Core.Modules.Scripts.Utils.Addressables
 		/// </summary>
 		public override bool ValidateAsset(UnityEngine.Object obj)
 		{
-			bool num = default(bool);
-			return num;
+			return obj is GameObject go && go.GetComponent<TComponent>() != null;
 		}
 
 		public override bool ValidateAsset(string path)
 		{
-			bool num = default(bool);
-			return num;
+			return ValidateAsset(UnityEngine.AssetDatabase.Load(path, typeof(GameObject)));
 		}
 
 		/// <summary>
@@ -57,6 +59,7 @@ namespace Modules.Core.Modules.Scripts.Utils.Addressables
 		/// </summary>
 		public void ReleaseInstance(AsyncOperationHandle<TComponent> op)
 		{
+			ReleaseInstance(op.Result.gameObject);
 		}
 	}
 }

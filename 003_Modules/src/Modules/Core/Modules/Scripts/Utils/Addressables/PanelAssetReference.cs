@@ -6,6 +6,10 @@ namespace Modules.Core.Modules.Scripts.Utils.Addressables
 	[System.Serializable]
 	public class PanelAssetReference : ComponentReference<UIPanel>
 	{
-		public string PanelId { get; }
+		public PanelAssetReference(string guid) : base(guid)
+		{
+		}
+
+		public string PanelId => AssetGUID;
 	}
 }

@@ -5,6 +5,10 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
 {
     public class HideLoadingOperation : Operation
     {
+        public class Factory : PlaceholderFactory<HideLoadingOperation>
+        {
+        }
+
         [Inject] private UILoadingAwaiter m_uiLoadingAwaiter;
         [Inject] private UIManager m_uiManager;
 
@@ -22,7 +26,7 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
 
         private void OnLoadingWaitCompleted()
         {
-            CommandCompleted();
+            OnCompleted(true);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
         {
             AddHideModuleCommand();
 
-            m_sequenceCommand.CommandCompleted += OnSequenceCommandCompleted;
+            m_sequenceCommand.Completed += OnSequenceCommandCompleted;
 
             m_sequenceCommand.Execute();
         }
@@ -89,7 +89,7 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
             // if found next shows;
             if (m_sequenceCommand != null)
             {
-                m_sequenceCommand.CommandCompleted += OnSequenceCommandCompleted;
+                m_sequenceCommand.Completed += OnSequenceCommandCompleted;
                 m_sequenceCommand.Execute();
                 return;
             }
@@ -98,9 +98,13 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
             HideModule();
         }
 
+        public class Factory : PlaceholderFactory<Module, HideModuleOperation>
+        {
+        }
+
         private void OnSequenceCommandCompleted(Raldetra.Core.Commands.ICommand command, bool result)
         {
-            CommandCompleted();
+            OnCompleted(result);
         }
     }
 }

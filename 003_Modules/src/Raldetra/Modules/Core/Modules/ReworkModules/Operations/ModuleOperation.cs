@@ -39,11 +39,9 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
             Raldetra.Core.Commands.AbstractCommand loader =
                 Loader.Get(moduleName, Container, args);
 
-            Module module = Container.Get<Module>(moduleName);
-
-            loader.CommandCompleted += (cmd, result) =>
+            loader.Completed += (cmd, result) =>
             {
-                callback?.Invoke(result, module);
+                callback?.Invoke(result, Container.TryGetModule(moduleName));
             };
 
             return loader;

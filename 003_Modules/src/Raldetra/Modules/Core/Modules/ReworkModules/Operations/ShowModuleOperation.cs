@@ -31,6 +31,7 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
             m_actionCommandFactory = actionCommandFactory;
             m_uiManager = uiManager;
             m_uiLoadingAwaiter = uiLoadingAwaiter;
+            Init();
         }
 
         public Raldetra.Core.Commands.ICommand Command => m_sequenceCommand;
@@ -47,8 +48,6 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
 
         protected override void Start()
         {
-            Init();
-
             BaseModule loadedModule = null;
 
             m_sequenceCommand = m_sequenceCommandFactory.Create();
@@ -77,7 +76,7 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
                 }
             });
 
-            m_sequenceCommand.CommandCompleted += OnSequenceCommandCompleted;
+            m_sequenceCommand.Completed += OnSequenceCommandCompleted;
 
             m_sequenceCommand.Execute();
         }
@@ -86,7 +85,7 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
         {
             UnityEngine.Debug.LogWarning($"{nameof(command)}:{command.GetType().Name} {nameof(result)}:{result}");
 
-            CommandCompleted();
+            OnCompleted(result);
         }
 
         public class Factory : PlaceholderFactory<string, AbstractArgs, ShowModuleOperation>

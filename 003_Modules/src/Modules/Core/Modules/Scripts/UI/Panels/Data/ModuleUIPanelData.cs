@@ -8,10 +8,10 @@ namespace Modules.Core.Modules.Scripts.UI.Panels.Data;
 
 public class ModuleUiPanelData : UIPanelData
 {
-    public Module ModuleBase { get; private set; }
+    public Module ModuleBase { get; set; }
 }
 
 public class ModuleUiPanelData<TModule> : ModuleUiPanelData where TModule : Module
 {
-    public TModule Module { get; private set; }
+    public TModule Module { get; set; }
 }

@@ -1,4 +1,4 @@
-using Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
+using static Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
 using UnityEngine;
 
@@ -8,6 +8,6 @@ namespace Modules.Core.Modules.Scripts.UI.Panels.Data
         where TModule : ModuleWithArgs<TModuleArgs>
         where TModuleArgs : AbstractArgs
     {
-        public TModuleArgs Args { get; }
+        public TModuleArgs Args { get; set; }
     }
 }

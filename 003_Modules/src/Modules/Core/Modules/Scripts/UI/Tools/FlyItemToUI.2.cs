@@ -1,8 +1,0 @@
-using UnityEngine;
-
-namespace Modules.Core.Modules.Scripts.UI.Tools
-{
-    public class FlyItemToUI : MonoBehaviour
-    {
-    }
-}

@@ -1,0 +1,13 @@
+/*
+ * The settings profile that module scenes are given.
+ */
+namespace Raldetra.Core.Commands.Profiles
+{
+    public interface ISettingsProfile
+    {
+    }
+
+    public class SettingsProfile : ISettingsProfile
+    {
+    }
+}

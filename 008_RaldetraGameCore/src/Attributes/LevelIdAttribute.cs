@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Raldetra.GameCore.Attributes
+{
+    public class LevelIdAttribute : PropertyAttribute
+    {
+    }
+}

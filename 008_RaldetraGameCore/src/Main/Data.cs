@@ -1,0 +1,9 @@
+using System;
+
+namespace Raldetra.GameCore.Main
+{
+    [Serializable]
+    public class Data
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Modules.Core.Modules.Scripts.ReworkModules.Modules;
+
+namespace Meta.Examples.Modules
+{
+    public class Module1 : Module
+    {
+    }
+}
