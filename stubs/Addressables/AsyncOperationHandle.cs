@@ -15,6 +15,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     {
         private readonly List<(Delegate key, Action<HandleOperation> action)> m_completed = new List<(Delegate, Action<HandleOperation>)>();
         private Action m_step;
+        private Func<object> m_produce;
 
         internal HandleOperation(string name) => DebugName = name;
 
@@ -26,11 +27,16 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal bool Released { get; set; }
         internal bool IsDone => Status != AsyncOperationStatus.None;
 
-        // Completes on the next frame of the player loop, producing its result then.
+        // Completes on a later frame of the player loop than the one it was started in, producing its result then.
         internal static HandleOperation Later(string name, Func<object> produce)
         {
-            var operation = new HandleOperation(name);
-            operation.m_step = () => operation.Finish(produce);
+            var operation = new HandleOperation(name) { m_produce = produce };
+            var frame = Time.frameCount;
+            operation.m_step = () =>
+            {
+                if (Time.frameCount > frame)
+                    operation.Finish(produce);
+            };
             PlayerLoop.Updated += operation.m_step;
             return operation;
         }
@@ -80,8 +86,8 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         // Done now: the producer runs at once (a handle's WaitForCompletion).
         internal void CompleteNow()
         {
-            if (!IsDone && m_step != null)
-                m_step();
+            if (!IsDone && m_produce != null)
+                Finish(m_produce);
         }
 
         internal void AddCompleted(Delegate key, Action<HandleOperation> action)

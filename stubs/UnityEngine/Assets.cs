@@ -239,6 +239,9 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type))
                 return type.Assembly == typeof(Object).Assembly && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null
                     && !typeof(ScriptableObject).IsAssignableFrom(type) ? Activator.CreateInstance(type) : null;
+            // A serializable reference that is built from its key (an asset reference) starts empty.
+            if (type.IsSerializable && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) == null && type.GetConstructor(new[] { typeof(string) }) != null)
+                return Activator.CreateInstance(type, "");
             if (UnitySerializer.IsSerializableClass(type) && depth < 3)
             {
                 var instance = Activator.CreateInstance(type, true);

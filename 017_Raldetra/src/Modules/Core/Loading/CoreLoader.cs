@@ -66,7 +66,7 @@ namespace Raldetra.Modules.Core.Loading
         {
             m_loadingScreenController.ChangeProgress(1f);
             yield return new WaitUntil(() => m_loadingScreenController.IsProgressFilled);
-            m_loadingScreenController.EndProgress();
+            HideLoading();
         }
 
         Scene GetSceneByIndex(int sceneIndex)
@@ -81,6 +81,8 @@ namespace Raldetra.Modules.Core.Loading
         }
         void HideLoading()
         {
+            m_loadingScreenController.DeInitialize();
+            m_splashScreenController.DeInitialize();
         }
     }
 }
