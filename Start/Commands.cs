@@ -1,6 +1,7 @@
 // The start's typed commands, one a line: wait S (in real time), screen, click NAME, joystick X Y, release, pause,
 // resume, quit. `screen` prints what a person would see: the active UI under each canvas with its
-// texts, fills, buttons and toggles, and the level's objects with their positions on the ground.
+// texts, fills, buttons and toggles, the level's objects with their positions on the ground, and the pinned
+// debug options.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -94,6 +95,10 @@ namespace Start
                 text.Append("level ");
                 Describe(level.transform, 0, text);
             }
+            if (SRDebug.Instance.PinnedOptions.Count > 0)
+                text.Append("pinned:\n");
+            foreach (var option in SRDebug.Instance.PinnedOptions)
+                text.Append($"  {option.Name}{(option.IsProperty ? " = " + option.Value : "")}\n");
             return text.ToString();
         }
 
@@ -125,10 +130,17 @@ namespace Start
                 Describe(child, depth + 1, text);
         }
 
-        // Clicks the active button or toggle whose path ends with the name; else runs that public method
-        // of an active component (the prefab's UnityEvent wiring); else presses that IMGUI button.
+        // Runs the pinned debug option of that name (a property is set to the value after the name, a bool
+        // without one is flipped); else clicks the active button or toggle whose path ends with the name; else
+        // runs that public method of an active component (the prefab's UnityEvent wiring); else presses that
+        // IMGUI button.
         public static bool Click(string name)
         {
+            var words = name.Split(' ', 2);
+            var option = SRDebug.Instance.PinnedOptions.FirstOrDefault(o => o.Name == words[0]);
+            if (option != null)
+                return option.IsMethod ? SRDebug.Instance.Invoke(option.Name)
+                    : SRDebug.Instance.SetOption(option.Name, words.Length > 1 ? words[1] : option.Value == "True" ? "false" : "true");
             var selectable = UnityEngine.Object.FindObjectsOfType<Selectable>()
                 .Where(s => s.interactable && Path(s.transform).EndsWith(name)).FirstOrDefault();
             if (selectable is Button button)

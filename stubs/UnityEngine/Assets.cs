@@ -99,12 +99,19 @@ namespace UnityEngine
                 Fill(go, 0);
                 asset = go;
             }
+            else if (IsArt(type))
+                asset = (Object)Activator.CreateInstance(type);
             else
                 return null;
             asset.name = key;
             s_loaded[key] = asset;
             return AsType(asset, type);
         }
+
+        // Art and sound (a clip, a sprite): engine objects that are neither components nor configs.
+        internal static bool IsArt(Type type) =>
+            type.Assembly == typeof(Object).Assembly && !type.IsAbstract && !typeof(Component).IsAssignableFrom(type)
+            && !typeof(ScriptableObject).IsAssignableFrom(type) && type != typeof(GameObject) && type.GetConstructor(Type.EmptyTypes) != null;
 
         private static Object AsType(Object asset, Type type)
         {
@@ -260,8 +267,10 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object => (T)AssetDatabase.Load(path, typeof(T));
-        public static Object Load(string path, Type type) => AssetDatabase.Load(path, type);
+        // Missing art and sound is a blank placeholder; any other missing asset is null, as in Unity.
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path, Type type) =>
+            AssetDatabase.IsArt(type) ? AssetDatabase.LoadOrPlaceholder(path, type) : AssetDatabase.Load(path, type);
         public static Object Load(string path) => AssetDatabase.Load(path, null);
         public static void UnloadUnusedAssets() { }
     }

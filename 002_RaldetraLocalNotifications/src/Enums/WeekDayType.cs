@@ -1,5 +1,3 @@
-using UnityEngine.Scripting;
-
 namespace Raldetra.LocalNotifications.Enums
 {
     public enum WeekDayType

@@ -5,6 +5,8 @@ namespace Raldetra.LocalNotifications.Extensions
 {
     public static class NotificationEvents
     {
+        public const string PLAYER_PREFS_SCORE_NAME = "NS_score";
+
         public static Action<SubscriptionStatus> OnAccessStatusChecked;
         public static Action OnOpenFromNotification;
     }

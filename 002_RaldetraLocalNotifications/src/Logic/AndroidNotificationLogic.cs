@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Raldetra.LocalNotifications.Data.NotificationData;
+using Raldetra.LocalNotifications.Enums;
 using Raldetra.LocalNotifications.Extensions;
 using UnityEngine;
 using Unity.Notifications.Android;
@@ -32,6 +33,9 @@ namespace Raldetra.LocalNotifications.Logic
 
 			while (request.Status == PermissionStatus.RequestPending)
 				yield return null;
+
+			NotificationStatistics.IsAllowStatusChecked = true;
+			NotificationEvents.OnAccessStatusChecked?.Invoke(request.Status == PermissionStatus.Allowed ? SubscriptionStatus.Yes : SubscriptionStatus.No);
 		}
 
 		public override void CheckIfOpenFromNotification()
@@ -39,7 +43,7 @@ namespace Raldetra.LocalNotifications.Logic
 			var notificationIntentData = AndroidNotificationCenter.GetLastNotificationIntent();
 
 			if (notificationIntentData != null)
-				Debug.Log("CheckIfOpenFromNotification");
+				NotificationEvents.OnOpenFromNotification?.Invoke();
 		}
 
 		public override void SetupNotification(NotificationData notificationData)

@@ -36,6 +36,7 @@ namespace Raldetra.LocalNotifications.Managers
 			TryCreateNotificationLogic();
 			StartCoroutine(m_notificationLogic.CheckNotificationAccess());
 			m_notificationLogic.RegisterNotificationChannel();
+			m_notificationLogic.CheckIfOpenFromNotification();
 
 			if (m_config.IsChangePlayedDateOnLaunch)
 				CustomPlayerPrefs.SetDateTime(LAST_PLAYED_DATE_KEY, DateTime.UtcNow);
@@ -110,6 +111,7 @@ namespace Raldetra.LocalNotifications.Managers
 			if (IsItNewSessionAfterPause())
 			{
 				NotificationStatistics.PlayedGamesInSession = 0;
+				NotificationStatistics.EnterSessionDateTime = DateTime.Now;
 
 				NotificationStatistics.SessionsCount = ++sessionsCount;
 				NotificationStatistics.DailySessionsCount = ++dailySessionsCount;

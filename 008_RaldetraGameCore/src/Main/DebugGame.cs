@@ -168,16 +168,19 @@ namespace Raldetra.GameCore.Main
 		[Category("Modules")]
 		public void FortuneWheelModule()
 		{
+			ModulesController.ShowModule(nameof(FortuneWheelModule));
 		}
 		
 		[Category("Modules")]
 		public void BonusProgressGiftModule()
 		{
+			ModulesController.ShowModule(nameof(BonusProgressGiftModule));
 		}
 		
 		[Category("Modules")]
 		public void GiftsModule()
 		{
+			ModulesController.ShowModule(nameof(GiftsModule));
 		}
 		
 		[Category("Tests")]

@@ -47,6 +47,7 @@ namespace Raldetra.GameCore.Main
 		[Conditional("DEBUG_MODULES")]
 		private void InitDebug()
 		{
+			SRDebug.Instance.AddOptionContainer(Container.Instantiate<DebugGame>());
 			PinDebugCategory(typeof(DebugGame).FullName);
 		}
 
@@ -54,7 +55,7 @@ namespace Raldetra.GameCore.Main
 		{
 			try
 			{
-				var options = SRDebugger.Internal.Service.Options.Options.Where(o => o.Category == category);
+				var options = SRDebugger.Internal.Service.Options.Options.Where(o => o.Container.GetType().FullName == category);
 
 				foreach (var optionDefinition in options)
 				{

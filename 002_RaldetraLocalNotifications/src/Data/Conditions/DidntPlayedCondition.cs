@@ -13,7 +13,7 @@ namespace Raldetra.LocalNotifications.Data.Conditions
 
         private bool IsPlayerPlayingYet()
         {
-            return PlayerPrefs.GetInt(Extensions.NotificationEvents.PLAYER_PREFS_SCORE_NAME,Extensions.NotificationEvents.ZERO) != 0;
+            return PlayerPrefs.GetInt(Extensions.NotificationEvents.PLAYER_PREFS_SCORE_NAME,0) != 0;
         }
     }
 }

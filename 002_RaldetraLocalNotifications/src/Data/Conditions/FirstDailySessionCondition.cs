@@ -20,13 +20,12 @@ namespace Raldetra.LocalNotifications.Data.Conditions
 
         private bool IsFirstDailySession()
         {
-            return PlayerPrefs.GetInt(Extensions.NotificationEvents.PLAYER_PREFS_FIRST_DAILY_NAME,Extensions.NotificationEvents.TRUE) == 0;
+            return Extensions.NotificationStatistics.DailySessionsCount == 1;
         }
         
         private bool IsNotificationWasDelivered(NotificationData.NotificationData notificationData)
         {
-            DateTime startSessionTime = DateTime.Parse(PlayerPrefs.GetString(
-                Extensions.NotificationEvents.PLAYER_PREFS_INIT_SESSION_TIME));
+            DateTime startSessionTime = Extensions.NotificationStatistics.EnterSessionDateTime;
             DateTime deliverTime =
                 startSessionTime.AddMinutes(notificationData.DeliverTime);
 

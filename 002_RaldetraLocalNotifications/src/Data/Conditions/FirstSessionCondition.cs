@@ -13,7 +13,7 @@ namespace Raldetra.LocalNotifications.Data.Conditions
 
         private bool IsFirstSession()
         {
-            return PlayerPrefs.GetInt(Extensions.NotificationEvents.PLAYER_PREFS_FIRST_SESSION_NAME,Extensions.NotificationEvents.TRUE) == 0;
+            return Extensions.NotificationStatistics.SessionsCount == 1;
         }
     }
 }

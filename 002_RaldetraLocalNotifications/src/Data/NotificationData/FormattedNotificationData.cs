@@ -11,8 +11,8 @@ namespace Raldetra.LocalNotifications.Data.NotificationData
 		[SerializeField]
 		private DefaultFormattingLogic m_formattingLogic;
 
-		public override string Title => m_formattingLogic.GetFormattedTitleString(m_title);
+		public override string Title => m_formattingLogic.GetFormattedText(m_title);
 
-		public override string SubTitle => m_formattingLogic.GetFormattedSubTitleString(m_subTitle);
+		public override string SubTitle => m_formattingLogic.GetFormattedText(m_subTitle);
 	}
 }

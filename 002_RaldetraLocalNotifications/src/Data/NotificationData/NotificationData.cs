@@ -27,6 +27,8 @@ namespace Raldetra.LocalNotifications.Data.NotificationData
 
 		public virtual FireTimeData FireTimeData => m_fireTimeData;
 
+		public double DeliverTime => (FireTimeData.FireTime - DateTime.Now).TotalMinutes;
+
 		public DateTime ReceivedDate
 		{
 			get => CustomPlayerPrefs.GetDateTime(name, new DateTime());
@@ -68,7 +70,7 @@ namespace Raldetra.LocalNotifications.Data.NotificationData
 			{
 				NotificationCondition condition = m_conditions[i];
 
-				if (condition.IsCanSend() == false)
+				if (condition.IsCanSendNotification(this) == false)
 					return false;
 			}
 

@@ -26,11 +26,11 @@ namespace Raldetra.LocalNotifications.Data.Structures
 		{
 			DateTime fireTime = DateTime.Now;
 
-			int daysToFire = ((int) m_day - (int) fireTime.DayOfWeek + NotificationSystemConstants.MAX_DAYS_IN_WEEK) % NotificationSystemConstants.MAX_DAYS_IN_WEEK;
+			int daysToFire = m_day == WeekDayType.AnyDay ? 0 : ((int) m_day - (int) fireTime.DayOfWeek + NotificationSystemConstants.MAX_DAYS_IN_WEEK) % NotificationSystemConstants.MAX_DAYS_IN_WEEK;
 			DateTime result = fireTime.Date.AddDays(daysToFire).AddHours(m_hours).AddMinutes(m_minutes);
 
 			if (result < fireTime)
-				result = result.AddDays(NotificationSystemConstants.MAX_DAYS_IN_WEEK);
+				result = result.AddDays(m_day == WeekDayType.AnyDay ? 1 : NotificationSystemConstants.MAX_DAYS_IN_WEEK);
 
 			return result;
 		}

@@ -8,7 +8,7 @@ using Zenject;
 
 namespace Raldetra.GameCore.Gameplay.States
 {
-    public abstract class BaseGameState : StateMachineBehaviour
+    public class BaseGameState : StateMachineBehaviour
     {
         [Inject] private ILevelExit m_levelExit;
         [Inject] private IStateComplete m_stateComplete;

@@ -20,7 +20,10 @@ namespace Raldetra.GameCore.Gameplay.States.LevelEnd
             
             foreach (var module in m_modulesController.ActiveModules)
                 if (module.HideOnLevelEnd)
-                    m_modulesController.HideModule(module);
+                    module.Close();
+
+            Animator.SetInteger(Constants.GameState.Parameters.Restarts, 0);
+            ShowEndWindow();
         }
 
         protected override void OnExit()
@@ -30,6 +33,7 @@ namespace Raldetra.GameCore.Gameplay.States.LevelEnd
         
         protected override void PreConfigurateSessionData(SessionArgs sessionData)
         {
+            sessionData.IsWin = true;
             OnTrackEvent();
         }
         

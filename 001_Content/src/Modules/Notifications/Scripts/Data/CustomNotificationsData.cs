@@ -3,7 +3,7 @@
  * constant declared beside it.
  */
 using Zenject;
-using Raldetra.LocalNotifications.Service;
+using UnityEngine;
 
 namespace Modules.Notifications.Scripts.Data
 {
@@ -13,8 +13,8 @@ namespace Modules.Notifications.Scripts.Data
 
         public static string Username
         {
-            get => default(string);
-            set { }
+            get => PlayerPrefs.GetString(USERNAME_KEY);
+            set => PlayerPrefs.SetString(USERNAME_KEY, value);
         }
     }
 }

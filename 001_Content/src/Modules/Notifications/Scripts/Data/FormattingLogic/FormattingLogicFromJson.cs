@@ -24,18 +24,23 @@ namespace Modules.Notifications.Scripts.Data.FormattingLogic
 
         public override string GetFormattedText(string text)
         {
-            return default(string);
+            if (!TryGetData(text, out NotificationFormattingData data) || !data.needFormatting)
+                return text;
+
+            return string.Format(data.formatText, data.needUsernameFormat ? CustomNotificationsData.Username : data.formatArg);
         }
 
         private bool TryGetData(string id, out NotificationFormattingData data)
         {
-            data = default(NotificationFormattingData);
-            return default(bool);
+            if (dataConfig == null)
+                DeserializeJson();
+
+            return dataConfig.TryGetData(id, out data);
         }
 
         private void DeserializeJson()
         {
-            
+            dataConfig = JsonConvert.DeserializeObject<NotificationFormattingDataConfig>(jsonTextAsset.text);
         }
         
         private void UpdateJson()
@@ -55,8 +60,17 @@ namespace Modules.Notifications.Scripts.Data.FormattingLogic
         
         public bool TryGetData(string id, out NotificationFormattingData data)
         {
+            for (int i = 0; i < datas.Length; i++)
+            {
+                if (datas[i].id == id)
+                {
+                    data = datas[i];
+                    return true;
+                }
+            }
+
             data = default(NotificationFormattingData);
-            return default(bool);
+            return false;
         }
     }
 }

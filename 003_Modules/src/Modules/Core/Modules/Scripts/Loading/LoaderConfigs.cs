@@ -8,6 +8,7 @@ using Modules.Core.Modules.Scripts.Commands.custom;
 using Modules.Core.Modules.Scripts.Installers;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
+using Modules.Core.Modules.Scripts.UI.Elements;
 using Modules.Core.Modules.Scripts.Utils.Addressables;
 using Modules.Core.UI;
 using Raldetra.Modules.Core.Addressables.Assets;
@@ -79,6 +80,7 @@ namespace Modules.Core.Modules.Scripts.Loading
             Container.DeclareSignal<ModuleDestroyed>();
             Container.DeclareSignal<ShowModuleSignal>();
             Container.DeclareSignal<HideModuleSignal>();
+            Container.DeclareSignal<CoinsAwaiter>();
         }
     }
 }

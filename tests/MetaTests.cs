@@ -1,0 +1,189 @@
+// Sound and music, the coins HUD, rewards, and the ads and analytics proxies (003), in the started game.
+using System.Collections.Generic;
+using System.Linq;
+using Modules.Core.Modules.Scripts.Audio;
+using Modules.Core.Modules.Scripts.Model.User;
+using Modules.Core.Modules.Scripts.Proxies;
+using Modules.Core.Modules.Scripts.Rewards.Configs;
+using Modules.Core.Modules.Scripts.UI.Elements;
+using Modules.Core.Modules.Scripts.UI.Panels;
+using Raldetra.Core.Ads;
+using Raldetra.Core.Analytics;
+using Raldetra.Core.Modules.Scripts.Proxies;
+using Raldetra.Modules.Core.Modules.Rewards;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Zenject;
+
+namespace Tests
+{
+    public class MetaTests
+    {
+        private static DiContainer Container => ProjectContext.Instance.Container;
+
+        private static AudioSource Source(string name) => Object.FindObjectOfType<AudioManager>().transform.Find(name).GetComponent<AudioSource>();
+
+        [Fact]
+        public void ASoundPlaysByNameAndIsMutedAndUnmutedByTheSetting()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            var audio = Container.Resolve<IAudioManager>();
+            game.Run(0.2f);
+
+            audio.PlaySound("click");
+            Assert.Equal(0.8f, Source("Sounds").volume);
+            Assert.True(game.Logged("[Audio] Sounds plays"));
+            Assert.False(Source("Sounds").mute);
+
+            audio.IsSoundActive = false;
+            Assert.True(Source("Sounds").mute);
+            Assert.False(Source("Music").mute);
+            audio.IsSoundActive = true;
+            Assert.False(Source("Sounds").mute);
+        }
+
+        [Fact]
+        public void AButtonWithClickSoundPlaysItsSoundWhenClicked()
+        {
+            using var game = new TestGame();
+            game.SetAsset("ClickButton", "{\"name\":\"Play\",\"components\":{\"UnityEngine.UI.Button\":{},\"Modules.Core.Modules.Scripts.Audio.Components.ButtonClickSound\":{\"soundName\":\"coins\"}}}");
+            game.Boot();
+            game.Run(0.2f);
+            var button = Container.InstantiatePrefab(Resources.Load<GameObject>("ClickButton")).GetComponent<Button>();
+
+            button.onClick.Invoke();
+
+            Assert.Equal(1f, Source("Sounds").volume);
+            Assert.True(game.Logged("[Audio] Sounds plays"));
+        }
+
+        [Fact]
+        public void MusicChangesToTheNamedTrackAndMutesWithTheSetting()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            var audio = Container.Resolve<IAudioManager>();
+
+            audio.PlayMusic("music_main", 1f);
+            game.Run(2f);
+
+            Assert.Equal("music_main", Source("Music").clip.name);
+            Assert.True(Source("Music").isPlaying);
+            Assert.Equal(1f, Source("Music").volume);
+            audio.IsMusicActive = false;
+            Assert.True(Source("Music").mute);
+            audio.IsMusicActive = true;
+            Assert.False(Source("Music").mute);
+        }
+
+        private static CoinsPanel ShowCoinsPanel(TestGame game)
+        {
+            game.Boot();
+            var ui = Container.Resolve<UIManager>();
+            Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.MenuPanel)));
+            ui.ShowPanel(UIPanels.CoinsPanel, new CoinsPanel.CoinsPanelData());
+            Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.CoinsPanel)));
+            return Object.FindObjectOfType<CoinsPanel>();
+        }
+
+        private static string ShownCoins(CoinsPanel panel) => panel.transform.Find("Value").GetComponent<TextMeshProUGUI>().text;
+
+        [Fact]
+        public void TheCoinsHudShowsTheUsersCoinsAndCountsUpWhenCoinsAreAdded()
+        {
+            using var game = new TestGame();
+            var panel = ShowCoinsPanel(game);
+            var user = Container.Resolve<User>();
+            Assert.Equal(user.CoinsCount.ToString("0.##"), ShownCoins(panel));
+
+            var before = user.CoinsCount;
+            user.CoinsCount += 100;
+            game.Run(0.5f);
+            var halfway = double.Parse(ShownCoins(panel));
+            Assert.InRange(halfway, before + 1, before + 99);
+            game.Run(1f);
+
+            Assert.Equal((before + 100).ToString("0.##"), ShownCoins(panel));
+        }
+
+        [Fact]
+        public void CoinsFlyToTheHudAndTheAwaitersCallbackRunsWhenTheyLand()
+        {
+            using var game = new TestGame();
+            var panel = ShowCoinsPanel(game);
+            var user = Container.Resolve<User>();
+            var landed = false;
+
+            user.CoinsCount += 30;
+            Container.Resolve<SignalBus>().Fire(new CoinsAwaiter { Tag = panel.TargetTag, PreparedCoins = 30, Callback = () => landed = true });
+            game.Run(0.1f);
+            Assert.False(landed);
+            Assert.True(panel.transform.Find("Coins").gameObject.activeSelf);
+
+            Assert.True(game.RunUntil(() => landed, 5f));
+            Assert.False(panel.transform.Find("Coins").gameObject.activeSelf);
+            game.Run(1f);
+            Assert.Equal(user.CoinsCount.ToString("0.##"), ShownCoins(panel));
+        }
+
+        [Fact]
+        public void ARewardConfigIsPaidIntoTheProfileAndReported()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            var user = Container.Resolve<User>();
+            var config = ScriptableObject.CreateInstance<CoinsRewardConfig>();
+            config.Id = "daily";
+            config.m_value = 25;
+            var reward = Container.InstantiateComponentOnNewGameObject<GetReward>();
+
+            Assert.Equal(25, config.GetRewardItem().Value);
+            reward.Apply(config, "menu");
+
+            Assert.Equal(25, user.CoinsCount);
+            Assert.Equal(25, Container.Resolve<User>().CoinsCount);
+            Assert.True(game.Logged("reward {[coins_source, daily], [coins_placement, menu], [coins_total, 25]"));
+        }
+
+        [Fact]
+        public void TheAdsProxyForwardsAndRefusesASecondRewardedVideoWhileOneShows()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            var calls = new List<string>();
+            var proxy = Container.Instantiate<RaldetraAdsProxy>(new object[] { Container.Resolve<IAds>() });
+
+            proxy.TryShowRewardedVideo(() => calls.Add("closed 1"), null, () => calls.Add("success 1"), null, "shop");
+            proxy.TryShowRewardedVideo(() => calls.Add("closed 2"), null, () => calls.Add("success 2"), null, "shop");
+            Assert.Equal(new[] { "closed 2" }, calls);
+            game.Run(3f);
+            Assert.Equal(new[] { "closed 2", "success 1", "closed 1" }, calls);
+
+            proxy.TryShowRewardedVideo(() => calls.Add("closed 3"), null, () => calls.Add("success 3"), null, "shop");
+            game.Run(3f);
+            Assert.Equal(new[] { "closed 2", "success 1", "closed 1", "success 3", "closed 3" }, calls);
+        }
+
+        [Fact]
+        public void TheAnalyticsProxyAddsItsDefaultParametersAndForwards()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            var proxy = Container.Instantiate<RaldetraAnalyticsProxy>(new object[] { Container.Resolve<IAnalytics>() });
+            proxy.ParametersFiller.Add(parameters =>
+            {
+                parameters["session"] = 2;
+                return parameters;
+            });
+
+            proxy.CustomEvent("shop_open", new Dictionary<string, object> { ["coins"] = 40 });
+            proxy.CustomEvent(new AnalyticsEvent("no_defaults").AddParameter("a", 1), AnalyticsType.Firebase, false);
+
+            Assert.True(game.Logged("[Analytics All] shop_open {[coins, 40], [session, 2]}"));
+            Assert.True(game.Logged("[Analytics Firebase] no_defaults {[a, 1]}"));
+        }
+    }
+}
