@@ -114,6 +114,9 @@ namespace DG.Tweening
         public static TweenerCore<Color, Color, ColorOptions> DOColor(this Graphic target, Color endValue, float duration) =>
             Make(target, () => target.color, v => target.color = v, endValue, duration);
 
+        public static TweenerCore<float, float, FloatOptions> DOFade(this CanvasGroup target, float endValue, float duration) =>
+            Make(target, () => target.alpha, v => target.alpha = v, endValue, duration);
+
         public static TweenerCore<Color, Color, ColorOptions> DOFade(this Graphic target, float endValue, float duration)
         {
             var tween = Make(target, () => target.color, v => target.color = v, default(Color), duration);

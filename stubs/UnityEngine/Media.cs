@@ -1,4 +1,4 @@
-// Stand-in for Unity's audio, particles, layout and editor attributes: AudioSource keeps its clip and
+// Stand-in for Unity's audio, particles, canvas groups, layout and editor attributes: AudioSource keeps its clip and
 // volume and logs what it plays; a particle system keeps whether it plays; LayoutGroup and
 // LayoutRebuilder do nothing (nothing is drawn); ContextMenu, PropertyAttribute and FormerlySerializedAs
 // are markers.
@@ -31,6 +31,13 @@ namespace UnityEngine
 
         public void Stop() => isPlaying = false;
         public void Pause() => isPlaying = false;
+    }
+
+    public sealed class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1f;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
     }
 
     public class ParticleSystem : Component
