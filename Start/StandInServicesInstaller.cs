@@ -15,8 +15,11 @@ namespace Start
         public override void InstallBindings()
         {
             Container.BindInstance(m_simulationConfig);
-            Container.Bind<IAds>().To<RaldetraAdsSimulator>().AsSingle();
-            Container.Bind<IAnalytics>().To<RaldetraAnalitycsDummy>().AsSingle();
+            // The setting GAME_ADS=simulator binds the ads simulator in place of the AppLovin MAX manager.
+            if (System.Environment.GetEnvironmentVariable("GAME_ADS") == "simulator")
+                Container.Rebind<IAds>().To<RaldetraAdsSimulator>().AsSingle();
+            // The setting GAME_ANALYTICS=dummy binds the logging analytics dummy in place of the back ends' dispatch.
+            Container.Bind<IAnalytics>().To(System.Environment.GetEnvironmentVariable("GAME_ANALYTICS") == "dummy" ? typeof(RaldetraAnalitycsDummy) : typeof(Analytics)).AsSingle();
         }
     }
 }

@@ -23,8 +23,10 @@ namespace Tests
         public void TheBoundSimulatorFollowsItsConfiguredCase(AdsRewardCase rewardCase, string expected)
         {
             using var game = new TestGame();
+            game.UseAdsSimulator();
             game.Boot();
             var ads = ProjectContext.Instance.Container.Resolve<IAds>();
+            Assert.IsType<RaldetraAdsSimulator>(ads);
             Resources.Load<RaldetraAdsSimulationConfig>("RaldetraAdsSimulationConfig").RewardCase = rewardCase;
             ads.EventRewardedVideoAdStarted += () => m_calls.Add("started");
             ads.EventRewardedVideoAdCanceled += () => m_calls.Add("canceled");
@@ -106,6 +108,7 @@ namespace Tests
             using var game = new TestGame();
             var manager = NewManager(game);
             manager.RewardedReady = manager.InterstitialReady = false;
+            Assert.True(game.RunUntil(() => Facebook.Unity.FB.IsInitialized));
 
             ShowRewarded(manager);
 

@@ -11,7 +11,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("GAME_HOSTS", $"live.service.example=127.0.0.1:{server.Port}");
             new GameObject("UsingExample").AddComponent<UsingExample>();
             Assert.True(Start.Commands.Click("Fetch Attribution"));
-            for (int i = 0; i < 200 && game.Log.Count == 0; i++)
+            for (int i = 0; i < 200 && !game.Log.Exists(line => line.Contains("campaign") || line.StartsWith("[Exception]")); i++)
             {
                 System.Threading.Thread.Sleep(10);
                 PlayerLoop.Step();

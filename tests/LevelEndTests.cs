@@ -50,6 +50,26 @@ namespace Tests
 
         private static LevelLoader Loader => Object.FindObjectOfType<LevelLoader>();
 
+        // Clicks, as a person would, the named button (or panel method) once it is on the screen.
+        private static void Click(TestGame game, string name) => Assert.True(game.RunUntil(() => Start.Commands.Click(name)), name + " never showed");
+
+        // The result panel after a win: Continue pays the coins, then Next closes it and the game goes on.
+        private static void ContinueAndNext(TestGame game)
+        {
+            var ui = ProjectContext.Instance.Container.Resolve<UIManager>();
+            Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.ResultPanel)));
+            Click(game, "Continue");
+            Click(game, "Next/Button");
+        }
+
+        // The lose panel after a loss: its restart button (OnRestartLevel) or its menu button (OnReturnToMenu).
+        private static void OnLosePanel(TestGame game, string method)
+        {
+            var ui = ProjectContext.Instance.Container.Resolve<UIManager>();
+            Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.LosePanel)));
+            Click(game, method);
+        }
+
         private bool InLevel(string levelId) =>
             Loader.IsLevelShowed && Loader.CurrentLevelId == levelId && m_entered.Count > 0 && m_entered[^1] == nameof(BaseGameState);
 
@@ -81,6 +101,7 @@ namespace Tests
                 Assert.Equal("Level_2_2", Loader.CurrentLevelId);
 
                 container.Resolve<ILevelResult>().OnLevelComplete();
+                ContinueAndNext(game);
 
                 Assert.True(game.RunUntil(() => InLevel("Level_3_1")));
                 Assert.Equal(new[] { nameof(SubLevelCompleteState), nameof(LevelCompleteState), nameof(LevelStartState),
@@ -111,6 +132,7 @@ namespace Tests
             var firstLevel = Loader.CurrentLevel;
 
             container.Resolve<ILevelResult>().OnLevelFail();
+            OnLosePanel(game, "OnRestartLevel");
 
             Assert.True(game.RunUntil(() => InLevel("Level_1_1")));
             Assert.Equal(new[] { nameof(LevelFailState), nameof(LevelStartState), nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
@@ -129,12 +151,14 @@ namespace Tests
             for (int restart = 1; restart <= 2; restart++)
             {
                 container.Resolve<ILevelResult>().OnLevelFail();
+                OnLosePanel(game, "OnRestartLevel");
                 Assert.True(game.RunUntil(() => InLevel("Level_1_1")));
                 game.Run(0.5f);
                 Assert.Equal(restart - 1, container.Resolve<DataModel>().LastSessionData.RestartsCount);
                 m_entered.Clear();
             }
             container.Resolve<ILevelResult>().OnLevelFail();
+            OnLosePanel(game, "OnReturnToMenu");
 
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.MenuPanel)));
             Assert.Equal(new[] { nameof(LevelFailState), nameof(MenuState) }, Entered());
@@ -158,14 +182,20 @@ namespace Tests
             Assert.Contains("  CompleteLevel\n", screen);
 
             Assert.True(Start.Commands.Click("CompleteLevel"));
+            ContinueAndNext(game);
             Assert.True(game.RunUntil(() => InLevel("Level_2_1")));
             Assert.Equal(1, user.Data.CurrentLevelIndex.Value);
             game.Run(0.5f);
 
             m_entered.Clear();
             Assert.True(Start.Commands.Click("FailLevel"));
+            OnLosePanel(game, "OnRestartLevel");
             Assert.True(game.RunUntil(() => m_entered.Contains(nameof(LevelStartState)) && InLevel("Level_2_1")));
             Assert.Equal(nameof(LevelFailState), m_entered[0]);
+            // The lose panel restarts behind an interstitial, which starts its cooldown: clear both to try the ads below.
+            Assert.True(game.RunUntil(() => adEvents.Contains("interstitial closed")));
+            adEvents.Clear();
+            Assert.True(Start.Commands.Click("ClearInterstitialTimer"));
 
             Assert.True(Start.Commands.Click("IsSkipRewardedVideo"));
             Assert.True(Start.Commands.Click("IsSkipInterstitial true"));

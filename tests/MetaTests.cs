@@ -134,6 +134,7 @@ namespace Tests
         {
             using var game = new TestGame();
             game.Boot();
+            game.Run(0.1f);
             var user = Container.Resolve<User>();
             var config = ScriptableObject.CreateInstance<CoinsRewardConfig>();
             config.Id = "daily";
@@ -152,6 +153,7 @@ namespace Tests
         public void TheAdsProxyForwardsAndRefusesASecondRewardedVideoWhileOneShows()
         {
             using var game = new TestGame();
+            game.UseAdsSimulator();
             game.Boot();
             var calls = new List<string>();
             var proxy = Container.Instantiate<RaldetraAdsProxy>(new object[] { Container.Resolve<IAds>() });
@@ -171,6 +173,7 @@ namespace Tests
         public void TheAnalyticsProxyAddsItsDefaultParametersAndForwards()
         {
             using var game = new TestGame();
+            game.UseAnalyticsDummy();
             game.Boot();
             var proxy = Container.Instantiate<RaldetraAnalyticsProxy>(new object[] { Container.Resolve<IAnalytics>() });
             proxy.ParametersFiller.Add(parameters =>

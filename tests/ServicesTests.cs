@@ -15,6 +15,7 @@ namespace Tests
         {
             using var game = new TestGame();
             game.Boot();
+            Assert.True(game.RunUntil(() => FirebaseManager.Instance.IsReady.Value && Facebook.Unity.FB.IsInitialized));
             var analytics = ProjectContext.Instance.Container.Resolve<IAnalytics>();
             analytics.ParametersFiller.Add(parameters =>
             {
@@ -25,8 +26,8 @@ namespace Tests
             analytics.CustomEvent(new AnalyticsEvent("shop_open").AddParameter("coins", 40));
             analytics.CustomEvent("no_defaults", new Dictionary<string, object> { ["a"] = 1 }, AnalyticsType.Firebase, false);
 
-            Assert.True(game.Logged("[Analytics Default] shop_open {[coins, 40], [level_id, 3]}"));
-            Assert.True(game.Logged("[Analytics Firebase] no_defaults {[a, 1]}"));
+            Assert.True(game.Logged("[Facebook] LogAppEvent shop_open {[coins, 40], [level_id, 3]}"));
+            Assert.True(game.Logged("[Firebase] LogEvent no_defaults {[a, 1]}"));
         }
 
         private class KindsConfig : RemoteConfig

@@ -61,11 +61,19 @@ namespace Tests
 
         public bool Logged(string text) => Log.Exists(line => line.Contains(text));
 
+        // The setting GAME_ADS=simulator: the game binds the project's ads simulator as IAds (until Dispose).
+        public void UseAdsSimulator() => Environment.SetEnvironmentVariable("GAME_ADS", "simulator");
+
+        // The setting GAME_ANALYTICS=dummy: the game binds the logging analytics dummy as IAnalytics (until Dispose).
+        public void UseAnalyticsDummy() => Environment.SetEnvironmentVariable("GAME_ANALYTICS", "dummy");
+
         private void OnLogged(string text, LogType type) => Log.Add(text);
 
         public void Dispose()
         {
             Debug.Logged -= OnLogged;
+            Environment.SetEnvironmentVariable("GAME_ANALYTICS", null);
+            Environment.SetEnvironmentVariable("GAME_ADS", null);
             PlayerLoop.Reset();
             AssetDatabase.Root = null;
         }

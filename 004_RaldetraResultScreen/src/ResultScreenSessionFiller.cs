@@ -1,6 +1,7 @@
 using Raldetra.GameCore.Gameplay;
+using Raldetra.GameCore.Signals;
 using Raldetra.ResultScreen.Configs;
-using Raldetra.ResultScreen.DataModel;
+using Raldetra.ResultScreen.UI.Data;
 using Modules.Core.Modules.Scripts.Model.User;
 using UnityEngine;
 using Zenject;
@@ -18,7 +19,18 @@ namespace Raldetra.ResultScreen
         [Inject]
         private void Init()
         {
+            Signals.Subscribe<SessionArgsFillSignal>(signal => OnSessionArgsFill(signal.Session));
         }
-        protected virtual void OnSessionArgsFill(SessionArgs session) {}
+        protected virtual void OnSessionArgsFill(SessionArgs session)
+        {
+            session.GetOrCreateWidgetArgs<ResultTitleWidgetData>().IsWin = session.IsWin;
+            session.GetOrCreateWidgetArgs<ResultLevelWidgetData>().LevelNumber = User.Data.CurrentLevelNumber + (session.IsWin ? 0 : 1);
+            var money = session.GetOrCreateWidgetArgs<MoneyProfitData>();
+            money.IsWin = session.IsWin;
+            money.SoftMoneyProfit = ResultScreenData.Gold;
+            money.Multiplier = LevelMultipliersConfig.GetMultiplier(User.Data.CurrentLevelNumber, new System.Random((int)ResultScreenData.Gold));
+            session.GetOrCreateWidgetArgs<TimerWidgetData>().Seconds = ResultScreenConfig.RetryTimerSeconds;
+            session.GetOrCreateWidgetArgs<LosePanelData>();
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 
 using Raldetra.RaldetraAds;
-using Modules.Core.Scripts.BiStateMachine.InstallParams;
 using Newtonsoft.Json;
 
 using Raldetra.Ads;
@@ -10,13 +9,9 @@ using Raldetra.Core.Analytics;
 using Raldetra.Core.Ads;
 using Raldetra.Storage;
 
-using BiExtenject;
-
 using UnityEngine;
 
 using Zenject;
-
-using UsedImplicitlyAttribute = Zenject_usage.UsedImplicitlyAttribute;
 
 public class AnalyticsData
 {

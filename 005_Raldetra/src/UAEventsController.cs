@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using BiExtenject;
 using Raldetra.Ads;
 using Raldetra.Core.Analytics;
 using Raldetra.Core.Ads;
 using Raldetra.RaldetraAds;
 using Raldetra.Storage;
-using Modules.Core.Scripts.BiStateMachine.InstallParams;
 using Newtonsoft.Json;
 using UnityEngine;
 using Zenject;
@@ -21,7 +19,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
     private float m_currentLogSessionTime;
     private bool m_loggedLongSession;
 
-    private const string SavePath = "AnalyticsData";
+    private static string SavePath => Path.Combine(Application.persistentDataPath, "AnalyticsData");
 
     [Inject] private IAds m_ads;
 
@@ -43,24 +41,17 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
 
     public void Initialize()
     {
-        m_ads.RewardedVideoAdClosed += OnRewardedVideoAdRewarded;
-        m_ads.RewardedVideoAdClicked += OnRewardedVideoAdClicked;
-        m_ads.InterstitialAdClicked += OnInterstitialAdClicked;
-        m_ads.InterstitialAdClosed += OnInterstitialAdClosed;
-        m_ads.BannerAdClicked += OnBannerAdClicked;
-
-        Data.m_sessionsCount++;
     }
 
     public void Dispose()
     {
         if (m_ads != null)
         {
-            m_ads.RewardedVideoAdClosed -= OnRewardedVideoAdRewarded;
-            m_ads.RewardedVideoAdClicked -= OnRewardedVideoAdClicked;
-            m_ads.InterstitialAdClicked -= OnInterstitialAdClicked;
-            m_ads.InterstitialAdClosed -= OnInterstitialAdClosed;
-            m_ads.BannerAdClicked -= OnBannerAdClicked;
+            m_ads.EventRewardedVideoAdClosed -= OnRewardedVideoAdRewarded;
+            m_ads.EventRewardedVideoAdClicked -= OnRewardedVideoAdClicked;
+            m_ads.EventInterstitialAdClicked -= OnInterstitialAdClicked;
+            m_ads.EventInterstitialAdClosed -= OnInterstitialAdClosed;
+            m_ads.EventBannerAdClicked -= OnBannerAdClicked;
         }
         
         if (Data == null)
@@ -96,6 +87,14 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             Data = JsonConvert.DeserializeObject<AnalyticsData>(File.ReadAllText(SavePath));
             ReturnUserAfter24Hourses();
         }
+
+        Data.m_sessionsCount++;
+
+        m_ads.EventRewardedVideoAdClosed += OnRewardedVideoAdRewarded;
+        m_ads.EventRewardedVideoAdClicked += OnRewardedVideoAdClicked;
+        m_ads.EventInterstitialAdClicked += OnInterstitialAdClicked;
+        m_ads.EventInterstitialAdClosed += OnInterstitialAdClosed;
+        m_ads.EventBannerAdClicked += OnBannerAdClicked;
     }
 
     private async void BiInstallAsoEvent()
@@ -105,52 +104,43 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         var sets = GetLogPoint(m_logSessionsDays, m_setsForLog, Data.m_loggedSet);
         var adsWatched = GetLogPoint(m_logSessionsDays, m_watchAdsForLog, Data.m_loggedWatchedAds);
 
-        var sessionGlobalEvent = new AnalyticsEvent()
-        {
-            Group = "session",
-            Name = "global",
-            CustomData = new Dictionary<string, string>()
+        var sessionGlobalEvent = new AnalyticsEvent("global")
+            .AddParameter("group", "session")
+            .AddParameter("custom_data", new Dictionary<string, string>()
             {
                 ["count"] = $"{sessions}",
                 ["total"] = $"{Data.m_sessionsCount}"
-            },
-            RecieverData = new PostData()
+            })
+            .AddParameter("reciever_data", new PostData()
             {
                 date = Data.m_lastLaunch.ToShortDateString(),
                 current_session = Data.m_sessionsCount,
                 days = (int)(Data.m_lastLaunch - Data.m_firstLaunch).TotalDays
-            }
-        };
-        sessionGlobalEvent.Params = SetAnalitycsParams(sessionGlobalEvent.Params);
+            });
+        SetAnalitycsParams(sessionGlobalEvent.Parameters);
 
-        var levelsEvent = new AnalyticsEvent()
-        {
-            Group = "level",
-            Name = "played",
-            CustomData = new Dictionary<string, string>()
+        var levelsEvent = new AnalyticsEvent("played")
+            .AddParameter("group", "level")
+            .AddParameter("custom_data", new Dictionary<string, string>()
             {
                 ["sets"] = $"{sets}",
                 ["total"] = $"{Data.m_loggedSet}"
-            }
-        };
-        levelsEvent.Params = SetAnalitycsParams(levelsEvent.Params);
+            });
+        SetAnalitycsParams(levelsEvent.Parameters);
 
-        var adsEvent = new AnalyticsEvent()
-        {
-            Group = "ads",
-            Name = "watched",
-            CustomData = new Dictionary<string, string>()
+        var adsEvent = new AnalyticsEvent("watched")
+            .AddParameter("group", "ads")
+            .AddParameter("custom_data", new Dictionary<string, string>()
             {
                 ["ads"] = $"{adsWatched}",
                 ["total"] = $"{Data.m_loggedWatchedAds}"
-            },
-            RecieverData = new PostData()
+            })
+            .AddParameter("reciever_data", new PostData()
             {
                 current_adwatch = Data.m_watchedAdsCount - Data.m_loggedWatchedAds,
                 total_adwatch = Data.m_watchedAdsCount
-            }
-        };
-        adsEvent.Params = SetAnalitycsParams(adsEvent.Params);
+            });
+        SetAnalitycsParams(adsEvent.Parameters);
         
         var sesEvtResp = await PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
         Debug.Log(sesEvtResp);
@@ -171,24 +161,27 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         if(days != 1)
             return;
 
-        var e = new AnalyticsEvent()
-        {
-            Group = "retention_day_1",
-            Name = "return"
-        };
+        var e = new AnalyticsEvent("return")
+            .AddParameter("group", "retention_day_1");
         
-        e.Params = SetAnalitycsParams(e.Params);
+        SetAnalitycsParams(e.Parameters);
 
-        IOC.Resolve<IStorage>().GetPersistence(out PlayerScoreHolder pers);
+        Storage.GetPersistence(out PlayerScoreHolder pers);
         pers.Score.DayOneRetentionCount++;
-        pers.Save();
+        Storage.Save(pers);
 
-        e.Params["retention_day_1_return_count"] = pers.Score.DayOneRetentionCount;
+        e.Parameters["retention_day_1_return_count"] = pers.Score.DayOneRetentionCount;
         PlayerRestManager.Instance.PostEvent(e);
     }
     
     private void OnApplicationPause(bool pauseStatus)
     {
+        if (pauseStatus)
+        {
+            BiInstallAsoEvent();
+            SaveData();
+        }
+
         if (DateTime.Now.Date == Data.m_lastLaunch.Date)
             return;
 
@@ -205,7 +198,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 [AnalyticsEventConstants.Event3rdRetention] = 0,
                 [AnalyticsEventConstants.Event4thRetention] = 0,
             };
-            Analytics.SendCustomEvent(AnalyticsEventConstants.Event1stRetention, customEventParams);
+            Analytics.CustomEvent(AnalyticsEventConstants.Event1stRetention, customEventParams);
         }
 
         Data.m_wasDay1Retention = !pauseStatus;
@@ -257,7 +250,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 [AnalyticsEventConstants.EventSession5thLengthLong] = 0,
             };
 
-            Analytics.SendCustomEvent(AnalyticsEventConstants.Event1stLongSessions, sessionParams);
+            Analytics.CustomEvent(AnalyticsEventConstants.Event1stLongSessions, sessionParams);
             Data.m_dayOneLongSessionSended = true;
         }
         else if (!Data.m_dayTwoLongSessionSended)
@@ -270,7 +263,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 [AnalyticsEventConstants.EventSession5thLengthLong] = 0,
             };
 
-            Analytics.SendCustomEvent(AnalyticsEventConstants.Event1stLongSessions, sessionParams);
+            Analytics.CustomEvent(AnalyticsEventConstants.Event1stLongSessions, sessionParams);
             Data.m_dayTwoLongSessionSended = true;
         }
         else if (!Data.m_dayThreeLongSessionSended)
@@ -282,7 +275,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 [AnalyticsEventConstants.EventSession5thLengthLong] = 0,
             };
 
-            Analytics.SendCustomEvent(AnalyticsEventConstants.Event1stLongSessions, sessionParams);
+            Analytics.CustomEvent(AnalyticsEventConstants.Event1stLongSessions, sessionParams);
             Data.m_dayThreeLongSessionSended = true;
         }
     }
@@ -298,8 +291,8 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             [AnalyticsEventConstants.Event3rdRetention] = 1,
             [AnalyticsEventConstants.Event4thRetention] = 1
         };
-        Analytics.SendCustomEvent(AnalyticsEventConstants.Event3rdRetention, customEventParams);
-        Analytics.SendCustomEvent(AnalyticsEventConstants.Event4thRetention, customEventParams);
+        Analytics.CustomEvent(AnalyticsEventConstants.Event3rdRetention, customEventParams);
+        Analytics.CustomEvent(AnalyticsEventConstants.Event4thRetention, customEventParams);
     }
 
     private void SetEndEvent(int level)
@@ -312,13 +305,13 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             m_loggedLongSession = true;
         }
         
-        var currentPlayerHolder = IOC.Resolve<IStorage>().GetPersistence<PlayerScoreHolder>();
+        var currentPlayerHolder = Storage.GetPersistence<PlayerScoreHolder>();
         var levelCompleteParams = new Dictionary<string, object>
         {
             [AnalyticsEventConstants.EventLevelCompleteParameterLevelsPlayed] = currentPlayerHolder.Score.LevelBestScores.Count
         };
 
-        Analytics.SendCustomEvent(AnalyticsEventConstants.EventLevelCompleteName, levelCompleteParams);
+        Analytics.CustomEvent(AnalyticsEventConstants.EventLevelCompleteName, levelCompleteParams);
     }
     
     private void OneSessionEachThreeDaysEvent()
@@ -367,7 +360,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             { paramsNamesForEvent[1], 1 }
         };
 
-        Analytics.SendCustomEvent(AnalyticsEventConstants.Event2ndRetention, customEventParams);
+        Analytics.CustomEvent(AnalyticsEventConstants.Event2ndRetention, customEventParams);
     }
 
     private void WatchAdsEvent()
@@ -378,8 +371,8 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
     private void AdsClickedEvent()
     {
         var m_advertsisementrwardParams = new Dictionary<string, object>();
-        Analytics.SendCustomEvent(AnalyticsEventConstants.AdvertisementRewardClickName, m_advertsisementrwardParams);
-        Analytics.SendCustomEvent("Ads_clicked", m_advertsisementrwardParams);
+        Analytics.CustomEvent(AnalyticsEventConstants.AdvertisementRewardClickName, m_advertsisementrwardParams);
+        Analytics.CustomEvent("Ads_clicked", m_advertsisementrwardParams);
     }
     
     private void SaveData()
@@ -392,7 +385,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         if (customEventParams == null)
             customEventParams = new Dictionary<string, object>();
 
-        var currentPlayerHolder = IOC.Resolve<IStorage>().GetPersistence<PlayerScoreHolder>();
+        var currentPlayerHolder = Storage.GetPersistence<PlayerScoreHolder>();
         customEventParams[AnalyticsEventConstants.EventLevelCompleteParameterLevelsPlayed] = currentPlayerHolder.Score.LevelBestScores.Count;
         customEventParams[AnalyticsEventConstants.EventLevelCompleteParameterMaxLevel] = currentPlayerHolder.Score.MaxLevel.ToString();
         customEventParams[AnalyticsEventConstants.EventLevelCompleteParameterTotalPlayTime] = currentPlayerHolder.Score.TotalPlaytime;

@@ -26,11 +26,11 @@ namespace Raldetra.Ads.Applovin
         public bool IsChineseDisabled => m_isChineseDisabled;
         public string MaxSdkKey => m_keys.m_maxSdkKey;
         /// <summary>
-        /// Each CrossPlatformKey is returned through its implicit conversion to string.
+        /// Each CrossPlatformKey is returned as the key of the running platform.
         /// </summary>
-        public string RewardedAdUnitId => m_keys.m_rewardedlAdUnitId;
-        public string InterstitialAdUnitId => m_keys.m_interstitialAdUnitId;
-        public string BannerAdUnityId => m_keys.m_bannerAdUnityId;
+        public string RewardedAdUnitId => m_keys.m_rewardedlAdUnitId.GetKey();
+        public string InterstitialAdUnitId => m_keys.m_interstitialAdUnitId.GetKey();
+        public string BannerAdUnityId => m_keys.m_bannerAdUnityId.GetKey();
 
         /// <summary>
         /// Only fields named in the JSON, such as "m_maxSdkKey", change; the others keep their

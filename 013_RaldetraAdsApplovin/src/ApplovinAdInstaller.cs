@@ -1,5 +1,6 @@
 /*
- * A Zenject MonoInstaller that holds an ad config assigned in the Inspector.
+ * A Zenject MonoInstaller that holds an ad config assigned in the Inspector and binds it with the
+ * AppLovin manager (IAds itself is bound by RaldetraAdsInstaller), its waiter and its revenue signal.
  */
 using Raldetra.Core.Ads;
 using UnityEngine;
@@ -13,6 +14,10 @@ namespace Raldetra.Ads.Applovin
 
         public override void InstallBindings()
         {
+            Container.Bind<AbstractAdConfig>().FromInstance(m_adConfig);
+            Container.Bind(typeof(ApplovinAdManager), typeof(IInitializable), typeof(System.IDisposable)).To<ApplovinAdManager>().AsSingle();
+            Container.BindInterfacesTo<ApplovinWaiter>().AsCached();
+            Container.DeclareSignal<AdvertiseEvent>();
         }
     }
 }

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Raldetra.Core;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
-using Raldetra.Modules.Core.Scripts.Factories;
 using Raldetra.Modules.Core.Scripts.Services;
 using JetBrains.Annotations;
 using UniRx;
@@ -20,9 +19,12 @@ namespace Raldetra.Ads.Applovin
         [Inject] private IpApiService m_ipApiService;
         [Inject] private DiContainer Container { get; }
 
-        private string RewardedAdUnitId => ApplovinModuleData.Instance.ApplovinSettings.RewardedVideoAdUnitId;
-        private string InterstitialAdUnitId =>  ApplovinModuleData.Instance.ApplovinSettings.InterstitialAdUnitId;
-        private string BannerAdUnitId => ApplovinModuleData.Instance.ApplovinSettings.BannerAdUnitId;
+        private ApplovinAdConfig ApplovinSettings => (ApplovinAdConfig)m_adsConfig;
+        private string RewardedAdUnitId => ApplovinSettings.RewardedAdUnitId;
+        private string InterstitialAdUnitId =>  ApplovinSettings.InterstitialAdUnitId;
+        private string BannerAdUnitId => ApplovinSettings.BannerAdUnityId;
+
+        public bool IsInitialized { get; private set; }
 
         private uint m_rewardedAdRetryAttempt;
         private uint m_interstitialRetryAttempt;
@@ -33,7 +35,7 @@ namespace Raldetra.Ads.Applovin
 
         public override void HideBanner()
         {
-            if (!MaxSdk.IsInitialized() || !ApplovinModuleData.Instance.ApplovinSettings.IsBannerAdEnabled)
+            if (!MaxSdk.IsInitialized() || !ApplovinSettings.EnableBannerOnStart)
                 return;
             
             MaxSdk.HideBanner(BannerAdUnitId);
@@ -43,12 +45,12 @@ namespace Raldetra.Ads.Applovin
         {
             if (MaxSdk.IsInitialized())
             {
-                if (status == AnalyticsStatus.Data)
+                if (status == AnalyticsStatus.Enabled)
                 {
                     MaxSdk.SetHasUserConsent(true);
                     MaxSdk.SetDoNotSell(false);
                 }
-                else if (status == AnalyticsStatus.None)
+                else if (status == AnalyticsStatus.Disabled)
                 {
                     MaxSdk.SetHasUserConsent(false);
                     MaxSdk.SetDoNotSell(true);
@@ -70,7 +72,7 @@ namespace Raldetra.Ads.Applovin
         
         protected override void ShowBanner()
         {
-            if (MaxSdk.IsInitialized() && ApplovinModuleData.Instance.ApplovinSettings.IsBannerAdEnabled)
+            if (MaxSdk.IsInitialized() && ApplovinSettings.EnableBannerOnStart)
                 MaxSdk.ShowBanner(BannerAdUnitId);
         }
         
@@ -116,7 +118,7 @@ namespace Raldetra.Ads.Applovin
                 return;
         #endif
 
-            MaxSdk.SetSdkKey(ApplovinModuleData.Instance.ApplovinSettings.SdkKey);
+            MaxSdk.SetSdkKey(ApplovinSettings.MaxSdkKey);
             MaxSdk.InitializeSdk();
             MaxSdk.SetDebugEnabled(true);
             MaxSdk.SetVerboseLogging(true);
@@ -153,9 +155,11 @@ namespace Raldetra.Ads.Applovin
         }
 
         [System.Diagnostics.Conditional("DEBUG")]
+        [System.Diagnostics.Conditional("DEBUG_UNITY")]
         protected virtual void InitDebug()
         {
             m_signalBus = Container.Resolve<SignalBus>();
+            SRDebug.Instance.AddOptionContainer(new DebugApplovin());
         }
         
         private void OnSdkInitialized(MaxSdkBase.SdkConfiguration configuration)
@@ -164,7 +168,7 @@ namespace Raldetra.Ads.Applovin
             IsInitialized = true;
             LoadInterstitial();
             LoadRewardVideo();
-            if(ApplovinModuleData.Instance.ApplovinSettings.IsBannerAdEnabled)
+            if(ApplovinSettings.EnableBannerOnStart)
                 LoadBanner();
         }
         
@@ -177,21 +181,22 @@ namespace Raldetra.Ads.Applovin
         
         #region RewardedAd callbacks
         
-        private void OnRewardedAdClicked(string adUnit, MaxSdkBase.AdInfo adInfo) { }
-        private void OnRewardedAdDisplayed(string adUnit, MaxSdkBase.AdInfo adInfo) { }
+        private void OnRewardedAdClicked(string adUnit, MaxSdkBase.AdInfo adInfo) => RewardedVideoAdClickedEvent();
+        private void OnRewardedAdDisplayed(string adUnit, MaxSdkBase.AdInfo adInfo) => RewardedVideoAdOpenedEvent();
         private void OnRewardedAdHidden(string adUnit, MaxSdkBase.AdInfo adInfo)
         {
-            IsRewardedVideoSucceed = false;
+            RewardedVideoAdClosedEvent();
+            LoadRewardVideo();
         }
 
         private void OnRewardedAdReceivedReward(string adUnit, MaxSdkBase.Reward reward, MaxSdkBase.AdInfo adInfo)
         {
-            IsRewardedVideoSucceed = true;
+            RewardedVideoAdRewardedEvent();
         }
 
         private void OnRewardedAdFailedToDisplay(string adUnit, MaxSdkBase.ErrorInfo errorCode, MaxSdkBase.AdInfo adInfo)
         {
-            IsRewardedVideoSucceed = false;
+            RewardedVideoAdShowFailedEvent(errorCode.Message);
         }
         
         private async void OnRewardAdFailedLoad(string adUnitId, MaxSdkBase.ErrorInfo errorCode)
@@ -200,12 +205,13 @@ namespace Raldetra.Ads.Applovin
             double retryDelay = Math.Pow(2, Math.Min(6, m_rewardedAdRetryAttempt));
 
             m_reloadRewardedAd?.Dispose();
-            m_reloadRewardedAd = Observable.Timer(TimeSpan.FromSeconds(retryDelay)).Subscribe(l => LoadRewardVideo()).AddTo(this);
+            m_reloadRewardedAd = Observable.Timer(TimeSpan.FromSeconds(retryDelay)).Subscribe(l => LoadRewardVideo());
         }
         
         private void OnRewardedAdLoaded(string adUnit, MaxSdkBase.AdInfo adInfo)
         {
             m_rewardedAdRetryAttempt = 0;
+            RewardedVideoAvailabilityChangedEvent(true);
         }
 
         #endregion
@@ -215,6 +221,7 @@ namespace Raldetra.Ads.Applovin
         private void OnInterstitialAdLoaded(string adUnit, MaxSdkBase.AdInfo adInfo)
         {
             m_interstitialRetryAttempt = 0;
+            InterstitialAdReadyEvent();
         }
 
         private void OnInterstitialAdLoadFailed(string adUnit, MaxSdkBase.ErrorInfo errorCode)
@@ -223,22 +230,25 @@ namespace Raldetra.Ads.Applovin
             double retryDelay = Math.Pow(2, Math.Min(6, m_interstitialRetryAttempt));
             
             m_reloadInterstitial?.Dispose();
-            m_reloadInterstitial = Observable.Timer(TimeSpan.FromSeconds(retryDelay)).Subscribe(l => LoadInterstitial()).AddTo(this);
-            m_reloadInterstitial.AddTo(this);
+            m_reloadInterstitial = Observable.Timer(TimeSpan.FromSeconds(retryDelay)).Subscribe(l => LoadInterstitial());
         }
-        private void OnInterstitialAdFailedToDisplay(string adUnit, MaxSdkBase.ErrorInfo errorCode, MaxSdkBase.AdInfo adInfo) { }
-        private void OnInterstitialClicked(string adUnit, MaxSdkBase.AdInfo adInfo) { }
+        private void OnInterstitialAdFailedToDisplay(string adUnit, MaxSdkBase.ErrorInfo errorCode, MaxSdkBase.AdInfo adInfo) => InterstitialAdShowFailedEvent(errorCode.Message);
+        private void OnInterstitialClicked(string adUnit, MaxSdkBase.AdInfo adInfo) => InterstitialAdClickedEvent();
 
-        private void OnInterstitialHidden(string adUnit, MaxSdkBase.AdInfo adInfo) { }
+        private void OnInterstitialHidden(string adUnit, MaxSdkBase.AdInfo adInfo) => InterstitialAdClosedEvent();
         #endregion
 
         #region Banner
 
-        private void OnBannerAdLoaded(string adUnit, MaxSdkBase.AdInfo adInfo) { }
+        private void OnBannerAdLoaded(string adUnit, MaxSdkBase.AdInfo adInfo)
+        {
+            m_isBannerLoaded = true;
+            BannerAdLoadedEvent();
+        }
 
-        private void OnBannerAdLoadFailed(string adUnit, MaxSdkBase.ErrorInfo code) { }
+        private void OnBannerAdLoadFailed(string adUnit, MaxSdkBase.ErrorInfo code) => BannerAdLoadFailedEvent(code.Message);
         
-        private void OnBannerAdClicked(string adUnit, MaxSdkBase.AdInfo adInfo) { }
+        private void OnBannerAdClicked(string adUnit, MaxSdkBase.AdInfo adInfo) => BannerAdClickedEvent();
 
         #endregion
 

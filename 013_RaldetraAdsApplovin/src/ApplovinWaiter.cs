@@ -13,10 +13,15 @@ namespace Raldetra.Ads.Applovin
         [Inject] private ApplovinAdManager m_applovinAdManager;
         [Inject] SignalBus m_signalBus;
         
-        public override int Order => Installer<ApplovinInstaller>.ORDER - 1;
+        // Just before the ads installer's order (RaldetraAdsInstaller.Order, 300).
+        public override int Order => 300 - 1;
 
         protected override void Execute()
         {
+            if (m_applovinAdManager.IsInitialized)
+                Complete(true);
+            else
+                MaxSdkCallbacks.OnSdkInitializedEvent += configuration => Complete(true);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Raldetra.Core;
 using JetBrains.Annotations;
-using Logger = Raldetra.Core.Logger;
 using Modules.Core.Scripts.Waiters;
 using UniRx;
 using Zenject;
@@ -21,7 +20,18 @@ public class FirebaseWaiter : AbstractWaiter
 
     [SuppressMessage("Style", "IDE0051")]
     [SuppressMessage("Style", "IDE0060")]
-    protected override void Execute() { }
+    protected override void Execute()
+    {
+        m_subscribers.Add(m_firebaseManager.IsFetchTried.Where(isTried => isTried).Subscribe(_ =>
+        {
+            ClearSubscribers();
+            Complete(true);
+        }));
+    }
 
-    private void ClearSubscribers() { }
+    private void ClearSubscribers()
+    {
+        m_subscribers.ForEach(subscriber => subscriber.Dispose());
+        m_subscribers.Clear();
+    }
 }

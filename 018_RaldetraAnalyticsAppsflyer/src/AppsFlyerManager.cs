@@ -18,7 +18,7 @@ namespace Raldetra.Analytics.Appsflyer
         {
             DontDestroyOnLoad(this.gameObject);
             //Mandatory - set your AppsFlyer’s Developer key.
-            AppsFlyer.setAppsFlyerKey(config.Key.CrossPlatformApiKeyData);
+            AppsFlyer.setAppsFlyerKey(config.Key.GetKey());
 
             /* Mandatory - set your app id: the bundle id on Android, the App Store id on iOS. */
             AppsFlyer.setAppID(config.AppId.GetKey());
@@ -39,6 +39,7 @@ namespace Raldetra.Analytics.Appsflyer
 
         public void AppsFlyerAdRevenueStart()
         {
+            AppsFlyerAdRevenue.start();
         }
     }
 }

@@ -11,7 +11,7 @@ public class RateUsConfig : RemoteConfig {
     [RemoteIntListField(key = "RateUsShowAt")]
     public List<int> RateUsShowAt = new List<int> { 5, 7, 11 };
 
-    [RemoteBoolField(key = "RateUsShowOnce", defaultValue = false)]
+    [RemoteBoolField(key = "RateUsShowOnce")]
     public bool RateUsShowOnce = false;
 
     [SerializeField]

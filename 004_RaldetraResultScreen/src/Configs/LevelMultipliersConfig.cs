@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Raldetra.Core.RemoteConfigs;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -20,5 +21,11 @@ namespace Raldetra.ResultScreen.Configs
         public List<LevelMultipliersItem> m_levelMultipliersItems;
         [RemoteIntField]
         public int m_showMultiplierEachLevel;
+
+        public int GetMultiplier(int level, System.Random random)
+        {
+            var item = m_levelMultipliersItems.Last(i => i.m_level <= level);
+            return item.m_multipliers[random.Next(item.m_multipliers.Length)];
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Raldetra.Core.RemoteConfigs;
+using Modules.Core.Modules.Scripts.CustomAttributes;
 using Modules.Core.Modules.Scripts.Utils.Addressables;
 using UnityEngine;
 namespace Raldetra.ResultScreen.Configs
@@ -23,8 +24,19 @@ namespace Raldetra.ResultScreen.Configs
         private float m_retryTimerSeconds;
         [SerializeField]
         private bool m_showLosePanelOnLose;
+        [SerializeField]
+        private CupSprites m_cupSpritesCollection;
         public ResultScreenItem[] ResultScreenItems => m_resultScreenItems;
         public float RetryTimerSeconds => m_retryTimerSeconds;
         public bool ShowLosePanelOnLose => m_showLosePanelOnLose;
+        public CupSprites CupSpritesCollection => m_cupSpritesCollection;
+
+        [Serializable]
+        public class CupSprites
+        {
+            [SerializeField]
+            private Sprite[] m_sprites;
+            public Sprite GetSprite(int position) => m_sprites[position];
+        }
     }
 }

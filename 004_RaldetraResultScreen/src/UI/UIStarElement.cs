@@ -15,6 +15,7 @@ namespace Raldetra.ResultScreen.UI
         
         private void Awake()
         {
+            HideForce();
         }
 
         /// <summary>
@@ -22,19 +23,26 @@ namespace Raldetra.ResultScreen.UI
         /// </summary>
         public void HideForce()
         {
+            if (m_showCoroutine != null)
+                StopCoroutine(m_showCoroutine);
+            m_starAnimator.SetTrigger(s_animatorParameterHideForce);
         }
 
         public void Show(float delay)
         {
+            m_showCoroutine = StartCoroutine(ShowCoroutine(delay));
         }
 
         private IEnumerator ShowCoroutine(float delay)
         {
-            yield break;
+            yield return new WaitForSeconds(delay);
+            m_starAnimator.SetTrigger(s_animatorParameterShow);
+            m_showCoroutine = null;
         }
 
         public void ShowForce()
         {
+            m_starAnimator.SetTrigger(s_animatorParameterShowForce);
         }
     }
 }

@@ -33,13 +33,15 @@ namespace Raldetra.Analytics.Appsflyer.Configs
 
             public string GetKey()
             {
-#if UNITY_ANDROID
-                return m_bundleId;
-#elif UNITY_IPHONE
-                return m_appstoreAppId;
-#else
-                return string.Empty;
-#endif
+                switch (Application.platform)
+                {
+                    case RuntimePlatform.Android:
+                        return m_bundleId;
+                    case RuntimePlatform.IPhonePlayer:
+                        return m_appstoreAppId;
+                    default:
+                        return string.Empty;
+                }
             }
 
             public void Check(string bundleId, string appstoreAppId)

@@ -1,6 +1,6 @@
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
-using Modules.Core.Modules.Scripts.UI.Panels;
+using Modules.Core.Modules.Scripts.CustomAttributes;
 using Raldetra.GameCore.Gameplay.Interfaces;
 using Raldetra.ResultScreen.Configs;
 using Raldetra.ResultScreen.UI.Data;
@@ -34,20 +34,6 @@ namespace Raldetra.ResultScreen.UI.Panels
     public override void Initialize(UIPanelData data)
     {
       base.Initialize(data);
-      
-
-      if (ResultScreenConfig.restartFailed == false)
-        RestartLevel();
-      
-      if (ParsedData.WithTimer)
-      {
-        m_timerWidget.gameObject.SetActive(true);
-        m_timerWidget.ShowWidget(new TimerWidgetData { TimerTime = ResultScreenConfig.resultScreenTimerTime });
-      }
-      else
-      {
-        m_timerWidget.gameObject.SetActive(false);
-      }
     }
 
     public override void DeInitialize()
@@ -57,15 +43,25 @@ namespace Raldetra.ResultScreen.UI.Panels
 
     public override void ShowPanel(bool showInstance = false)
     {
-      m_reviveSmallButton.gameObject.SetActive(m_isReviveButtonSmall && ParsedData.WithRevive && ParsedData.IsRestart == false);
-      m_reviveDefaultButton.gameObject.SetActive(!m_isReviveButtonSmall && ParsedData.WithRevive && ParsedData.IsRestart == false);
+      m_reviveSmallButton.gameObject.SetActive(false);
+      m_reviveDefaultButton.gameObject.SetActive(false);
 
       base.ShowPanel(showInstance);
+
+      if (ResultScreenConfig.RetryTimerSeconds > 0)
+      {
+        m_timerWidget.gameObject.SetActive(true);
+        m_timerWidget.ShowWidget(new TimerWidgetData { Seconds = ResultScreenConfig.RetryTimerSeconds, EventTimerFinished = OnTimerFinished });
+      }
+      else
+      {
+        m_timerWidget.gameObject.SetActive(false);
+      }
     }
 
     public override void HidePanel(bool hideInstance = false)
     {
-      CloseAction?.Invoke();
+      m_timerWidget.HideWidget(true);
 
       base.HidePanel(hideInstance);
     }
@@ -74,25 +70,21 @@ namespace Raldetra.ResultScreen.UI.Panels
 
     public virtual void OnRestartLevel()
     {
-      LevelResult.FailedRestarted();
-
       if (RestartNeedRv)
-        RestartLevel();
+        Ads.TryShowRewardedVideo(null, null, RestartLevel, null, "ShowPanelRestart");
       else
-        Ads.ShowGameOverInterstitial(adsReason: "ShowPanelLose", ignoreDelayForFirstShow: false, isServerRequired: false, onSuccess: OnAdsShowSuccess);
+      {
+        Ads.ShowInterstitial("ShowPanelLose");
+        RestartLevel();
+      }
     }
 
     protected virtual void RestartLevel()
     {
-      CloseAction = () =>
-      {
-        ResultScreenConfig.RestartAll(LevelResult.IsFirstLevel);
+      LevelResult.OnLevelRestart();
+      Analytics.CustomEvent("RESTART_FROM_START_LEVEL");
 
-        if (LevelResult.IsFirstLevel)
-          Analytics.ReportEvent("RESTART_FROM_START_LEVEL", null);
-      };
-
-      HidePanel();
+      CloseAction?.Invoke();
     }
 
     private void OnTimerFinished(TimerWidget timerWidget)
@@ -100,6 +92,10 @@ namespace Raldetra.ResultScreen.UI.Panels
       OnReturnToMenu();
     }
 
-    public void OnReturnToMenu() { LevelResult.ReturnToLevelMenu();}
+    public void OnReturnToMenu()
+    {
+      ParsedData.EventReturnToMenu?.Invoke();
+      CloseAction?.Invoke();
+    }
   }
 }

@@ -1,19 +1,17 @@
-using Raldetra.Core;
 using Raldetra.Core.Ui.Widgets;
-using Raldetra.Core.Utils;
 using Raldetra.GameCore.Gameplay;
 using Modules.Core.Modules.Scripts.UI.Panels;
+using Modules.Core.Modules.Scripts.UI.Panels.Data;
 using System;
 using System.Collections.Generic;
 using Raldetra.Core.Ui.Subscribers;
-using Raldetra.Core.Ui.Subscribers.Enums;
 using Raldetra.ResultScreen.UI.Data;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
 namespace Raldetra.ResultScreen.UI.Panels
 {
-  public class ResultPanel : UiPanelWithArgs<ResultScreenModule, SessionArgs>
+  public class ResultPanel : UiPanelWithArgs<ModuleWithArgsUiPanelData<ResultScreenModule, SessionArgs>, ResultScreenModule, SessionArgs>
   {
     [Serializable]
     public class ResultWidgetQueue
@@ -41,7 +39,7 @@ namespace Raldetra.ResultScreen.UI.Panels
       List<UiAnimatedWidget> uiAnimatedWidgetsList = new List<UiAnimatedWidget>(uiAnimatedWidgets);
       FilteringWidgetsByArgs(uiAnimatedWidgetsList);
       
-      UiAnimatedWidget? lastWidget     = null;
+      UiAnimatedWidget lastWidget     = null;
       
       for (int i = 0; i < uiAnimatedWidgetsList.Count; i++)
       {
@@ -50,15 +48,12 @@ namespace Raldetra.ResultScreen.UI.Panels
       }
     }
 
-    private bool TryShowWidget(UiAnimatedWidget uiAnimatedWidget, UiAnimatedWidget? lastWidget)
+    private bool TryShowWidget(UiAnimatedWidget uiAnimatedWidget, UiAnimatedWidget lastWidget)
     {
       if (lastWidget != null)
         SubscribeWidgets(uiAnimatedWidget, lastWidget);
         
-      if (uiAnimatedWidget.TryParseData(out WinModeData winModeData) == false) 
-        return true;
-      
-      FactShowWidget(uiAnimatedWidget, winModeData);
+      FactShowWidget(uiAnimatedWidget, Args.GetWidgetArgs(uiAnimatedWidget.DataType));
 
       return false;
     }
@@ -67,22 +62,7 @@ namespace Raldetra.ResultScreen.UI.Panels
     {
       SessionArgs args = Args;
       
-      for (int i = uiAnimatedWidgetsList.Count - 1; i >= 0; i--)
-      {
-        if (uiAnimatedWidgetsList[i].typeWinMode == TypeWinMode.WithFire)
-        {
-          uiAnimatedWidgetsList.Remove(uiAnimatedWidgetsList[i]);
-          continue;
-        }
-      }
-      
-      if (args.MaxBurningStreak < 2)
-      {
-        uiAnimatedWidgetsList.Remove(GetWidget(TypeWidget.BrightLight));
-        uiAnimatedWidgetsList.Remove(GetWidget(TypeWidget.Rays));
-        uiAnimatedWidgetsList.Remove(GetWidget(TypeWidget.Smoke));
-        uiAnimatedWidgetsList.Remove(GetWidget(TypeWidget.ScoreMultiplier));
-      }
+      uiAnimatedWidgetsList.RemoveAll(widget => widget.DataType != null && args.GetWidgetArgs(widget.DataType) == null);
     }
 
     private void SubscribeWidgets(UiAnimatedWidget uiAnimatedWidget, UiAnimatedWidget lastWidget)
@@ -91,9 +71,7 @@ namespace Raldetra.ResultScreen.UI.Panels
       {
         if (uiAnimatedWidget.TryAddSubscriber(new AnimatedWidgetAnimationFinish(lastWidget)))
         {
-          if (lastWidget.TryAddSubscriber(new AnimatedWidgetHideStartWithDelay(
-                CoreRegistry.Languages.Get<string>("ANIMATION_TIME_COMMON").ToFloat(),
-                uiAnimatedWidget)) == false)
+          if (lastWidget.TryAddSubscriber(new AnimatedWidgetHideStartWithDelay(0.0f, uiAnimatedWidget)) == false)
             Subscribers.Exchange(uiAnimatedWidget, lastWidget);
         }
         else

@@ -28,23 +28,23 @@ namespace Raldetra.ResultScreen.UI.Widgets
 		{
 			base.ShowWidget(data, immediate);
 
-			if (Data.ShowAnimation)
+			if (Data.IsAnimate)
 			{
-				m_progressSlider.value = Data.Percentage;
+				m_progressSlider.value = Data.EndProgress;
 				
 				m_animateProgressCoroutine = StartCoroutine(AnimateProgressCoroutine(
 					m_animationProgressDelay, 
 					m_animationProgressAfterDelay,
 					m_animationProgressDuration,
 					0f, 
-					Data.Percentage, 
+					Data.EndProgress, 
 					100f,
 					() => { m_animateProgressCoroutine = null; }));
 			}
 			else
 			{
-				m_progressSlider.value = Data.Percentage;
-				m_progressValueTextMeshProUGUI.text = string.Format(m_progressValueTextFormat, Data.Percentage);
+				m_progressSlider.value = Data.EndProgress;
+				m_progressValueTextMeshProUGUI.text = string.Format(m_progressValueTextFormat, Data.EndProgress);
 			}
 		}
 		

@@ -20,7 +20,7 @@ namespace Raldetra.ResultScreen.UI.Widgets
 		{
 			base.ShowWidget(data, immediate);
 			
-			m_crownImage.overrideSprite = Data.Position < 4
+			m_crownImage.sprite = Data.Position < 4
 				? m_resultScreenConfig.CupSpritesCollection.GetSprite(Data.Position)
 				: null;
 			m_progressValueTextMeshProUGUI.text = GetPositionText(Data.Position);

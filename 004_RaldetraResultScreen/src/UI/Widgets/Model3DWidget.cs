@@ -15,7 +15,7 @@ namespace Raldetra.ResultScreen.UI.Widgets
 		{
 			base.ShowWidget(widgetData, immediate);
 			
-			Debug.Log("Create 3D Model for " + Data.PrefabConfig.name);
+			Debug.Log("Create 3D Model for " + Data.Model3d.name);
 			
 			// Delete 3D resource if exists
 			if (m_productUI3DObject.transform.childCount > 0)
@@ -23,8 +23,8 @@ namespace Raldetra.ResultScreen.UI.Widgets
 				Object.Destroy(m_productUI3DObject.transform.GetChild(0).gameObject);
 			}
 			var productModel = m_instantiateNewGameObject
-				? Instantiate(Data.PrefabConfig)
-				: Data.PrefabConfig;
+				? Instantiate(Data.Model3d)
+				: Data.Model3d;
 			
 			productModel.transform.SetParent(m_productUI3DObject.transform);
 			productModel.transform.localPosition = Vector3.zero;

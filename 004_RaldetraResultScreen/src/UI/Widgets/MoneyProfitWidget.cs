@@ -1,17 +1,15 @@
 using System;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
-using Raldetra.Core.Audio;
-using Raldetra.Core.Logging;
-using Raldetra.Core.Ui;
-using Raldetra.Core.Ui.Panels;
 using Raldetra.Core.Ui.Widgets;
 using Raldetra.GameCore.Gameplay.Interfaces;
-using Raldetra.ResultScreen.DataModel;
+using Raldetra.ResultScreen.Signals;
 using Raldetra.ResultScreen.UI.Data;
 using Raldetra.ResultScreen.Configs;
 using Modules.Core.Modules.Scripts.Model.User;
-using Modules.Core.Modules.Scripts.UIStrings;
+using Modules.Core.Modules.Scripts.CustomAttributes;
+using Modules.Core.Modules.Scripts.UI.Elements;
+using Modules.Core.Modules.Scripts.UI.Panels;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,7 +52,7 @@ namespace Raldetra.ResultScreen.UI.Widgets
 
         public Button NoMultiplierReplay => m_isShortNoMultiplier ? m_noMultiplierReplayShort : m_noMultiplierReplay;
         
-        public int Multiplier => 2;
+        public int Multiplier => ParsedData.Multiplier;
 
         [Inject] protected ResultScreenData ResultScreenData { get; }
 
@@ -66,18 +64,14 @@ namespace Raldetra.ResultScreen.UI.Widgets
         [Inject] protected IAds Ads { get; }
         [Inject] protected User User { get; }
         [Inject] protected IAnalytics Analytics { get; }
-        [Inject] protected SignalBus SignalBus { get; }
         [Inject] protected ILevelResult LevelResult { get; }
-        
-        [Inject] protected UIManager UIManager { get; }
 
         public override void ShowWidget(UIPanelData data = null, bool immediate = false)
         {
             base.ShowWidget(data, immediate);
-            m_moneyProfitText.text = ResultScreenData.Gold.ToString();
-            m_multiplierProfitText.text = ResultScreenData.Gold.ToString();
-            m_multiplierYesTitleText.text = LevelMultipliersConfig.GetMultiplier(new CurrencyType(CoinType.Gold), 
-                new System.Random((int)ResultScreenData.Gold)).ToString();
+            m_moneyProfitText.text = ParsedData.SoftMoneyProfit.ToString();
+            m_multiplierProfitText.text = (ParsedData.SoftMoneyProfit * Multiplier).ToString();
+            m_multiplierYesTitleText.text = Multiplier.ToString();
             
             m_NoThanksButton.onClick.AddListener(OnMultiplierNoButtonClicked);
             m_multiplierYesButton.onClick.AddListener(OnMultiplierYesButtonClicked);
@@ -89,7 +83,7 @@ namespace Raldetra.ResultScreen.UI.Widgets
             if(m_received)
                 return;
 
-            if (ResultScreenData.AssociatedParameterData.IsPositiveResult)
+            if (ParsedData.IsWin)
             {
                 m_noMultiplierRectTransform.gameObject.SetActive(false);
                 CheckPlacementAndShow();
@@ -101,8 +95,12 @@ namespace Raldetra.ResultScreen.UI.Widgets
             }
         }
 
-        private void OnDisable()
+        protected override bool FinishesOnShow => false;
+
+        public override void HideWidget(bool immediate = false)
         {
+            m_received = false;
+            base.HideWidget(immediate);
             m_NoThanksButton.onClick.RemoveListener(OnMultiplierNoButtonClicked);
             m_multiplierYesButton.onClick.RemoveListener(OnMultiplierYesButtonClicked);
             m_noMultiplierContinue.onClick.RemoveListener(OnNoMultiplierContinueClicked);
@@ -113,69 +111,54 @@ namespace Raldetra.ResultScreen.UI.Widgets
 
         private void OnMultiplierYesButtonClicked()
         {
-            Log("VideoAds Success");
-
-            m_received = true;
-            AddMoneyFromTag((double) ResultScreenData.Gold, null);
-            ResultScreenData.Gold *= Multiplier;
-            Ads.ShowInterstitial((success) =>
+            Ads.TryShowRewardedVideo(() => AddMoneyFromTag(ParsedData.SoftMoneyProfit), null, () =>
             {
-                m_route.ClosePanel();
-
-                var data = new ResultScreenData(LevelResult)
-                {
-                    RewardCoins = (int)ResultScreenData.RewardCoins * Multiplier,
-                };
-                UiManager.ShowPanel(RaldetraResultScreenUi.ResultScreen, new ResultScreenPanelData(data));
-
-                if (success)
-                    DelayedCallUtility.Invoke(0.5f, () => Analytics.SendAd(Ads.GetProcessedAdType()));
-            });
+                Debug.Log("VideoAds Success");
+                AddMoneyFromTag(ParsedData.SoftMoneyProfit * Multiplier);
+            }, error => AddMoneyFromTag(ParsedData.SoftMoneyProfit), m_placementPopupName);
         }
 
         private void OnMultiplierNoButtonClicked()
         {
             m_multiplierRectTransform.gameObject.SetActive(false);
             m_noMultiplierRectTransform.gameObject.SetActive(true);
+            AddMoneyFromTag(ParsedData.SoftMoneyProfit);
         }
 
         private void OnNoMultiplierContinueClicked()
         {
-            m_route.ClosePanel();
-
-            var data = new ResultScreenData(LevelResult) { RewardCoins = (int)ResultScreenData.RewardCoins };
-            UiManager.ShowPanel(RaldetraResultScreenUi.ResultScreen, new ResultScreenPanelData(data));
+            AddMoneyFromTag(ParsedData.SoftMoneyProfit);
         }
 
         private void OnReplayClicked()
         {
-            Ads.ShowInterstitial((success) =>
-            {
-                m_route.ClosePanel();
-                SignalBus.Fire(new ReplaySignal());
-                if (success)
-                    DelayedCallUtility.Invoke(0.5f, () => Analytics.SendAd(Ads.GetProcessedAdType()));
-            });
+            Ads.ShowInterstitial(m_placementPopupName);
+            SignalBus.Fire(new ReplaySignal());
+        }
+
+        private void CheckPlacementAndShow()
+        {
+            bool offer = Ads.IsRewardedVideoAvailable && User.Data.CurrentLevelNumber % LevelMultipliersConfig.m_showMultiplierEachLevel == 0;
+            m_multiplierRectTransform.gameObject.SetActive(offer);
+            m_noMultiplierRectTransform.gameObject.SetActive(!offer);
         }
         
+        // Pays the coins once: credits and saves them, and flies them to the coins panel.
         private void AddMoneyFromTag(double money, Transform coinsTag = null)
         {
-            UiManager.ShowPanel(RaldetraKernelUi.GlobalCoinsPanel, new GlobalCoinsPanelData(money, coinsTag,
-                m_coinsPanelAnchorPosition, OnCoinsAnimEnded));
-            User.Coins.Add((float)money);
+            if (m_received)
+                return;
+            m_received = true;
+
+            User.CoinsCount += money;
             User.Save();
+            UiManager.ShowPanel(UIPanels.CoinsPanel, new CoinsPanel.CoinsPanelData { AnchorPosition = m_coinsPanelAnchorPosition }, null,
+                () => SignalBus.Fire(new CoinsAwaiter { Tag = coinsTag ? coinsTag : FindObjectOfType<CoinsPanel>().TargetTag, PreparedCoins = money, Callback = OnCoinsAnimEnded }));
         }
 
         private void OnCoinsAnimEnded()
         {
-        }
-
-        private void Update()
-        {
-            IInputAudio input = AudioController.Input;
-            if(input.IsMute != true)
-                if (AudioController.Input.IsCurrentlyMute == false)
-                    AudioController.Input.SetMuteState(true);
+            FinishAnimation();
         }
     }
 }

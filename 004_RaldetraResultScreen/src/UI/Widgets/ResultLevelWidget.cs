@@ -16,7 +16,7 @@ namespace Raldetra.ResultScreen.UI.Widgets
         {
             base.ShowWidget(widgetData, immediate);
             var data = (ResultLevelWidgetData) widgetData;
-            m_levelText.text = string.Format(m_levelTextFormat, data.Level);
+            m_levelText.text = string.Format(m_levelTextFormat, data.LevelNumber);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Raldetra.ResultScreen.UI.Widgets
 
         protected virtual void OnNextButtonClicked()
         {
-            
+            UiManager.HidePanel(UIPanels.ResultPanel);
         }
     }
 }

@@ -1,11 +1,12 @@
-using Raldetra.Core.Audio;
+using System;
+using Modules.Core.Modules.Scripts.Audio;
 using Raldetra.Core.Ui.Scripts.Extensions;
 using Raldetra.Core.Ui.Widgets;
-using Raldetra.ResultScreen.Providers;
 using Raldetra.ResultScreen.Signals;
-using Raldetra.ResultScreen.Signals.Data;
 using Raldetra.ResultScreen.UI.Data;
+using UniRx;
 using UnityEngine;
+using Zenject;
 
 namespace Raldetra.ResultScreen.UI.Widgets
 {
@@ -17,6 +18,8 @@ namespace Raldetra.ResultScreen.UI.Widgets
 
         [SerializeField] private float m_animationStarDelay;
 
+        [Inject] private IAudioManager AudioManager { get; }
+
         public override void ShowWidget(UIPanelData data = null, bool immediate = false)
         {
             base.ShowWidget(data, immediate);
@@ -24,26 +27,25 @@ namespace Raldetra.ResultScreen.UI.Widgets
 
             m_uiCurveLayoutGroup.Rebuild();
 
-            if (widgetData.IsAnimationRequired)
+            if (widgetData.IsAnimate)
             {
-                float time = widgetData.Delay;
-                foreach (var id in widgetData.StarIds)
+                float time = m_animationStarsDelay;
+                for (int id = 0; id < widgetData.ActiveStarsCount; id++)
                 {
                     if (time == 0f)
-                        AudioController.Sfx.Play(RaldetraResultScreenSfx.Screen.Star);
+                        AudioManager.PlaySound(RaldetraResultScreenSfx.Screen.Star);
 
-                    WaitForSecondsManager timerManager = PersistentTimerSignature.Create(time);
-                    timerManager.OnTimerFin += (s) =>
-                        SignalBus.Fire(new ResultScreenStarFillInPlaySignal(((PersistentTimer) s).Data.RequestId, id));
-                    timerManager.Instantiate();
+                    int starId = id;
+                    Observable.Timer(TimeSpan.FromSeconds(time)).Subscribe(_ =>
+                        SignalBus.Fire(new ResultScreenStarFillInPlaySignal(starId)));
                     
                     time += m_animationStarDelay;
                 }
             }
             else
             {
-                foreach (var id in widgetData.StarIds)
-                    SignalBus.Fire(new ResultScreenStarFillInPlaySignal(widgetData.RequestId, id));
+                for (int id = 0; id < widgetData.ActiveStarsCount; id++)
+                    SignalBus.Fire(new ResultScreenStarFillInPlaySignal(id));
             }
         }
     }

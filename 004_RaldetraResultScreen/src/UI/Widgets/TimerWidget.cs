@@ -17,14 +17,19 @@ namespace Raldetra.ResultScreen.UI.Widgets
 
     public override void ShowWidget(UIPanelData data = null, bool immediate = false)
     {
+      base.ShowWidget(data, immediate);
       if (m_timerCoroutine != null)
         StopCoroutine(m_timerCoroutine);
       
-      m_timerCoroutine = StartCoroutine(TimerCoroutine(ParsedData.TimerTime));
+      m_timerCoroutine = StartCoroutine(TimerCoroutine(ParsedData.Seconds));
     }
 
     public override void HideWidget(bool immediate = false)
     {
+      if (m_timerCoroutine != null)
+        StopCoroutine(m_timerCoroutine);
+      m_timerCoroutine = null;
+      base.HideWidget(immediate);
     }
 
     private IEnumerator TimerCoroutine(float seconds)
@@ -41,6 +46,9 @@ namespace Raldetra.ResultScreen.UI.Widgets
         
         yield return null;
       }
+
+      m_timerCoroutine = null;
+      ParsedData.EventTimerFinished?.Invoke(this);
     }
   }
 }

@@ -7,7 +7,7 @@ namespace Raldetra.Core
     using Zenject;
 
     using CustomPlugins.AdsAndAnalytics.RaldetraAds.Scripts;
-    using Raldetra.Ads;
+    using Raldetra.Ads.Applovin;
     using Raldetra.Core.Ads;
     using Raldetra.Core.Interfaces;
     using Raldetra.RaldetraAds;
@@ -23,17 +23,18 @@ namespace Raldetra.Core
 
         public override void InstallBindings()
         {
-            Container.Bind<IAds>().To<MaxAdsManager>().FromNewComponentOnNewGameObject().AsSingle();
+            Container.Bind<IAds>().To<ApplovinAdManager>().AsSingle();
 
             if (m_enableUaEvents)
             {
                 Container.BindInterfacesAndSelfTo<UAEventsController>().AsSingle();
+                Container.BindInterfacesTo<UAEventsWaiter>().AsCached();
             }
 
             for (var i = 0; i < this.m_analyticsPrefabs.Length; ++i)
             {
                 MonoBehaviour prefab = this.m_analyticsPrefabs [i];
-                Container.Bind(prefab.GetType()).FromInstance(prefab).AsSingle().NonLazy();
+                Container.Bind(prefab.GetType()).FromComponentInNewPrefab(prefab).AsSingle().NonLazy();
             }
 
             InitDebugVersion();

@@ -1,6 +1,6 @@
 using Modules.Core.Scripts.Waiters;
 using Zenject;
-using UsedImplicitlyAttribute = Zenject_usage.UsedImplicitlyAttribute;
+using JetBrains.Annotations;
 
 namespace Raldetra.RaldetraAds
 {
@@ -15,6 +15,7 @@ namespace Raldetra.RaldetraAds
         protected override void Execute()
         {
             m_uaEventsController.Init();
+            Complete(true);
         }
     }
 }

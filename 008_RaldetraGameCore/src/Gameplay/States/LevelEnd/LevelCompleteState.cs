@@ -23,6 +23,7 @@ namespace Raldetra.GameCore.Gameplay.States.LevelEnd
                     module.Close();
 
             Animator.SetInteger(Constants.GameState.Parameters.Restarts, 0);
+            if (GameConfig.ShowRateUs && ModulesLoader.Instance().IsCanShow("RateUsModule", null)) m_modulesController.ShowModule("RateUsModule");
             ShowEndWindow();
         }
 

@@ -7,10 +7,11 @@ using Zenject;
 
 namespace Raldetra.Core.Installers {
     public abstract class PrefabInstaller : MonoInstaller {
-        protected void BindPrefab<TComponent>(TComponent prefab) where TComponent : MonoBehaviour {
+        protected TComponent BindPrefab<TComponent>(TComponent prefab) where TComponent : MonoBehaviour {
             var component = Container.InstantiatePrefabForComponent<TComponent>(prefab);
             // Binds the instance under its own type and all of its interfaces.
             Container.BindInterfacesAndSelfTo<TComponent>().FromInstance(component).AsSingle().NonLazy();
+            return component;
         }
 
         public static void BindPrefab<TComponent>(DiContainer container, TComponent prefab) where TComponent : MonoBehaviour {
@@ -23,8 +24,11 @@ namespace Raldetra.Core.Installers {
     public abstract class PrefabInstaller<T> : PrefabInstaller where T : MonoBehaviour {
         [SerializeField] private T m_prefab;
 
+        // The instance made from the prefab.
+        protected T Instance { get; private set; }
+
         public override void InstallBindings() {
-            BindPrefab(m_prefab);
+            Instance = BindPrefab(m_prefab);
         }
     }
 }

@@ -11,16 +11,19 @@ namespace Raldetra.Firebase.Installers
 
         public override void InstallBindings()
         {
-            base.InstallBindings();
-
-            Instance.name = "Raldetra.Firebase.FirebaseManager";
-
             // Install my custom added service.
             Container.Bind<FirebaseAnalyticsManager>()
                 .FromInstance(m_analytics);
 
+            // Bound before the manager's prefab, which is injected with it.
             Container.Bind<FirebaseConfig>()
                 .FromInstance(m_firebaseConfig);
+
+            base.InstallBindings();
+
+            Instance.name = "Raldetra.Firebase.FirebaseManager";
+
+            Container.BindInterfacesTo<FirebaseWaiter>().AsCached();
 
             InitDebugVersion();
         }

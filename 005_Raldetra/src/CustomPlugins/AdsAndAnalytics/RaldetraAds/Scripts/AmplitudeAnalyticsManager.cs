@@ -4,7 +4,6 @@ namespace CustomPlugins.AdsAndAnalytics.RaldetraAds.Scripts
 
     using UnityEngine;
     
-    using BiExtenject;
     using Raldetra.Core.Analytics;
     using Raldetra.Core.Ads;
     using Amplitude.Unity.Json;
@@ -15,18 +14,14 @@ namespace CustomPlugins.AdsAndAnalytics.RaldetraAds.Scripts
 
     public class AmplitudeAnalyticsManager : AnalyticsManager
     {
-        public CrossPlatformKey AmplitudeKey = new CrossPlatformKey
-        {
-            Development = "",
-            Production = "",
-        };
+        public CrossPlatformKey AmplitudeKey = new CrossPlatformKey("", "");
 
         public string ProdUrl = "";
         public string DevUrl = "";
 
         protected override AnalyticsType AnalyticsType
         {
-            get { return AnalyticsType.Ampltitude; }
+            get { return AnalyticsType.Amplitude; }
         }
 
         protected override bool IsInitialized
@@ -54,7 +49,7 @@ namespace CustomPlugins.AdsAndAnalytics.RaldetraAds.Scripts
 
         public override void OnShareAnalyticsDataValueSet(AnalyticsStatus status)
         {
-            SetShareData(status == AnalyticsStatus.Allowed);
+            SetShareData(status == AnalyticsStatus.Enabled);
         }
 
         protected override void Awake()
@@ -64,7 +59,7 @@ namespace CustomPlugins.AdsAndAnalytics.RaldetraAds.Scripts
             SetShareData(AnalyticsHelper.IsSharingAnalyticsData);
             AmplitudeClient.Instance.Initialize
             (
-                environmentApiKey: AmplitudeKey.GetSuitableKey(),
+                environmentApiKey: AmplitudeKey.GetKey(),
                 instanceName: Application.bundleIdentifier
             );
         }

@@ -13,6 +13,7 @@ using Modules.Core.Modules.Scripts.Utils.Addressables;
 using Modules.Core.UI;
 using Raldetra.Modules.Core.Addressables.Assets;
 using Raldetra.Modules.Core.Modules.ReworkModules.Operations;
+using Raldetra.Modules.Core.Ui.Scripts.Signals;
 using Zenject;
 
 namespace Modules.Core.Modules.Scripts.Loading
@@ -81,6 +82,7 @@ namespace Modules.Core.Modules.Scripts.Loading
             Container.DeclareSignal<ShowModuleSignal>();
             Container.DeclareSignal<HideModuleSignal>();
             Container.DeclareSignal<CoinsAwaiter>();
+            Container.DeclareSignal<StartHidePanelSignal>();
         }
     }
 }

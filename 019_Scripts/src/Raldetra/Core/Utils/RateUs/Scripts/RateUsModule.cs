@@ -1,10 +1,7 @@
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
-using Google.Play.Common;
-using Google.Play.Review;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
-using Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
 using Modules.Core.Modules.Scripts.ReworkModules.Ui;
 using UnityEngine;

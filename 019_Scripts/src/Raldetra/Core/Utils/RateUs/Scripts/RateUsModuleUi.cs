@@ -25,7 +25,9 @@ namespace Raldetra.Core.Utils.RateUs.Scripts {
         protected IAnalytics Analytics { get; }
 
         protected override void OnShow() {
+            if (m_rateUsConfig.ClearInterstitialTimeoutAfterRateUs) m_ads.ClearInterstitialTimer();
             if (Application.platform == RuntimePlatform.Android) StartCoroutine(RequestAndroidReview());
+            else m_modulesController.HideModule(Module);
         }
 
         ///For android only
@@ -39,15 +41,21 @@ namespace Raldetra.Core.Utils.RateUs.Scripts {
 
             Debug.Log($"Request Review Info: {playReviewInfo.ToString()}");
 
-            if (requestOperation.Error != ReviewErrorCode.NoError) throw new Exception();
+            if (requestOperation.Error != ReviewErrorCode.NoError) {
+                Debug.LogError($"Request Review Info failed: {requestOperation.Error}");
+                m_modulesController.HideModule(Module);
+                yield break;
+            }
 
             var launchOperation = manager.LaunchReviewFlow(playReviewInfo);
 
             yield return launchOperation;
 
-            if (launchOperation.Error != ReviewErrorCode.NoError) throw new Exception();
+            if (launchOperation.Error != ReviewErrorCode.NoError) Debug.LogError($"Review flow failed: {launchOperation.Error}");
+            else if (m_rateUsConfig.RateUsShowOnce) RateUsModule.IsRateUsAvailable = false;
 
             Debug.Log("Review has been taken succesfully!");
+            m_modulesController.HideModule(Module);
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 using Modules.Core.Modules.Scripts.Model.User;
-using Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
+using static Modules.Core.Modules.Scripts.ReworkModules.BaseModule;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
 using UnityEngine;
 using Zenject;
@@ -18,10 +18,7 @@ namespace Raldetra.Core.Utils.RateUs.Scripts {
             if (!RateUsModule.IsRateUsAvailable) return false;
 
             foreach (var showAt in m_rateUsConfig.RateUsShowAt) {
-                if (m_user.Level == showAt) {
-                    if (m_rateUsConfig.RateUsShowOnce) RateUsModule.IsRateUsAvailable = false;
-                    return true;
-                }
+                if (m_user.Data.CurrentLevelNumber == showAt) return true;
             }
 
             return false;

@@ -17,6 +17,7 @@ namespace Modules.Core.Modules.Scripts.ReworkModules.Ui {
         }
 
         private void OnShowed(bool isShowed) {
+            if (isShowed != IsShowed.Value) { if (isShowed) Show(); else Hide(); }
             UiManager.ApplyPanelData(CreatePanelData());
         }
 

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Modules.Core.Modules.Scripts.Utils.Addressables;
+using Raldetra.Modules.Core.Ui.Scripts.Signals;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using Zenject;
@@ -16,6 +17,7 @@ public class UIManager : MonoBehaviour
     [SerializeField] private PanelAssetReference m_loadingPanel;
 
     [Inject] private DiContainer m_container;
+    [Inject] private SignalBus m_signalBus;
 
     private readonly Dictionary<string, UIPanel> m_panels = new Dictionary<string, UIPanel>();
     private readonly Dictionary<string, UIPanelData> m_panelData = new Dictionary<string, UIPanelData>();
@@ -107,6 +109,7 @@ public class UIManager : MonoBehaviour
     {
         if (m_panels.TryGetValue(panelId, out var panel) && panel != null && panel.IsShowed)
         {
+            m_signalBus.Fire(new StartHidePanelSignal(panelId));
             panel.HidePanel(hideInstance);
         }
     }

@@ -1,0 +1,116 @@
+// Stand-in for Unity's rendering types that the render-look components use (shaders, materials,
+// meshes, textures, legacy Animation, RenderSettings, the screen): plain value keepers. Nothing is
+// drawn; shader globals, keywords and material properties are kept by property id so they can be read back.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Shader : Object
+    {
+        private static readonly Dictionary<string, int> s_ids = new Dictionary<string, int>();
+        private static readonly Dictionary<int, object> s_globals = new Dictionary<int, object>();
+        private static readonly HashSet<string> s_keywords = new HashSet<string>();
+
+        public static int PropertyToID(string name)
+        {
+            if (!s_ids.TryGetValue(name, out var id))
+                s_ids[name] = id = s_ids.Count + 1;
+            return id;
+        }
+
+        public static void SetGlobalFloat(int id, float value) => s_globals[id] = value;
+        public static void SetGlobalInt(int id, int value) => s_globals[id] = value;
+        public static void SetGlobalColor(int id, Color value) => s_globals[id] = value;
+        public static void SetGlobalVector(int id, Vector4 value) => s_globals[id] = value;
+        public static void SetGlobalTexture(int id, Texture value) => s_globals[id] = value;
+        public static float GetGlobalFloat(int id) => s_globals.TryGetValue(id, out var value) ? Convert.ToSingle(value) : 0f;
+        public static int GetGlobalInt(int id) => s_globals.TryGetValue(id, out var value) ? Convert.ToInt32(value) : 0;
+        public static Color GetGlobalColor(int id) => s_globals.TryGetValue(id, out var value) ? (Color)value : default;
+        public static Vector4 GetGlobalVector(int id) => s_globals.TryGetValue(id, out var value) ? (Vector4)value : default;
+        public static Texture GetGlobalTexture(int id) => s_globals.TryGetValue(id, out var value) ? (Texture)value : null;
+        public static void EnableKeyword(string keyword) => s_keywords.Add(keyword);
+        public static void DisableKeyword(string keyword) => s_keywords.Remove(keyword);
+        public static bool IsKeywordEnabled(string keyword) => s_keywords.Contains(keyword);
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<int, object> m_properties = new Dictionary<int, object>();
+
+        public Material(Shader shader) => this.shader = shader;
+
+        public Shader shader { get; set; }
+        public void SetFloat(int id, float value) => m_properties[id] = value;
+        public void SetInt(int id, int value) => m_properties[id] = value;
+        public void SetColor(int id, Color value) => m_properties[id] = value;
+        public void SetVector(int id, Vector4 value) => m_properties[id] = value;
+        public void SetTexture(int id, Texture value) => m_properties[id] = value;
+        public float GetFloat(int id) => m_properties.TryGetValue(id, out var value) ? Convert.ToSingle(value) : 0f;
+        public int GetInt(int id) => m_properties.TryGetValue(id, out var value) ? Convert.ToInt32(value) : 0;
+        public Color GetColor(int id) => m_properties.TryGetValue(id, out var value) ? (Color)value : default;
+        public Vector4 GetVector(int id) => m_properties.TryGetValue(id, out var value) ? (Vector4)value : default;
+        public Texture GetTexture(int id) => m_properties.TryGetValue(id, out var value) ? (Texture)value : null;
+    }
+
+    public class Texture : Object { }
+
+    public sealed class Texture2D : Texture { }
+
+    public sealed class Mesh : Object
+    {
+        private readonly Dictionary<int, List<Vector2>> m_uvs = new Dictionary<int, List<Vector2>>();
+
+        public Vector3[] vertices { get; set; } = Array.Empty<Vector3>();
+        public Vector2[] uv { get; set; } = Array.Empty<Vector2>();
+        public int[] triangles { get; set; } = Array.Empty<int>();
+        public int vertexCount => vertices.Length;
+        public void SetUVs(int channel, List<Vector2> uvs) => m_uvs[channel] = new List<Vector2>(uvs);
+        public void GetUVs(int channel, List<Vector2> uvs) { uvs.Clear(); if (m_uvs.TryGetValue(channel, out var kept)) uvs.AddRange(kept); }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        private Mesh m_mesh;
+
+        public Mesh sharedMesh { get; set; }
+
+        // The filter's own copy of its shared mesh, made on first use, as Unity does.
+        public Mesh mesh
+        {
+            get => m_mesh ??= sharedMesh == null ? new Mesh() : new Mesh { vertices = sharedMesh.vertices, uv = sharedMesh.uv, triangles = sharedMesh.triangles };
+            set => m_mesh = sharedMesh = value;
+        }
+    }
+
+    public class MeshRenderer : Renderer
+    {
+        public Material sharedMaterial { get; set; }
+        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
+    }
+
+    public sealed class Animation : Behaviour
+    {
+        public string playing { get; private set; }
+        public bool Play(string animation) { playing = animation; return true; }
+    }
+
+    public static class RenderSettings
+    {
+        public static Material skybox { get; set; }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+        public static int height { get; set; } = 1920;
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class MinAttribute : Attribute { public MinAttribute(float min) { } }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
+}

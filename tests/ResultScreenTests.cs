@@ -1,0 +1,214 @@
+// The result screen (004) and rate-us (019) in the started game: the result panel after a win and its
+// coins, the multiplier offered for a rewarded video, the lose panel's restart, menu and countdown, and
+// the rate-us module at its configured levels.
+using System.Collections.Generic;
+using Modules.Core.Modules.Scripts.Model.User;
+using Modules.Core.Modules.Scripts.ReworkModules;
+using Modules.Core.Scripts;
+using Raldetra.Core.Ads;
+using Raldetra.GameCore.Gameplay;
+using Raldetra.GameCore.Gameplay.Interfaces;
+using Raldetra.GameCore.Gameplay.Loader;
+using Raldetra.GameCore.Gameplay.States;
+using Raldetra.GameCore.Gameplay.States.LevelEnd;
+using Raldetra.GameCore.Main;
+using UnityEngine;
+using Xunit;
+using Zenject;
+using static Modules.Core.Scripts.RaldetraAdsSimulationConfig;
+
+namespace Tests
+{
+    public class ResultScreenTests
+    {
+        private readonly List<string> m_entered = new List<string>();
+
+        private static LevelLoader Loader => Object.FindObjectOfType<LevelLoader>();
+        private static UIManager Ui => ProjectContext.Instance.Container.Resolve<UIManager>();
+
+        // Boots, sets the user's level number, starts the first level from the menu; answers the user.
+        private User StartLevel(TestGame game, int levelNumber = 0)
+        {
+            game.Boot();
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel) && !Ui.IsLoadingVisible));
+            var container = Loader.GetComponentInParent<PrefabModuleInstaller>().Container;
+            var user = container.Resolve<User>();
+            user.Data.CurrentLevelNumber = levelNumber;
+            container.Resolve<StateManagerProxy>().StateEnterSubscribers.Subscribe(state => m_entered.Add(state.GetType().Name));
+            Assert.True(Start.Commands.Click("OnStartGame"));
+            Assert.True(game.RunUntil(() => Loader.IsLevelShowed && m_entered.Count > 0 && m_entered[^1] == nameof(BaseGameState)));
+            game.Run(0.5f);
+            m_entered.Clear();
+            return user;
+        }
+
+        private static void Click(TestGame game, string name) => Assert.True(game.RunUntil(() => Start.Commands.Click(name)), name + " never showed");
+
+        private static string SavedProfile(TestGame game) => System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataFolder, "PlayerPrefs.json"));
+
+        private void Win(TestGame game)
+        {
+            Assert.True(Start.Commands.Click("CompleteLevel"));
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.ResultPanel)));
+        }
+
+        private void Lose(TestGame game)
+        {
+            Assert.True(Start.Commands.Click("FailLevel"));
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.LosePanel)));
+        }
+
+        [Fact]
+        public void AfterAWinTheResultPanelShowsItsWidgetsAndContinuePaysTheCoinsOnce()
+        {
+            using var game = new TestGame();
+            var user = StartLevel(game);
+
+            Win(game);
+            game.Run(1f);
+            var screen = Start.Commands.Screen();
+            Assert.Contains("  ResultPanel(Clone)\n    Title\n      Win\n", screen);
+            Assert.Contains("    Level\n      Text: \"Level 1\"\n", screen);
+            Assert.Contains("    Money\n      Profit: \"50\"\n      NoMultiplier\n        Continue: [button]\n        Replay: [button]\n", screen);
+            Assert.DoesNotContain("Next", screen);
+            Assert.Equal(0, user.CoinsCount);
+            Assert.Contains(nameof(LevelCompleteState), m_entered);
+            Assert.DoesNotContain(nameof(LevelStartState), m_entered);
+
+            Click(game, "Continue");
+            Assert.True(Start.Commands.Click("Continue"));
+            Assert.Equal(50, user.CoinsCount);
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.CoinsPanel) && Start.Commands.Screen().Contains("    Next\n      Button: [button]\n")));
+            Assert.True(game.RunUntil(() => Start.Commands.Screen().Contains("  CoinsPanel(Clone)\n    Target\n    Value: \"50\"\n")));
+            Assert.Equal(50, user.CoinsCount);
+            Assert.Contains("\\\"Coins\\\":50.0", SavedProfile(game));
+
+            Click(game, "Next/Button");
+            Assert.True(game.RunUntil(() => Loader.IsLevelShowed && Loader.CurrentLevelId == "Level_2_1" && m_entered[^1] == nameof(BaseGameState)));
+            Assert.False(Ui.IsShowed(UIPanels.ResultPanel));
+            Assert.Equal(50, user.CoinsCount);
+        }
+
+        [Theory]
+        [InlineData(AdsRewardCase.RewardWatched, 100)]
+        [InlineData(AdsRewardCase.CloseReward, 50)]
+        [InlineData(AdsRewardCase.NoInternet, 50)]
+        public void TheMultiplierPaysTimesNOnlyAfterAWatchedRewardedVideo(AdsRewardCase rewardCase, int paid)
+        {
+            using var game = new TestGame();
+            game.UseAdsSimulator();
+            // The completed level becomes number 2: the multiplier (×2 below level 10) shows every 2 levels.
+            var user = StartLevel(game, 1);
+            var adsCase = Resources.Load<RaldetraAdsSimulationConfig>("RaldetraAdsSimulationConfig");
+            adsCase.RewardCase = AdsRewardCase.RewardWatched;
+            var ads = ProjectContext.Instance.Container.Resolve<IAds>();
+            var rewarded = 0;
+            ads.EventRewardedVideoAdRewarded += () => rewarded++;
+
+            Win(game);
+            game.Run(1f);
+            var screen = Start.Commands.Screen();
+            Assert.Contains("      Multiplier\n", screen);
+            Assert.Contains("        Yes", screen);
+            Assert.DoesNotContain("      NoMultiplier\n", screen);
+
+            // The video offered, as it is shown: watched, closed early, or failing (no internet).
+            adsCase.RewardCase = rewardCase;
+            Click(game, "Multiplier/Yes");
+            game.Run(3f);
+
+            Assert.Equal(paid, user.CoinsCount);
+            Assert.Equal(rewardCase == AdsRewardCase.RewardWatched ? 1 : 0, rewarded);
+            Assert.Contains($"\\\"Coins\\\":{paid}.0", SavedProfile(game));
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.CoinsPanel)));
+        }
+
+        [Theory]
+        [InlineData(0, AdsRewardCase.RewardWatched)]
+        [InlineData(1, AdsRewardCase.NoInternet)]
+        public void OffTheMultiplierLevelsOrWithNoVideoTheMoneyWidgetOffersOnlyContinue(int levelNumberBefore, AdsRewardCase rewardCase)
+        {
+            using var game = new TestGame();
+            game.UseAdsSimulator();
+            var user = StartLevel(game, levelNumberBefore);
+            Resources.Load<RaldetraAdsSimulationConfig>("RaldetraAdsSimulationConfig").RewardCase = rewardCase;
+
+            Win(game);
+            game.Run(1f);
+
+            Assert.Equal(levelNumberBefore + 1, user.Data.CurrentLevelNumber);
+            Assert.Contains("      NoMultiplier\n        Continue: [button]\n", Start.Commands.Screen());
+            Assert.DoesNotContain("      Multiplier\n", Start.Commands.Screen());
+        }
+
+        [Fact]
+        public void TheLosePanelsRestartRestartsTheLevel()
+        {
+            using var game = new TestGame();
+            var user = StartLevel(game);
+            var firstLevel = Loader.CurrentLevel;
+
+            Lose(game);
+            Assert.Contains("  LosePanel(Clone)\n    TimerWidget\n", Start.Commands.Screen());
+            Click(game, "OnRestartLevel");
+
+            Assert.True(game.RunUntil(() => Loader.IsLevelShowed && m_entered.Contains(nameof(LevelStartState)) && m_entered[^1] == nameof(BaseGameState)));
+            Assert.Equal(nameof(LevelFailState), m_entered[0]);
+            Assert.Equal("Level_1_1", Loader.CurrentLevelId);
+            Assert.NotSame(firstLevel, Loader.CurrentLevel);
+            Assert.False(Ui.IsShowed(UIPanels.LosePanel));
+            Assert.Equal(0, user.Data.CurrentLevelIndex.Value);
+        }
+
+        [Fact]
+        public void TheLosePanelsMenuReturnsToTheMenu()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+
+            Lose(game);
+            Click(game, "OnReturnToMenu");
+
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel)));
+            Assert.Contains(nameof(MenuState), m_entered);
+            Assert.DoesNotContain(nameof(LevelStartState), m_entered);
+            Assert.False(Ui.IsShowed(UIPanels.LosePanel));
+            Assert.False(Loader.IsLevelShowed);
+        }
+
+        [Fact]
+        public void TheLosePanelsCountdownReturnsToTheMenuWhenItEnds()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+
+            Lose(game);
+            game.Run(5f);
+            Assert.True(Ui.IsShowed(UIPanels.LosePanel));
+            Assert.False(Ui.IsShowed(UIPanels.MenuPanel));
+
+            game.Run(5.5f);
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel)));
+            Assert.Contains(nameof(MenuState), m_entered);
+            Assert.DoesNotContain(nameof(LevelStartState), m_entered);
+            Assert.False(Ui.IsShowed(UIPanels.LosePanel));
+        }
+
+        [Theory]
+        [InlineData(4, true)]
+        [InlineData(0, false)]
+        [InlineData(5, false)]
+        public void RateUsShowsAfterAConfiguredLevel(int levelNumberBefore, bool shows)
+        {
+            using var game = new TestGame();
+            var user = StartLevel(game, levelNumberBefore);
+
+            Win(game);
+            game.Run(1f);
+
+            Assert.Equal(levelNumberBefore + 1, user.Data.CurrentLevelNumber);
+            Assert.Equal(shows, game.Logged("[GooglePlayReview] RequestReviewInfo"));
+            Assert.Equal(shows, game.Logged("[GooglePlayReview] LaunchReviewFlow"));
+        }
+    }
+}

@@ -1,0 +1,106 @@
+// UA and retention analytics (005) in the booted game: the saved AnalyticsData, sessions and days, the
+// events, the summaries posted to the REST server on pause; and Amplitude as an analytics back end.
+using System;
+using System.IO;
+using System.Linq;
+using CustomPlugins.AdsAndAnalytics.RaldetraAds.Scripts;
+using Newtonsoft.Json;
+using Raldetra.Core.Ads;
+using Raldetra.Core.Analytics;
+using Xunit;
+using Zenject;
+
+namespace Tests
+{
+    public class UAEventsTests
+    {
+        private static AnalyticsData Saved(TestGame game) =>
+            JsonConvert.DeserializeObject<AnalyticsData>(File.ReadAllText(Path.Combine(game.DataFolder, "AnalyticsData")));
+
+        private static void Pause() => Start.Commands.Execute("pause", TextWriter.Null);
+
+        // Whether the line was logged after the mark (posts of a game torn down before may still answer).
+        private static bool LoggedAfter(TestGame game, int mark, string line) => game.Log.Skip(mark).Contains(line);
+
+        [Fact]
+        public void EachStartCountsASessionAndAPausePostsTheSummariesAndSaves()
+        {
+            using var game = new TestGame();
+            using var server = new LocalServer(200, "ok");
+            game.SetAsset("PlayerRestManager", $"{{\"$type\": \"PlayerRestManager\", \"m_url\": \"{server.Url}events\"}}");
+
+            game.Boot();
+            Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
+            var mark = game.Log.Count;
+            Pause();
+            Assert.Equal(1, Saved(game).m_sessionsCount);
+            Assert.True(game.RunUntil(() => LoggedAfter(game, mark, "ok")));
+            Assert.True(game.Logged("[REST] POST " + server.Url + "events {\"name\":\"global\",\"parameters\":{\"group\":\"session\",\"custom_data\":{\"count\":\"0\",\"total\":\"1\"}"));
+
+            Start.Program.Boot(game.DataFolder);
+            Assert.True(game.RunUntil(() => game.Log.Count(line => line == "UAEventsWaiter complete: True") == 2));
+            Pause();
+            Assert.Equal(2, Saved(game).m_sessionsCount);
+        }
+
+        [Fact]
+        public void AStartTheDayAfterTheLastIsADayOneReturn()
+        {
+            using var game = new TestGame();
+            var yesterday = DateTime.Now.AddDays(-1.01);
+            Directory.CreateDirectory(game.DataFolder);
+            File.WriteAllText(Path.Combine(game.DataFolder, "AnalyticsData"),
+                JsonConvert.SerializeObject(new AnalyticsData { m_firstLaunch = yesterday, m_lastLaunch = yesterday, m_sessionsCount = 1 }));
+
+            game.Boot();
+            Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
+
+            Assert.True(game.Logged("{\"name\":\"return\",\"parameters\":{\"group\":\"retention_day_1\""));
+            Assert.True(game.Logged("\"retention_day_1_return_count\":1"));
+            Pause();
+            Assert.True(game.Logged(AnalyticsEventConstants.Event1stRetention));
+            Assert.True(Saved(game).m_wasDay1Retention == false && Saved(game).m_sessionsCount == 2);
+        }
+
+        [Fact]
+        public void ALevelCompleteSendsTheSessionAndLevelEventsAndAdClicksAndClosesAreCounted()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
+            var container = ProjectContext.Instance.Container;
+
+            container.Resolve<ILevelCompleteListener>().OnLevelComplete(1);
+            Assert.True(game.Logged(AnalyticsEventConstants.Event1stLongSessions));
+            Assert.True(game.Logged(AnalyticsEventConstants.EventLevelCompleteName));
+
+            var ads = container.Resolve<IAds>();
+            Assert.True(game.RunUntil(() => ads.IsRewardedVideoAvailable));
+            ads.TryShowRewardedVideo(null, null, null, null, "test");
+            game.Run(1f);
+            Assert.True(Start.Commands.Click("ClickAd"));
+            Assert.True(game.Logged(AnalyticsEventConstants.AdvertisementRewardClickName));
+            game.Run(3f);
+            Pause();
+            Assert.Equal(1, Saved(game).m_watchedAdsCount);
+            Assert.Equal(1, Saved(game).m_loggedSet);
+        }
+
+        [Fact]
+        public void AmplitudeInitialisesWithItsKeyAndSendsEventsWhileAllowed()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            Assert.True(game.Logged("[Amplitude] initialised with key 'fake-amplitude-android-key' for 'com.raldetra.game'"));
+            var amplitude = AnalyticsManager.Managers.OfType<AmplitudeAnalyticsManager>().Last();
+
+            amplitude.CustomEvent("shop_open", new System.Collections.Generic.Dictionary<string, object> { ["coins"] = 40 }, AnalyticsType.Amplitude);
+            Assert.True(game.Logged("[Amplitude] event shop_open {\"coins\":40}"));
+
+            amplitude.OnShareAnalyticsDataValueSet(AnalyticsStatus.Disabled);
+            amplitude.CustomEvent("shop_close", null, AnalyticsType.Amplitude);
+            Assert.True(game.Logged("[Amplitude] opt out True"));
+            Assert.False(game.Logged("[Amplitude] event shop_close"));
+        }
+    }
+}
