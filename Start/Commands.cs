@@ -131,9 +131,9 @@ namespace Start
         }
 
         // Runs the pinned debug option of that name (a property is set to the value after the name, a bool
-        // without one is flipped); else clicks the active button or toggle whose path ends with the name; else
-        // runs that public method of an active component (the prefab's UnityEvent wiring); else presses that
-        // IMGUI button.
+        // without one is flipped); else clicks the active button, toggle or pointer-click handler whose path ends
+        // with the name; else runs that public method of an active component (the prefab's UnityEvent wiring);
+        // else presses that IMGUI button.
         public static bool Click(string name)
         {
             var words = name.Split(' ', 2);
@@ -151,6 +151,13 @@ namespace Start
             if (selectable is Toggle toggle)
             {
                 toggle.isOn = !toggle.isOn;
+                return true;
+            }
+            var handler = ActiveBehaviours().OfType<UnityEngine.EventSystems.IPointerClickHandler>()
+                .FirstOrDefault(h => Path(((Component)h).transform).EndsWith(name));
+            if (handler != null)
+            {
+                handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
                 return true;
             }
             foreach (var behaviour in ActiveBehaviours())

@@ -17,11 +17,18 @@ namespace Tests
         public readonly List<string> Log = new List<string>();
         public readonly string DataFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-        public TestGame()
+        // A test game starts with the GDPR consent stored (accepted, sharing allowed), as a returning player;
+        // storeConsent: false starts it as a first start, which stops at the consent dialog.
+        public TestGame(bool storeConsent = true)
         {
             PlayerLoop.Reset();
             Application.persistentDataPath = DataFolder;
             Debug.Logged += OnLogged;
+            if (!storeConsent)
+                return;
+            foreach (var key in new[] { "GDPR_AcceptPrivacyPolicy", "GDPR_ShareAdvertisementData", "GDPR_ShareAnalyticsAndSupportData" })
+                PlayerPrefs.SetInt(key, 1);
+            PlayerPrefs.Save();
         }
 
         public void Boot(RuntimePlatform platform = RuntimePlatform.Android) => Start.Program.Boot(DataFolder, platform);

@@ -11,7 +11,9 @@ namespace GDPR
 
         public void OnPointerClick(PointerEventData eventData)
         {
-          
+            int linkIndex = TMP_TextUtilities.FindIntersectingLink(textMeshPro, eventData.position, eventData.pressEventCamera);
+            if (linkIndex != -1)
+                Application.OpenURL(textMeshPro.textInfo.linkInfo[linkIndex].GetLinkID());
         }
     }
 }

@@ -20,29 +20,35 @@ namespace GDPR
         public bool IsOn
         {
             get => isOn;
-            set {}
+            set => SetValue(value);
         }
         
         public Toggle.ToggleEvent onValueChanged;
 
         private void Start()
         {
-
+            enabledPosition = new Vector2(rectTransform.sizeDelta.x / 4f, 0f);
+            disabledPosition = -enabledPosition;
+            GetComponent<Toggle>().onValueChanged.AddListener(SetValue);
         }
 
         private void OnEnable()
         {
-
+            GetComponent<Toggle>().SetIsOnWithoutNotify(isOn);
         }
 
         private void SetValue(bool value)
         {
-           
+            isOn = value;
+            GetComponent<Toggle>().SetIsOnWithoutNotify(value);
+            background.sprite = value ? enabledSprite : disabledSprite;
+            checkMark.transform.localPosition = value ? enabledPosition : disabledPosition;
+            onValueChanged.Invoke(value);
         }
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            
+            SetValue(!isOn);
         }
     }
 }

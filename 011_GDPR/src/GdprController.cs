@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
-using Modules.GdprModule.Scripts.ScriptableObjects;
 using Zenject;
 
 namespace GDPR
@@ -12,6 +11,8 @@ namespace GDPR
         private readonly GdprModel gdprModel;
         private readonly WWWTask wwwTask;
         private readonly GdprLinksSettings settings;
+        private readonly OfflineCountryLimitations offlineCountryLimitations;
+        private readonly GdprInterfaceController gdprInterfaceController;
         private TaskCompletionSource<bool> showGdprDialogCompletionSource;
 
         [Inject]
@@ -30,30 +31,104 @@ namespace GDPR
 
         public bool SettingsAvailable { get; }
 
-        public void Initialize() { }
+        public GdprController(GdprModel gdprModel, GdprLinksSettings settings, OfflineCountryLimitations offlineCountryLimitations,
+            GdprRoot root, GdprInterfaceView gdprInterfaceView)
+        {
+            this.gdprModel = gdprModel;
+            this.settings = settings;
+            this.offlineCountryLimitations = offlineCountryLimitations;
+            wwwTask = new WWWTask(root);
+            gdprInterfaceController = new GdprInterfaceController(new GdprInterfaceController.GdprInterfaceControllerData
+                { View = gdprInterfaceView, GdprController = this, GdprLinksSettings = settings });
+            Initialize();
+        }
 
-        public void Dispose() { }
+        public void Initialize()
+        {
+            gdprModel.PrivacyPolicyAccepted += OnPrivacyPolicyAccepted;
+            gdprModel.ShareAdvertisementDataChanged += OnShareAdvertisementDataChanged;
+            gdprModel.ShareAnalyticsDataChanged += OnShareAnalyticsDataChanged;
+        }
 
-        public Task<bool> GetGdprState() => null;
+        public void Dispose()
+        {
+            gdprModel.PrivacyPolicyAccepted -= OnPrivacyPolicyAccepted;
+            gdprModel.ShareAdvertisementDataChanged -= OnShareAdvertisementDataChanged;
+            gdprModel.ShareAnalyticsDataChanged -= OnShareAnalyticsDataChanged;
+        }
+
+        // With consent stored it is applied at once; otherwise the consent server (or the offline limits) decides on the dialog.
+        public Task<bool> EnforceGdpr(bool showDialog, IAnalytics analytics)
+        {
+            showGdprDialogCompletionSource = new TaskCompletionSource<bool>();
+            ShowGdprDialog = showGdprDialogCompletionSource.Task;
+            if (gdprModel.AcceptPrivacyPolicy)
+                OnPrivacyPolicyAccepted(gdprModel.ShareAdvertisementData, gdprModel.ShareAnalyticsAndSupportData);
+            else
+                ServerRequest();
+            return ShowGdprDialog;
+        }
+
+        public Task<bool> GetGdprState() => ShowGdprDialog;
 
         public void AcceptPrivacyPolicy(
             bool shareAdvertisementData,
-            bool shareAnalyticsData) { }
+            bool shareAnalyticsData)
+        {
+            gdprModel.ShareAdvertisementData = shareAdvertisementData;
+            gdprModel.ShareAnalyticsAndSupportData = shareAnalyticsData;
+            gdprModel.AcceptPrivacyPolicy = true;
+        }
 
-        private void ServerRequest() { }
+        private void ServerRequest()
+        {
+            wwwTask.WebRequest(UnityEngine.Debug.isDebugBuild ? settings.DevCheckServerURL : settings.ProdCheckServerURL, OnResponse);
+        }
 
-        private void OnResponse(GdprResponse response) { }
+        private void OnResponse(GdprResponse response)
+        {
+            if (response == null)
+            {
+                var region = System.Globalization.RegionInfo.CurrentRegion.TwoLetterISORegionName;
+                response = new GdprResponse { dialogType = "offline", minAge = offlineCountryLimitations.GetMinAgeByRegion(region), country = region };
+            }
+            UnityEngine.Debug.Log($"[GDPR] dialog type {response.dialogType}, min age {response.minAge}, country {response.country}");
+            gdprModel.DialogType = response.dialogType;
+            gdprModel.MinAge = response.minAge;
+            OnNeedShowDialog(response.minAge);
+        }
 
-        private void OnNeedShowDialog(int minAge) { }
+        private void OnNeedShowDialog(int minAge)
+        {
+            gdprModel.DialogShown = true;
+            gdprInterfaceController.Initialize(offlineCountryLimitations.GetWordFromAge(minAge));
+        }
 
         private void OnPrivacyPolicyAccepted(
             bool acceptShareAdsData,
-            bool acceptShareAnalyticsData) { }
+            bool acceptShareAnalyticsData)
+        {
+            PrivacyPolicyAccepted?.Invoke();
+            SetDataChanged(acceptShareAdsData, acceptShareAnalyticsData);
+            showGdprDialogCompletionSource?.TrySetResult(true);
+        }
 
-        private void SetDataChanged(bool acceptShareAdsData, bool acceptShareAnalyticsData) { }
+        private void SetDataChanged(bool acceptShareAdsData, bool acceptShareAnalyticsData)
+        {
+            OnShareAdvertisementDataChanged(acceptShareAdsData);
+            OnShareAnalyticsDataChanged(acceptShareAnalyticsData);
+        }
 
-        private void OnShareAdvertisementDataChanged(bool acceptShareAdsData) { }
+        private void OnShareAdvertisementDataChanged(bool acceptShareAdsData)
+        {
+            ShareAdvertisementDataValueSet?.Invoke(acceptShareAdsData);
+            m_ads.OnShareAdsDataValueSet(acceptShareAdsData ? AnalyticsStatus.Enabled : AnalyticsStatus.Disabled);
+        }
 
-        private void OnShareAnalyticsDataChanged(bool acceptShareAnalyticsData) { }
+        private void OnShareAnalyticsDataChanged(bool acceptShareAnalyticsData)
+        {
+            ShareAnalyticsDataValueSet?.Invoke(acceptShareAnalyticsData);
+            m_analytics.OnShareAnalyticsDataValueSet(acceptShareAnalyticsData ? AnalyticsStatus.Enabled : AnalyticsStatus.Disabled);
+        }
     }
 }

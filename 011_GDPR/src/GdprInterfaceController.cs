@@ -15,24 +15,31 @@ namespace GDPR
             public GdprLinksSettings GdprLinksSettings;
         }
 
+        public GdprInterfaceController(GdprInterfaceControllerData gdprInterfaceControllerData)
+        {
+            m_gdprInterfaceControllerData = gdprInterfaceControllerData;
+        }
+
         public void Initialize(string minAge)
         {
+            m_gdprInterfaceControllerData.View.gameObject.SetActive(true);
             m_gdprInterfaceControllerData.View.WelcomeText.text = String.Format((string)LocalizationManager.Localization["Welcome_1"], minAge);
 
-            m_gdprInterfaceControllerData.View.OpenTermsOfUse.gameObject.GetOrAddComponent<ClickEvent>().AddListener(OnOpenTermsOfUseClick);
-            m_gdprInterfaceControllerData.View.OpenPrivacyPolicy.gameObject.GetOrAddComponent<ClickEvent>().AddListener(OnOpenPrivacyPolicyClick);
-            m_gdprInterfaceControllerData.View.AcceptPrivacyPolicy.OnChangeToggle.AddListener(OnChangePrivacyPolicyToggle);
+            m_gdprInterfaceControllerData.View.OpenTermsOfUse.onClick.AddListener(OnOpenTermsOfUseClick);
+            m_gdprInterfaceControllerData.View.OpenPrivacyPolicy.onClick.AddListener(OnOpenPrivacyPolicyClick);
+            m_gdprInterfaceControllerData.View.AcceptPrivacyPolicy.onValueChanged.AddListener(OnChangePrivacyPolicyToggle);
+            m_gdprInterfaceControllerData.View.AcceptPrivacyPolicy.IsOn = false;
             m_gdprInterfaceControllerData.View.ConfirmButton.onClick.AddListener(OnConfirmButtonClick);
         }
 
         private void OnOpenTermsOfUseClick()
         {
-            Application.OpenURL(m_gdprInterfaceControllerData.GdprLinksSettings.TermsOfUseURL);
+            Application.OpenURL(m_gdprInterfaceControllerData.GdprLinksSettings.TermsOfUseLink);
         }
 
         private void OnOpenPrivacyPolicyClick()
         {
-            Application.OpenURL(m_gdprInterfaceControllerData.GdprLinksSettings.PrivacyPolicyURL);
+            Application.OpenURL(m_gdprInterfaceControllerData.GdprLinksSettings.PrivacyPolicyLink);
         }
 
         private void OnChangePrivacyPolicyToggle(bool accept)
@@ -42,7 +49,7 @@ namespace GDPR
 
         private void OnConfirmButtonClick()
         {
-            m_gdprInterfaceControllerData.GdprController.AcceptPrivacyPolicy();
+            m_gdprInterfaceControllerData.GdprController.AcceptPrivacyPolicy(true, true);
             m_gdprInterfaceControllerData.View.Destroy();
         }
     }

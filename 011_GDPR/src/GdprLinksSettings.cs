@@ -38,14 +38,15 @@ namespace GDPR
         [Multiline]
         public string PrivacyPolicyDescription;
 
-        public string TermsOfUseLink => null;
+        public string TermsOfUseLink => PrileVanURLs ? TermsOfUseURLPrileVan : TermsOfUseURL;
 
-        public string PrivacyPolicyLink => null;
+        public string PrivacyPolicyLink => PrileVanURLs ? PrivacyPolicyURLPrileVan : PrivacyPolicyURL;
 
-        public string GetAdsUrlsText() => null;
+        public string GetAdsUrlsText() => ConvertToText(AdvertisementPartnersURLs);
 
-        public string GetSupportUrlsText() => null;
+        public string GetSupportUrlsText() => ConvertToText(AnalyticsAndSupportPartnersURLs);
 
-        private string ConvertToText(List<LinkContainer> containers) => null;
+        private string ConvertToText(List<LinkContainer> containers) =>
+            string.Join("\n", containers.ConvertAll(container => $"<link=\"{container.Url}\">{container.Name}</link>"));
     }
 }

@@ -47,6 +47,15 @@ namespace GDPR
             DontDestroyOnLoad(gameObject);
             DontDestroyOnLoad(ownCanvasRef);
             DontDestroyOnLoad(eventSystemRef);
+
+            gdprController = new GdprController(gdprModel, gdprLinksSettings, offlineCountryLimitations, this, gdprInterfaceViewReference);
+            Container.Inject(gdprController);
+            privacySettingsWindowController = new PrivacySettingsWindowController(new PrivacySettingsWindowController.PrivacySettingsWindowControllerData
+            {
+                GdprModel = gdprModel, GdprLinksSettings = gdprLinksSettings, MainCanvas = ownCanvasRef,
+                View = privacySettingsWindowViewReference, Analitics = Analytics
+            });
+            privacySettingsWindowController.Initialize();
         }
 
         public async void CheckGdpr()

@@ -14,7 +14,7 @@ namespace GDPR
         {
             var countryAge = CountyLimitations.Find(x => x.CountryCode.Trim() == region.Trim());
 
-            return countryAge.AgeLimit;
+            return countryAge.MinAge;
         }
 
         public string GetWordFromAge(int age)

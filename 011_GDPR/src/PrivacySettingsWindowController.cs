@@ -15,7 +15,12 @@ namespace GDPR
             public IAnalytics Analitics;
         }
 
-        private PrivacySettingsWindowControllerData m_privacySettingsWindowControllerData;
+        private readonly PrivacySettingsWindowControllerData m_privacySettingsWindowControllerData;
+
+        public PrivacySettingsWindowController(PrivacySettingsWindowControllerData privacySettingsWindowControllerData)
+        {
+            m_privacySettingsWindowControllerData = privacySettingsWindowControllerData;
+        }
 
         public void Initialize()
         {
@@ -27,24 +32,18 @@ namespace GDPR
 
         private void InitializeChoices()
         {
-            m_privacySettingsWindowControllerData.View.AdService.IsOnByDefault(m_privacySettingsWindowControllerData.GdprModel.IsAdPersonalize);
-            m_privacySettingsWindowControllerData.View.AdService.OnChangeToggle.AddListener(m_privacySettingsWindowControllerData.GdprModel.SetAdPersonalize);
+            m_privacySettingsWindowControllerData.View.ShareAdvertisementDataToggle.onValueChanged.RemoveAllListeners();
+            m_privacySettingsWindowControllerData.View.ShareAdvertisementDataToggle.IsOn = m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementData;
+            m_privacySettingsWindowControllerData.View.ShareAdvertisementDataToggle.onValueChanged.AddListener(isOn => m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementData = isOn);
 
-            m_privacySettingsWindowControllerData.View.Required.IsOnByDefault(m_privacySettingsWindowControllerData.GdprModel.IsTermUsePrivacyPolicyAccept);
-            m_privacySettingsWindowControllerData.View.Required.OnChangeToggle.AddListener(m_privacySettingsWindowControllerData.GdprModel.SetAcceptAnonymousAnalytics);
-
-            m_privacySettingsWindowControllerData.View.Consent.IsOnByDefault(m_privacySettingsWindowControllerData.GdprModel.IsAdPersonalize && m_privacySettingsWindowControllerData.GdprModel.IsAnalyticsAccept);
-            m_privacySettingsWindowControllerData.View.Consent.OnChangeToggle.AddListener(isOn =>
-            {
-                m_privacySettingsWindowControllerData.View.AdService.IsOn(isOn);
-                m_privacySettingsWindowControllerData.GdprModel.SetAdPersonalize(isOn);
-                m_privacySettingsWindowControllerData.GdprModel.SetAcceptAnonymousAnalytics(isOn);
-            });
+            m_privacySettingsWindowControllerData.View.ShareAnalyticsAndSupportDataToggle.onValueChanged.RemoveAllListeners();
+            m_privacySettingsWindowControllerData.View.ShareAnalyticsAndSupportDataToggle.IsOn = m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData;
+            m_privacySettingsWindowControllerData.View.ShareAnalyticsAndSupportDataToggle.onValueChanged.AddListener(isOn => m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData = isOn);
         }
 
         private void OnConfirmChangesButtonClick()
         {
-            var changesAreApply = m_privacySettingsWindowControllerData.GdprModel.IsAdPersonalize && m_privacySettingsWindowControllerData.GdprModel.IsAnalyticsAccept;
+            var changesAreApply = m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementData && m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData;
 
             if (changesAreApply)
             {
@@ -52,7 +51,7 @@ namespace GDPR
             }
             else
             {
-                m_privacySettingsWindowControllerData.View.OpenConfirmWindow();
+                m_privacySettingsWindowControllerData.View.ConfirmationScreen.SetActive(true);
 
                 m_privacySettingsWindowControllerData.View.BackToChoicesButton.onClick.RemoveListener(
                     OnBackToChoicesButtonClick);
@@ -71,19 +70,20 @@ namespace GDPR
 
         private void ApplyChanges()
         {
-            m_privacySettingsWindowControllerData.Analitics.SetPersonalization(m_privacySettingsWindowControllerData.GdprModel.IsAdPersonalize);
+            m_privacySettingsWindowControllerData.Analitics.OnShareAnalyticsDataValueSet(m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData ? AnalyticsStatus.Enabled : AnalyticsStatus.Disabled);
+            m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementDataNotify = m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementData;
 
             CloseWindow();
         }
 
         private void OnBackToChoicesButtonClick()
         {
-            m_privacySettingsWindowControllerData.View.BackToChoices();
+            m_privacySettingsWindowControllerData.View.ConfirmationScreen.SetActive(false);
         }
 
         private void OnBackToSettingsButtonClick()
         {
-            m_privacySettingsWindowControllerData.View.BackToMoreOptions();
+            m_privacySettingsWindowControllerData.View.ConfirmationScreen.SetActive(false);
 
             InitializeChoices();
         }
@@ -95,11 +95,8 @@ namespace GDPR
 
         private void InitializePartnersLink()
         {
-            var partnersButton = m_privacySettingsWindowControllerData.View.PartnersButton.gameObject
-                .GetOrAddComponent<ClickEvent>();
-            partnersButton.RemoveListeners();
-            partnersButton.AddListener(() =>
-                Application.OpenURL(m_privacySettingsWindowControllerData.GdprLinksSettings.PrivacyPolicyPartnerURL));
+            m_privacySettingsWindowControllerData.View.AdsPartnersLinks.text = m_privacySettingsWindowControllerData.GdprLinksSettings.GetAdsUrlsText();
+            m_privacySettingsWindowControllerData.View.AnalyticsPartnersLinks.text = m_privacySettingsWindowControllerData.GdprLinksSettings.GetSupportUrlsText();
         }
 
         private void CloseWindow()
@@ -113,7 +110,7 @@ namespace GDPR
 
             InitializeChoices();
             InitializePartnersLink();
-            m_privacySettingsWindowControllerData.View.GoToMoreOptions();
+            m_privacySettingsWindowControllerData.View.ConfirmationScreen.SetActive(false);
         }
     }
 }

@@ -9,6 +9,11 @@ namespace GDPR
     {
         private readonly IAsyncProcessor asyncProcessor;
 
+        public WWWTask(IAsyncProcessor asyncProcessor)
+        {
+            this.asyncProcessor = asyncProcessor;
+        }
+
         public void WebRequest(string url, Action<GdprResponse> onResponse)
         {
             asyncProcessor.StartAsync(GetRegion(url, onResponse));
@@ -18,6 +23,7 @@ namespace GDPR
         private IEnumerator GetRegion(string url, Action<GdprResponse> onResponse)
         {
             var webRequest = UnityWebRequest.Get(url);
+            webRequest.SetRequestHeader("Content-Type", "application/json");
             yield return webRequest.SendWebRequest();
 
             if (webRequest.result == UnityWebRequest.Result.Success)

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    public class TMP_Text : Graphic
+    public partial class TMP_Text : Graphic
     {
         public virtual string text { get; set; } = "";
         public float fontSize { get; set; } = 36f;

@@ -100,6 +100,7 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+    public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }

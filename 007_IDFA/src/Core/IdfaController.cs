@@ -29,7 +29,7 @@ namespace IDFA.Core
 			string status = isSupported ? "Dialog_Was_Showed" : "IOS Version Invalid";
 			// ToDictionary throws if the shared parameters also contain a "Version" or "Status"
 			// key.
-			this.m_analytics.SendAnalytic("IDFA_Dialog_Request", new Dictionary<string, object>
+			this.m_analytics.CustomEvent("IDFA_Dialog_Request", new Dictionary<string, object>
 			{
 				{
 					"Version",
@@ -56,9 +56,9 @@ namespace IDFA.Core
 		{
 			string systemVersion = Device.systemVersion;
 			UnityDebug.Log($"<color=magenta>IDFA:CheckIOSVersion.systemVersion = {systemVersion}</color>");
-			// For example, "16.1.1" gives 14.5 <= 16.1.1, so true; "14.4" gives false. A one-part
-			// string such as "15" makes the Version constructor throw.
-			bool result = new Version(MIN_IOS_VERSION).CompareTo(new Version(systemVersion)) <= 0;
+			// For example, "16.1.1" gives 14.5 <= 16.1.1, so true; "14.4" gives false. Off iOS it is false.
+			bool result = UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer
+				&& new Version(MIN_IOS_VERSION).CompareTo(new Version(systemVersion)) <= 0;
 			return result;
 		}
 
@@ -98,7 +98,7 @@ namespace IDFA.Core
 				break;
 			}
 			UnityDebug.Log("<color=magenta>IDFA: auth request status=" + state + "</color>");
-			this.m_analytics.SendAnalytic("FACEBOOK_ANALYTICS_EVENT_PERMISSION_GRANTED_DIALOG_RESULT", new Dictionary<string, object>
+			this.m_analytics.CustomEvent("FACEBOOK_ANALYTICS_EVENT_PERMISSION_GRANTED_DIALOG_RESULT", new Dictionary<string, object>
 			{
 				{
 					"result",

@@ -68,6 +68,7 @@ namespace UnityEngine.Networking
         public bool isHttpError => result == Result.ProtocolError;
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET");
+        public void SetRequestHeader(string name, string value) { }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

@@ -1,5 +1,5 @@
 /*
- * Zenject MonoInstaller whose InstallBindings override adds nothing to the container.
+ * Zenject MonoInstaller that binds the tracking-permission controller and its startup waiter.
  */
 using Zenject;
 
@@ -9,6 +9,8 @@ namespace IDFA.Scripts.Installers
 	{
 		public override void InstallBindings()
 		{
+			Container.Bind<IDFA.Core.IdfaController>().AsSingle();
+			Container.BindInterfacesTo<IDFA.Scripts.Waiters.IdfaWaiter>().AsCached();
 		}
 	}
 }

@@ -13,6 +13,10 @@ namespace Raldetra.Core
 
         public override int Order { get; }
 
-        protected override void Execute() { }
+        protected override async void Execute()
+        {
+            m_gdprRoot.CheckGdpr();
+            Complete(await m_gdprRoot.GdprController.GetGdprState());
+        }
     }
 }

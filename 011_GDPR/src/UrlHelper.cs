@@ -1,0 +1,7 @@
+namespace GDPR
+{
+    public static class UrlHelper
+    {
+        public const string ModuleName = "GDPR";
+    }
+}
