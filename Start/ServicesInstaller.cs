@@ -1,5 +1,6 @@
-// The program's bindings for the ads and analytics services until the SDK managers join: the project's
-// own ads simulator (with its config from Assets/) as IAds and its logging analytics dummy as IAnalytics.
+// The program's choice of the ads and analytics services: IAds is the AppLovin MAX manager (bound by
+// RaldetraAdsInstaller) or, with GAME_ADS=simulator, the project's own ads simulator (its config from
+// Assets/); IAnalytics is the back ends' dispatch or, with GAME_ANALYTICS=dummy, the logging dummy.
 using Modules.Core.Scripts;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
@@ -8,7 +9,7 @@ using Zenject;
 
 namespace Start
 {
-    public class StandInServicesInstaller : MonoInstaller
+    public class ServicesInstaller : MonoInstaller
     {
         [SerializeField] private RaldetraAdsSimulationConfig m_simulationConfig;
 
