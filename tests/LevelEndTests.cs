@@ -51,15 +51,14 @@ namespace Tests
         private static LevelLoader Loader => Object.FindObjectOfType<LevelLoader>();
 
         // Clicks, as a person would, the named button (or panel method) once it is on the screen.
-        private static void Click(TestGame game, string name) => Assert.True(game.RunUntil(() => Start.Commands.Click(name)), name + " never showed");
 
         // The result panel after a win: Continue pays the coins, then Next closes it and the game goes on.
         private static void ContinueAndNext(TestGame game)
         {
             var ui = ProjectContext.Instance.Container.Resolve<UIManager>();
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.ResultPanel)));
-            Click(game, "Continue");
-            Click(game, "Next/Button");
+            game.Click("Continue");
+            game.Click("Next/Button");
         }
 
         // The lose panel after a loss: its restart button (OnRestartLevel) or its menu button (OnReturnToMenu).
@@ -67,7 +66,7 @@ namespace Tests
         {
             var ui = ProjectContext.Instance.Container.Resolve<UIManager>();
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.LosePanel)));
-            Click(game, method);
+            game.Click(method);
         }
 
         private bool InLevel(string levelId) =>

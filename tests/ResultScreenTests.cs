@@ -42,7 +42,6 @@ namespace Tests
             return user;
         }
 
-        private static void Click(TestGame game, string name) => Assert.True(game.RunUntil(() => Start.Commands.Click(name)), name + " never showed");
 
         private static string SavedProfile(TestGame game) => System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataFolder, "PlayerPrefs.json"));
 
@@ -75,7 +74,7 @@ namespace Tests
             Assert.Contains(nameof(LevelCompleteState), m_entered);
             Assert.DoesNotContain(nameof(LevelStartState), m_entered);
 
-            Click(game, "Continue");
+            game.Click("Continue");
             Assert.True(Start.Commands.Click("Continue"));
             Assert.Equal(50, user.CoinsCount);
             Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.CoinsPanel) && Start.Commands.Screen().Contains("    Next\n      Button: [button]\n")));
@@ -83,7 +82,7 @@ namespace Tests
             Assert.Equal(50, user.CoinsCount);
             Assert.Contains("\\\"Coins\\\":50.0", SavedProfile(game));
 
-            Click(game, "Next/Button");
+            game.Click("Next/Button");
             Assert.True(game.RunUntil(() => Loader.IsLevelShowed && Loader.CurrentLevelId == "Level_2_1" && m_entered[^1] == nameof(BaseGameState)));
             Assert.False(Ui.IsShowed(UIPanels.ResultPanel));
             Assert.Equal(50, user.CoinsCount);
@@ -114,7 +113,7 @@ namespace Tests
 
             // The video offered, as it is shown: watched, closed early, or failing (no internet).
             adsCase.RewardCase = rewardCase;
-            Click(game, "Multiplier/Yes");
+            game.Click("Multiplier/Yes");
             game.Run(3f);
 
             Assert.Equal(paid, user.CoinsCount);
@@ -150,7 +149,7 @@ namespace Tests
 
             Lose(game);
             Assert.Contains("  LosePanel(Clone)\n    TimerWidget\n", Start.Commands.Screen());
-            Click(game, "OnRestartLevel");
+            game.Click("OnRestartLevel");
 
             Assert.True(game.RunUntil(() => Loader.IsLevelShowed && m_entered.Contains(nameof(LevelStartState)) && m_entered[^1] == nameof(BaseGameState)));
             Assert.Equal(nameof(LevelFailState), m_entered[0]);
@@ -167,7 +166,7 @@ namespace Tests
             StartLevel(game);
 
             Lose(game);
-            Click(game, "OnReturnToMenu");
+            game.Click("OnReturnToMenu");
 
             Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel)));
             Assert.Contains(nameof(MenuState), m_entered);

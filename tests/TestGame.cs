@@ -68,6 +68,9 @@ namespace Tests
 
         public bool Logged(string text) => Log.Exists(line => line.Contains(text));
 
+        // Clicks as the start's `click` does, once the thing to click shows.
+        public void Click(string name) => Assert.True(RunUntil(() => Start.Commands.Click(name)), name + " never showed");
+
         // The setting GAME_ADS=simulator: the game binds the project's ads simulator as IAds (until Dispose).
         public void UseAdsSimulator() => Environment.SetEnvironmentVariable("GAME_ADS", "simulator");
 
