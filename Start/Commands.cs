@@ -50,6 +50,17 @@ namespace Start
                         output.WriteLine($"nothing to click named '{argument}'");
                     PlayerLoop.Step();
                     break;
+                case "joystick":
+                    var axes = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(a => float.Parse(a, CultureInfo.InvariantCulture)).ToArray();
+                    if (Joystick.HoldAll(new Vector2(axes[0], axes[1])) == 0)
+                        output.WriteLine("no joystick to hold");
+                    PlayerLoop.Step();
+                    break;
+                case "release":
+                    if (Joystick.ReleaseAll() == 0)
+                        output.WriteLine("no joystick is held");
+                    PlayerLoop.Step();
+                    break;
                 case "pause":
                 case "resume":
                     bool paused = parts[0] == "pause";

@@ -16,6 +16,6 @@ public class BackgroundMusic : MonoBehaviour
     
     private void Start()
     {
-        m_audioManager.Play(soundName);
+        m_audioManager.PlaySound(soundName);
     }
 }

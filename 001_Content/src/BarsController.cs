@@ -22,6 +22,13 @@ public class BarsController : ToggleableItemController
     {
         SetBarsHandlerWidth();
     }
+
+    // The frames take their offsets once; shifting them again on every toggle made them drift.
+    private void Awake()
+    {
+        SetFrameOffset(m_leftFrame, m_leftFrameOffset);
+        SetFrameOffset(m_rightFrame, m_rightFrameOffset);
+    }
     
     private bool m_isDisabled = false;
     
@@ -61,9 +68,6 @@ public class BarsController : ToggleableItemController
 
     private void OpenBars(bool value)
     {
-        SetFrameOffset(m_leftFrame, m_leftFrameOffset);
-        SetFrameOffset(m_rightFrame, m_rightFrameOffset);
-        
         if (value)
         {
             m_navMeshObstacle.enabled = false;

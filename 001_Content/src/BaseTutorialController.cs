@@ -22,17 +22,22 @@ public class BaseTutorialController : MonoBehaviour
 
 	private void Start()
 	{
+		ShowTutorialRoots(m_isTutorialEnabled, false);
 	}
 
 	public void OnPlayerEnter()
 	{
+		ShowTutorialRoots(false, m_isTutorialEnabled);
 	}
 
 	public void OnPlayerExit()
 	{
+		ShowTutorialRoots(m_isTutorialEnabled, false);
 	}
 
 	private void ShowTutorialRoots(bool inactiveRoot, bool activeRoot)
 	{
+		m_inactiveStateRoot.SetActive(inactiveRoot);
+		m_activeStateRoot.SetActive(activeRoot);
 	}
 }

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Extensions;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
 using Zenject;
@@ -55,7 +54,7 @@ public class BreakZone : MonoBehaviour {
 
 	private void FireAnalytics() {
 		if (m_signalBus == null) {
-			Log.Warning("m_signalBus == null");
+			Debug.LogWarning("m_signalBus == null");
 		} else {
 			m_signalBus.Fire(new AnalyticSignals.UI.BreakZone());
 		}

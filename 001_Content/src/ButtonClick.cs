@@ -24,6 +24,6 @@ public class ButtonClick : MonoBehaviour
 
     private void OnClick()
     {
-        m_audioManager.PlayOneShot("Click",1);
+        m_audioManager.PlaySound("Click",1);
     }
 }

@@ -27,6 +27,6 @@ public class CoinsController : IInitializable, IDisposable
     
     private void OnPlayerGetIncome(PlayerGetIncome obj)
     {
-        
+        m_user.CoinsCount += m_customGameConfig.GetCoinsCount(obj.IncomeType);
     }  
 }

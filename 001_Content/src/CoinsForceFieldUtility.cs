@@ -3,6 +3,7 @@
  * helper can also set a particle system's external-force multiplier and a force field's range to
  * near zero.
  */
+using Content.Scripts.BaseCharacters.Player;
 using Modules.Core.Modules.Scripts.Audio;
 using UnityEngine;
 using Zenject;
@@ -14,12 +15,22 @@ public class CoinsForceFieldUtility : MonoBehaviour
     
     [SerializeField] private bool m_autoInject;
 
+    // An object made outside the container (spawned coins) injects itself.
     private void OnEnable()
     {
+        if (m_autoInject)
+            ProjectContext.Instance.Container.Inject(this);
     }
 
+    // The coins are drawn to the player's force field and raise a trigger event when they reach it.
     private void Start()
     {
+        var forceField = FindObjectOfType<PlayerController>().CoinsForceField;
+        var coins = GetComponent<ParticleSystem>();
+        var externalForces = coins.externalForces;
+        externalForces.enabled = true;
+        externalForces.AddInfluence(forceField);
+        coins.trigger.AddCollider(forceField);
     }
 
     /// <summary>
@@ -38,6 +49,6 @@ public class CoinsForceFieldUtility : MonoBehaviour
 
     private void OnParticleTrigger()
     {
-        m_audioManager.Play("Coin Collect");
+        m_audioManager.PlaySound("Coin Collect");
     }
 }

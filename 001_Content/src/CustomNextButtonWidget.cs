@@ -1,7 +1,6 @@
 /*
- * Result-screen widget that holds win and lose roots, a next button and a level label. Showing and
- * hiding are left entirely to the UiAnimatedWidget base class, and OnNextButtonClicked hides the
- * widget through that base.
+ * Result-screen widget that holds win and lose roots, a next button and a level label. Showing picks
+ * the win or lose root and the label's colour and hooks the next button, which closes the result panel.
  */
 using Raldetra.Core.Ui.Widgets;
 using Raldetra.ResultScreen.UI.Data;
@@ -30,24 +29,24 @@ public class CustomNextButtonWidget : UiAnimatedWidget<ResultTitleWidgetData>
     [Inject]
     protected UIManager UiManager { get; }
     
-    /// <summary>
-    /// Both overrides only forward their arguments to the base class, so showing and hiding behave
-    /// exactly as in UiAnimatedWidget.
-    /// </summary>
     public override void ShowWidget(UIPanelData widgetData = null, bool immediate = false)
     {
         base.ShowWidget(widgetData, immediate);
+        var isWin = Data == null || Data.IsWin;
+        m_winRoot.gameObject.SetActive(isWin);
+        m_loseRoot.gameObject.SetActive(!isWin);
+        m_levelText.color = isWin ? m_winTextolor : m_loseTextolor;
+        m_nextButton.onClick.AddListener(OnNextButtonClicked);
     }
 
     public override void HideWidget(bool immediate = false)
     {
+        m_nextButton.onClick.RemoveListener(OnNextButtonClicked);
         base.HideWidget(immediate);
     }
 
     protected virtual void OnNextButtonClicked()
     {
-        // Calling base.DoHideWidget binds to the base implementation directly, so any override of
-        // DoHideWidget in this class or a subclass is skipped here.
-        base.DoHideWidget();
+        UiManager.HidePanel(UIPanels.ResultPanel);
     }
 }

@@ -1,7 +1,6 @@
 using System;
-using Extensions;
+using Content.Scripts.BaseCharacters.Player;
 using MoreMountains.NiceVibrations;
-using ScubaLocker.AI;
 using UnityEngine;
 using UnityEngine.AI;
 using Zenject;
@@ -25,7 +24,15 @@ public class DoorController : MonoBehaviour {
 	}
 
 	private void OnTriggerEnter(Collider other) {
-		if (other.tag.Contains("Player")) {
+		if (other.tag.Contains("Player") && m_isLocked) {
+			var player = other.GetComponentInParent<PlayerController>();
+
+			if (player.HasKey) {
+				player.UseKey();
+				UnlockDoor();
+				return;
+			}
+
 			PulseController.Instance.Pulse(CoroutineHost.Instance, 0.075f, 0.15f);
 			LockDoor(true, true);
 			m_lockParticles.Play();
@@ -81,7 +88,7 @@ public class DoorController : MonoBehaviour {
 	}
 
 	public void UnlockDoor() {
-		m_audioManager.PlayUISound(SoundType.DoorOpen);
+		m_audioManager.PlaySound(SoundType.DoorOpen.ToString());
 		PulseController.Instance.Pulse(CoroutineHost.Instance, 0.075f, 0.15f);
 		LockDoor(false);
 		OnDoorOpened?.Invoke();

@@ -1,4 +1,5 @@
 public enum DoorState {
-	Locked,
-	Unlocked
+	Left,
+	Right,
+	LeftRight
 }

@@ -23,13 +23,28 @@ public class EventCounter : MonoBehaviour
 
 	private void Start()
 	{
+		m_onStart?.Invoke();
+		UpdateText();
 	}
 
 	public void AddCount(int i = 1)
 	{
+		count += i;
+		UpdateText();
+
+		if (count >= m_countTarget)
+			m_onComplete?.Invoke();
 	}
 
 	public void Reset()
 	{
+		count = 0;
+		UpdateText();
+	}
+
+	private void UpdateText()
+	{
+		if (useTMP)
+			m_text.text = $"{count}/{m_countTarget}";
 	}
 }

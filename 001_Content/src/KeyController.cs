@@ -1,4 +1,5 @@
 using System;
+using Content.Scripts.BaseCharacters.Player;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
 using Zenject;
@@ -10,7 +11,8 @@ public class KeyController : MonoBehaviour {
 
 	private void OnTriggerEnter(Collider other) {
 		if (other.tag.Contains("Player")) {
-			m_audioManager.PlayUISound(SoundType.KeyPickup);
+			m_audioManager.PlaySound(SoundType.KeyPickup.ToString());
+			other.GetComponentInParent<PlayerController>().ObtainKey();
 			OnKeyObtained?.Invoke();
 			gameObject.SetActive(false);
 			PulseController.Instance.Pulse(CoroutineHost.Instance, 0.075f, 0.15f);

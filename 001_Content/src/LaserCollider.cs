@@ -8,6 +8,11 @@ public class LaserCollider : MonoBehaviour {
 	private UnityEvent m_triggerExit;
 	[SerializeField]
 	private LaserController m_laserController;
-	private void OnTriggerEnter(Collider other) { }
-	private void OnTriggerExit(Collider other) { }
+	private void OnTriggerEnter(Collider other) {
+		m_triggerEnter?.Invoke();
+		m_laserController.TriggersEntered(other);
+	}
+	private void OnTriggerExit(Collider other) {
+		m_triggerExit?.Invoke();
+	}
 }

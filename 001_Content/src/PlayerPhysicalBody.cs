@@ -18,5 +18,7 @@ public class PlayerPhysicalBody : MonoBehaviour
 
     private void FreezePositionAndRotation()
     {
+        transform.localPosition = Vector3.zero;
+        transform.rotation = Quaternion.identity;
     }
 }

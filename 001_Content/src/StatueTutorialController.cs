@@ -15,14 +15,23 @@ public class StatueTutorialController : MonoBehaviour
 
     private void Awake()
     {
+        m_statueController = GetComponent<StatueController>();
+
+        if (m_isTutorialStatue && m_statueController != null)
+        {
+            m_statueController.OnPlayerEnterStatue += ShowTutorialHint;
+            foreach (var box in m_boxesList)
+                box.OnBoxesPush += HideTutorialHint;
+        }
     }
 
     private void ShowTutorialHint()
     {
+        m_tutorialHint.SetActive(true);
     }
     
     private void HideTutorialHint()
     {
-        
+        m_tutorialHint.SetActive(false);
     }
 }

@@ -14,7 +14,13 @@ public class StepSoundController : MonoBehaviour
 
     private int m_stepNum = 0;
 
+    // Called by the walk animation on each footfall; the two feet alternate between two sounds.
     public void Step()
     {
+        if (!m_playStepSounds)
+            return;
+
+        m_stepNum = (m_stepNum + 1) % 2;
+        m_audioManager.PlaySound("Step" + m_stepNum);
     }
 }

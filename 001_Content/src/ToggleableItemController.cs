@@ -4,6 +4,8 @@ public class ToggleableItemController:MonoBehaviour
 {
 	[SerializeField]
 	private ButtonType m_buttonType;
+
+	public ButtonType ButtonType => m_buttonType;
 	
 	public virtual void AssignItemToButton(bool isDisabled)
 	{

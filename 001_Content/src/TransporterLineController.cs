@@ -1,3 +1,5 @@
+using Content.Scripts.BaseCharacters;
+using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
 using UnityEngine;
 
 public class TransporterLineController : MonoBehaviour
@@ -38,11 +40,15 @@ public class TransporterLineController : MonoBehaviour
 
 	private Vector3 m_colliderPartSize;
 
-	public Vector3 MoveVector
+	public bool IsEnabled => enabled;
+
+	public Vector3 VectorDirection => (m_directionPoint.position - transform.position).normalized;
+
+	public Vector3 MoveSpeedVector
 	{
 		get
 		{
-			return Vector3.zero;
+			return VectorDirection * m_speed;
 		}
 	}
 
@@ -64,9 +70,13 @@ public class TransporterLineController : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
+		other.GetComponentInParent<CharacterMovementController>()?.AddTransporterLine(this);
+		other.GetComponentInParent<MovableObjectMovementController>()?.AddTransporterLine(this);
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
+		other.GetComponentInParent<CharacterMovementController>()?.RemoveTransporterLine(this);
+		other.GetComponentInParent<MovableObjectMovementController>()?.RemoveTransporterLine(this);
 	}
 }

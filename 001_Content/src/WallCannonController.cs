@@ -41,11 +41,11 @@ public class WallCannonController : MonoBehaviour {
 		Quaternion projectileQuaternion = Quaternion.identity;
 		projectileQuaternion.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0);
 		WallCannonProjectile projectile = Instantiate(m_projectilePrefab, m_shootingRoot.position, projectileQuaternion, transform);
-		projectile.GetComponent<Rigidbody>().AddForce(transform.forward * m_projectileSpeed * Time.deltaTime * 1000);
+		projectile.GetComponent<Rigidbody>().AddForce(transform.forward * m_projectileSpeed * Time.fixedDeltaTime * 1000);
 		m_projectilesList.Add(projectile.gameObject);
 		ShootingScale();
 		if (m_playShootingSound) {
-			m_audioManager.PlaySoundEffect(SoundType.CannonShoot);
+			m_audioManager.PlaySound(SoundType.CannonShoot.ToString());
 		}
 	}
 

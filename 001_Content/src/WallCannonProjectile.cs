@@ -64,8 +64,6 @@ public class WallCannonProjectile : MonoBehaviour
     {
         if (other.TryGetComponent(out PlayerController playerController))
         {
-            playerController.StopMovement();
-
             _ = KillPlayer(playerController);
         
             BarsController barsController = FindObjectOfType<BarsController>(true);
@@ -86,15 +84,8 @@ public class WallCannonProjectile : MonoBehaviour
 
     private async Task KillPlayer(PlayerController playerController)
     {
-        MovementController movementController = playerController.GetComponent<MovementController>();
-        ProtectiveCoverController protectiveCoverController = playerController.GetComponent<ProtectiveCoverController>();
-        if (protectiveCoverController != null && protectiveCoverController.CheckAreaAhead(30f))
-        {
-            m_signalBus.Fire(new PlayEnemyInstantKillSignal());
-        }
-        movementController.DisableMovement();
-        playerController.Animator.SetTrigger(PlayerAnimationController.PlayerAnimationState.WallCannonKill.ToString());
-        playerController.Animator.SetBool(PlayerAnimationController.PlayerAnimationState.WallCannonKill.ToString(), true);
+        // The player's death stops its movement and plays its death animation.
+        playerController.GetComponentInChildren<PlayerHealthController>().Kill();
         
         transform.SetParent(playerController.transform);
         StartCoroutine(StartDeathTimer());
@@ -102,9 +93,7 @@ public class WallCannonProjectile : MonoBehaviour
 
     private async Task KillEnemy(EnemyController enemyController)
     {
-        enemyController.NavMeshAgent.enabled = false;
-        enemyController.Animator.SetTrigger(EnemyAnimationController.EnemyAnimationState.WallCannonKill.ToString());
-        enemyController.Animator.SetBool(EnemyAnimationController.EnemyAnimationState.WallCannonKill.ToString(), true);
+        enemyController.KillEnemy();
     }
 
     #endregion

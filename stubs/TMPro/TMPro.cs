@@ -8,6 +8,7 @@ namespace TMPro
     {
         public virtual string text { get; set; } = "";
         public float fontSize { get; set; } = 36f;
+        public void SetText(string sourceText) => text = sourceText;
     }
 
     public class TextMeshProUGUI : TMP_Text { }

@@ -210,6 +210,8 @@ namespace UnityEngine
         {
             foreach (var field in UnitySerializer.SerializedFields(target.GetType()))
             {
+                if (UnitySerializer.ExplicitNulls.TryGetValue(target, out var nulls) && nulls.Contains(field.Name))
+                    continue;
                 if (field.GetValue(target) is object existing)
                 {
                     if (existing is IList list && !(existing is Array) && depth < 3)
@@ -283,7 +285,7 @@ namespace UnityEngine
         internal static readonly JsonSerializer Serializer = JsonSerializer.Create(new JsonSerializerSettings
         {
             ContractResolver = new UnityContractResolver(),
-            Converters = { new ObjectReferenceConverter() },
+            Converters = { new ObjectReferenceConverter(), new LayerMaskConverter() },
             ObjectCreationHandling = ObjectCreationHandling.Replace
         });
 
@@ -322,6 +324,10 @@ namespace UnityEngine
             type.IsClass && !typeof(Object).IsAssignableFrom(type) && type != typeof(string) && type.IsSerializable
             && !typeof(Delegate).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
 
+        // The fields a prefab file sets to null on purpose: they stay null (no placeholder content).
+        internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<string>> ExplicitNulls =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<object, HashSet<string>>();
+
         internal static void Populate(object target, JObject json, GameObject tree)
         {
             var previous = s_tree;
@@ -334,6 +340,8 @@ namespace UnityEngine
                     var field = fields.FirstOrDefault(f => f.Name == property.Name)
                         ?? throw new InvalidOperationException($"{target.GetType().Name} has no serialized field '{property.Name}'");
                     field.SetValue(target, property.Value.ToObject(field.FieldType, Serializer));
+                    if (property.Value.Type == JTokenType.Null)
+                        ExplicitNulls.GetOrCreateValue(target).Add(field.Name);
                 }
             }
             finally
@@ -355,6 +363,15 @@ namespace UnityEngine
                 property.Readable = property.Writable = true;
                 return property;
             }
+        }
+
+        // A layer mask is kept as its int, as Unity shows it.
+        private sealed class LayerMaskConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => objectType == typeof(LayerMask);
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer) =>
+                (LayerMask)Convert.ToInt32(reader.Value);
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) => writer.WriteValue(((LayerMask)value).value);
         }
 
         private sealed class ObjectReferenceConverter : JsonConverter

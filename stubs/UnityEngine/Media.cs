@@ -1,6 +1,6 @@
 // Stand-in for Unity's audio, particles, canvas groups, layout and editor attributes: AudioSource keeps its clip and
-// volume and logs what it plays; a particle system keeps whether it plays; LayoutGroup and
-// LayoutRebuilder do nothing (nothing is drawn); ContextMenu, PropertyAttribute and FormerlySerializedAs
+// volume and logs what it plays; a particle system keeps whether it plays (a force field its values); LayoutGroup,
+// CanvasScaler, ScrollRect keep their values and LayoutRebuilder does nothing (nothing is drawn); ContextMenu, PropertyAttribute and FormerlySerializedAs
 // are markers.
 using System;
 
@@ -42,9 +42,56 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
+        public float m_Duration = 1f;
+
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
+        public void Play(bool withChildren) => isPlaying = true;
         public void Stop() => isPlaying = false;
+        public void Stop(bool withChildren) => isPlaying = false;
+        public MainModule main => new MainModule(this);
+        public ExternalForcesModule externalForces => new ExternalForcesModule(this);
+        public TriggerModule trigger => new TriggerModule(this);
+        // The force fields and trigger colliders the modules were given.
+        public readonly System.Collections.Generic.List<Component> m_Influences = new System.Collections.Generic.List<Component>();
+        public readonly System.Collections.Generic.List<Component> m_TriggerColliders = new System.Collections.Generic.List<Component>();
+
+        public struct MainModule
+        {
+            private readonly ParticleSystem m_system;
+            internal MainModule(ParticleSystem system) => m_system = system;
+            public float duration => m_system.m_Duration;
+        }
+
+        public struct ExternalForcesModule
+        {
+            private readonly ParticleSystem m_system;
+            internal ExternalForcesModule(ParticleSystem system) : this() => m_system = system;
+            public MinMaxCurve multiplierCurve { get; set; }
+            public bool enabled { get; set; }
+            public void AddInfluence(ParticleSystemForceField field) => m_system.m_Influences.Add(field);
+        }
+
+        public struct TriggerModule
+        {
+            private readonly ParticleSystem m_system;
+            internal TriggerModule(ParticleSystem system) => m_system = system;
+            public void AddCollider(Component collider) => m_system.m_TriggerColliders.Add(collider);
+        }
+
+        public struct MinMaxCurve
+        {
+            public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; }
+            public float constantMin { get; set; }
+            public float constantMax { get; set; }
+        }
+    }
+
+    public class ParticleSystemForceField : Behaviour
+    {
+        public float gravity { get; set; }
+        public float startRange { get; set; }
+        public float endRange { get; set; } = 1f;
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
@@ -78,6 +125,23 @@ namespace UnityEngine.UI
     public class LayoutGroup : MonoBehaviour { }
     public class HorizontalLayoutGroup : LayoutGroup { }
     public class VerticalLayoutGroup : LayoutGroup { }
+
+    public class GridLayoutGroup : LayoutGroup
+    {
+        public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
+    }
+
+    public class CanvasScaler : MonoBehaviour
+    {
+        public float matchWidthOrHeight { get; set; }
+    }
+
+    public class ScrollRect : MonoBehaviour
+    {
+        public RectTransform content { get; set; }
+        public float verticalNormalizedPosition { get; set; }
+        public float horizontalNormalizedPosition { get; set; }
+    }
 
     public static class LayoutRebuilder
     {

@@ -63,6 +63,9 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object => includeInactive
+            ? SceneManager.AllRootObjects().SelectMany(r => r.GetComponentsInChildren(typeof(T), true)).Cast<T>().FirstOrDefault()
+            : FindObjectOfType<T>();
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
@@ -241,5 +244,14 @@ namespace UnityEngine
         public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, null);
 
         public static void print(object message) => Debug.Log(message);
+
+        // Calls the method of this name after the delay, as Unity's Invoke.
+        public void Invoke(string methodName, float time) => PlayerLoop.StartCoroutine(this, InvokeLater(methodName, time));
+
+        private IEnumerator InvokeLater(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Lifecycle.Call(this, methodName);
+        }
     }
 }

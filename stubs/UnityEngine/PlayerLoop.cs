@@ -1,4 +1,4 @@
-// Stand-in for Unity's player loop: Step(dt) runs one frame (Start, FixedUpdate, Update, posted
+// Stand-in for Unity's player loop: Step(dt) runs one frame (Start, FixedUpdate, physics, Update, agents, posted
 // continuations, coroutines, per-frame callbacks such as UniRx timers and tweens, LateUpdate, OnGUI,
 // then destruction), and Time follows it. Lifecycle messages are found by name, as Unity does.
 using System;
@@ -32,7 +32,9 @@ namespace UnityEngine
             Time.Advance(dt);
             RunStarts();
             Broadcast("FixedUpdate");
+            Physics.Step(Time.fixedDeltaTime);
             Broadcast("Update");
+            AI.NavMeshAgent.StepAll(Time.deltaTime);
             s_context.Run();
             foreach (var coroutine in s_coroutines.ToList())
                 coroutine.Resume(false);
@@ -67,6 +69,8 @@ namespace UnityEngine
             Resetting?.Invoke();
             SceneManagement.SceneManager.Reset();
             AssetDatabase.Forget();
+            Physics.Forget();
+            AI.NavMeshAgent.Forget();
             s_behaviours.Clear();
             s_pendingStart.Clear();
             s_coroutines.Clear();

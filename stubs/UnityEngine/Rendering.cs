@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering types that the render-look components use (shaders, materials,
-// meshes, textures, legacy Animation, RenderSettings, the screen): plain value keepers. Nothing is
+// meshes, renderers, textures, legacy Animation, RenderSettings, quality settings, gizmos, the screen): plain value keepers. Nothing is
 // drawn; shader globals, keywords and material properties are kept by property id so they can be read back.
 using System;
 using System.Collections.Generic;
@@ -38,9 +38,12 @@ namespace UnityEngine
     {
         private readonly Dictionary<int, object> m_properties = new Dictionary<int, object>();
 
+        public Material() { }
         public Material(Shader shader) => this.shader = shader;
 
         public Shader shader { get; set; }
+        public Vector2 mainTextureScale { get; set; } = Vector2.one;
+        public Color color { get; set; } = Color.white;
         public void SetFloat(int id, float value) => m_properties[id] = value;
         public void SetInt(int id, int value) => m_properties[id] = value;
         public void SetColor(int id, Color value) => m_properties[id] = value;
@@ -83,10 +86,17 @@ namespace UnityEngine
         }
     }
 
-    public class MeshRenderer : Renderer
+    public class MeshRenderer : Renderer { }
+
+    public class SkinnedMeshRenderer : Renderer
     {
-        public Material sharedMaterial { get; set; }
-        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
+        public Mesh sharedMesh { get; set; }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
     }
 
     public sealed class Animation : Behaviour
@@ -104,6 +114,40 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
+    }
+
+    public enum ShadowResolution { Low, Medium, High, VeryHigh }
+    public enum ShadowQuality { Disable, HardOnly, All }
+    public enum AnisotropicFiltering { Disable, Enable, ForceEnable }
+    public enum SkinWeights { None = 0, OneBone = 1, TwoBones = 2, FourBones = 4, Unlimited = 255 }
+
+    public static class QualitySettings
+    {
+        private static int s_level = 2;
+
+        public static ShadowResolution shadowResolution { get; set; } = ShadowResolution.Medium;
+        public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
+        public static AnisotropicFiltering anisotropicFiltering { get; set; } = AnisotropicFiltering.Enable;
+        public static int masterTextureLimit { get; set; }
+        public static SkinWeights skinWeights { get; set; } = SkinWeights.FourBones;
+        public static int vSyncCount { get; set; }
+        public static float lodBias { get; set; } = 1f;
+        public static int particleRaycastBudget { get; set; } = 256;
+        public static int shadowCascades { get; set; } = 1;
+        public static int antiAliasing { get; set; }
+        public static int GetQualityLevel() => s_level;
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => s_level = index;
+    }
+
+    // Editor drawing: nothing is drawn.
+    public static class Gizmos
+    {
+        public static Color color { get; set; }
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawSphere(Vector3 center, float radius) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -1,8 +1,9 @@
 // Stand-in for Unity's runtime statics: Time (driven by PlayerLoop), Debug (to standard output),
 // Application (platform, data folder, OpenURL logged), attributes, and the simple engine components
-// that only keep their values (Camera, Renderer, Collider, Sprite, Canvas).
+// that only keep their values (Camera, Renderer, Sprite, Canvas); colliders are in Physics.cs.
 using System;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -156,6 +157,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public static Camera main => FindObjectOfType<Camera>();
+        public static Camera[] allCameras => FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -166,15 +168,14 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        public Material[] m_Materials = { new Material(null) };
+
         public bool enabled { get; set; } = true;
         public Bounds bounds => new Bounds(transform.position, transform.lossyScale);
-    }
-
-    public class Collider : Component
-    {
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-        public virtual Bounds bounds => new Bounds(transform.position, transform.lossyScale);
+        public Material sharedMaterial { get => m_Materials.Length > 0 ? m_Materials[0] : null; set => m_Materials = new[] { value }; }
+        public Material material { get => sharedMaterial; set => sharedMaterial = value; }
+        public Material[] sharedMaterials { get => m_Materials; set => m_Materials = value; }
+        public Material[] materials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }
     }
 
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }

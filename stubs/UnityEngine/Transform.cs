@@ -70,6 +70,7 @@ namespace UnityEngine
             set => localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
 
+        public Matrix4x4 localToWorldMatrix => Matrix4x4.TRS(position, rotation, lossyScale);
         public Vector3 lossyScale => m_parent == null ? localScale : Vector3.Scale(m_parent.lossyScale, localScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
@@ -105,6 +106,7 @@ namespace UnityEngine
 
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
         public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position); }
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position, worldUp); }
         public void LookAt(Transform target) => LookAt(target.position);
 
         public Transform Find(string path)

@@ -173,6 +173,11 @@ namespace Zenject
                 value = instances[0];
                 return true;
             }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(LazyInject<>))
+            {
+                value = Activator.CreateInstance(type, context.With(type.GetGenericArguments()[0]));
+                return true;
+            }
             var element = type.IsArray ? type.GetElementType()
                 : type.IsGenericType && s_collections.Contains(type.GetGenericTypeDefinition()) ? type.GetGenericArguments()[0] : null;
             value = type == typeof(DiContainer) && context.Identifier == null ? this : null;

@@ -4,7 +4,7 @@
  */
 using UnityEngine;
 using Zenject;
-using Raldetra.GameCore.Signals;
+using Content.Scripts.Signals;
 
 namespace Interfaces
 {
@@ -15,22 +15,28 @@ namespace Interfaces
 
         private void Start()
         {
-            
+            m_signalBus.Subscribe<LevelStart>(OnLevelStart);
+            m_signalBus.Subscribe<ActivateJoystick>(OnLevelStart);
+            m_signalBus.Subscribe<PlayerEnterFinish>(OnLevelFinish);
+            m_signalBus.Subscribe<PlayerDead>(OnLevelFinish);
         }
 
         private void OnLevelFinish()
         {
-            
+            m_variableJoystick.IsJoystickAllowed = false;
         }
 
         private void OnLevelStart()
         {
-
+            m_variableJoystick.IsJoystickAllowed = true;
         }
 
         private void OnDestroy()
         {
-            
+            m_signalBus.TryUnsubscribe<LevelStart>(OnLevelStart);
+            m_signalBus.TryUnsubscribe<ActivateJoystick>(OnLevelStart);
+            m_signalBus.TryUnsubscribe<PlayerEnterFinish>(OnLevelFinish);
+            m_signalBus.TryUnsubscribe<PlayerDead>(OnLevelFinish);
         }
     }
 }

@@ -19,6 +19,7 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
         public Type type { get; set; }
+        public void SetNativeSize() { }
     }
 
     public class Text : Graphic
@@ -30,6 +31,13 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable { get; set; } = true;
+    }
+
+    public class InputField : Selectable
+    {
+        [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        public string text { get; set; } = "";
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
     }
 
     public class Button : Selectable
@@ -84,14 +92,42 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction();
+
     [Serializable]
     public class UnityEvent
     {
-        [NonSerialized] private List<Action> m_listeners = new List<Action>();
-        public void AddListener(Action call) => (m_listeners ??= new List<Action>()).Add(call);
-        public void RemoveListener(Action call) => m_listeners?.Remove(call);
+        [NonSerialized] private List<UnityAction> m_listeners = new List<UnityAction>();
+        [SerializeField] private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+        public void AddListener(UnityAction call) => (m_listeners ??= new List<UnityAction>()).Add(call);
+        public void RemoveListener(UnityAction call) => m_listeners?.Remove(call);
         public void RemoveAllListeners() => m_listeners?.Clear();
-        public void Invoke() { foreach (var l in (m_listeners ?? new List<Action>()).ToArray()) l(); }
+        public void Invoke()
+        {
+            foreach (var call in (m_PersistentCalls ?? new List<PersistentCall>()).ToArray()) call.Invoke();
+            foreach (var l in (m_listeners ?? new List<UnityAction>()).ToArray()) l();
+        }
+    }
+
+    // The prefab's wiring of a UnityEvent, as a prefab's JSON gives it ("m_PersistentCalls": [{"m_Target":
+    // path, "m_MethodName": name, "m_BoolArgument": b}]): the public method of that name on a component of
+    // the target, called with the bool when it takes one argument.
+    [Serializable]
+    public class PersistentCall
+    {
+        public GameObject m_Target;
+        public string m_MethodName;
+        public bool m_BoolArgument;
+
+        internal void Invoke()
+        {
+            foreach (var component in m_Target.GetComponents<Component>())
+                if (component.GetType().GetMethod(m_MethodName) is System.Reflection.MethodInfo method)
+                {
+                    method.Invoke(component, method.GetParameters().Length == 1 ? new object[] { m_BoolArgument } : null);
+                    return;
+                }
+        }
     }
 
     [Serializable]

@@ -8,24 +8,17 @@
  * OnCoinsAwait flight is recorded or the total has gone down.
  */
 using System;
-using Content.Scripts.ResultScreen.Signals;
-using Raldetra.Core.UI;
-using Raldetra.Simulation.ResultScreen;
-using FolderSupport;
 using TMPro;
 using Modules.Core.Modules.Scripts.Model.User;
-using Modules.Core.Modules.Scripts.UI.Panels.CoinsPanel;
+using Modules.Core.Modules.Scripts.UI.Panels;
 using DG.Tweening;
 using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
 using Modules.Core.Modules.Scripts.Audio;
-using Modules;
 using Modules.Core.Modules.Scripts.UI.Elements;
 using Modules.Core.Modules.Scripts.UI.Tools;
-using Modules.Level_Event;
-using Modules.LevelEvent.Scripts.Audio.Signals;
 using Modules.LevelEvent.Scripts.Model.User;
 using Modules.LevelEvent.Scripts.Model.User.Signals;
 using Modules.LevelEvent.Scripts.UI;
@@ -33,7 +26,7 @@ using Raldetra.Meta.Core.Pool;
 
 namespace AssetsContent.Scripts.UI
 {
-    public class CustomCoinsPanel : UiPanel<CoinsPanelData>
+    public class CustomCoinsPanel : UiPanel<CoinsPanel.CoinsPanelData>
     {
         /// <summary>
         /// Format for the counter text; each zero is a digit place, so 42 becomes "0000042".
@@ -50,6 +43,7 @@ namespace AssetsContent.Scripts.UI
         /// Layouts rebuilt after every coin arrival so the wider number reflows at once.
         /// </summary>
         [SerializeField] private RectTransform[] rebuildTransforms;
+        [SerializeField] private CanvasGroup m_canvasGroup;
         [Inject] private User User { get; }
         [Inject] private SignalBus SignalBus { get; }
         [Inject] public IAudioManager m_audioManager;
@@ -90,7 +84,7 @@ namespace AssetsContent.Scripts.UI
             base.Initialize(data);
             SignalBus.Subscribe<AwaitStarsSignal>(OnCoinsAwait);
             SignalBus.Subscribe<AwaitCustomStarsSignal>(OnCustomCoinsAwait);
-            m_subscriber = User.CoinsEntity.ActualCoins.Subscribe(OnCoinsChanged);
+            m_subscriber = User.CoinsCountReactive.Subscribe(OnCoinsChanged);
         }
 
         public override void UpdatePanel(UIPanelData data = null)
@@ -102,13 +96,8 @@ namespace AssetsContent.Scripts.UI
         {
             SignalBus.TryFire(new AnalyticsShowPanelSignal(GetType().Name));
             base.ShowPanel(showInstance);
-            var currentGameMode = LevelHelper.GetGameMode();
-            // Story mode shows the panel data's coins and every other mode shows
-            // CustomCoinsModel.gameCoins, both padded by m_defaultFormat.
-            if (currentGameMode == GameMode.Story)
-                m_coinsValue.text = Data.coinsEntity.Coins.ToString(m_defaultFormat);
-            else
-                m_coinsValue.text = CustomCoinsModel.gameCoins.ToString(m_defaultFormat);
+            // Shows the user's coins padded by m_defaultFormat.
+            m_coinsValue.text = User.CoinsCount.ToString(m_defaultFormat);
             m_canvasGroup.interactable = true;
             m_canvasGroup.DOFade(1, 0.2f);
             // Forces layout now so the width of the new text takes effect this frame rather than
@@ -126,7 +115,7 @@ namespace AssetsContent.Scripts.UI
                 .OnComplete(() => base.HidePanel(hideInstance));
         }
 
-        private void OnCoinsAwait(CoinsAwaiter awaiter)
+        private void OnCoinsAwait(CustomCoinsAwaiter awaiter)
         {
             m_lastAwaiter = awaiter;
             var coins = awaiter.Coins;
@@ -135,20 +124,20 @@ namespace AssetsContent.Scripts.UI
             for (int i = 0; i < awaiter.Count; i++)
             {
                 var pos = awaiter.Position;
-                var tween = m_flyItemLogic.GetItemFlyProperties(pos, m_coinPool, m_contentRectTransform);
+                var tween = FlyCoin(pos);
 
                 // Random start within 0.6 s plus a 0.05 s stagger per coin; for i = 4 the coin
                 // leaves between 0.2 and 0.8 s.
                 var delay = UnityEngine.Random.Range(0, 0.6f) + i * 0.05f;
                 tween.SetDelay(delay).OnStart(() =>
                 {
-                    m_audioManager.Play(SoundIds.StarRise);
+                    m_audioManager.PlaySound(StarRise);
                 });
                 // Runs once per flown item, so with Count 3 the data gains the coins three times
                 // and CompleteAwait is called three times.
                 tween.OnComplete(() =>
                 {
-                    Data.coinsEntity.Coins += coins;
+                    User.CoinsCount += coins;
                     awaiter.CompleteAwait(this);
                     RebuildTransforms();
                     m_increaseFxParticleSystem.Play();
@@ -158,7 +147,7 @@ namespace AssetsContent.Scripts.UI
                     s.PrependInterval(0.2f);
                     s.AppendCallback(() =>
                     {
-                        m_audioManager.Play(SoundIds.StarAddCounter);
+                        m_audioManager.PlaySound(StarAddCounter);
                     });
                 });
             }
@@ -186,9 +175,9 @@ namespace AssetsContent.Scripts.UI
                 // the amount is positive; the gain sound plays every time.
                 bool playParticle = rand.Next(0, 4) > 0 && signal.Amount > 0;
                 if (playParticle)
-                    signal.FlyItemLogic.OnActivateMoneyParticle(this);
+                    m_increaseFxParticleSystem.Play();
 
-                AudioModel.PlayRandomMoneyGainSound();
+                m_audioManager.PlaySound(StarAddCounter);
             };
             // One handler serves every coin of this flight and is removed when the first coin
             // lands.
@@ -201,11 +190,13 @@ namespace AssetsContent.Scripts.UI
                 SignalBus.TryFire(signal);
 
                 var delay = UnityEngine.Random.Range(0, 0.6f) + i * 0.05f;
-                var tween = signal.Main
+                // Without a receiver the coin flies from the awaiter's position.
+                var tween = (signal.Main ?? FlyCoin(awaiter.Position))
                     .SetDelay(delay)
                     .OnStart(() =>
                     {
-                        m_audioManager.Play(SoundIds.StarRise);
+                        m_audioManager.PlaySound(StarRise);
+                        SignalBus.TryFire(new ActivateMoneyParticleSignal { Amount = coins, FlyItemLogic = m_flyItemLogic });
                     });
                 tween.OnComplete(() =>
                 {
@@ -234,71 +225,15 @@ namespace AssetsContent.Scripts.UI
                         if (CustomCoinsModel.gameCoinsChanged != null)
                             CustomCoinsModel.gameCoinsChanged.OnNext(CustomCoinsModel.gameCoins);
 
-                        awaiter.CompleteAwait(MonoBehaviour.FindObjectOfType<UIManager>().GetPanel<Modules.Meta.UI.Meta.Screens.LoseScreenUI.LoseScreenPanel>());
+                        awaiter.CompleteAwait(MonoBehaviour.FindObjectOfType<Raldetra.ResultScreen.UI.Panels.LosePanel>());
                         awaiter = null;
                     }
                     else
                     {
-                        var provider = awaiter.Provider;
-                        Content.Scripts.ResultScreen.UI.ResultScreenData resultScreenData = null;
-                        // Both result screen panel types expose ResultScreenData; any other
-                        // provider takes the last branch.
-                        if (provider is Modules.Level_Event.Content.Scripts.ResultScreen.UI.ResultScreenPanel resultScreenPanel)
-                            resultScreenData = resultScreenPanel.Data;
-                        else if (provider is Modules.ResultScreen.Scripts.UI.ResultScreenPanel resultScreenPanel2)
-                            resultScreenData = resultScreenPanel2.Data;
-                        if (resultScreenData != null)
                         {
-                            provider.Data.coinsEntity.Coins = CustomCoinsModel.gameCoins - awaiter.Count;
-                            resultScreenData.StarWriteOnCompleteAfterDoubling(newCount);
-                            var awaiterRef = awaiter;
-
-                            var minValueCoins = 5;
-                            // Tweens the awaiter's Coins down by 5 over CoinsInterval × Count
-                            // seconds, and each step sets the provider's coins to gameCoins minus
-                            // the remaining Coins; with Coins 20 it runs from 20 to 15.
-                            var start = DOTween.To(() => awaiterRef.Coins, x => awaiterRef.Coins = x, awaiterRef.Coins - minValueCoins, awaiterRef.CoinsInterval * awaiterRef.Count);
-                            Debug.Log($"Shards debuging => {awaiterRef.Coins}-{minValueCoins}");
-                            start.OnUpdate(() =>
-                            {
-                                provider.Data.coinsEntity.Coins = CustomCoinsModel.gameCoins - awaiterRef.Coins;
-                            });
-                            // Ends on exactly 5 remaining, completes the awaiter for the provider,
-                            // then sets Coins to zero.
-                            start.OnComplete(() =>
-                            {
-                                if (awaiterRef == null)
-                                    return;
-                                awaiterRef.Coins = minValueCoins;
-                                provider.Data.coinsEntity.Coins = CustomCoinsModel.gameCoins - minValueCoins;
-                                awaiterRef.CompleteAwait(provider);
-                                awaiterRef.Coins = 0;
-                            });
-                            if (resultScreenData != null)
-                            {
-                                awaiter.AddForceSpeedMultiplier(8, 0.9f);
-                                resultScreenData.StarWriteOnChangedAfterDoubling(newCount);
-                            }
-                            // In this branch the game total shrinks by Count, and any amount over
-                            // maxStorageSize is taken from bankCoins instead of added to it.
-                            var newGameCoins = (int) (CustomCoinsModel.gameCoins - awaiter.Count);
-                            if (newGameCoins <= CustomCoinsModel.maxStorageSize)
-                                CustomCoinsModel.gameCoins = newGameCoins;
-                            else
-                            {
-                                var bankCoins = CustomCoinsModel.gameCoins + newGameCoins - CustomCoinsModel.maxStorageSize;
-                                CustomCoinsModel.bankCoins -= bankCoins;
-                                CustomCoinsModel.gameCoins = CustomCoinsModel.maxStorageSize;
-                            }
-
-                            if (CustomCoinsModel.gameCoinsChanged != null)
-                                CustomCoinsModel.gameCoinsChanged.OnNext(CustomCoinsModel.gameCoins);
-                        }
-                        else
-                        {
-                            // The panel data gains one coin per landing while the game total gains
+                            // The user gains one coin per landing while the game total gains
                             // Count, with the same overflow into bankCoins.
-                            Data.coinsEntity.Coins += 1;
+                            User.CoinsCount += 1;
                             var newGameCoins = CustomCoinsModel.gameCoins + awaiter.Count;
                             if (newGameCoins <= CustomCoinsModel.maxStorageSize)
                                 CustomCoinsModel.gameCoins = newGameCoins;
@@ -331,12 +266,12 @@ namespace AssetsContent.Scripts.UI
         /// </summary>
         private void OnCoinsChanged(double value)
         {
-            if (m_lastAwaiter != null || m_lastCoinsCount > User.CoinsEntity.Coins)
+            if (m_lastAwaiter != null || m_lastCoinsCount > User.CoinsCount)
             {
-                m_lastCoinsCount = User.CoinsEntity.Coins;
+                m_lastCoinsCount = User.CoinsCount;
                 return;
             }
-            m_lastCoinsCount = User.CoinsEntity.Coins;
+            m_lastCoinsCount = User.CoinsCount;
             m_coinsValue.text = value.ToString(m_defaultFormat);
         }
 
@@ -353,16 +288,25 @@ namespace AssetsContent.Scripts.UI
         [ContextMenu("Test Value")]
         private void TestValue()
         {
-            OnCoinsAwait(new CoinsAwaiter
+            OnCoinsAwait(new CustomCoinsAwaiter
             {
-                Title = "Title",
-                Description = "Description",
-                StartPosition = Vector3.zero,
+                Position = Vector3.zero,
                 Coins = 10,
-                WaitCallback = (provider, callback) =>
+                Callback = () =>
                 {
                 }
             });
+        }
+
+        private const string StarRise = "StarRise";
+        private const string StarAddCounter = "StarAddCounter";
+
+        // A pooled coin flies from the given position to the counter.
+        private Tween FlyCoin(Vector3 from)
+        {
+            var coin = m_coinPool.Spawn<Transform>(true);
+            coin.position = from;
+            return coin.DOMove(m_contentRectTransform.position, 0.5f).OnComplete(() => m_coinPool.Despawn(coin));
         }
     }
 }

@@ -52,6 +52,27 @@ namespace Content.Scripts.BaseCharacters
             PlayAnimation(animationName);
         }
 
+        // Enemy: the walk blend from the way the agent moves this frame; returns that speed.
+        public float SetFromDirection(Vector3 direction)
+        {
+            var speed = new Vector3(direction.x, 0, direction.z).magnitude / Time.deltaTime;
+            m_animator.SetFloat("Speed", speed);
+            return speed;
+        }
+
+        // Enemy: the kill animation, then the callback.
+        public void KillEnemy(System.Action onDone)
+        {
+            PlayAnimation("Kill");
+            onDone?.Invoke();
+        }
+
+        // Enemy: the death animation (the clip's length is the animator's).
+        public void PlayDeathAnimation(float duration)
+        {
+            PlayAnimation("Death");
+        }
+
         public void SetBlendTreeSpeed(float speed)
         {
             m_animator.SetFloat("Speed", RemapSpeed(speed));
@@ -64,6 +85,8 @@ namespace Content.Scripts.BaseCharacters
         
         public void Init()
         {
+            if (m_idleAnimationType == IdleAnimationType.Random)
+                m_animator.SetInteger(Index, Random.Range(0, m_idleVariantsCount));
         }
 
         public void DeInit()

@@ -19,6 +19,7 @@ namespace Content.Scripts.BaseCharacters
         protected AnimationController AnimationController => m_animationController;
         protected CharacterVfxController VfxController => m_vfxController;
         public CharacterState State => m_state;
+        public bool IsAlive => m_state == CharacterState.Enabled;
         public CharacterView View => m_characterView;
 
         public virtual void DisableView()
@@ -33,8 +34,7 @@ namespace Content.Scripts.BaseCharacters
         
         public void ChangeViewMaterialWithReset(Material mat, float resetTime, int loopCount)
         {
-            m_characterView.ChangeMaterial(mat);
-            DOVirtual.DelayedCall(resetTime, m_characterView.ResetToDefaultMaterial).SetTarget(this).SetLoops(loopCount);
+            m_characterView.ChangeMaterialOnTime(mat, resetTime, loopCount);
         }
 
         public virtual void Awake()
@@ -79,11 +79,8 @@ namespace Content.Scripts.BaseCharacters
 
         private void InitializeControllers()
         {
-            m_controllers = new System.Collections.Generic.List<Interfaces.ICharacterController>()
-            {
-                AnimationController,
-                VfxController,
-            };
+            m_controllers = new System.Collections.Generic.List<Interfaces.ICharacterController>(
+                GetComponentsInChildren<Interfaces.ICharacterController>(true));
             
             foreach (var controller in m_controllers)
                 controller.Init();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Content.Scripts.BaseCharacters.Interfaces;
-using Content.Scripts.Player;
 using UnityEngine;
 using UnityEngine.AI;
 
@@ -16,6 +15,7 @@ namespace Content.Scripts.BaseCharacters
 
         public virtual void Awake()
         {
+            NavMesh = GetComponent<NavMeshAgent>();
         }
 
         protected void SetAnimationSpeed(float speed)
@@ -115,6 +115,7 @@ namespace Content.Scripts.BaseCharacters
 
         public virtual void Tick([System.Runtime.InteropServices.Optional] Transform movingTransform)
         {
+            TryAddTransporterLineOffset();
         }
     }
 }

@@ -31,8 +31,8 @@ namespace Content.Scripts.BaseCharacters
 
         private void PlayFlowAnimation()
         {
-            var flowParticle = vfxDatas.Find(x => x.Type == VfxType.FlowAnimation);
-            var obj = Instantiate(flowParticle.particleSystem,
+            var flowParticle = vfxDatas.Find(x => x.Type == VfxType.PlayerFlow);
+            var obj = Instantiate(flowParticle.vfx,
                 Vector3.zero, Quaternion.identity, transform);
         }
 
@@ -46,7 +46,7 @@ namespace Content.Scripts.BaseCharacters
         {
             foreach (var vfx in vfxDatas.FindAll(x => x.Type == type))
             {
-                vfx.particleSystem.gameObject.SetActive(true);
+                vfx.vfx.gameObject.SetActive(true);
             }
         }
 
@@ -59,7 +59,7 @@ namespace Content.Scripts.BaseCharacters
         {
             foreach (var vfx in vfxDatas.FindAll(x => x.Type == type))
             {
-                var vfxTransform = vfx.particleSystem.transform;
+                var vfxTransform = vfx.vfx.transform;
                 for (int i = vfxTransform.childCount-1; i >=0 ; i--)
                 {
                     Destroy(vfxTransform.GetChild(i).gameObject);
@@ -71,7 +71,7 @@ namespace Content.Scripts.BaseCharacters
         {
             foreach (var vfx in vfxDatas.FindAll(x => x.Type == type))
             {
-                vfx.particleSystem.gameObject.SetActive(false);
+                vfx.vfx.gameObject.SetActive(false);
             }
         }
     }

@@ -1,12 +1,10 @@
-using Content.Scripts.Gameplay.BonusLevel;
-using Raldetra.Content.Save.Save.Scripts.Wallet;
 using Raldetra.Core.Analytics;
-using Raldetra.Core.Utils.Extensions;
 using Raldetra.GameCore.Configs;
 using Raldetra.GameCore.Gameplay;
 using Raldetra.GameCore.Gameplay.States.LevelEnd;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
+using UnityEngine;
 using Zenject;
 
 namespace Content.Scripts.CustomLevelStates
@@ -34,12 +32,15 @@ namespace Content.Scripts.CustomLevelStates
 		{
 			base.OnEnter();
 
-			foreach (var module in m_modulesController.Modules)
+			foreach (var module in m_modulesController.ActiveModules)
 			{
 				if (module == null) continue;
 
-				module.OnHide += OnModuleHide;
+				if (module.HideOnLevelEnd)
+					module.Close();
 			}
+
+			ShowEndWindow();
 		}
 
 		protected override void OnExit()
@@ -49,54 +50,32 @@ namespace Content.Scripts.CustomLevelStates
 
 		protected override void PreConfigurateSessionData(SessionArgs sessionData)
 		{
-			sessionData.ConfigurateTarget = LevelController.ActiveSession.CurrentTarget;
+			sessionData.IsWin = LevelController.IsWin;
 		}
 		
 		protected virtual void OnTrackEvent()
 		{
-		}
-
-		private void OnModuleHide(Module module)
-		{
-			Logout("On Module Hide");
-
-			module.OnHide -= OnModuleHide;
-
-			var manager = m_modulesController;
-			if (manager == null || !manager.IsBonusCheckpoint)
-			{
-				Logout("Custom Level Complete State || Continue");
-				Continue();
-			}
+			CompleteListener?.OnLevelComplete(User.Data.CurrentLevelNumber);
 		}
 		
 		protected override void OnStateComplete()
 		{
-			Logout("Custom Level Complete State || OnStateComplete()");
+			Debug.Log("Custom Level Complete State || OnStateComplete()");
 
 			OnTrackEvent();
 
-			var manager = LevelController.ActiveSession.ModulesManager as ModulesController;
-			if (manager != null)
-			{
-				Logout("Custom Level Complete State || OnMarkForCompleteKey()");
-				manager.OnMarkForCompleteKey(WorldKeyLocations.ON_LEVEL_COMPLETE);
-			}
-			else
-			{
-				Logout("Custom Level Complete State || Continue");
-				Continue();
-			}
+			Debug.Log("Custom Level Complete State || Continue");
+			base.OnStateComplete();
 		}
 
 		protected override void OnLevelRestart()
 		{
-			LevelController.RestartSession();
+			base.OnLevelRestart();
 		}
 
 		protected override void OnReturnToMenu()
 		{
-			LevelController.ReturnToMenu();
+			OnLevelRestart();
 		}
 	}
 }

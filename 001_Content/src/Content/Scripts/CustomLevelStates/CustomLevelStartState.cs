@@ -1,6 +1,7 @@
 using Raldetra.Core.Analytics;
 using Raldetra.GameCore.Gameplay.States;
 using Raldetra.GameCore.UI;
+using Content.Scripts.Signals;
 using Modules.Core.Modules.Scripts.ReworkModules.Modules;
 using Zenject;
 
@@ -14,6 +15,12 @@ namespace Content.Scripts.CustomLevelStates
         
         protected override void OnEnter()
         {
+            base.OnEnter();
+
+            SetLevelParams();
+            m_SignalBus.Fire(new LevelStart());
+
+            OnStateComplete();
         }
 
         protected virtual void SetLevelParams()

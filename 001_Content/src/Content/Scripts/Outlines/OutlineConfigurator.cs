@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using Raldetra.Core.Modules.Utilities;
 using UnityEngine;
 using Zenject;
 
@@ -22,7 +21,7 @@ namespace Content.Scripts.Outlines
             
             foreach (var item in renderers)
             {
-                var outline = item.AddOrGetComponent<Outline>();
+                var outline = item.gameObject.AddMissingComponent<Outline>();
                 m_outlines.Add(outline);
             }
             
@@ -37,15 +36,15 @@ namespace Content.Scripts.Outlines
             {
                 outline.ResetProperties();
                 
-                outline.OutlineMask = outlineSettings.OutlineMask;
+                outline.OutlineMask = outlineSettings.OutlineMode;
                 outline.OverlayMode = outlineSettings.OverlayMode;
                 
                 //Color Setup
-                outline.OutlineSettings.Color = outlineSettings.Color;
+                outline.OutlineSettings.Color = outlineSettings.OutlineColor;
 
                 //Width Setup
                 m_defaultWidth = outlineSettings.OutlineWidth;
-                outline.OutlineSettings.BasePropertiesPreference = OutlineSettings.BasePropertyPreference.WidthOnly;
+                outline.OutlineSettings.BasePropertiesPreference = Outline.Settings.BasePropertyPreference.WidthOnly;
                 outline.OutlineFrequency = outlineSettings.OutlineFrequency;
                 
                 //Custom Width Pulse Anim

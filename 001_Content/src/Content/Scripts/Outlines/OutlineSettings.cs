@@ -10,5 +10,10 @@ namespace Content.Scripts.Outlines
         public Color OutlineColor;
         public float OutlineWidth;
         public Outline.Mode OutlineMode;
+        public bool OverlayMode;
+        public float OutlineFrequency;
+        public bool NeedCustomPulseAnimation;
+        public float PulseAnimationDelta;
+        public float PulseAnimationDuration;
     }
 }

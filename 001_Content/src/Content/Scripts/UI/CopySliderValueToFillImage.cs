@@ -1,4 +1,4 @@
-using Content.Utils.MathExt;
+using Content.Scripts.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -14,18 +14,18 @@ namespace Content.Scripts.UI
 		{
 			get
 			{
-				return this._user.IsVibrationOn;
+				return this._user.Data.VibrationEnabled;
 			}
 			set
 			{
-				this._user.IsVibrationOn = value;
+				this._user.Data.VibrationEnabled = value;
 				this.UdpateView();
 			}
 		}
 
 		private void Awake()
 		{
-			this.IsHapticEnabled = (this._defaultHapticValue > 0);
+			this.UdpateView();
 			this._hapticButton.onClick.AddListener(new UnityAction(this.OnHapticClick));
 		}
 
@@ -40,7 +40,7 @@ namespace Content.Scripts.UI
 
 		private void UdpateView()
 		{
-			this.EnabledIcon.SetActive(!this.IsHapticEnabled);
+			this.EnabledIcon.SetActive(this.IsHapticEnabled);
 		}
 
 		private void OnDestroy()
@@ -56,7 +56,5 @@ namespace Content.Scripts.UI
 
 		[Inject]
 		private User _user;
-
-		private int _defaultHapticValue;
 	}
 }

@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Content.Configs;
-using Content.Scripts.Current;
 using Content.Scripts.Signals;
+using DG.Tweening;
 using Spine;
 using Spine.Unity;
 using UnityEngine;
@@ -25,13 +25,16 @@ namespace Content.Scripts.UI
 			}
 		}
 
+		private void Start()
+		{
+			this.m_startHealth = this.m_healthConfig.StartHealthCount;
+			this.m_signalBus.Subscribe<ChangePlayerHealthValue>(new Action<ChangePlayerHealthValue>(this.OnChangePlayerHealthValueChange));
+			this.m_signalBus.Subscribe<PlayerDetectedState>(new Action<PlayerDetectedState>(this.OnPlayerDetectedStateChange));
+		}
+
 		private void ChangeHealth(int count)
 		{
 			this.m_startHealth -= count;
-			this.m_signalBus.Fire<ChangePlayerHealthValue>(new ChangePlayerHealthValue
-			{
-				health = (float)this.m_startHealth
-			});
 			Component component;
 			if (this.m_startHealth != 1)
 			{
@@ -69,7 +72,7 @@ namespace Content.Scripts.UI
 				}
 				else
 				{
-					this.PlayAnimation(skeletonGraphic, this.CurrentData.m_removeHealthAnimations[this.m_healthConfig.GetLastRemoveHealthAnimationId()]);
+					this.PlayAnimation(skeletonGraphic, this.CurrentData.m_removeHealthAnimations[this.CurrentData.m_removeHealthAnimations.Count - 1]);
 				}
 			}
 			else
@@ -80,8 +83,8 @@ namespace Content.Scripts.UI
 
 		private void OnChangePlayerHealthValueChange(ChangePlayerHealthValue obj)
 		{
-			this.ChangeHealth((int)obj.damage);
-			this.m_healthConfig.SetHealth((int)obj.health);
+			if (obj.ChangeValue < 0)
+				this.ChangeHealth(-obj.ChangeValue);
 		}
 
 		private void PlayAnimation(SkeletonGraphic skeletonGraphic, string name)
@@ -96,7 +99,7 @@ namespace Content.Scripts.UI
 
 		private void OnPlayerDetectedStateChange(PlayerDetectedState obj)
 		{
-			if (obj.detected)
+			if (obj.IsDetected)
 			{
 				base.StopAllCoroutines();
 				this.ShowHealth();
@@ -107,8 +110,8 @@ namespace Content.Scripts.UI
 
 		private void ShowHealth()
 		{
-			TweenAlpha.Begin<CanvasGroup>(this.m_twoLivesData.canvasGroup.gameObject, 0.3f, 1f);
-			TweenAlpha.Begin<CanvasGroup>(this.m_threeLivesData.canvasGroup.gameObject, 0.3f, 1f);
+			this.m_twoLivesData.canvasGroup.DOFade(1f, 0.3f);
+			this.m_threeLivesData.canvasGroup.DOFade(1f, 0.3f);
 		}
 
 		private IEnumerator HideHealthCoroutine()
@@ -120,8 +123,8 @@ namespace Content.Scripts.UI
 
 		private void HideHealth()
 		{
-			TweenAlpha.Begin<CanvasGroup>(this.m_twoLivesData.canvasGroup.gameObject, 0.3f, 0f);
-			TweenAlpha.Begin<CanvasGroup>(this.m_threeLivesData.canvasGroup.gameObject, 0.3f, 0f);
+			this.m_twoLivesData.canvasGroup.DOFade(0f, 0.3f);
+			this.m_threeLivesData.canvasGroup.DOFade(0f, 0.3f);
 		}
 
 		private void OnDestroy()

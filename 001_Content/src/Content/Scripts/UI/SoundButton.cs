@@ -1,6 +1,5 @@
 using System;
 using Content.Scripts.Signals;
-using Cysharp.Threading.Tasks;
 using DG.Tweening;
 using Modules.Core.Modules.Scripts.Audio;
 using Modules.Core.Modules.Scripts.Model.User;
@@ -17,18 +16,18 @@ namespace Content.Scripts.UI
 		{
 			get
 			{
-				return this._user.IsSoundOn;
+				return this._user.Data.SoundEnabled;
 			}
 			set
 			{
-				this._user.IsSoundOn = value;
+				this._user.Data.SoundEnabled = value;
 				this.UdpateView();
 			}
 		}
 
 		private void Awake()
 		{
-			this.IsSoundEnabled = (this._defaultSoundValue > 0);
+			this.UdpateView();
 			this._hapticButton.onClick.AddListener(new UnityAction(this.OnSoundClick));
 			this.m_signalBus.Subscribe<VolumeChangeSignal>((VolumeChangeSignal signal) => this.SetSoundState(signal.volume));
 		}
@@ -40,10 +39,8 @@ namespace Content.Scripts.UI
 			Sequence seq = DOTween.Sequence();
 			seq.Insert(0f, this.EnabledIcon.transform.DOScaleX(0f, 0.12f).SetEase(Ease.InOutQuad));
 			seq.Insert(0.12f, this.EnabledIcon.transform.DOScaleX(1, 0.12f).SetEase(Ease.InOutQuad).SetDelay(0f));
-			this.m_audioManager.ToogleVolume(flag, false, false).Forget(delegate(Exception e)
-			{
-				Debug.LogException(e);
-			});
+			this.m_audioManager.IsSoundActive = flag;
+			this.m_audioManager.IsMusicActive = flag;
 		}
 
 		private void SetSoundState(bool state)
@@ -53,7 +50,7 @@ namespace Content.Scripts.UI
 
 		private void UdpateView()
 		{
-			this.EnabledIcon.SetActive(!this.IsSoundEnabled);
+			this.EnabledIcon.SetActive(this.IsSoundEnabled);
 		}
 
 		private void OnDestroy()
@@ -75,7 +72,5 @@ namespace Content.Scripts.UI
 
 		[Inject]
 		private SignalBus m_signalBus;
-
-		private int _defaultSoundValue;
 	}
 }

@@ -9,6 +9,7 @@ namespace Content.Scripts.UI
         
         public void TrackStartClickAnalytics()
         {
+            Analytics.CustomEvent("start_click", new System.Collections.Generic.Dictionary<string, object>());
         }
     }
 }

@@ -1,5 +1,4 @@
 using Content.Configs;
-using Content.Scripts.Game.Character.Presenter;
 using UnityEngine;
 
 namespace Content.Scripts.Utils
@@ -8,8 +7,7 @@ namespace Content.Scripts.Utils
 	{
 		public void ApplyColor()
 		{
-			string colorHex = this.wallColorEnum.ToString();
-			Material material = this.m_wallMaterialsConfig.helps.Find((WallMaterialsConfig.WallColorData x) => x.colorId == colorHex).material;
+			Material material = this.m_wallMaterialsConfig.WallColorDatas.Find((WallMaterialsConfig.WallColorData x) => x.WallColorEnumType == this.wallColorEnum).WallMaterial;
 			if (this.m_wallRenderer != null)
 			{
 				this.m_wallRenderer.material = material;

@@ -46,6 +46,8 @@ namespace Raldetra.GameCore.Model
         [SerializeField, Header("Difficulty Settings")]
         [RemoteJSONField]
         private EnemyDifficultyData m_enemyDifficultyData;
+        [SerializeField]
+        private DifficultyEnum m_levelDifficulty;
 
         public int GetCoinsCount(IncomeType type)
         {
@@ -55,6 +57,7 @@ namespace Raldetra.GameCore.Model
         public int ShowBannerLevel => showBannerLevel;
         public bool DisplayBanner => displayBanner;
         public EnemyDifficultyData EnemyDifficultyData => m_enemyDifficultyData;
+        public DifficultyEnum LevelDifficulty => m_levelDifficulty;
         public int WinReward => winReward;
         public int CameraFov => cameraFov;
         public int AdsCoinsAdd => adsCoinsAdd;

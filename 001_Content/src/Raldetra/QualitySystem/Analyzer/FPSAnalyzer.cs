@@ -68,13 +68,13 @@ namespace Raldetra.QualitySystem.Analyzer
             var targetFpsTreshholdIncrease = targetFps + targetFps * settings.IncreaseRatio;
             var targetFpsTreshholdDecrease = targetFps * settings.DecreaseRatio;
 
-            // With target 60 and ratios 0.1 and 0.9, the bounds are 66 and 54, so an average of 58
-            // fires LowFPS.
-            if (averageFps < targetFpsTreshholdIncrease)
+            // With target 60 and ratios 0.1 and 0.9, the bounds are 66 and 54, so an average of 50
+            // fires LowFPS and one of 58 fires neither.
+            if (averageFps < targetFpsTreshholdDecrease)
             {
                 FireLowFPS();
             }
-            else if (averageFps > targetFpsTreshholdDecrease)
+            else if (averageFps > targetFpsTreshholdIncrease)
             {
                 FireHighFPS();
             }

@@ -18,13 +18,14 @@ namespace Raldetra.QualitySystem.Analyzer
 
         public void Initialize()
         {
+            m_qualityAnalyzer.ChangeQualityNeeded += ChangeQualityNeeded;
             SetDefaultQuality();
             StartTracking();
         }
 
         private void SetDefaultQuality()
         {
-            QualityLevel quality = m_qualityAnalyzerSettings.QualitySteps[0];
+            QualityLevel quality = m_qualityAnalyzerSettings.DefaultQualityLevel;
             
             SetQuality(quality);
         }
@@ -44,8 +45,29 @@ namespace Raldetra.QualitySystem.Analyzer
             m_qualityAnalyzer.StartTracking();
         }
 
+        // The analyzer passes true when the frame rate is high (quality up) and false when it is low.
         public void ChangeQualityNeeded (bool lower)
         {
+            if (lower)
+                SetNextQuality();
+            else
+                SetPrevQuality();
+        }
+
+        public QualityLevel SetNextQuality() => StepQuality(1);
+
+        public QualityLevel SetPrevQuality() => StepQuality(-1);
+
+        private QualityLevel StepQuality(int step)
+        {
+            var presets = m_qualityAnalyzerSettings.Presets;
+            var index = Mathf.Clamp(presets.FindIndex(p => p.QualityLevel == m_currentQuality) + step, 0, presets.Count - 1);
+            if (presets[index].QualityLevel != m_currentQuality)
+            {
+                SetQuality(presets[index].QualityLevel);
+                QualityLevelChanged(m_currentQuality);
+            }
+            return m_currentQuality;
         }
 
         private void SetQuality(QualityLevel quality)
@@ -56,7 +78,17 @@ namespace Raldetra.QualitySystem.Analyzer
 
         private void ApplySettings(QualityLevel quality)
         {
-           var level = (int)quality.Quality;
+           var level = (int)quality;
+           var data = m_qualityAnalyzerSettings.Presets.Find(p => p.QualityLevel == quality)?.Data;
+           if (data != null)
+           {
+               QualitySettings.shadowResolution = data.ShadowResolution;
+               QualitySettings.shadows = data.ShadowQuality;
+               QualitySettings.shadowCascades = data.ShadowCascades;
+               QualitySettings.antiAliasing = data.AntiAliasing;
+               QualitySettings.particleRaycastBudget = data.ParticleRaycastBudget;
+               QualitySettings.masterTextureLimit = data.MasterTextureLimit;
+           }
 
            if (QualitySettings.GetQualityLevel() != level)
            {

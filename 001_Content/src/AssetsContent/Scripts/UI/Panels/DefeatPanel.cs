@@ -22,14 +22,14 @@ namespace AssetsContent.Scripts.UI.Panels {
         [Inject]
         protected UIManager UiManager { get; }
         private void Awake() {
-            HidePanelImmediately();
+            gameObject.SetActive(false);
             noThanksButton.OnClick.AddListener(OnNoThanksClick);
         }
 
         public override void Initialize(UIPanelData data = null) {
             base.Initialize(data);
             
-            m_levelText.text = string.Format(m_levelTextFormat, StateManagerProxy.CurrentLevel);
+            m_levelText.text = string.Format(m_levelTextFormat, User.Data.CurrentLevelNumber + 1);
         }
 
         private void OnDestroy() {
@@ -44,6 +44,8 @@ namespace AssetsContent.Scripts.UI.Panels {
         }
 
         private void OnNoThanksClick() {
+            HidePanel();
+            StateManagerProxy.OnLevelRestart();
         }
     }
 }

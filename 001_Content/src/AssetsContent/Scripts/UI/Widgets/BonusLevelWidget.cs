@@ -1,8 +1,8 @@
 /*
  * Drives the bonus-level overlay: a kill-all hint, a kill counter and a target-eliminated banner,
- * each on its own canvas group. Awake hides all three, writes the starting count from the current
- * level and shows the hint. After that, signals fade the groups in and out and advance the
- * counter, and OnDestroy removes the same four handlers.
+ * each on its own canvas group. Awake hides all three and shows the hint; Start writes the
+ * starting count from the current level. After that, signals fade the groups in and out and
+ * advance the counter, and OnDestroy removes the same four handlers.
  */
 using Content.Scripts.Game;
 using DG.Tweening;
@@ -49,9 +49,6 @@ namespace AssetsContent.Scripts.UI.Widgets
             m_killCounterCG.alpha = 0;
             m_targetEliminatedCG.alpha = 0;
 
-            // Needs a LevelLoader in the scene whose current level is a CustomLevelInfo, because
-            // UpdateText reads its OverallAmount.
-            SetupEnemiesCount();
             if (m_killAllCG != null)
             {
                 m_killAllCG.alpha = 0;
@@ -63,6 +60,14 @@ namespace AssetsContent.Scripts.UI.Widgets
             m_signalBus.Subscribe<SignalForHideWidgetKillAll>(PlayEliminated);
             m_signalBus.Subscribe<SignalForShowKillCounter>(ShowCounter);
             m_signalBus.Subscribe<SignalForEnemyDeadContainBonusLevelWidget>(OnBonusEnemyDead);
+        }
+
+        // Needs a LevelLoader in the scene whose current level is a CustomLevelInfo, because
+        // UpdateText reads its OverallAmount; the loader sets its current level once the level's
+        // objects (this widget among them) have woken, so the count is written here.
+        private void Start()
+        {
+            SetupEnemiesCount();
         }
 
         private void ShowCounter()

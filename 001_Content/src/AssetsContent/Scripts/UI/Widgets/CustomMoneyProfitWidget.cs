@@ -1,16 +1,13 @@
 using System;
-using System.Threading.Tasks;
+using System.Collections;
 using Content.Scripts.Extensions;
-using Content.Scripts.Game.Data;
 using Content.Scripts.UI.Panels.UpgradePanel;
-using Raldetra.Core.Utils.Extensions;
 using DG.Tweening;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
 using Raldetra.Core.Ui.Widgets;
 using Raldetra.GameCore;
 using Raldetra.GameCore.Gameplay;
-using Raldetra.GameCore.Gameplay.Loader;
 using Raldetra.GameCore.Model;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
@@ -62,10 +59,10 @@ namespace AssetsContent.Scripts.UI.Widgets
 				int currentReward = this.GetCurrentReward();
 				int multiplierBy = this.multiplierWheelData.GetMultiplierBy(this.multiplerArrow.localEulerAngles.z);
 				this.currentMultiplier = multiplierBy;
-				double doubleMoney = Currency.Money.GetDoubleMoney((ulong)((long)(currentReward * multiplierBy)));
+				double doubleMoney = currentReward * multiplierBy;
 				if (multiplierBy != 1)
 				{
-					this.claimText.SetText(StringTools.GetColoredStringWithOneLineGradient(doubleMoney.AsMoney()));
+					this.claimText.SetText(doubleMoney.ToString());
 					this.adsButton.SetActive(true);
 					this.claimButton.SetActive(true);
 				}
@@ -73,10 +70,10 @@ namespace AssetsContent.Scripts.UI.Widgets
 				{
 					this.adsButton.SetActive(false);
 					this.claimButton.SetActive(true);
-					this.claimText.SetText(StringTools.GetColoredStringWithOneLineGradient(doubleMoney.AsMoney()));
+					this.claimText.SetText(doubleMoney.ToString());
 				}
 				this.AnalyticsMoneyProfitWidgetShown();
-				this.adRewardStroke.SetText(StringTools.GetColoredStringWithOneLineGradient(doubleMoney.AsMoney() + " " + multiplierBy.ToString() + "X"));
+				this.adRewardStroke.SetText(doubleMoney.ToString() + " " + multiplierBy.ToString() + "X");
 			})).Append(DOTween.To(() => this.multiplerArrow.localEulerAngles.z, delegate(float value)
 			{
 				this.multiplerArrow.localEulerAngles = new Vector3(0f, 0f, value);
@@ -85,10 +82,10 @@ namespace AssetsContent.Scripts.UI.Widgets
 				int currentReward = this.GetCurrentReward();
 				int multiplierBy = this.multiplierWheelData.GetMultiplierBy(this.multiplerArrow.localEulerAngles.z);
 				this.currentMultiplier = multiplierBy;
-				double doubleMoney = Currency.Money.GetDoubleMoney((ulong)((long)(currentReward * multiplierBy)));
+				double doubleMoney = currentReward * multiplierBy;
 				if (multiplierBy != 1)
 				{
-					this.claimText.SetText(StringTools.GetColoredStringWithOneLineGradient(doubleMoney.AsMoney()));
+					this.claimText.SetText(doubleMoney.ToString());
 					this.adsButton.SetActive(true);
 					this.claimButton.SetActive(true);
 				}
@@ -96,17 +93,17 @@ namespace AssetsContent.Scripts.UI.Widgets
 				{
 					this.adsButton.SetActive(false);
 					this.claimButton.SetActive(true);
-					this.claimText.SetText(StringTools.GetColoredStringWithOneLineGradient(doubleMoney.AsMoney()));
+					this.claimText.SetText(doubleMoney.ToString());
 				}
 				this.AnalyticsMoneyProfitWidgetShown();
-				this.adRewardStroke.SetText(StringTools.GetColoredStringWithOneLineGradient(doubleMoney.AsMoney() + " " + multiplierBy.ToString() + "X"));
+				this.adRewardStroke.SetText(doubleMoney.ToString() + " " + multiplierBy.ToString() + "X");
 			})).SetLoops(-1, LoopType.Yoyo);
 		}
 
 		private void OnDestroy()
 		{
-			this.claimButton.Click.RemoveAllListeners();
-			this.adsButton.Click.RemoveAllListeners();
+			this.claimButton.OnClick.RemoveAllListeners();
+			this.adsButton.OnClick.RemoveAllListeners();
 			if (this.multiplierSequence != null)
 			{
 				this.multiplierSequence.Kill(false);
@@ -115,49 +112,44 @@ namespace AssetsContent.Scripts.UI.Widgets
 
 		private int GetCurrentReward()
 		{
-			if (this.LevelController.NotNull() && this.LevelController.GameLevelContext.CurrentLevel.LevelGO.NotNull())
-			{
-				return this.m_currentLevel.CountMoney.AsInt();
-			}
-			return 0;
+			return this.CustomGameConfig.WinReward;
 		}
 
 		public override void ShowWidget(UIPanelData data = null, bool immediate = false)
 		{
-			if (this.m_currentLevel == null)
-			{
-				this.LevelController.NotNull(delegate(LevelController x)
-				{
-					this.m_currentLevel = (CustomLevelInfo)x.CurrentLevel;
-				});
-			}
 			this.claimText.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.3f).SetEase(Ease.InBack).OnComplete(delegate()
 			{
 				this.claimText.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f).SetEase(Ease.InSine);
 			});
+			// Each won level adds its step towards the reward skin.
+			this.rewardSkinModel.AddProgressPercent(1f / this.rewardSkinModel.CollectPercentCeff);
 			this.adsButton.SetActive(false);
 			this.claimButton.SetActive(false);
-			UnityExtensions.NotNull<Sequence>(this.multiplierSequence, delegate(Sequence x)
+			if (this.multiplierSequence is Sequence x)
 			{
 				x.Restart<Sequence>();
-				this.EnableButtonsDelayed();
+				this.StartCoroutine(this.EnableButtonsDelayed());
 				this.multiplierSequence.SetLoops(-1, LoopType.Yoyo);
-			});
-			this.ActivateWidget<UiAnimatedWidget>(data, immediate);
+			}
+			base.ShowWidget(data, immediate);
 		}
 
-		private async void EnableButtonsDelayed()
+		private IEnumerator EnableButtonsDelayed()
 		{
-			await Task.Delay(TimeSpan.FromSeconds((double)this.buttonActivationDelay));
+			yield return new WaitForSeconds(this.buttonActivationDelay);
+			this.claimButton.OnClick.RemoveAllListeners();
+			this.adsButton.OnClick.RemoveAllListeners();
+			this.claimButton.OnClick.AddListener(this.OnClaimClick);
+			this.adsButton.OnClick.AddListener(this.OnAdClaimClick);
 		}
 
 		public override void HideWidget(bool immediate = false)
 		{
-			UnityExtensions.NotNull<Sequence>(this.multiplierSequence, delegate(Sequence x)
+			if (this.multiplierSequence is Sequence x)
 			{
 				this.multiplierSequence.Pause<Sequence>();
 				this.multiplierSequence.SetLoops(0);
-			});
+			}
 			if (!this.received && this.Analytics != null)
 			{
 				this.AnalyticsCoinsProfit(false);
@@ -167,13 +159,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 
 		private void OnClaimClick()
 		{
-			this.m_levelLoader = this.StateManagerProxy.GetCurrentState<GameLoopLevelLoader>();
-			double num = this.m_currentLevel.CountMoney.AsInt();
-			if (this.m_levelLoader != null)
-			{
-				CurrentMoneyInLevel currencyFormInj = StaticGlobal.CurrencyFormInj<CurrentMoneyInLevel>();
-				num = ((currencyFormInj != null) ? currencyFormInj.DoubleMoney : this.m_currentLevel.CountMoney.AsInt());
-			}
+			double num = this.GetCurrentReward();
 			if (this.currentMultiplier != 1)
 			{
 				this.StopMultiplierWheelRotation();
@@ -184,20 +170,6 @@ namespace AssetsContent.Scripts.UI.Widgets
 			{
 				this.AddMoneyFromTag(num, null);
 			}
-			AssetsContent.Scripts.Game.Data.TempStorage storageInstance = StaticGlobal.GetStorageInstance<AssetsContent.Scripts.Game.Data.TempStorage>();
-			double? num2 = ((storageInstance != null) ? new double?(storageInstance.LastReward) : null);
-			double num3 = num;
-			if ((num2.GetValueOrDefault() < num3) & (num2 != null))
-			{
-				AssetsContent.Scripts.Game.Data.TempStorage storageInstance2 = StaticGlobal.GetStorageInstance<AssetsContent.Scripts.Game.Data.TempStorage>();
-				if (storageInstance2 == null)
-				{
-					return;
-				}
-				storageInstance2.Save(num);
-				double doubleMoney = Currency.Money.GetDoubleMoney((ulong)((long)this.GetCurrentReward()));
-				this.adRewardStroke.SetText(StringTools.GetColoredStringWithOneLineGradient(doubleMoney.AsMoney()));
-			}
 		}
 
 		private void OnAdClaimClick()
@@ -206,30 +178,13 @@ namespace AssetsContent.Scripts.UI.Widgets
 			{
 				return;
 			}
-			this.m_levelLoader = this.StateManagerProxy.GetCurrentState<GameLoopLevelLoader>();
-			double money = (double)this.m_currentLevel.CountMoney.AsInt();
-			if (this.m_levelLoader != null)
-			{
-				CurrentMoneyInLevel currencyFormInj = StaticGlobal.CurrencyFormInj<CurrentMoneyInLevel>();
-				money = ((currencyFormInj != null) ? currencyFormInj.DoubleMoney : ((double)this.m_currentLevel.CountMoney.AsInt()));
-			}
+			double money = this.GetCurrentReward();
 			this.StopMultiplierWheelRotation();
-			this.Ads.ShowRewardedAd(RewardedAdNames.OfflineProfit, delegate
+			this.Ads.TryShowRewardedVideo(null, null, delegate
 			{
 				double num = money * (double)this.currentMultiplier;
 				this.AddMoneyFromTag(num, null);
-				AssetsContent.Scripts.Game.Data.TempStorage storageInstance = StaticGlobal.GetStorageInstance<AssetsContent.Scripts.Game.Data.TempStorage>();
-				double? num2 = (storageInstance != null) ? new double?(storageInstance.LastReward) : null;
-				if ((num2.GetValueOrDefault() < num) & (num2 != null))
-				{
-					AssetsContent.Scripts.Game.Data.TempStorage storageInstance2 = StaticGlobal.GetStorageInstance<AssetsContent.Scripts.Game.Data.TempStorage>();
-					if (storageInstance2 == null)
-					{
-						return;
-					}
-					storageInstance2.Save(num);
-				}
-			}, this.placementPopupName);
+			}, null, this.placementPopupName);
 		}
 
 		private void AddMoneyFromTag(double money, Transform coinsTag = null)
@@ -240,28 +195,16 @@ namespace AssetsContent.Scripts.UI.Widgets
 				this.adsButton.SetActive(false);
 				this.received = true;
 				this.coinsPanelAnchorPosition = new Vector3(0f, 1400f, 0f);
-				Effects effects = this.ModulesController.Add(new Money(Currency.Money.GetMoneyFromDouble(money)), true, false);
-				Haptic.Play(Effects.ConvertNHapticStyleFormMoreMountains(effects.HapticStyle), true);
+				this.User.CoinsCount += money;
+				MMVibrationManager.Haptic(HapticTypes.Success);
 				this.AnalyticsCoinsProfit(true);
-				AssetsContent.Scripts.Game.Data.Save.Instance.isReceivedLastOfflineReward = true;
-				AssetsContent.Scripts.Game.Data.Save.Instance.SaveAsync(false);
+				this.OnCoinsAnimEnded();
 			}
 		}
 
 		private void OnCoinsAnimEnded()
 		{
-			UiAnimatedWidget.AnimationParameters animation = default(UiAnimatedWidget.AnimationParameters);
-			if (this.OfflineProfitWidget)
-			{
-				this.ActivateWidget(new WrappedUIPanelData
-				{
-					Widget = this.OfflineProfitWidget
-				}, animation, false);
-			}
-			else
-			{
-				this.OnDeactivationEnded();
-			}
+			this.FinishAnimation();
 			RewardSkinModel rewardSkinModel = this.rewardSkinModel;
 			if (rewardSkinModel != null)
 			{
@@ -272,41 +215,25 @@ namespace AssetsContent.Scripts.UI.Widgets
 
 		private void StartMultiplierWheelRotation()
 		{
-			this.m_levelLoader = this.StateManagerProxy.GetCurrentState<GameLoopLevelLoader>();
-			if (this.m_levelLoader != null)
-			{
-				ulong countMoney = Currency.Money.GetMoneyFromDouble(StaticGlobal.CurrencyFormInj<CurrentMoneyInLevel>().DoubleMoney).CountMoney;
-				this.m_currentLevel.CountMoney = Currency.Money.GetMoneyFromDouble((double)countMoney);
-				UnityExtensions.NotNull<TextMeshProUGUI>(this.winRewardCountText, delegate(TextMeshProUGUI x)
-				{
-					x.text = this.UiManager.GetModelByName("LevelCompletedScreen").GetModelData<LevelCompletedScreenModel>().WinRewardModel.WinRewardMoney.AsMoney();
-				});
-				AssetsContent.Scripts.Game.Data.TempStorage storageInstance = StaticGlobal.GetStorageInstance<AssetsContent.Scripts.Game.Data.TempStorage>();
-				Money lastRewardMoney = ((storageInstance != null) ? storageInstance.LastRewardMoney : null) ?? new Money(0UL);
-				if (lastRewardMoney.CountMoney != 0UL)
-				{
-					this.m_currentLevel.CountMoney = lastRewardMoney;
-					UnityExtensions.NotNull<TextMeshProUGUI>(this.winRewardCountText, delegate(TextMeshProUGUI x)
-					{
-						x.text = lastRewardMoney.AsMoney();
-					});
-				}
-			}
-			UnityExtensions.NotNull<Sequence>(this.multiplierSequence, delegate(Sequence x)
+			if (this.multiplierSequence is Sequence x)
 			{
 				x.SetLoops(-1, LoopType.Yoyo);
 				x.Restart<Sequence>();
-			});
+			}
 		}
+
+		private void AnalyticsMoneyProfitWidgetShown() => this.Analytics.CustomEvent("money_profit_widget_shown");
+
+		private void AnalyticsCoinsProfit(bool received) => this.Analytics.CustomEvent("coins_profit", new System.Collections.Generic.Dictionary<string, object> { { "received", received }, { "multiplier", this.currentMultiplier } });
 
 		private void StopMultiplierWheelRotation()
 		{
 			this.coinsPanelAnchorPosition = new Vector3(0f, 1400f, 0f);
-			UnityExtensions.NotNull<Sequence>(this.multiplierSequence, delegate(Sequence x)
+			if (this.multiplierSequence is Sequence x)
 			{
 				this.multiplierSequence.Pause<Sequence>();
 				this.multiplierSequence.SetLoops(0);
-			});
+			}
 		}
 
 		[Header("Analytics event info")]
@@ -352,14 +279,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 
 		private Sequence multiplierSequence;
 
-		private LevelLoader m_levelLoader;
-
-		private CustomLevelInfo m_currentLevel;
-
 		[Inject]
 		private RewardSkinModel rewardSkinModel;
-
-		[Inject]
-		private LevelController LevelController;
 	}
 }

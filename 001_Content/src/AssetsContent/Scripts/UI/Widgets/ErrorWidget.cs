@@ -19,7 +19,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 
 		public async void ShowError(string message)
 		{
-			this.errorBG.SetActive(false);
+			this.errorBG.SetActive(true);
 			if (this.OnStart != null)
 			{
 				this.OnStart();

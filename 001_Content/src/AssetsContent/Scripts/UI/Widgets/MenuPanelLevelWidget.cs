@@ -5,8 +5,6 @@ using Modules.Core.Modules.Scripts.Model.User;
 using TMPro;
 using UnityEngine;
 using Zenject;
-using Content.Scripts.Extensions;
-using Raldetra.Core.Utils.Extensions;
 
 namespace AssetsContent.Scripts.UI.Widgets
 {
@@ -14,37 +12,25 @@ namespace AssetsContent.Scripts.UI.Widgets
 	{
 		private void Start()
 		{
+			this.m_levelLoader = FindObjectOfType<LevelLoader>();
 			bool flag = this.m_levelLoader != null;
 			if (flag)
 			{
-				CustomLevelInfo componentFromBehaviour = this.m_levelLoader.GetComponentFromBehaviour<CustomLevelInfo>();
+				CustomLevelInfo componentFromBehaviour = this.m_levelLoader.CurrentLevel as CustomLevelInfo;
 				bool flag2 = componentFromBehaviour != null;
 				if (flag2)
 				{
 					this.m_currentLevel = componentFromBehaviour;
 				}
 			}
-			bool condition = this.m_currentLevel.Index >= 60 && this.m_currentLevel.ProfitModificator == 2.0;
+			bool condition = this.m_currentLevel != null && this.m_currentLevel.IsBonusLevel;
 			this.m_bonusLevelGO.SetActive(condition);
 			TextMeshProUGUI meshPro = this.m_meshPro;
-			Transform levelImitation = this.m_currentLevel.LevelImitation;
-			int? num;
-			if (levelImitation == null)
-			{
-				num = null;
-			}
-			else
-			{
-				Transform parent = levelImitation.parent;
-				num = ((parent != null) ? new int?(parent.childCount) : null);
-			}
 			meshPro.text = string.Concat(new string[]
 			{
 				this.m_levelTextFormat,
 				" ",
-				(this.m_user.Level.CurrentLevelNumber + 1).ToString(),
-				"/",
-				num.ToString()
+				(this.m_user.Data.CurrentLevelNumber + 1).ToString()
 			});
 			TextMeshProUGUI meshPro2 = this.m_meshPro;
 			meshPro2.text += " ";

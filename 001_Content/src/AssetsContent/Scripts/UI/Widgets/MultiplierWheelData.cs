@@ -10,7 +10,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 		{
 			for (int i = 0; i < this.angleMultipliers.Length; i++)
 			{
-				if (angle <= this.angleMultipliers[i].EndAngle)
+				if (angle <= this.angleMultipliers[i].AngleTo)
 				{
 					return this.angleMultipliers[i].Multiplier;
 				}

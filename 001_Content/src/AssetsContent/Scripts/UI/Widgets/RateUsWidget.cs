@@ -11,6 +11,7 @@ namespace AssetsContent.Scripts.UI.Widgets {
         }
 
         private void TryShowRateUsModule() {
+            m_modulesController.ShowModule(nameof(Raldetra.Core.Utils.RateUs.Scripts.RateUsModule));
         }
     }
 }

@@ -1,4 +1,7 @@
+using System.Linq;
 using Content.Scripts.BaseCharacters.Player;
+using Content.Scripts.Game;
+using Content.Scripts.Signals;
 using UnityEngine;
 using UnityEngine.AI;
 using Content.Scripts.Game.Items.Interfaces;
@@ -31,6 +34,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             base.Awake();
             m_navMeshAgent = GetComponent<NavMeshAgent>();
             m_navMeshAgent.enabled = false;
+            m_playerController = FindObjectOfType<PlayerController>();
         }
 
         public override void OnDeath()
@@ -51,9 +55,9 @@ namespace Content.Scripts.BaseCharacters.Enemy
         public void KillEnemyInstantly()
         {
             m_physicsCollider.enabled = false;
-            m_animController.KillEnemy(() =>
+            AnimationController.KillEnemy(() =>
             {
-                m_animController.PlayDeathAnimation(1.8f);
+                AnimationController.PlayDeathAnimation(1.8f);
                 DeathTask();
             });
         }
@@ -61,25 +65,41 @@ namespace Content.Scripts.BaseCharacters.Enemy
         public void KillEnemy()
         {
             m_physicsCollider.enabled = false;
-            m_animController.KillEnemy(() =>
+            AnimationController.KillEnemy(() =>
             {
-                m_animController.PlayDeathAnimation(1.8f);
+                AnimationController.PlayDeathAnimation(1.8f);
                 DeathTask();
             });
         }
         
         private void DeathTask()
         {
+            if (!IsAlive) return;
             OnDeathAction();
             OnDeath();
         }
 
+        // The bonus kill's income and count; with the last bonus enemy down the level is won.
+        private void OnDeathAction()
+        {
+            SetCharacterState(CharacterState.Disabled);
+            m_navMeshAgent.enabled = false;
+            m_signalBus.Fire(new PlayerGetIncome { IncomeType = IncomeType.BonusEnemyDeath });
+            m_signalBus.Fire(new SignalForShowKillCounter());
+            m_signalBus.Fire(new SignalForEnemyDeadContainBonusLevelWidget());
+            if (FindObjectsOfType<BonusEnemyController>().Any(x => x.IsAlive)) return;
+            m_signalBus.Fire(new SignalForHideWidgetKillAll());
+            m_signalBus.Fire(new PlayerEnterFinish());
+        }
+
         private void Update()
         {
-            if(!m_navMeshAgent.enabled)
-                return;
+            if (!IsAlive) return;
 
             IsPlayerWithinRange();
+
+            if(!m_navMeshAgent.enabled)
+                return;
 
             m_navMeshAgent.SetDestination(m_playerController.transform.position);
         }

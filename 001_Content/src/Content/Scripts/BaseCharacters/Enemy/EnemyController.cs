@@ -1,6 +1,6 @@
 using Content.Scripts.BaseCharacters.Player;
 using Content.Scripts.Game.Items.Interfaces;
-using Core.Scripts.DifficultyManagement;
+using Content.Scripts.Signals;
 using DG.Tweening;
 using MoreMountains.NiceVibrations;
 using Spine.Unity;
@@ -22,6 +22,9 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         [Inject] private IAudioManager m_audioManager;
 
+        public NavMeshAgent NavMeshAgent => m_enemyMovementController.GetComponent<NavMeshAgent>();
+        public Animator Animator => AnimationController.Animator;
+
         public override void Awake()
         {
             base.Awake();
@@ -32,10 +35,15 @@ namespace Content.Scripts.BaseCharacters.Enemy
         private void Start()
         {
             m_enemyMovementController.ConfigurePoints();
+            m_seekingController.PlayerInCloseRange += PlayerInCloseRange;
+            m_seekingController.PlayerDetected += OnPlayerDetect;
+            m_seekingController.Fire += OnFire;
         }
 
         private void OnFire()
         {
+            VfxController.PlayVfx(VfxType.EnemyFire);
+            m_playerController.DamagePlayer(1, name);
         }
 
         private void OnPlayerDetect(bool isDetect)
@@ -50,6 +58,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void DeathTask()
         {
+            if (!IsAlive) return;
             OnDeathAction();
             OnDeath();
         }
@@ -61,11 +70,10 @@ namespace Content.Scripts.BaseCharacters.Enemy
             m_enemyMovementController.StopAllCoroutines();
             FreezeRotation();
             base.OnDeath();
-            m_animController.PlayDeathAnimation(1.8f);
+            AnimationController.PlayDeathAnimation(1.8f);
             transform.DOMoveY(0, 0.5f).SetDelay(0.5f).OnComplete(() =>
             {
                 gameObject.SetActive(false);
-                DeathTask();
             });
         }
 
@@ -77,17 +85,17 @@ namespace Content.Scripts.BaseCharacters.Enemy
             m_triggerCollider.enabled = false;
             if (!IsAlive) return;
             StopMovement();
-            m_animController.KillEnemy(() =>
+            AnimationController.KillEnemy(() =>
             {
                 m_triggerCollider.enabled = false;
-                m_animController.PlayDeathAnimation(1.8f);
+                AnimationController.PlayDeathAnimation(1.8f);
                 DeathTask();
             });
         }
 
         public void StopMovement()
         {
-            m_enemyMovementController.KillCoroutine();
+            m_enemyMovementController.OnCharacterDeath();
             m_enemyMovementController.enabled = false;
         }
 
@@ -102,14 +110,24 @@ namespace Content.Scripts.BaseCharacters.Enemy
             StopMovement();
             DOVirtual.DelayedCall(killDelay, () =>
             {
-                m_animController.PlayDeathAnimation(1.8f);
+                AnimationController.PlayDeathAnimation(1.8f);
                 DeathTask();
             });
+        }
+
+        // The enemy's income for its death.
+        private void OnDeathAction()
+        {
+            SetCharacterState(CharacterState.Disabled);
+            m_signalBus.Fire(new PlayerGetIncome { IncomeType = IncomeType.EnemyDeath });
         }
 
         private void Update()
         {
             FreezeRotation();
+            if (!IsAlive) return;
+            m_seekingController.Tick();
+            m_enemyMovementController.Tick(transform);
         }
 
         private void LateUpdate()

@@ -1,4 +1,3 @@
-using Databases;
 using DG.Tweening;
 using MoreMountains.NiceVibrations;
 using Spine.Unity;
@@ -19,7 +18,9 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         public void ApplySettings()
         {
-            
+            foreach (var seeking in FindObjectsOfType<SeekingController>())
+                seeking.SetupDifficultyDebug(float.Parse(detectTimerField.text), float.Parse(reloadTimerField.text),
+                    float.Parse(closeDistanceField.text), float.Parse(closeDistanceTimerField.text));
         }
 
         private void OnDestroy()

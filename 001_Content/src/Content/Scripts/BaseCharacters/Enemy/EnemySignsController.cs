@@ -17,8 +17,10 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void Awake()
         {
-            m_characterMovementController.m_onPlayerCloseRange += PlayerInCloseRange;
-            m_seekingController.m_onPlayerDetected += OnPlayerDetected;
+            m_seekingController.PlayerInCloseRange += PlayerInCloseRange;
+            m_seekingController.PlayerDetected += OnPlayerDetected;
+            m_seekingController.Fire += OnFire;
+            m_characterMovementController.FanCountChanged += OnFanCountChanged;
         }
 
         private void PlayerInCloseRange(bool close)
@@ -34,7 +36,8 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void OnPlayerDetected(bool detected)
         {
-            EnableExclamationMark();
+            if (detected)
+                EnableExclamationMark();
         }
 
         private void OnFanCountChanged(int count)
@@ -68,8 +71,10 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void OnDestroy()
         {
-            m_characterMovementController.m_onPlayerCloseRange -= PlayerInCloseRange;
-            m_seekingController.m_onPlayerDetected -= OnPlayerDetected;
+            m_seekingController.PlayerInCloseRange -= PlayerInCloseRange;
+            m_seekingController.PlayerDetected -= OnPlayerDetected;
+            m_seekingController.Fire -= OnFire;
+            m_characterMovementController.FanCountChanged -= OnFanCountChanged;
         }
     }
 }

@@ -41,6 +41,9 @@ namespace Content.Scripts.BaseCharacters.Enemy
         [SerializeField] 
         private float m_resetSpeedTimer;
 
+        [SerializeField] 
+        private AnimationController m_characterAnimation;
+
         private Coroutine m_lookAtCoroutine;
 
         private Coroutine m_focusCoroutine;
@@ -81,12 +84,20 @@ namespace Content.Scripts.BaseCharacters.Enemy
         {
             base.Awake();
             m_fans = new List<FanController>();
-            m_agent.updateRotation = false;
-            m_agent.updatePosition = false;
+            NavMesh.updateRotation = false;
+            NavMesh.updatePosition = false;
+        }
+
+        // Links each point to the next one of the list, the last back to the first.
+        public void ConfigurePoints()
+        {
+            for (var i = 0; i < m_pointsList.Count; i++)
+                m_pointsList[i].NextPoint = m_pointsList[(i + 1) % m_pointsList.Count];
         }
 
         public void Init()
         {
+            ConfigurePoints();
             StopAllMovement();
             m_fans = new List<FanController>();
             m_resetRotationTween = IdGenerator.Instance.GenerateId();
@@ -119,7 +130,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
                 m_destinationPoint = point.transform.position;
                 m_speed = point.Speed == 0 ? m_defaultSpeed : point.Speed;
-                m_agent.speed = m_speed;
+                NavMesh.speed = m_speed;
                 MoveToPos(point);
             }
         }
@@ -148,10 +159,10 @@ namespace Content.Scripts.BaseCharacters.Enemy
             if (m_pushCoroutine != null)
             {
                 StopCoroutine(m_pushCoroutine);
-                transform.position = m_agent.nextPosition;
+                transform.position = NavMesh.nextPosition;
             }
                 
-            m_agent.ResetPath();
+            NavMesh.ResetPath();
             m_resetAfterFan = false;
             m_patrollingCoroutine = null;
             m_lookAtCoroutine = null;
@@ -205,13 +216,17 @@ namespace Content.Scripts.BaseCharacters.Enemy
             {
                 m_destinationPoint = currentPoint.transform.position;
                 m_speed = currentPoint.Speed == 0 ? m_defaultSpeed : currentPoint.Speed;
-                m_agent.speed = m_speed;
+                NavMesh.speed = m_speed;
                 MoveToPos(currentPoint);
                 
                 while (!IsPointReached())
                 {              
                     yield return null;
                 }
+
+                if (currentPoint.isNeedFinishRotation)
+                    transform.DORotateQuaternion(currentPoint.transform.rotation, currentPoint.finishRotationDuration).SetId(m_rotationTween);
+                yield return new WaitForSeconds(currentPoint.delay);
 
                 if (currentPoint.IsReturnPoint)
                 {
@@ -245,7 +260,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             m_savedRotation = gameObject.transform.eulerAngles;
 
             if (!point.IsFocus)
-                m_agent.ResetPath();
+                NavMesh.ResetPath();
             
             m_destinationPoint = point.transform.position;
 
@@ -258,7 +273,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
                 m_destinationPoint += offset;   
             }
             
-            m_agent.SetDestination(m_destinationPoint);
+            NavMesh.SetDestination(m_destinationPoint);
         }
 
         public override void Tick(Transform movingTransform)
@@ -266,17 +281,25 @@ namespace Content.Scripts.BaseCharacters.Enemy
             var movingTransformPosition = movingTransform.position;
             movingTransformPosition.y -= 1f;
             
-            _ = m_characterAnimation.SetFromDirection(movingTransformPosition - m_agent.nextPosition);
+            _ = m_characterAnimation.SetFromDirection(movingTransformPosition - NavMesh.nextPosition);
+
+            // The agent does not move the transform (updatePosition is off): it follows the agent here,
+            // facing its way.
+            var step = NavMesh.nextPosition - transform.position;
+            step.y = 0;
+            if (step.sqrMagnitude > 0.000001f)
+                transform.rotation = Quaternion.LookRotation(step);
+            transform.position = NavMesh.nextPosition;
         }
 
         public override void DisableAgent()
         {
             base.DisableAgent();
             
-            if(m_agent.isOnNavMesh)
+            if(NavMesh.isOnNavMesh)
             {
-                m_agent.ResetPath();
-                m_agent.velocity = Vector3.zero;
+                NavMesh.ResetPath();
+                NavMesh.velocity = Vector3.zero;
             }
                 
         }
@@ -284,7 +307,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
         public override void StopAgent()
         {
             base.StopAgent();
-            m_agent.ResetPath();
+            NavMesh.ResetPath();
         }
 
         public override void EnableAgent()
@@ -296,7 +319,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             }
             
             
-            m_agent.isStopped = false;
+            NavMesh.isStopped = false;
             
             if(m_patrollingCoroutine != null)
                 StopCoroutine(m_patrollingCoroutine);
@@ -321,7 +344,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             {
                 m_offset = offset;
                 
-                m_agent.ResetPath();
+                NavMesh.ResetPath();
 
                 var nearestIndex = 0;
                 var minDistance = float.MaxValue;
@@ -348,7 +371,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
                 if(Vector3.Distance(transform.position, m_pointsList[nextIndex].transform.position) > Vector3.Distance(transform.position, m_destinationPoint))
                     temp = m_pointsList[nextIndex].transform.position + offset;
 
-                m_agent.SetDestination(temp);
+                NavMesh.SetDestination(temp);
             }
             
         }
@@ -376,7 +399,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
                 var forceToAdd = force * curve.Evaluate(timer);
 
-                m_agent.Move(forceToAdd * DeltaTime);
+                NavMesh.Move(forceToAdd * DeltaTime);
 
                 yield return null;
             }

@@ -65,6 +65,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
         public event Action Fire = delegate { };
 
         public bool Focusing => m_playerAtCloseRange.Value || m_playerDetected.Value;
+        public bool Spotting => m_currentDetectTimer > 0f;
 
         private void Awake()
         {
@@ -77,6 +78,8 @@ namespace Content.Scripts.BaseCharacters.Enemy
             switch (m_customGameConfig.LevelDifficulty)
             {
                 case DifficultyEnum.Default:
+                    var data = m_customGameConfig.EnemyDifficultyData;
+                    SetupDifficultyDebug(data.DetectTimer, data.ReloadTimer, data.CloseDistance, data.CloseDistanceTimer);
                     break;
                 case DifficultyEnum.Easy:
                     SetupDifficultyDebug(6f,4f, 14, 3f);
@@ -96,13 +99,13 @@ namespace Content.Scripts.BaseCharacters.Enemy
         {
             m_detectTimer = detectTimer;
             m_reloadTimer = reloadTimer;
-            m_closeDistance = closeDistance;
+            m_defaultCloseDistance = m_closeDistance = closeDistance;
             m_closeDistanceTimer = closeDistanceTimer;
         }
 
         private void OnPlayerExitItem(PlayerExitItem obj)
         {
-            if (obj.CharacterController.TryGetComponent(out PlayerController controller))
+            if (FindObjectOfType<PlayerController>() is { } controller)
             {
                 if (m_characterController == controller)
                 {
@@ -119,7 +122,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void OnPlayerEnterItem(PlayerEnterItem obj)
         {
-            if (obj.CharacterController.TryGetComponent(out PlayerController controller))
+            if (FindObjectOfType<PlayerController>() is { } controller)
             {
                 if (m_characterController == null)
                 {
@@ -136,6 +139,11 @@ namespace Content.Scripts.BaseCharacters.Enemy
             SetupDifficulty();
             
             m_defaultCloseDistance = m_closeDistance;
+            m_playerAtCloseRange = new ReactiveProperty<bool>();
+            m_playerDetected = new ReactiveProperty<bool>();
+            m_characterController = FindObjectOfType<PlayerController>();
+            m_playerTransform = m_characterController.transform;
+            m_fieldOfViewController.Initialize(m_playerTransform);
 
             m_playerAtCloseRange.Subscribe(OnSeekingStateChanged);
             m_playerDetected.Subscribe(OnPlayerDetectedStateChanged);
@@ -143,6 +151,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         public void DeInit()
         {
+            m_fieldOfViewController.Deinitialize();
         }
 
         private void OnSeekingStateChanged(bool value)
@@ -154,9 +163,11 @@ namespace Content.Scripts.BaseCharacters.Enemy
         {
             if (value)
             {
-                m_audioManager.PlayOneShotSound(AudioTypeId.PlayerDetected);
+                m_audioManager.PlaySound("PlayerDetected");
             }
             
+            m_fieldOfViewController.ChangeColor(value ? m_redMat : m_whiteMat);
+            m_signalBus.Fire(new PlayerDetectedState { IsDetected = value });
             PlayerDetected?.Invoke(value);
         }
 
@@ -229,7 +240,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
                 {
                     float distance = Vector3.Distance(transform.position, target.position);
 
-                    if (distance <= m_closeDistance)
+                    if (distance <= m_closeDistance && m_isDetected)
                     {
                         m_currentCloseDistanceTimer = 0f;
 
@@ -250,6 +261,13 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
                             Debug.Log("Player outside close distance");
                         }
+                    }
+
+                    // An alarmed enemy fires at the player in sight, then reloads before the next shot.
+                    if (!m_reloading && Focusing && m_isDetected)
+                    {
+                        m_reloading = true;
+                        Fire?.Invoke();
                     }
 
                     if (m_reloading) return;

@@ -1,6 +1,6 @@
 using Content.Configs;
 using Content.Scripts.BaseCharacters.Interfaces;
-using DG.Tweening;
+using Content.Scripts.Signals;
 using Interfaces;
 using UnityEngine;
 using Zenject;
@@ -14,9 +14,12 @@ namespace Content.Scripts.BaseCharacters.Player
         [Inject] private IJoystickMovement m_joystickMovement;
         [Inject] private SignalBus m_signalBus;
         private Camera m_camera;
-        private float accelerationTimer;
+        private bool m_isInputDisabled;
 
         private float currentTimer = 0;
+
+        public Vector3 MovementVector { get; private set; }
+        public bool IsPlayerInputting => !m_isInputDisabled && m_joystickMovement.State == JoystickState.Enabled;
 
         public override void Awake()
         {
@@ -36,6 +39,22 @@ namespace Content.Scripts.BaseCharacters.Player
             m_signalBus.Fire(new JoystickStateChanged{state = state});
         }
 
+        private void OnStartTouching()
+        {
+            SetInputState(JoystickState.Enabled);
+        }
+
+        private void OnStopTouching()
+        {
+            SetInputState(JoystickState.NoTouch);
+        }
+
+        public void DisableInput()
+        {
+            m_isInputDisabled = true;
+            OnCharacterDeath();
+        }
+
         public void DeInit()
         {
             SetInputState(JoystickState.NoTouch);
@@ -52,47 +71,32 @@ namespace Content.Scripts.BaseCharacters.Player
 
         public override void Tick(Transform movingTransform)
         {
-            var playerVectorDirection = movingTransform.forward;
-            if (m_joystickMovement.State != JoystickState.NoTouch && m_joystickMovement.MagnetOffset > 0)
+            var playerVectorDirection = Vector3.zero;
+            if (IsPlayerInputting && m_joystickMovement.MagnetOffset > 0)
             {
-                if (currentTimer < m_config.Delay)
-                    currentTimer += Time.deltaTime;
-                else
-                {
-                    var speed = GetSpeed(m_joystickMovement.MagnetOffset);
-                    var groundAngle = GetGroundAngle(movingTransform) +45;
-                    var tempUpVector = GetUpVector();
-                    var joystickVector = m_joystickMovement.JoystickMoveDirNormalized;
-                    var characterVectorRightDirection = directedWall.position - movingTransform.position;
-                    var characterVectorRightProjection = Vector3.Cross(tempUpVector, characterVectorRightDirection).normalized;
-                    var cameraVectorProjection =  Vector3.Cross(tempUpVector, m_camera.transform.forward).normalized;
-                    var joystickVectorProj = joystickVector.x * characterVectorRightProjection +
-                                                    joystickVector.y * cameraVectorProjection;
-                    playerVectorDirection = Quaternion.AngleAxis(groundAngle, tempUpVector) * joystickVectorProj;
-                    accelerationTimer = speed;
-                }
+                currentTimer += Time.deltaTime;
+                var speed = GetSpeed(currentTimer);
+                var tempUpVector = Vector3.up;
+                var joystickVector = m_joystickMovement.JoystickMoveDirNormalized;
+                var cameraVectorRightProjection = Vector3.Cross(tempUpVector, m_camera.transform.forward).normalized;
+                var cameraVectorForwardProjection = Vector3.Cross(cameraVectorRightProjection, tempUpVector).normalized;
+                var joystickVectorProj = joystickVector.x * cameraVectorRightProjection +
+                                                joystickVector.y * cameraVectorForwardProjection;
+                playerVectorDirection = joystickVectorProj * speed;
             }
             else
             {
                 currentTimer = 0;
-                var speed = Mathf.Lerp(0, m_config.BaseSpeed, accelerationTimer);
-                accelerationTimer -= Time.deltaTime * m_config.Breaking;
-                playerVectorDirection = playerVectorDirection * speed;
             }
 
             MovementVector = playerVectorDirection;
         }
 
-        private float GetSpeed(float inputOffset)
+        private float GetSpeed(float touchTime)
         {
-            var speed = Mathf.Lerp
-            (m_config.BaseSpeed,
-                m_config.MaxSpeed,
-                (inputOffset - m_config.SpeedAccumulationOffset) /
-                (1 - m_config.DirectionAccumulationOffset - m_config.SpeedAccumulationOffset));
-            speed = Mathf.Max(speed, m_config.BaseSpeed);
-            speed = Mathf.Min(speed, m_config.MaxSpeed);
-            return speed;
+            if (m_config.IsNeedAcceleration == false)
+                return m_config.MovingSpeed;
+            return Mathf.Lerp(m_config.MinSpeed, m_config.MovingSpeed, touchTime / m_config.AccelerationTime);
         }
     }
 }

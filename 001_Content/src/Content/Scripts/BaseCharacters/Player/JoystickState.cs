@@ -3,6 +3,7 @@ namespace Content.Scripts.BaseCharacters.Player
     public enum JoystickState
     {
         Enabled,
-        Disabled
+        Disabled,
+        NoTouch
     }
 }

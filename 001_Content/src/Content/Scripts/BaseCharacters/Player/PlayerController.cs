@@ -2,20 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Content.Configs;
-using Content.Scripts.Game.Coins;
 using Content.Scripts.Game.Items.Base;
-using Content.Scripts.InGame;
 using Content.Scripts.Utils;
 using MoreMountains.NiceVibrations;
-using Modules.Audio;
 using DG.Tweening;
-using Modules.Core.Modules.ProfileService;
 using Modules.Core.Modules.Scripts.Audio;
-using Modules.Curve;
-using Modules.Haptic;
 using UnityEngine;
 using Zenject;
-using Logger = GameCore.Utils.Logger;
 using Vector3 = UnityEngine.Vector3;
 
 namespace Content.Scripts.BaseCharacters.Player
@@ -55,6 +48,7 @@ namespace Content.Scripts.BaseCharacters.Player
         public PlayerVisibilityState VisibilityState => m_visibilityState;
         public bool InItem => m_inItem;
         public bool HasKey => m_hasKey;
+        public PlayerModel PlayerModel => m_playerModel ??= new PlayerModel(this);
 
         public Transform CameraPoint => m_cameraPoint;
 
@@ -63,32 +57,39 @@ namespace Content.Scripts.BaseCharacters.Player
         public BaseItemController PlayerItem => m_currentItem;
         
         private PlayerVisibilityState m_visibilityState;
-        private Transform m_startRoot;
+        [SerializeField] private Transform m_startRoot;
         private BaseItemController m_currentItem;
         private ContinuousVibrationUtility m_vibrationUtility;
+        private PlayerMoveController m_moveController;
+        private Rigidbody m_rigidbody;
         private float m_startHeight;
         private bool m_inItem;
         private bool m_hasKey;
+        private PlayerModel m_playerModel;
 
         [Inject] private IAudioManager m_audioManager;
+        [Inject] private PlayerMovementConfig m_movementConfig;
         
         public override void Awake()
         {
             base.Awake();
             
+            m_rigidbody = GetComponent<Rigidbody>();
+            m_moveController = new PlayerMoveController(m_rigidbody, m_inputController, m_movementConfig.RotationSpeed);
+            m_vibrationUtility = new ContinuousVibrationUtility(m_hapticTypeAndroid, this);
             m_playerHealthController.PlayerDead += OnPlayerDead;
             MakeVisible();
         }
 
         public void MakeVisible()
         {
-            m_visibilityState = PlayerVisibilityState.GameVisible;
+            m_visibilityState = PlayerVisibilityState.Visible;
             ActivateItemRoot(!m_inItem);
         }
 
         public void MakeInvisible()
         {
-            m_visibilityState = PlayerVisibilityState.GameInvisible;
+            m_visibilityState = PlayerVisibilityState.Invisible;
             ActivateItemRoot(false);
         }
 
@@ -99,19 +100,19 @@ namespace Content.Scripts.BaseCharacters.Player
 
         public void DamagePlayer(int damage = 1, string damageSource = "")
         {
-            m_animatorStateController.SetState(PlayerAnimationStates.Hit, PlayerAnimationPriorities.Hit);
+            AnimationController.PlayAnimation("Hit");
+            ChangeViewMaterialWithReset(m_getDamageMaterial, m_resetMaterialTime, m_changeMaterialLoops);
             m_playerHealthController.RemoveHealth(damage, damageSource);
         }
 
         public void OnPlayerDead(string damageSource)
         {
-            m_rigidbody.linearVelocity = Vector3.zero;
+            m_rigidbody.velocity = Vector3.zero;
             
-            m_animatorStateController.SetState(
-                PlayerAnimationStates.Death,
-                PlayerAnimationPriorities.Death);
+            AnimationController.PlayAnimation("Death");
             
             m_moveController.SetState(MoveControllerState.Idle);
+            DeathLogic();
         }
 
         private void Update()
@@ -173,6 +174,11 @@ namespace Content.Scripts.BaseCharacters.Player
             m_inItem = false;
             m_currentItem = null;
             StartCoroutine(PlayItemExitLogic(exitPos));
+        }
+
+        public void SetCollisionMask(int layer)
+        {
+            gameObject.layer = layer;
         }
 
         public void ObtainKey()

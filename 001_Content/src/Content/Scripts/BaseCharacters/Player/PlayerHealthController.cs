@@ -1,8 +1,8 @@
 using System;
 using Content.Configs;
+using Content.Scripts.Signals;
 using Zenject;
 using UnityEngine;
-using Logger = GameCore.Utils.Logger;
 
 namespace Content.Scripts.BaseCharacters.Player
 {
@@ -27,13 +27,15 @@ namespace Content.Scripts.BaseCharacters.Player
 
             set
             {
+                var changeValue = value - m_health;
                 m_health = value;
+                m_signalBus.Fire(new ChangePlayerHealthValue { HealthCount = m_health, ChangeValue = changeValue });
             }
         }
         
         private void Awake()
         {
-            Health = m_playerHealthConfig.MaxHealth;
+            Health = m_playerHealthConfig.StartHealthCount;
         }
 
         public void AddHealth(int count = 1)
@@ -64,6 +66,7 @@ namespace Content.Scripts.BaseCharacters.Player
             if (Health <= 0)
             {
                 PlayerDead?.Invoke(m_damageSource);
+                m_signalBus.Fire(new Signals.PlayerDead { DamageSource = m_damageSource });
             }
         }
     }

@@ -5,28 +5,17 @@
  * configs, signals, then the quality system.
  */
 using Content.Configs;
-using Content.Scripts.Services;
+using Content.Scripts.Game;
+using Content.Scripts.Signals;
 using Raldetra.GameCore.Model;
-using Newtonsoft.Json;
-using Raldetra.Core.Common.Utilities;
-using Raldetra.Core.Modules;
-using Raldetra.Core.RemoteConfigs;
-using Raldetra.Core.Signals;
-using Raldetra.GameCore.Data;
-using Raldetra.GameCore.Data.DataConfigurations;
-using Raldetra.GameCore.RemoteConfigs;
-using Raldetra.GameCore.Signals;
-using Raldetra.LocalNotifications.Service;
 using Raldetra.QualitySystem.Analyzer;
-using Raldetra.QualitySystem.Tweaker;
 using Modules.Core.Modules.Scripts.Installers;
-using Modules.Core.Modules.Scripts.Services;
-using Modules.Notifications.Scripts.Data;
-using Modules.Notifications.Scripts.Data.FormattingLogic;
+using Modules.Core.Modules.Scripts.ReworkModules;
+using Raldetra.GameCore.Gameplay.Interfaces;
+using Raldetra.GameCore.Main;
 using UnityEngine;
 using Zenject;
 using Content.Scripts.Outlines;
-using Content.Scripts.Services.Storages;
 
 namespace ProjectContent.Scripts.Configs.Installers
 {
@@ -57,21 +46,61 @@ namespace ProjectContent.Scripts.Configs.Installers
 
         private void BindControllers()
         {
-            
+            Container.Bind<ILevelResult>().FromMethod(context =>
+                context.Container.Resolve<ModulesContainer>().GetModule(nameof(GameCoreModule)).Container.Resolve<ILevelResult>()).AsSingle();
+            Container.BindInterfacesAndSelfTo<LevelController>().AsSingle();
+            Container.BindInterfacesAndSelfTo<CoinsController>().AsSingle();
+            Container.Bind<AssetsContent.Scripts.Game.Skins.Data.SkinData>().FromMethod(context => global::Modules.Core.Modules.Scripts.Model.Common.DataModel.Load<AssetsContent.Scripts.Game.Skins.Data.SkinData>(context.Container.Resolve<Raldetra.Storage.IStorage>())).AsSingle();
+            Container.Bind<AssetsContent.Scripts.UI.Panels.Shop.ShopModel>().AsSingle();
+            Container.Bind<AssetsContent.Scripts.UI.Panels.RewardSkin.RewardSkinModel>().AsSingle();
         }
 
         private void BindConfigs()
         {
-            
+            Container.BindInstance(m_playerHealthConfig);
+            Container.BindInstance(m_playerMovementConfig);
+            Container.BindInstance(m_outlineConfig);
+            Container.BindInstance(m_customGameConfig);
+            Container.BindInstance(m_qualityAnalyzerSettings);
         }
 
         private void BindSignals() 
         {
-            
+            Container.DeclareSignal<LevelStart>();
+            Container.DeclareSignal<PlayerEnterFinish>();
+            Container.DeclareSignal<PlayerDead>();
+            Container.DeclareSignal<ChangePlayerHealthValue>();
+            Container.DeclareSignal<PlayerGetIncome>();
+            Container.DeclareSignal<PlayerEnterItem>();
+            Container.DeclareSignal<PlayerExitItem>();
+            Container.DeclareSignal<PlayerInteractWithItem>();
+            Container.DeclareSignal<PlayerChangeSound>();
+            Container.DeclareSignal<PlayerDetectedState>();
+            Container.DeclareSignal<ActivateJoystick>();
+            Container.DeclareSignal<FingerDown>();
+            Container.DeclareSignal<FingerUp>();
+            Container.DeclareSignal<JoystickStateChanged>();
+            Container.DeclareSignal<VolumeChangeSignal>();
+            Container.DeclareSignal<Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon.StartRocketShootingSignalMessage>();
+            Container.DeclareSignal<Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon.EndRocketShootingSignalMessage>();
+            Container.DeclareSignal<SignalForShowWidgetKillAll>();
+            Container.DeclareSignal<SignalForHideWidgetKillAll>();
+            Container.DeclareSignal<SignalForShowKillCounter>();
+            Container.DeclareSignal<SignalForEnemyDeadContainBonusLevelWidget>();
+            Container.DeclareSignal<global::Modules.LevelEvent.Scripts.Model.User.Signals.AwaitStarsSignal>();
+            Container.DeclareSignal<global::Modules.LevelEvent.Scripts.Model.User.Signals.AwaitCustomStarsSignal>();
+            Container.DeclareSignal<global::Modules.LevelEvent.Scripts.Model.User.Signals.AnalyticsShowPanelSignal>();
+            Container.DeclareSignal<global::Modules.LevelEvent.Scripts.Model.User.Signals.FlyMoneyEffectSignal>();
+            Container.DeclareSignal<global::Modules.LevelEvent.Scripts.Model.User.Signals.ActivateMoneyParticleSignal>();
+            Container.DeclareSignal<AssetsContent.Scripts.UI.Panels.Shop.VideoRewardWatchedSignal>();
+            Container.DeclareSignal<Content.Scripts.UI.Panels.UpgradePanel.OpenUpgradePanelSignal>();
+            Container.DeclareSignal<AnalyticSignals.UI.BreakZone>();
         }
 
         private void BindQualitySystem()
         {
+            Container.BindInterfacesAndSelfTo<QualityAnalyzer>().AsSingle();
+            Container.BindInterfacesAndSelfTo<QualitySystem>().AsSingle();
         }
     }
 }

@@ -2,14 +2,7 @@
  * A MonoInstaller for the game scene that keeps a VariableJoystick reference assigned in the
  * Inspector. Zenject calls its InstallBindings when the scene's context installs.
  */
-using Content.Configs;
-using Content.Scripts.Providers;
-using Raldetra.GameCore.Model;
-using Raldetra.Core.Common.Utilities;
-using Raldetra.Core.Modules;
-using Raldetra.Core.Signals;
-using Raldetra.QualitySystem.Analyzer;
-using Raldetra.QualitySystem.Tweaker;
+using Interfaces;
 using UnityEngine;
 using Zenject;
 
@@ -21,7 +14,7 @@ namespace ProjectContent.Scripts.Configs.Installers
 
         public override void InstallBindings()
         {
-            
+            Container.Bind<IJoystickMovement>().FromInstance(m_joystickMovement).AsSingle();
         }
     }
 }

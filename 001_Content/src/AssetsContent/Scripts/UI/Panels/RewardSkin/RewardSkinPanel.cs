@@ -1,21 +1,13 @@
 using System.Collections;
 using System.Runtime.CompilerServices;
 using AssetsContent.Scripts.Configs;
-using AssetsContent.Scripts.Game;
-using AssetsContent.Scripts.Game.Chests;
 using AssetsContent.Scripts.Game.Skins;
 using AssetsContent.Scripts.Game.Skins.Data;
-using AssetsContent.Scripts.UI.Panels.Game.Widgets.Chest;
 using AssetsContent.Scripts.UI.Widgets;
-using AssetsContent.Scripts.Utilities;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
-using Raldetra.Core.Utilities.Extensions;
 using DG.Tweening;
-using MoreMountains.NiceVibrations;
 using Modules.Core.Modules.Scripts.ReworkModules;
-using NiceVibrations;
-using UI.RemoveUIs;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -55,12 +47,12 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
         {
             base.ShowPanel(showInstance);
             
-            adBtn.OnButtonClicked += OnAdClicked;
-            noThanksBtn.OnButtonClicked += OnNoThanksClicked;
+            adBtn.OnClick.AddListener(OnAdClicked);
+            noThanksBtn.OnClick.AddListener(OnNoThanksClicked);
 
             noThanksBtn.Hide(true);
 
-            interactable = false;
+            interactable = true;
 
             StartCoroutine(ShowCloseButtonDelayed());
         }
@@ -75,8 +67,8 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
         {
             base.HidePanel(hideInstance);
             
-            adBtn.OnButtonClicked -= OnAdClicked;
-            noThanksBtn.OnButtonClicked -= OnNoThanksClicked;
+            adBtn.OnClick.RemoveListener(OnAdClicked);
+            noThanksBtn.OnClick.RemoveListener(OnNoThanksClicked);
         }
         
         private void OnAdClicked()
@@ -84,16 +76,17 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
             if (!interactable) return;
 
             var name = placementPopupName;
-            ads.ShowRewarded(new AdsParams 
-            {
-                placement = name,
-            }, AdsRewardSucceed, AdsRewardFailed);
+            interactable = false;
+            ads.TryShowRewardedVideo(null, null, AdsRewardSucceed, AdsRewardFailed, name);
             
             return;
 
             void AdsRewardSucceed()
             {
                 interactable = false;
+                rewardSkinModel.TryUnlockAndEquipCurrentProgressSkin();
+                rewardSkinModel.ResetCurrentProgressIdAndGetNext();
+                skinApplier.Show();
                 ResetAndExit(); 
             }
 
@@ -105,14 +98,13 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
         
         private void OnNoThanksClicked()
         {
+            ResetAndExit();
         }
         
         private void ResetAndExit()
         {
-            modulesController.SpawnSkinDropped();
-
             interactable = false;
-            uIManager.HidePanelByType<RewardSkinPanel>();
+            uIManager.HidePanel(UIPanels.RewardSkinPanel);
         }
         
         

@@ -7,5 +7,12 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
         public ESkinType Type;
         public float Percent;
         public int LevelsCountForFull;
+
+        public SkinRewardProgressData(float percent, float levelsCountForFull)
+        {
+            Type = ESkinType.PlayerSkin;
+            Percent = percent;
+            LevelsCountForFull = (int)levelsCountForFull;
+        }
     }
 }

@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 namespace AssetsContent.Scripts.UI.Panels.Settings {
     public class SettingsRootWidget : UIPanel {
+        [SerializeField] private RectTransform rootRT;
+
         public override void ShowPanel(bool showInstance = false) {
             base.ShowPanel();
 

@@ -12,7 +12,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         }
 
         private void OnClick() {
-            m_uiManager.ShowUiPanel(EUiPanel.Shop);
+            m_uiManager.ShowPanel(UIPanels.ShopPanel);
         }
     }
 }

@@ -23,6 +23,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
             for (int i = 0; i < data.Length; i++) {
                 ShopItemData itemData = data[i];
                 ShopItemController item = Instantiate(itemPrefab, itemsContainer);
+                item.name = itemData.ShopItemId;
                 item.OnClick      += ItemClicked;
                 item.UpdateData(itemData);
                 itemControllers[i] =  item;
@@ -52,6 +53,13 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
             float vertRange = Mathf.Lerp(1, 0, (float)rangeId / (float)currentData.Length);
             Debug.Log($"{rangeId} / {vertRange}");
             scrollRect.verticalNormalizedPosition = 1;
+        }
+
+        public void DeInitialize() {
+            foreach (var item in itemControllers ?? new ShopItemController[0]) {
+                Destroy(item.gameObject);
+            }
+            itemControllers = null;
         }
 
         private void ItemClicked(string id) {

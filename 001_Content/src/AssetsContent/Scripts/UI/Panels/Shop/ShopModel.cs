@@ -7,6 +7,7 @@ using Raldetra.Core.Analytics;
 using Raldetra.GameCore.Model;
 using Modules.Core.Modules.Scripts.Model.User;
 using UnityEngine;
+using Zenject;
 using Random = UnityEngine.Random;
 
 namespace AssetsContent.Scripts.UI.Panels.Shop {
@@ -16,7 +17,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         private ShopItemData[] drillsData;
         private string equippedDrillId;
 
-        private SkinConfig[] drillsConfig => skinData.GetSkins().Where(skinConfig => skinConfig.category == ESkinType.Drill).ToArray();
+        private SkinConfig[] drillsConfig => skinsConfig.GetSkins(ESkinType.PlayerSkin);
         private readonly SkinData skinData;
         private readonly SkinsConfig skinsConfig;
         
@@ -24,12 +25,25 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         private readonly IAnalytics analytics;
         private readonly CustomGameConfig customGameConfig;
 
+        [Inject]
+        public ShopModel(SkinData skinData, SkinsConfig skinsConfig, User user, IAnalytics analytics, CustomGameConfig customGameConfig) {
+            this.skinData = skinData;
+            this.skinsConfig = skinsConfig;
+            this.user = user;
+            this.analytics = analytics;
+            this.customGameConfig = customGameConfig;
+            foreach (var skin in drillsConfig.Where(d => d.Info.IsDefault && !skinData.IsSkinUnlocked(d.Id)))
+                skinData.UpdateUnlockedSkins(skin);
+            if (skinData.CurrentSkin == null && drillsConfig.Any(d => d.Info.IsDefault))
+                skinData.UpdateSkinsState(drillsConfig.First(d => d.Info.IsDefault));
+        }
+
         public ShopItemData[] GetDrillsData() {
             return drillsData;
         }
 
         public void GenerateData() {
-           
+            UpdateData();
         }
 
         public bool HasUnlockedSkins() {
@@ -37,7 +51,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         }
 
         public string GetEquippedIdBy(ESkinType skinType) {
-            return skinData.CurrentSkins.GetSkinId(skinType);
+            return skinData.CurrentSkin;
         }
 
         public void UpdateData() {
@@ -45,14 +59,18 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         }
 
         private void UpdateDrillsData() {
-            drillsData = drillsConfig.Select(d => new ShopItemData(d)).ToArray();
-            equippedDrillId = drillsData.FirstOrDefault(d => d.skinState == SkinState.Equipped)?.id;
+            drillsData = drillsConfig.Select(d => new ShopItemData(d, d.Id == skinData.CurrentSkin ? ESkinStatus.Selected : skinData.IsSkinUnlocked(d.Id) ? ESkinStatus.Unlocked : ESkinStatus.Locked)).ToArray();
+            equippedDrillId = drillsData.FirstOrDefault(d => d.Status == ESkinStatus.Selected)?.Id;
         }
 
         public void TryEquipDrill(string id) {
-            var drill = drillsConfig.FirstOrDefault(d => d.id == id);
-            if (drill == null) {
-                Debug.LogError($"SkinConfig is not found {nameof(ESkinType.Drill)} - id is {id}");
+            var drill = drillsConfig.FirstOrDefault(d => d.Id == id);
+            if (drill.Id == null) {
+                Debug.LogError($"SkinConfig is not found {nameof(ESkinType.PlayerSkin)} - id is {id}");
+                return;
+            }
+
+            if (!skinData.IsSkinUnlocked(id)) {
                 return;
             }
 
@@ -61,47 +79,27 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         }
 
         public EShopWindowResultType TryUnlockRandomDrillSkin(float price) {
-            var locked = drillsConfig.Where(skinConfig => !skinData.IsSkinUnlocked(skinConfig.id)).ToList();
+            var locked = drillsConfig.Where(skinConfig => !skinData.IsSkinUnlocked(skinConfig.Id)).ToList();
             if (locked.Count == 0) {
-                return EShopWindowResultType.NoMoreSkins;
+                return EShopWindowResultType.NoSkins;
             }
 
             if (user.CoinsCount < price) {
-                return EShopWindowResultType.HaveNoEnoughCoins;
+                return EShopWindowResultType.NoMoney;
             }
 
-            user.RemoveCoins((int)(price * 100));
+            user.CoinsCount -= price;
             skinData.UpdateUnlockedSkins(GetUniqueSkin(locked));
 
             return EShopWindowResultType.Success;
         }
 
         private SkinConfig GetUniqueSkin(List<SkinConfig> lockedSkins) {
-            var finalRandom = Random.Range(0f, 100f);
-
-            customGameConfig.Skins.TryGetValue(floatConfig => floatConfig.Key >= finalRandom, out var config);
-
-            if (config != null) {
-                if (config.Value == ERareType.Sales) {
-                    var reward = (int)customGameConfig.SkinsSalesConfig.Config.Value;
-                    ApplyReward(reward);
-                }
-
-                var type = config.Value.ToString().ToLower();
-                var uniqueSkin = lockedSkins
-                    .Where(skinConfig => skinConfig.rare.ToLower() == type)
-                    .ToList()
-                    .GetRandomOne();
-                lockedSkins.Remove(uniqueSkin);
-                return uniqueSkin;
-            }
-            else {
-                return lockedSkins.GetRandomOne();
-            }
+            return lockedSkins[Random.Range(0, lockedSkins.Count)];
         }
 
         public void ApplyReward(int coinsCount) {
-            user.AddCoins(coinsCount);
+            user.CoinsCount += coinsCount;
         }
 
         public void DisableNotify(ESkinType skinType) {
@@ -127,7 +125,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         // ANALYTICS
         private void SendGetItemEvent(ESkinType skinType, string id, float price) {
             var skinTypeToEvent = new Dictionary<ESkinType, string> {
-                { ESkinType.Drill, LocalAnalyticEvents.DRILLS }
+                { ESkinType.PlayerSkin, LocalAnalyticEvents.DRILLS }
             };
 
             if (!skinTypeToEvent.TryGetValue(skinType, out var nameEvent)) {
@@ -141,17 +139,17 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
                 { LocalAnalyticEvents.P_CURRENCY, "coin" }
             };
 
-            analytics.SendEvent(nameEvent, eventParam);
+            analytics.CustomEvent(nameEvent, eventParam);
         }
 
         public void SendOpenShopEvent() {
             var openShopParam = new Dictionary<string, object> { { LocalAnalyticEvents.P_SCREEN, "Shop" } };
-            analytics.SendEvent(LocalAnalyticEvents.OPEN_SCREEN, openShopParam);
+            analytics.CustomEvent(LocalAnalyticEvents.OPEN_SCREEN, openShopParam);
         }
 
         public void SendCloseShopEvent() {
             var closeShopParam = new Dictionary<string, object> { { LocalAnalyticEvents.P_SCREEN, "Shop" } };
-            analytics.SendEvent(LocalAnalyticEvents.CLOSE_SCREEN, closeShopParam);
+            analytics.CustomEvent(LocalAnalyticEvents.CLOSE_SCREEN, closeShopParam);
         }
 
     }

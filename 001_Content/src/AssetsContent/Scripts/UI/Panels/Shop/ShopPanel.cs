@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using AssetsContent.Scripts.Coins;
-using AssetsContent.Scripts.Game.Components.VFX;
 using AssetsContent.Scripts.Game.Skins;
 using AssetsContent.Scripts.UI.Widgets;
 using Raldetra.Core.Ads;
@@ -46,20 +44,26 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
 
             m_shopTabController.OnClicked += ProcessShopTabClicked;
             exitBtn.onClick.AddListener(ProcessExitClicked);
+            adBtn.OnClick.AddListener(ProcessAdClicked);
+            randomBtn.OnClick.AddListener(ProcessRandomClicked);
+            errorWidget.OnStart += OnErrorWidgetStart;
+            errorWidget.OnEnd += OnErrorWidgetEnd;
             GetComponentInChildren<CanvasScaler>().matchWidthOrHeight = Math.Min((float)Screen.width / Screen.height / 0.5625f, 1);
             
             
-                m_shopCategoryController.ItemClicked += ProcessItemClicked;
-                m_shopCategoryController.Initialize();
+                m_shopCategoryController.OnItemClicked += ProcessItemClicked;
+                m_shopCategoryController.Generate(shopModel.GetDrillsData());
         }
 
         public override void DeInitialize() {
             m_shopTabController.OnClicked -= ProcessShopTabClicked;
             exitBtn.onClick.RemoveListener(ProcessExitClicked);
-            adBtn.onClick.RemoveListener(ProcessAdClicked);
-            randomBtn.onClick.RemoveListener(ProcessRandomClicked);
+            adBtn.OnClick.RemoveListener(ProcessAdClicked);
+            randomBtn.OnClick.RemoveListener(ProcessRandomClicked);
+            errorWidget.OnStart -= OnErrorWidgetStart;
+            errorWidget.OnEnd -= OnErrorWidgetEnd;
 
-            m_shopCategoryController.ItemClicked -= ProcessItemClicked;
+            m_shopCategoryController.OnItemClicked -= ProcessItemClicked;
             m_shopCategoryController.DeInitialize();
             m_shopTabController.gameObject.SetActive(true);
         }
@@ -68,10 +72,6 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
             foreach (var button in FindObjectsOfType<Button>()) {
                 button.interactable = true;
             }
-        }
-
-        private void OnDestroy() {
-            errorWidget.owner = null;
         }
 
         public override void ShowPanel(bool showInstance = false) {
@@ -84,15 +84,15 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
 
             shopModel.SendOpenShopEvent();
             
-            m_shopCategoryController.Show(ESkinType.Drill);
-            openedCategory = ESkinType.Drill;
+            m_shopCategoryController.gameObject.SetActive(true);
+            openedCategory = ESkinType.PlayerSkin;
             
             ProcessShopTabClicked();
             
         }
 
         public override void HidePanel(bool hideInstance = false) {
-            skinApplier.Cancel();
+            skinApplier.Hide();
 
             shopModel.SendCloseShopEvent();
 
@@ -108,17 +108,20 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         }
 
         private void Generate() {
-            errorWidget.owner = this;
-
+            shopModel.UpdateData();
             m_shopCategoryController.DeInitialize();
 
-            m_shopCategoryController.Initialize();
-            m_shopCategoryController.ItemClicked += ProcessItemClicked;
+            m_shopCategoryController.Generate(shopModel.GetDrillsData());
+            UpdateView();
 
             generated = true;
         }
 
         private void UpdateView() {
+            shopModel.UpdateData();
+            m_shopCategoryController.UpdateData(shopModel.GetDrillsData());
+            skinApplier.Show();
+            randomBtn.SetText(customGameConfig.RandomSkinCost.ToString());
         }
 
         private void ProcessShopTabClicked() {
@@ -132,8 +135,8 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
 
             interactable = false;
 
-            if (openedCategory == ESkinType.Drill) {
-                var result = shopModel.TryUnlockRandomDrillSkin(customGameConfig.SkinsSalesConfig.Config.Idle);
+            if (openedCategory == ESkinType.PlayerSkin) {
+                var result = shopModel.TryUnlockRandomDrillSkin(customGameConfig.RandomSkinCost);
                 ProceedOpenRandomResult(result);
             }
         }
@@ -142,19 +145,20 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
             Action successAction = null,
             Action failAction = null) {
             switch (resultType) {
-                case EShopWindowResultType.NoMoreSkins: {
-                        interactable = true;
+                case EShopWindowResultType.NoSkins: {
+                        errorWidget.ShowError("No skins left");
                         failAction?.Invoke();
                         break;
                     }
-                case EShopWindowResultType.HaveNoEnoughCoins: {
-                        errorWidget.owner = null;
-                        errorWidget.owner = this;
+                case EShopWindowResultType.NoMoney: {
+                        errorWidget.ShowError("Not enough coins");
                         failAction?.Invoke();
                         break;
                     }
                 case EShopWindowResultType.Success: {
                         Generate();
+                        m_skinUnlockParticles.Play();
+                        interactable = true;
 
                         successAction?.Invoke();
                         break;
@@ -170,7 +174,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
             interactable = false;
 
             void Reward() {
-                var reward = 10;
+                var reward = customGameConfig.AdsCoinsAdd;
                 AddMoneyFromTag(reward);
                 signalBus.Fire(new VideoRewardWatchedSignal());
             }
@@ -179,25 +183,12 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
                 interactable = true;
             }
 
-            Action onShowRewardedAction = () =>
-                {
-                AudioManager.Instance.MuteSound();
-                AudioManager.Instance.MuteAmbient();
-                ads.TryShowRewarded(AdsPlacement.SpendAddedMoneyForUnboxing, rewardAction: Reward,
-                    onVideoStartedAction: () => { }, onVideoFailedToStart: () => ProcessRandomClicked());
-
-                AudioManager.Instance.UnmuteSound();
-                AudioManager.Instance.UnmuteAmbient();
-                };
-
-            uIManager.OpenPanel<ShowAdPopupWindow>(new ShowAdPopupWindowData {
-                OnWatchAdAction = onShowRewardedAction,
-                OnCancelAction = FailAction
-            });
+            ads.TryShowRewardedVideo(FailAction, null, Reward, _ => FailAction(), m_placementPopupName);
         }
 
         private void ProcessExitClicked() {
-            ads.TryShowInterstitial(AdsPlacement.LeaveShop, () => HidePanel());
+            ads.ShowInterstitial(m_placementPopupName);
+            HidePanel();
         }
 
         private void ProcessItemClicked(ESkinType skinType, string itemId) {
@@ -208,7 +199,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         private void ShowCategory() {
             Generate();
             shopModel.DisableNotify(openedCategory);
-            m_shopCategoryController.Show(openedCategory);
+            m_shopCategoryController.gameObject.SetActive(true);
             m_shopTabController.gameObject.SetActive(false);
         }
 
@@ -221,8 +212,8 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
         }
 
         private void AddMoneyFromTag(double money, Transform coinsTag = null) {
-            interactable = false;
-            user.AddCoins(money);
+            interactable = true;
+            user.CoinsCount += money;
         }
 
     }

@@ -26,7 +26,6 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
 
         private void Awake() {
             button.onClick.AddListener(ProcessClick);
-            button.gameObject.AddComponent<ButtonInteractableSwitcher>();
         }
 
         private void OnDestroy() {

@@ -3,6 +3,7 @@ using AssetsContent.Scripts.UI.Panels.RewardSkin;
 using DG.Tweening;
 using Raldetra.Core.Ui.Widgets;
 using TMPro;
+using UniRx;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
@@ -18,6 +19,7 @@ namespace AssetsContent.Scripts.UI.Widgets.SkinProgress
         [SerializeField] private float fillDuration;
         [Inject] protected UIManager UiManager { get; }
         [Inject] private RewardSkinModel rewardSkinModel;
+        private RewardSkinModel model => rewardSkinModel;
         private bool accumulated;
         private bool showedRewardPanel;
 
@@ -25,8 +27,8 @@ namespace AssetsContent.Scripts.UI.Widgets.SkinProgress
         {
             base.ShowWidget(widgetData, true);
             
-            Subscribe(model.OnProgressUpdated.Subscribe(_ => OnProgressUpdated()));
-            Subscribe(UiManager.OnPanelShow.Subscribe(OnPanelShow));
+            m_subscription?.Dispose();
+            m_subscription = model.OnProgressUpdated.Subscribe(_ => OnProgressUpdated());
 
             if (model.ProgressValue >= 1)
             {
@@ -61,7 +63,7 @@ namespace AssetsContent.Scripts.UI.Widgets.SkinProgress
                     else if (model.ProgressValue >= 1)
                     {
                         showedRewardPanel = true;
-                        UpdateInfoProgressAnimated(startProgress, 1f, duration, async () => { await UiManager.ShowUiPanel(EUiPanel.RewardSkin); });
+                        UpdateInfoProgressAnimated(startProgress, 1f, duration, () => UiManager.ShowPanel(UIPanels.RewardSkinPanel));
                     }
                     else
                     {
@@ -82,34 +84,33 @@ namespace AssetsContent.Scripts.UI.Widgets.SkinProgress
 
         private void UpdateInfoProgressAnimated(float startValue, float endValue, float duration, Action onComplete)
         {
-            this.DoCancelTween();
+            m_tween?.Kill();
             progressText.text = $"{(int)(startValue * model.CollectPercentCeff)}/{model.CollectPercentCeff}";
 
             DOTween.Sequence()
                 .AppendInterval(fillDelay)
                 .AppendCallback(() =>
                 {
-                    MTween.Lerp(
-                            time => Mathf.Lerp(startValue, endValue, time),
+                    m_tween = DOTween.To(() => startValue,
                             value =>
                             {
                                 progressFillMask.fillAmount = value;
                                 progressText.text = $"{(int)(value * model.CollectPercentCeff)}/{model.CollectPercentCeff}";
                             },
-                            duration)
+                            endValue, duration)
                         .SetDelay(fillDelay)
                         .OnComplete(() =>
                         {
                             progressFillMask.fillAmount = endValue;
                             progressText.text = $"{(int)(endValue * model.CollectPercentCeff)}/{model.CollectPercentCeff}";
                             onComplete?.Invoke();
-                        }).DoStartTween(this);
+                        });
                 });
         }
 
         private void UpdateInfoProgress(float progressValue)
         { 
-            this.DoCancelTween();
+            m_tween?.Kill();
             progressFillMask.fillAmount = progressValue;
             progressText.text = $"{(int)(progressValue * model.CollectPercentCeff)}/{model.CollectPercentCeff}";
         }
@@ -122,13 +123,16 @@ namespace AssetsContent.Scripts.UI.Widgets.SkinProgress
 
             if (model.ProgressValue >= 1)
             {
-                await UiManager.ShowUiPanel(EUiPanel.RewardSkin);
+                UiManager.ShowPanel(UIPanels.RewardSkinPanel);
                 showedRewardPanel = true;
                 return;
             }
 
             UpdateInfoProgressAnimated(startProgress, targetValue, duration, null);
         }
+
+        private IDisposable m_subscription;
+        private Tween m_tween;
 
         private void OnPanelShow(string panel)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Interfaces;
 using Content.Scripts.BaseCharacters.Player;
 using Content.Scripts.Game.Items.Interfaces;
 using DG.Tweening;
@@ -35,7 +36,9 @@ namespace Content.Scripts.Game.Items.Base
         protected PlayerController PlayerController;
 
         [Inject]
-        private IAudioManager m_audioManager;
+        protected IAudioManager m_audioManager;
+        [Inject]
+        private IJoystickMovement m_joystickMovement;
 
         private ItemState m_itemState;
 
@@ -84,11 +87,13 @@ namespace Content.Scripts.Game.Items.Base
             }
         }
 
+        public bool IsActive => this.m_itemState == ItemState.WithPlayer;
+
         protected void RespawnView()
         {
             this.m_view.transform.localPosition = this.m_startViewPos;
             this.m_view.transform.localRotation = this.m_startViewRot;
-            this.SetItemState(ItemState.Available);
+            this.SetItemState(ItemState.Empty);
             this.ActivateAllControllers();
         }
 
@@ -102,7 +107,7 @@ namespace Content.Scripts.Game.Items.Base
 
         public virtual void Awake()
         {
-            this.SetItemState(ItemState.Available);
+            this.SetItemState(ItemState.Empty);
             this.m_controllers = new List<IItemController>(GetComponents<IItemController>());
             this.SaveStartViewPosition();
         }
@@ -114,7 +119,7 @@ namespace Content.Scripts.Game.Items.Base
 
         public virtual void Update()
         {
-            if (this.m_itemState == ItemState.Using)
+            if (this.m_itemState == ItemState.WithPlayer)
             {
                 this.m_movementController.Tick(this.m_view.transform);
             }
@@ -129,8 +134,25 @@ namespace Content.Scripts.Game.Items.Base
         protected virtual void FireItemExit([Optional] Transform point)
         {
             this.m_audioManager.PlaySound("item_exit");
-            Vector3 lookDirection = 5f * (point.position - m_view.transform.position);
-            ExitItem?.Invoke(lookDirection);
+            ExitItem?.Invoke(point.position);
+            this.OnPlayerExit(this.PlayerController);
+        }
+
+        public void StartItemLogic()
+        {
+            this.OnPlayerEnter(FindObjectOfType<PlayerController>());
+        }
+
+        public virtual void BaseBreakLogic()
+        {
+            this.m_view.PlayBreakAnimation();
+            if (this.IsActive)
+                this.FireItemExit(this.m_view.ExitPos);
+        }
+
+        private void OnJoystickRelease()
+        {
+            this.FireItemExit(this.m_view.ExitPos);
         }
 
         private void ActivateAllControllers()
@@ -139,7 +161,7 @@ namespace Content.Scripts.Game.Items.Base
             {
                 control.Activate();
             }
-            this.SetItemState(ItemState.Available);
+            this.SetItemState(ItemState.Empty);
         }
 
         private void DeactivateAllControllers()
@@ -148,7 +170,7 @@ namespace Content.Scripts.Game.Items.Base
             {
                 control.Deactivate();
             }
-            this.SetItemState(ItemState.NotAvailable);
+            this.SetItemState(ItemState.Empty);
         }
 
         public virtual void OnPlayerEnter(PlayerController player)
@@ -156,15 +178,19 @@ namespace Content.Scripts.Game.Items.Base
             this.m_audioManager.PlaySound("item_enter");
             this.PlayerController = player;
             this.ActivateAllControllers();
-            this.SetItemState(ItemState.Available);
+            this.SetItemState(ItemState.WithPlayer);
+            this.m_view.Activate();
             this.m_view.PlayEnterAnimation();
+            this.m_joystickMovement.OnJoystickDisable += this.OnJoystickRelease;
             this.m_onPlayerEnter.Invoke();
         }
 
         protected virtual void OnPlayerExit(PlayerController player)
         {
             this.m_audioManager.PlaySound("item_exit");
+            this.m_joystickMovement.OnJoystickDisable -= this.OnJoystickRelease;
             this.DeactivateAllControllers();
+            this.m_view.Deactivate();
             this.m_view.PlayExitAnimation();
             this.PlayerController = null;
             this.m_onPlayerExit.Invoke();

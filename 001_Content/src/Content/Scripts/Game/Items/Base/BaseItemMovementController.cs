@@ -28,7 +28,7 @@ namespace Content.Scripts.Game.Items.Base
         {
             get
             {
-                return m_joystickMovement.Movement;
+                return m_joystickMovement.CurrentNormalPosition;
             }
         }
 
@@ -46,12 +46,12 @@ namespace Content.Scripts.Game.Items.Base
 
         public virtual void Activate()
         {
-            this.m_itemState = ItemState.Available;
+            this.m_itemState = ItemState.WithPlayer;
         }
 
         public virtual void Deactivate()
         {
-            this.m_itemState = ItemState.NotAvailable;
+            this.m_itemState = ItemState.Empty;
         }
 
         protected virtual void SetAnimationSpeed(float speed)

@@ -25,7 +25,7 @@ namespace Content.Scripts.Game.Items.Base
             {
                 return;
             }
-            this.m_particleSystemFactory.Spawn(foundVfxData);
+            this.m_particleSystemFactory.InstantiateParticles(foundVfxData.vfx, this.transform.position);
         }
     }
 }

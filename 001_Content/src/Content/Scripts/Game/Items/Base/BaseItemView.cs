@@ -30,6 +30,8 @@ namespace Content.Scripts.Game.Items.Base
         private bool m_needKinematicAtStart;
         [SerializeField]
         private BaseItemVfxController m_itemVfxController;
+        [SerializeField]
+        private GameObject m_zone;
 
         private OutlineConfigurator m_outlineConfigurator;
 
@@ -63,10 +65,14 @@ namespace Content.Scripts.Game.Items.Base
             }
         }
 
+        public GameObject Zone => this.m_zone;
+        protected bool IsActive { get; private set; }
+
         public virtual void Awake()
         {
             this.m_itemRigidbodies = new List<Rigidbody>();
             this.m_outlineConfigurator = GetComponentInChildren<OutlineConfigurator>();
+            this.m_outlineConfigurator.SetupOutlines(this.m_itemRenderers);
             var rigidbodys = this.GetComponentsInChildren<Rigidbody>();
             foreach (Rigidbody rigidbody in rigidbodys)
             {
@@ -92,12 +98,12 @@ namespace Content.Scripts.Game.Items.Base
 
         private void OnPlayerExitItem(PlayerExitItem obj)
         {
-            this.m_outlineConfigurator.DisableOutline();
+            this.m_outlineConfigurator.DisableOutlines();
         }
         
         private void OnPlayerEnterItem(PlayerEnterItem obj)
         {
-            this.m_outlineConfigurator.EnableOutline();
+            this.m_outlineConfigurator.EnableOutlines();
         }
 
         public virtual void ChangeMaterialOnTime(Material mat, float resetTime, int loopCount)
@@ -132,12 +138,14 @@ namespace Content.Scripts.Game.Items.Base
 
         public virtual void Activate()
         {
+            this.IsActive = true;
             this.ActivateAllRigidbodies();
             this.EnableView();
         }
 
         public virtual void Deactivate()
         {
+            this.IsActive = false;
             this.m_navMeshObstacle.carving = true;
             this.DeactivateAllRigidbodies();
             this.DisableView();
@@ -202,7 +210,23 @@ namespace Content.Scripts.Game.Items.Base
 
         public virtual void PlayBreakAnimation()
         {
-            this.m_itemVfxController.PlayVfx(ItemVfxType.Breaking);
+            this.m_itemVfxController.PlayVfx(ItemVfxType.BreakItem);
+        }
+
+        protected void SetFadeValue(float value)
+        {
+            foreach (Renderer renderer in this.m_itemRenderers)
+            {
+                renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, value);
+            }
+        }
+
+        protected void DeactivatePhysics(bool value)
+        {
+            if (value)
+                this.DeactivateAllRigidbodies();
+            else
+                this.ActivateAllRigidbodies();
         }
 
         public virtual void SetActiveColors()

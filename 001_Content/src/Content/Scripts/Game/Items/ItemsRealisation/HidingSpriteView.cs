@@ -1,5 +1,3 @@
-using Game.Scripts.Utils.Utils.UnityUtils;
-using Modules.Core.Modules.Scripts.Tween;
 using UnityEngine;
 using Zenject;
 
@@ -16,6 +14,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation
         private void Awake()
         {
             m_camera = Camera.main;
+            SetupLossyScale();
             m_invisibleUiElement.enabled = false;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using Content.Scripts.BaseCharacters.Enemy;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -15,6 +16,15 @@ namespace Content.Scripts.Game.Items.ItemsRealisation
         public void FireEvent()
         {
             OnEnemyDetect?.Invoke();
+        }
+
+        private void OnTriggerEnter(Collider other)
+        {
+            var enemy = other.GetComponent<EnemyController>();
+            if (enemy == null)
+                return;
+            enemy.KillEnemy();
+            FireEvent();
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Content.Scripts.Game.Items.WindowItem
 
         private void Awake()
         {
-            transform.LookAt(m_fallTrajectory, Vector3.up);
+            transform.LookAt(m_fallTrajectory.position, Vector3.up);
         }
 
         private void OnTriggerEnter(Collider other)
@@ -49,25 +49,27 @@ namespace Content.Scripts.Game.Items.WindowItem
 
         private IEnumerator KillBonusEnemy(Collider other, BonusEnemyController enemyController)
         {
+            m_playerTransform = other.transform;
             m_playerTransform.SetParent(transform);
             m_playerTransform.DOMove(m_fallTrajectory.position, m_flyDuration);
             
             yield return new WaitForSeconds(1.67f);
             
-            m_audioManager.Play("GlassBreaking");
+            m_audioManager.PlaySound("GlassBreaking");
         }
         
         private IEnumerator KillEnemy(Collider other, EnemyController enemyController)
         {
+            m_playerTransform = other.transform;
             m_playerTransform.SetParent(transform);
             m_playerTransform.DOMove(m_fallTrajectory.position, m_flyDuration);
-            m_characterController.HideCharacter(false);
+            enemyController.StopMovement();
             
             yield return new WaitForSeconds(1.67f);
             
-            m_audioManager.Play("GlassBreaking");
+            m_audioManager.PlaySound("GlassBreaking");
             
-            enemyController.DeleteCharacter();
+            Destroy(enemyController.gameObject);
             foreach (var point in m_points)
                 point.DOMove(m_fallTrajectory.position, 0.55f);
         }

@@ -10,17 +10,18 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Ball
         public override void Awake()
         {
             base.Awake();
-            m_killerComponent.OnKill += DestroyBall;
+            m_killerComponent.OnEnemyDetect += DestroyBall;
         }
 
         public override void Update()
         {
-            
+            base.Update();
         }
 
         private void DestroyBall()
         {
-            
+            BaseBreakLogic();
+            RespawnView();
         }
     }
 }

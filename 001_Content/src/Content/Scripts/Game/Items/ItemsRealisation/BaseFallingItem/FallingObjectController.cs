@@ -15,29 +15,42 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem
         public override void Awake()
         {
             base.Awake();
+            m_hidingSpriteView = GetComponentInChildren<HidingSpriteView>();
+            startRotation = m_view.transform.rotation;
         }
 
         public override void OnPlayerEnter(PlayerController player)
         {
-            zone.SetActive(false);
+            base.OnPlayerEnter(player);
+            m_view.Zone.SetActive(false);
         }
 
-        private protected virtual void Update()
+        public override void Update()
         {
+            base.Update();
+            if (IsActive && IsFalling())
+            {
+                if (m_hidingSpriteView != null)
+                    MakePlayerInvisible();
+                else
+                    Break();
+            }
         }
 
         private protected virtual bool IsFalling()
         {
-            return false;
+            return Quaternion.Angle(startRotation, m_view.transform.rotation) > m_fallAngle;
         }
 
         public void Break()
         {
+            BaseBreakLogic();
         }
 
         public void MakePlayerInvisible()
         {
-
+            m_hidingSpriteView.Activate();
+            PlayerController.MakeInvisible();
         }
     }
 }

@@ -36,6 +36,17 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem
 
         public override void Tick(Transform movingTransform)
         {
+            m_inputDirection = new Vector3(JoystickMovement.x, 0f, JoystickMovement.y);
+            if (m_inputDirection.magnitude < m_minAxisValue)
+                return;
+            DetectWrongDirection(ReturnDirection(m_inputDirection));
+        }
+
+        public override void Deactivate()
+        {
+            base.Deactivate();
+            m_xAxisMultiplier = 0f;
+            m_zAxisMultiplier = 0f;
         }
 
         private protected virtual void FixedUpdate()
@@ -68,18 +79,24 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem
 
         private void DetectWrongDirection(Direction direction)
         {
+            if (direction == (m_comOffset < 0 ? Direction.Left : Direction.Right))
+            {
+                m_xAxisMultiplier = m_inputDirection.x;
+                m_zAxisMultiplier = 0f;
+            }
+            else if (m_wrongDirectionShake)
+            {
+                ShakeView();
+            }
         }
 
         private void ShakeView()
         {
+            if (m_isShakeApplied)
+                return;
+            m_isShakeApplied = true;
+            m_viewToShake.DOShakeRotation(m_shakeDuration, m_shakeForce).SetEase(m_shakeEasing)
+                .OnComplete(() => m_isShakeApplied = false);
         }
-    }
-
-    public enum Direction
-    {
-        Up,
-        Down,
-        Left,
-        Right
     }
 }

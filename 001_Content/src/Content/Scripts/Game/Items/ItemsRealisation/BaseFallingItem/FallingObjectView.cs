@@ -11,12 +11,13 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem
 
         public override void Awake()
         {
+            base.Awake();
             if (m_hideSprite != null)
             {
                 m_hideSprite.SetActive(true);
             }
 
-            zone.SetActive(true);
+            Zone.SetActive(true);
             m_physicsCollider = GetComponent<Collider>();
         }
 

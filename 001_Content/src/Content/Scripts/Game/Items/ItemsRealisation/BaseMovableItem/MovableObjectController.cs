@@ -18,7 +18,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
 
         public void Break()
         {
-            if (m_holder is MovableObjectView mobView)
+            if (m_view is MovableObjectView mobView)
                 mobView.Deactivate();
         }
 

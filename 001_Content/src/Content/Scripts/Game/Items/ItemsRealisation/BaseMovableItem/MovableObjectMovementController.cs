@@ -21,6 +21,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
 
         [Inject] private IJoystickMovement m_joystickMovement;
         private NavMeshAgent m_agent;
+        private Rigidbody m_rigidbody;
         private Camera m_camera;
 
         private float accelerationTimer;
@@ -31,7 +32,8 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
         protected virtual void Awake()
         {
             m_transporterLines = new List<TransporterLineController>();
-            m_agent = movementEntity.controller.agent;
+            m_agent = GetComponentInChildren<NavMeshAgent>();
+            m_rigidbody = GetComponentInChildren<Rigidbody>();
             m_camera = Camera.allCameras[0];
         }
 
@@ -58,7 +60,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
 
             if (m_isUseMovingSettings)
             {
-                movementEntity.controller.rigidbody.velocity = movingTransform.forward * m_movingSpeed * speed;
+                m_rigidbody.velocity = movingTransform.forward * m_movingSpeed * speed;
                 movingTransform.localRotation = Quaternion.Euler(new Vector3(
                     m_freezeX ? movingTransform.localEulerAngles.x : moveDirection.x,
                     m_freezeY ? movingTransform.localEulerAngles.y : moveDirection.y,
@@ -75,11 +77,11 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
 
                     Vector3 transporterLineTempPos =
                         transporterLinePos * (speedMultiplyer * Time.fixedDeltaTime) + movingTransform.position;
-                    movementEntity.controller.agent.destination = transporterLineTempPos;
+                    m_agent.destination = transporterLineTempPos;
                 }
                 else
-                    movementEntity.controller.agent.destination = tempPos;
-                movementEntity.controller.agent.speed = m_minSpeed;
+                    m_agent.destination = tempPos;
+                m_agent.speed = m_minSpeed;
 
                 movingTransform.localRotation = Quaternion.Euler(new Vector3(
                     m_freezeX ? movingTransform.localEulerAngles.x : moveDirection.x,
@@ -90,6 +92,10 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
 
         private void TryAddTransporterLineOffset()
         {
+            if (m_transporterLines.Count == 0)
+                return;
+
+            m_agent.velocity += GetTransporterLineMoveOffset();
         }
 
         public void AddTransporterLine(TransporterLineController fanController)
@@ -105,13 +111,40 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
 
         private Vector3 GetTransporterLineMoveOffset()
         {
-            return default;
+            var offset = Vector3.zero;
+
+            for (int i = 0; i < m_transporterLines.Count; i++)
+            {
+                if (m_transporterLines[i] == null || m_transporterLines[i].IsEnabled == false)
+                    continue;
+
+                var itemPosition = m_agent.transform.position;
+                if (Vector3.Distance(itemPosition, m_transporterLines[i].transform.position) > 2.5f)
+                    continue;
+
+                var direction = m_transporterLines[i].VectorDirection;
+                var linePosition = m_transporterLines[i].transform.position;
+                if ((direction.x > 0 && linePosition.x <= itemPosition.x) ||
+                    (direction.x < 0 && linePosition.x >= itemPosition.x) ||
+                    (direction.z > 0 && linePosition.z <= itemPosition.z) ||
+                    (direction.z < 0 && linePosition.z >= itemPosition.z))
+                    offset += m_transporterLines[i].MoveSpeedVector;
+            }
+
+            return offset;
         }
 
 
         private float GetSpeed(float inputOffset)
         {
-            return default;
+            if (inputOffset <= 0f)
+            {
+                currentTimer = 0f;
+                return 0f;
+            }
+
+            currentTimer += Time.deltaTime;
+            return Mathf.Lerp(m_minSpeed, inputOffset, currentTimer / m_accelerationTime);
         }
     }
 }

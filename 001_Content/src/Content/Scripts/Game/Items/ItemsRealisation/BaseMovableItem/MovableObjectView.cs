@@ -8,7 +8,8 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
 
         public override void Awake()
         {
-            zone.SetActive(true);
+            base.Awake();
+            Zone.SetActive(true);
         }
 
         public override void DisableView()

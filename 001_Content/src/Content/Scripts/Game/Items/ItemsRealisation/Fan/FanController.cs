@@ -5,9 +5,7 @@ using Content.Scripts.BaseCharacters.Player;
 using Content.Scripts.Game.Items.Base;
 using Content.Scripts.Game.Items.Interfaces;
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
-using Raldetra.Content.Character;
-using Content.Scripts.Game.Managers;
-using Content.Scripts.Game.Items.Core;
+using Content.Scripts.BaseCharacters.Enemy;
 using UnityEngine;
 using Raldetra.Content.Utils;
 
@@ -18,21 +16,21 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
         [SerializeField] float m_blowIntensity;
 
         [SerializeField] FieldOfViewController fieldOfViewController;
+        [SerializeField] FanData m_fanData;
 
         List<Transform> enemies = new List<Transform>();
 
-        public float SideForce => animationController.IsMoving ? _currentSpeed : 0;
+        public float SideForce => IsActive ? m_blowIntensity : 0;
+        public FanData FanData => m_fanData;
 
         public override void OnPlayerEnter(PlayerController player)
         {
-            EnemiesManager.OnEnemyStartMovement += OnEnemiesEnemyAction;
-            player.Movement.SideForce = () => SideForce;
+            base.OnPlayerEnter(player);
         }
 
         protected override void OnPlayerExit(PlayerController player)
         {
-            EnemiesManager.OnEnemyStartMovement -= OnEnemiesEnemyAction;
-            player.Movement.SideForce = () => 0;
+            base.OnPlayerExit(player);
         }
 
         public override void BaseBreakLogic()
@@ -40,7 +38,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
             base.BaseBreakLogic();
             foreach (var enemy in enemies)
             {
-                enemy.GetComponent<BaseCharacterController>().TriggerFallDown();
+                enemy.GetComponent<EnemyController>().KillEnemy();
             }
         }
 
@@ -50,8 +48,6 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
             
             if (IsActive)
                 CheckEnemies();
-            else
-                fieldOfViewController.SetMaxRange((int)m_parameters.maxActionTime / 2);
         }
 
         void CheckEnemies()
@@ -71,8 +67,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
             {
                 foreach (var enemy in enemies)
                 {
-                        var slowDown = enemy.gameObject.AddComponent<SlowDownCharacter>();
-                        slowDown.SlowDown(target: enemy);   
+                        enemy.GetComponent<IFanInteractable>()?.RemoveFan(this);
                 }
                 enemies.Clear();
                 
@@ -80,29 +75,22 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
             }
             foreach (var enemy in new List<Transform>(enemies))
             {
-                var slowdowns = enemy.GetComponents<SlowDownCharacter>();
+                var fanInteractable = enemy.GetComponent<IFanInteractable>();
                 if (hash.Contains(enemy) == false)
                 {
-                    foreach (var slowDown in slowdowns)
-                    {
-                        slowDown.SlowDown(target: enemy);
-                    }
+                    fanInteractable?.RemoveFan(this);
                     enemies.Remove(enemy);
                 }
                 else
                 {
-                    foreach (var slowDown in slowdowns)
-                    {
-                        slowDown.SlowUp(target: enemy);
-                    }
+                    hash.Remove(enemy);
                 }
             }
             
             foreach (var enemy in hash)
             {
                 enemies.Add(enemy);
-                var slowdown = enemy.gameObject.AddComponent<SlowDownCharacter>();
-                slowdown.SlowUp(target: enemy);
+                enemy.GetComponent<IFanInteractable>()?.AddFan(this);
             }
         }
     }

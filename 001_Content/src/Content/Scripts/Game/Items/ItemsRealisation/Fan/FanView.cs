@@ -1,9 +1,6 @@
 using System;
-using Content.Scripts.Game.Items.Core;
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
-using Content.Scripts.Sound;
 using Content.Scripts.Signals;
-using Content.Scripts.Game.Signals;
 using UnityEngine;
 using Zenject;
 
@@ -32,7 +29,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
             m_audioSource.pitch = 1;
             PlayFunSounds(true);
             ToggleVFX(true);
-            m_rotatable.IsWork = true;
+            m_rotatable.SetRotatableState(true);
         }
 
         public override void Deactivate()
@@ -41,7 +38,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
 
             base.Deactivate();
             m_audioSource.Stop();
-            m_rotatable.IsWork = false;
+            m_rotatable.SetRotatableState(false);
             ToggleVFX(false);
         }
 
@@ -64,6 +61,13 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
                 m_audioSource.Stop();
             }
         }
-        
+
+        private void ToggleVFX(bool value)
+        {
+            if (value)
+                m_vfx.Play();
+            else
+                m_vfx.Stop();
+        }
     }
 }

@@ -1,7 +1,8 @@
+using Content.Scripts.BaseCharacters.Player;
+using Content.Scripts.Signals;
 using DG.Tweening;
 using Modules.Core.Modules.Scripts.Audio;
 using Modules.Core.Modules.Scripts.DelayedAction;
-using Modules.Core.Modules.Scripts.VibrationManager;
 using UnityEngine;
 using Zenject;
 
@@ -24,9 +25,13 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.PickableItems
 
         private void OnTriggerEnter(Collider other)
         {
+            if (!other.TryGetComponent(out PlayerController _))
+                return;
+
+            m_signalBus.Fire(new PlayerGetIncome { IncomeType = IncomeType.Coin });
             transform.DOMove(m_coinVfx.transform.position, 0.2f).OnComplete(() =>
             {
-                m_audioManager.Play("CoinCollect");
+                m_audioManager.PlaySound("CoinCollect");
                 m_view.SetActive(false);
                 m_coinVfx.Stop();
 

@@ -13,7 +13,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Picture
         public override void Awake()
         {
             base.Awake();
-            int? randomValueIndex = AssetDatabaseService.GetRandomItemInRange(rend);
+            int? randomValueIndex = m_tilingValues.Count > 0 ? Random.Range(0, m_tilingValues.Count) : null;
             if (randomValueIndex.HasValue)
                 rend.material.mainTextureScale = m_tilingValues[randomValueIndex.Value];
         }

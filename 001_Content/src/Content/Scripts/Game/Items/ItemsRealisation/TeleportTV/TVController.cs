@@ -1,6 +1,6 @@
 using Content.Scripts.BaseCharacters.Player;
 using Content.Scripts.Game.Items.Base;
-using Content.Scripts.Game.Stage;
+using DG.Tweening;
 using UnityEngine;
 using Zenject;
 
@@ -8,8 +8,13 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.TeleportTV
 {
     public class TVController : BaseItemController
     {
+        [SerializeField] private TVController m_targetTV;
+        [SerializeField] private float m_teleportDelay;
+
         public override void OnPlayerEnter(PlayerController player)
         {
+            base.OnPlayerEnter(player);
+            DOVirtual.DelayedCall(m_teleportDelay, () => FireItemExit(m_targetTV.ItemView.ExitPos));
         }
     }
 }

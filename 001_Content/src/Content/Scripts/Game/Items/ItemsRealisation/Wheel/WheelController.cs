@@ -1,5 +1,4 @@
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
-using Content.Scripts.Game.Items.Players;
 using Content.Scripts.Signals;
 using UnityEngine;
 
@@ -13,6 +12,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Wheel
         public override void Awake()
         {
             base.Awake();
+            m_killerComponent.OnEnemyDetect += DestroyWheel;
         }
 
         public override void Update()
@@ -22,7 +22,8 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Wheel
 
         void DestroyWheel()
         {
-            
+            BaseBreakLogic();
+            RespawnView();
         }
     }
 }

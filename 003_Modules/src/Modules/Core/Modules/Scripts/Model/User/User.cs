@@ -41,6 +41,9 @@ namespace Modules.Core.Modules.Scripts.Model.User
 
         private System.IDisposable m_coinsSubscriber;
 
+        // Set while a window (the shop) is open over the game.
+        public bool isInInterWindow { get; set; }
+
 
         public event Action<IItem> EventItemEquiped;
         public event Action<IItem> EventItemUnequiped;

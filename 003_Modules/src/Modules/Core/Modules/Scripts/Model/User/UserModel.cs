@@ -53,8 +53,8 @@ namespace Modules.Core.Modules.Scripts.Model.User
         public string Id { get; set; }
         public float PlayTime { get; set; }
         public bool FirstBonusTimeReceived { get; set; } = false;
-        public bool SoundEnabled { get; set; }
-        public bool VibrationEnabled { get; set; }
+        public bool SoundEnabled { get; set; } = true;
+        public bool VibrationEnabled { get; set; } = true;
         /// <summary>
         /// Both return the live lists, so User adds, removes and equips items in place.
         /// </summary>

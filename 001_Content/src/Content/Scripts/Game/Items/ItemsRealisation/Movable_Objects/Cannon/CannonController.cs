@@ -1,14 +1,12 @@
-using Content.Scripts.Sound;
+using System.Collections;
 using Raldetra.Content.Utils;
 using Content.Scripts.Game.Items.Base;
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
-using Content.Scripts.Game.Managers;
-using Content.Scripts.Game.Items.Core;
 using Content.Scripts.Signals;
 using UnityEngine;
 using Zenject;
 using DG.Tweening;
-using Raldetra.Content.Player;
+using Content.Scripts.BaseCharacters.Enemy;
 using Content.Scripts.BaseCharacters.Player;
 using UnityEngine.Serialization;
 
@@ -19,30 +17,36 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
         [SerializeField]
         FieldOfViewController fieldOfViewController;
 
+        private bool isReadyToFly = true;
+        private bool melody_Timer = true;
+
         public override void Update()
         {
             base.Update();
             if (fieldOfViewController.CurrentTarget != null && isReadyToFly)
             {
-                if (SoundBlock.instance.GetComponent<AudioSource>().isPlaying == false && melody_Timer == true)
+                if (melody_Timer == true)
                 {
-                    SoundBlock.instance.PlayRandomSound(SoundBlock.instance.robotic);
+                    m_audioManager.PlaySound("robotic");
                     melody_Timer = false;
-                    StartCoroutine(nameof(RoboticMelodyPlayback));
+                    StartCoroutine(RoboticMelodyPlayback());
                 }
-                fieldOfViewController.CurrentTarget.GetComponent<BaseCharacterController>().TriggerFallDown();
+                fieldOfViewController.CurrentTarget.GetComponent<EnemyController>().KillEnemy();
                 isReadyToFly = false;
                 fieldOfViewController.DestroyCurrentTarget(0.7f);
                 Invoke(nameof(ResetReady),0.7f);
-                animationController.SwitchableAnimationController.PauseCurrentAnimation();
             }
-            else
-            {
-                if (SoundBlock.instance.GetComponent<AudioSource>().isPlaying == false)
-                {
-                    SoundBlock.instance.GetComponent<AudioSource>().Pause();
-                }
-            }
+        }
+
+        private void ResetReady()
+        {
+            isReadyToFly = true;
+        }
+
+        private IEnumerator RoboticMelodyPlayback()
+        {
+            yield return new WaitForSeconds(0.7f);
+            melody_Timer = true;
         }
 
         public override void BaseBreakLogic()

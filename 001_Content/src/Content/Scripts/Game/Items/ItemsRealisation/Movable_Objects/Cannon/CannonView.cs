@@ -45,6 +45,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
         {
             m_SignalBus.TryUnsubscribe<StartRocketShootingSignalMessage>(StartFiring);
             m_SignalBus.TryUnsubscribe<EndRocketShootingSignalMessage>(Deactivate);
+            base.OnDestroy();
         }
 
         private void StartFiring()

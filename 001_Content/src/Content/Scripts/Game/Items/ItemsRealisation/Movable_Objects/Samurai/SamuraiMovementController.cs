@@ -1,6 +1,5 @@
 using Content.Scripts.Game.Items.Base;
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
-using Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.ItemGrid;
 using UnityEngine;
 using Zenject;
 

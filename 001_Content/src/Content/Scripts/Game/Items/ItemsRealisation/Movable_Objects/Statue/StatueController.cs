@@ -5,9 +5,7 @@ using Content.Scripts.BaseCharacters.Player;
 using Content.Scripts.Game.Items.Base;
 using Content.Scripts.Game.Items.Interfaces;
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
-using Content.Scripts.Sound;
-using Raldetra.Content.Player;
-using Raldetra.GameCore.Content.CoreModules.RemoteConfigs;
+using Content.Scripts.BaseCharacters.Enemy;
 using UnityEngine;
 
 namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Statue
@@ -28,22 +26,16 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Statue
 
         public override void Update()
         {
-            base.Update();
-
-            if (m_activationDelayExpired && 
-                m_playerController != null &&
-                m_playerController.AutoMovement.OnlyVerticalInputAvailable == false)
-            {
-                m_playerController.AutoMovement.OnlyVerticalInputAvailable = true;
-            }
+            if (m_activationDelayExpired)
+                base.Update();
         }
 
         private void OnTriggerEnter(Collider other)
         {
-            var obstacle = other.GetComponent<Obstacle>();
-            if (obstacle != null)
+            var enemy = other.GetComponent<PointsPlayerController>();
+            if (enemy != null && IsActive)
             {
-                obstacle.ActionTime = 5;
+                enemy.PushStatue(m_pushCurve, (other.transform.position - transform.position).normalized * m_pushForce, m_pushDuration);
             }
         }
 
@@ -54,7 +46,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Statue
             OnPlayerEnterStatue?.Invoke();
 
             //Start interaction sound
-            SoundBlock.instance.PlaySoundFx(SoundBlock.instance.statueStart);
+            m_audioManager.PlaySound("statueStart");
 
             StartCoroutine(ActivateInputDelayed());
         }
@@ -63,6 +55,12 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Statue
         {
             yield return new WaitForSeconds(m_inputActivationDelay);
             m_activationDelayExpired = true;
+        }
+
+        protected override void OnPlayerExit(PlayerController player)
+        {
+            base.OnPlayerExit(player);
+            m_activationDelayExpired = false;
         }
     }
 }

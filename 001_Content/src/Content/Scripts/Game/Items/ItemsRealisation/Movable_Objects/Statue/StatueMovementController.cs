@@ -1,7 +1,5 @@
 using System;
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
-using Raldetra.Content.Player;
-using Raldetra.GameCore.Content.CoreModules.RemoteConfigs;
 using UnityEngine;
 using Random = System.Random;
 

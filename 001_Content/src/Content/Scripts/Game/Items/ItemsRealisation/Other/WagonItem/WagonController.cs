@@ -4,7 +4,6 @@ using Cinemachine;
 using Content.Scripts.BaseCharacters.Enemy;
 using Content.Scripts.BaseCharacters.Player;
 using Modules.Core.Modules.Scripts.Audio;
-using Modules.Core.Modules.Scripts.DelayedAction;
 using UnityEngine;
 using Zenject;
 
@@ -114,7 +113,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Other.WagonItem
 
         private void OnCollisionEnter(Collision other)
         {
-            m_audioManager.Play("WagonBump");
+            m_audioManager.PlaySound("WagonBump");
             
             var enemyController = other.gameObject.GetComponent<EnemyController>();
             if (enemyController != null)

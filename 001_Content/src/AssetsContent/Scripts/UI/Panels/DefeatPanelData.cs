@@ -1,0 +1,4 @@
+namespace AssetsContent.Scripts.UI.Panels {
+    public class DefeatPanelData : UIPanelData {
+    }
+}

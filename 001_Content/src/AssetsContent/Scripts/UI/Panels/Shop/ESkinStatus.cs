@@ -1,0 +1,9 @@
+namespace AssetsContent.Scripts.UI.Panels.Shop
+{
+    public enum ESkinStatus
+    {
+        Locked,
+        Unlocked,
+        Selected
+    }
+}

@@ -1,0 +1,6 @@
+namespace AssetsContent.Scripts.UI.Panels.Shop
+{
+    public class VideoRewardWatchedSignal
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
+{
+    public class EndRocketShootingSignalMessage
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Content.Scripts.Signals
+{
+    public class FingerUp
+    {
+    }
+}

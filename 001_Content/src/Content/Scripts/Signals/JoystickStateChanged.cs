@@ -1,0 +1,9 @@
+using Content.Scripts.BaseCharacters.Player;
+
+namespace Content.Scripts.Signals
+{
+    public class JoystickStateChanged
+    {
+        public JoystickState state;
+    }
+}

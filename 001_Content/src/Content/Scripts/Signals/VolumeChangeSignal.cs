@@ -1,0 +1,7 @@
+namespace Content.Scripts.Signals
+{
+    public class VolumeChangeSignal
+    {
+        public bool volume;
+    }
+}

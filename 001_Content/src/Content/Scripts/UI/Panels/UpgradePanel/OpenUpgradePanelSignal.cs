@@ -1,0 +1,6 @@
+namespace Content.Scripts.UI.Panels.UpgradePanel
+{
+    public class OpenUpgradePanelSignal
+    {
+    }
+}

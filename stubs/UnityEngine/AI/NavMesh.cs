@@ -1,0 +1,136 @@
+// Stand-in for UnityEngine.AI, plain (there is no navigation mesh): a NavMeshAgent moves straight toward
+// its destination at its speed each frame after Update, stops at its stopping distance, turns toward its
+// motion at its angular speed; with updatePosition off only nextPosition moves. A velocity set from outside
+// moves it for that frame. A NavMeshObstacle keeps its values.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour
+    {
+        internal static readonly List<NavMeshAgent> s_all = new List<NavMeshAgent>();
+
+        public float m_Speed = 3.5f;
+        public float m_AngularSpeed = 120f;
+        public float m_StoppingDistance;
+        public bool m_UpdatePosition = true;
+        public bool m_UpdateRotation = true;
+        private Vector3 m_position, m_destination, m_velocity;
+        private bool m_placed, m_hasPath, m_isStopped, m_velocitySet;
+
+        public NavMeshAgent() => s_all.Add(this);
+
+        public float speed { get => m_Speed; set => m_Speed = value; }
+        public float angularSpeed { get => m_AngularSpeed; set => m_AngularSpeed = value; }
+        public float stoppingDistance { get => m_StoppingDistance; set => m_StoppingDistance = value; }
+        public bool updatePosition { get => m_UpdatePosition; set => m_UpdatePosition = value; }
+        public bool updateRotation { get => m_UpdateRotation; set => m_UpdateRotation = value; }
+        public bool isOnNavMesh => isActiveAndEnabled;
+        public bool hasPath => m_hasPath;
+        public bool pathPending => false;
+        public bool isStopped { get => m_isStopped; set => m_isStopped = value; }
+        public float remainingDistance => m_hasPath ? Vector3.Distance(Position, m_destination) : 0f;
+
+        public Vector3 destination
+        {
+            get => m_hasPath ? m_destination : Position;
+            set => SetDestination(value);
+        }
+
+        public Vector3 velocity
+        {
+            get => m_velocity;
+            set { m_velocity = value; m_velocitySet = true; }
+        }
+
+        public Vector3 nextPosition
+        {
+            get => Position;
+            set { Position = value; if (m_UpdatePosition) transform.position = value; }
+        }
+
+        // The agent's own position: it follows the transform while updatePosition is on.
+        private Vector3 Position
+        {
+            get
+            {
+                if (!m_placed || m_UpdatePosition)
+                    m_position = transform.position;
+                m_placed = true;
+                return m_position;
+            }
+            set { m_position = value; m_placed = true; }
+        }
+
+        public bool SetDestination(Vector3 target)
+        {
+            m_destination = target;
+            m_hasPath = true;
+            return true;
+        }
+
+        public void ResetPath()
+        {
+            m_hasPath = false;
+            m_velocity = Vector3.zero;
+        }
+
+        public void Move(Vector3 offset) => nextPosition = Position + offset;
+
+        public bool Warp(Vector3 newPosition)
+        {
+            ResetPath();
+            nextPosition = newPosition;
+            return true;
+        }
+
+        private void OnDisable()
+        {
+            ResetPath();
+            m_placed = false;
+        }
+
+        internal static void StepAll(float dt)
+        {
+            s_all.RemoveAll(a => a.m_destroyed);
+            foreach (var agent in s_all.Where(a => a.isActiveAndEnabled).ToList())
+                agent.Step(dt);
+        }
+
+        internal static void Forget() => s_all.Clear();
+
+        private void Step(float dt)
+        {
+            var from = Position;
+            if (!m_velocitySet)
+            {
+                var toGo = m_hasPath ? m_destination - from : Vector3.zero;
+                m_velocity = m_isStopped || toGo.magnitude <= Mathf.Max(m_StoppingDistance, 0.0001f) ? Vector3.zero
+                    : toGo.normalized * Mathf.Min(m_Speed, toGo.magnitude / Mathf.Max(dt, 0.0001f));
+            }
+            m_velocitySet = false;
+            if (m_velocity == Vector3.zero)
+                return;
+            nextPosition = from + m_velocity * dt;
+            var flat = new Vector3(m_velocity.x, 0f, m_velocity.z);
+            if (m_UpdateRotation && flat != Vector3.zero)
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), m_AngularSpeed * dt);
+        }
+    }
+
+    public enum NavMeshObstacleShape { Capsule, Box }
+
+    public class NavMeshObstacle : Behaviour
+    {
+        public bool m_Carve;
+        public Vector3 m_Size = Vector3.one;
+        public Vector3 m_Center;
+        public NavMeshObstacleShape m_Shape = NavMeshObstacleShape.Box;
+
+        public bool carving { get => m_Carve; set => m_Carve = value; }
+        public Vector3 size { get => m_Size; set => m_Size = value; }
+        public Vector3 center { get => m_Center; set => m_Center = value; }
+        public NavMeshObstacleShape shape { get => m_Shape; set => m_Shape = value; }
+    }
+}
