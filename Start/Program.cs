@@ -54,7 +54,11 @@ namespace Start
             Directory.CreateDirectory(persistentDataPath);
 
             SceneManager.BuildScenes.AddRange(s_buildScenes);
-            SceneManager.SceneContentRequested += scene => new GameObject("SceneContext").AddComponent<SceneContext>();
+            SceneManager.SceneContentRequested += scene =>
+            {
+                new GameObject("Main Camera").AddComponent<Camera>();
+                new GameObject("SceneContext").AddComponent<SceneContext>();
+            };
             RunInitializeHooks(RuntimeInitializeLoadType.SubsystemRegistration, RuntimeInitializeLoadType.AfterAssembliesLoaded,
                 RuntimeInitializeLoadType.BeforeSplashScreen, RuntimeInitializeLoadType.BeforeSceneLoad);
 

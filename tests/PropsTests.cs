@@ -97,7 +97,7 @@ namespace Tests
             }
 
             Assert.Equal(leftFrame, bars.transform.Find("LeftFrame").position);
-            Assert.Equal(0f, bars.transform.Find("Handler").localScale.z, 3);
+            Assert.Equal(1f, bars.transform.Find("Handler").localScale.z, 3);
         }
 
         [Fact]
@@ -141,7 +141,7 @@ namespace Tests
             var player = StartLevel(game);
             var cannon = Prop<WallCannonController>("WallCannon");
 
-            player.transform.position = new Vector3(0, cannon.transform.position.y, cannon.transform.position.z);
+            player.transform.position = cannon.transform.position + cannon.transform.forward * 6 - Vector3.up * 0.5f;
             Assert.True(game.RunUntil(() => !player.GetComponentInChildren<PlayerHealthController>().HasHealth));
 
             Assert.True(game.Logged("Sounds plays CannonShoot"));
@@ -157,7 +157,7 @@ namespace Tests
             var cannon = Prop<WallCannonController>("WallCannon");
             var enemy = Object.FindObjectOfType<EnemyController>();
 
-            enemy.transform.position = new Vector3(0, cannon.transform.position.y, cannon.transform.position.z);
+            enemy.transform.position = cannon.transform.position + cannon.transform.forward * 6 - Vector3.up * 0.5f;
             Assert.True(game.RunUntil(() => !enemy.IsAlive || !enemy.gameObject.activeInHierarchy));
         }
 

@@ -291,7 +291,8 @@ namespace UnityEngine
 
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
-            for (var t = type; t != null && t != typeof(object) && !IsEngineType(t); t = t.BaseType)
+            // The UnityEvent's prefab wiring (its persistent calls) is read as Unity reads it.
+            for (var t = type; t != null && t != typeof(object) && (!IsEngineType(t) || t == typeof(Events.UnityEvent) || t == typeof(Events.PersistentCall)); t = t.BaseType)
                 foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!field.IsInitOnly && !field.IsNotSerialized && (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
                         && !typeof(Delegate).IsAssignableFrom(field.FieldType))

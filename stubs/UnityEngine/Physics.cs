@@ -175,11 +175,12 @@ namespace UnityEngine
                     body.Move(dt);
             var live = Collider.s_all.Where(c => c.Live).ToList();
             var boxes = live.Select(c => c.bounds).ToList();
+            var bodies = live.Select(c => c.attachedRigidbody).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
-                    Rigidbody a = live[i].attachedRigidbody, b = live[j].attachedRigidbody;
+                    Rigidbody a = bodies[i], b = bodies[j];
                     if ((a == null && b == null) || (a != null && a == b) || !boxes[i].Intersects(boxes[j]))
                         continue;
                     bool trigger = live[i].m_IsTrigger || live[j].m_IsTrigger;

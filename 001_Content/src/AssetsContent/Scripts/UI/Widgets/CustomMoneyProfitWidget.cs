@@ -37,7 +37,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 		[Inject]
 		protected SignalBus SignalBus { get; }
 
-		[Inject]
+		[InjectOptional]
 		protected StateManagerProxy StateManagerProxy { get; }
 
 		[Inject]

@@ -2,6 +2,7 @@ using System.Linq;
 using Content.Scripts.BaseCharacters.Player;
 using Content.Scripts.Game;
 using Content.Scripts.Signals;
+using Raldetra.GameCore.Gameplay;
 using UnityEngine;
 using UnityEngine.AI;
 using Content.Scripts.Game.Items.Interfaces;
@@ -34,7 +35,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             base.Awake();
             m_navMeshAgent = GetComponent<NavMeshAgent>();
             m_navMeshAgent.enabled = false;
-            m_playerController = FindObjectOfType<PlayerController>();
+            m_playerController = GetComponentInParent<LevelInfo>().GetComponentInChildren<PlayerController>();
         }
 
         public override void OnDeath()

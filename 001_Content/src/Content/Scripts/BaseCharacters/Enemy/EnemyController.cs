@@ -4,6 +4,7 @@ using Content.Scripts.Signals;
 using DG.Tweening;
 using MoreMountains.NiceVibrations;
 using Spine.Unity;
+using Raldetra.GameCore.Gameplay;
 using UnityEngine;
 using UnityEngine.AI;
 using Modules.Core.Modules.Scripts.Audio;
@@ -29,7 +30,8 @@ namespace Content.Scripts.BaseCharacters.Enemy
         {
             base.Awake();
             m_seekingController = GetComponent<SeekingController>();
-            m_playerController = FindObjectOfType<PlayerController>();
+            // The player of this level: a level shown anew wakes while the last one still waits to be destroyed.
+            m_playerController = GetComponentInParent<LevelInfo>().GetComponentInChildren<PlayerController>();
         }
 
         private void Start()

@@ -85,7 +85,6 @@ namespace Content.Scripts.BaseCharacters.Enemy
             base.Awake();
             m_fans = new List<FanController>();
             NavMesh.updateRotation = false;
-            NavMesh.updatePosition = false;
         }
 
         // Links each point to the next one of the list, the last back to the first.
@@ -283,13 +282,11 @@ namespace Content.Scripts.BaseCharacters.Enemy
             
             _ = m_characterAnimation.SetFromDirection(movingTransformPosition - NavMesh.nextPosition);
 
-            // The agent does not move the transform (updatePosition is off): it follows the agent here,
-            // facing its way.
-            var step = NavMesh.nextPosition - transform.position;
+            // The agent moves the transform but does not turn it (updateRotation is off): it faces its way here.
+            var step = NavMesh.velocity;
             step.y = 0;
             if (step.sqrMagnitude > 0.000001f)
                 transform.rotation = Quaternion.LookRotation(step);
-            transform.position = NavMesh.nextPosition;
         }
 
         public override void DisableAgent()

@@ -8,6 +8,7 @@ using Raldetra.GameCore.Model;
 using MoreMountains.NiceVibrations;
 using Modules.Core.Modules.Scripts.Audio;
 using UniRx;
+using Raldetra.GameCore.Gameplay;
 using UnityEngine;
 using Zenject;
 
@@ -141,7 +142,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             m_defaultCloseDistance = m_closeDistance;
             m_playerAtCloseRange = new ReactiveProperty<bool>();
             m_playerDetected = new ReactiveProperty<bool>();
-            m_characterController = FindObjectOfType<PlayerController>();
+            m_characterController = GetComponentInParent<LevelInfo>().GetComponentInChildren<PlayerController>();
             m_playerTransform = m_characterController.transform;
             m_fieldOfViewController.Initialize(m_playerTransform);
 

@@ -151,6 +151,7 @@ namespace Content.Scripts.BaseCharacters.Player
                     m_vfxSettings.EnterMovePlayerDuration)
                 .SetEase(Ease.OutCubic);
             
+            itemController.ExitItem += OnItemExit;
             itemController.StartItemLogic();
             m_inItem = true;
         }
@@ -172,6 +173,8 @@ namespace Content.Scripts.BaseCharacters.Player
         private void OnItemExit(Vector3 exitPos)
         {
             m_inItem = false;
+            if (m_currentItem != null)
+                m_currentItem.ExitItem -= OnItemExit;
             m_currentItem = null;
             StartCoroutine(PlayItemExitLogic(exitPos));
         }

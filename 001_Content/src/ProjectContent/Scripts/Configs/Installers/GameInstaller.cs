@@ -95,6 +95,7 @@ namespace ProjectContent.Scripts.Configs.Installers
             Container.DeclareSignal<AssetsContent.Scripts.UI.Panels.Shop.VideoRewardWatchedSignal>();
             Container.DeclareSignal<Content.Scripts.UI.Panels.UpgradePanel.OpenUpgradePanelSignal>();
             Container.DeclareSignal<AnalyticSignals.UI.BreakZone>();
+            Container.DeclareSignal<AnalyticSignals.UI.ButtonPressed>();
         }
 
         private void BindQualitySystem()

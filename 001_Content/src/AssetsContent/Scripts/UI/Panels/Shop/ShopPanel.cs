@@ -48,7 +48,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
             randomBtn.OnClick.AddListener(ProcessRandomClicked);
             errorWidget.OnStart += OnErrorWidgetStart;
             errorWidget.OnEnd += OnErrorWidgetEnd;
-            GetComponentInChildren<CanvasScaler>().matchWidthOrHeight = Math.Min((float)Screen.width / Screen.height / 0.5625f, 1);
+            GetComponentInChildren<CanvasScaler>(true).matchWidthOrHeight = Math.Min((float)Screen.width / Screen.height / 0.5625f, 1);
             
             
                 m_shopCategoryController.OnItemClicked += ProcessItemClicked;

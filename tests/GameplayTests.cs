@@ -1,0 +1,105 @@
+// The player of 001_Content in the started game on the shipped Level_1_1: the joystick walk (direction,
+// speed, stop on release), coins picked up into the profile, the finish to the win, damage to death,
+// and the income per type.
+using Content.Scripts.BaseCharacters.Player;
+using Content.Scripts.Game;
+using Content.Scripts.Signals;
+using Modules.Core.Modules.Scripts.Model.User;
+using Modules.Core.Modules.Scripts.ReworkModules;
+using Raldetra.GameCore.Gameplay.Loader;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Tests
+{
+    public class GameplayTests
+    {
+        private static LevelLoader Loader => Object.FindObjectOfType<LevelLoader>();
+        private static DiContainer Project => ProjectContext.Instance.Container;
+        private static UIManager Ui => Project.Resolve<UIManager>();
+        private static PlayerController Player => Object.FindObjectOfType<PlayerController>();
+
+        private static void StartLevel(TestGame game)
+        {
+            game.Boot();
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel) && !Ui.IsLoadingVisible));
+            Assert.True(Start.Commands.Click("OnStartGame"));
+            Assert.True(game.RunUntil(() => Loader.IsLevelShowed && !Ui.IsShowed(UIPanels.MenuPanel)));
+            game.Run(0.5f);
+        }
+
+        [Fact]
+        public void WalkingOverTheCoinsToTheFinish_WinsWithTheCoinsSaved()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+            var user = Project.Resolve<User>();
+            double before = user.CoinsCount;
+            Assert.True(Joystick.HoldAll(new Vector2(-1, 0)) > 0);
+            Assert.True(game.RunUntil(() => Project.Resolve<LevelController>().IsWin));
+            Joystick.ReleaseAll();
+            Assert.Equal(before + 2, user.CoinsCount);
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.ResultPanel) || GameObject.Find("ResultPanel(Clone)") != null));
+        }
+
+        [Fact]
+        public void TheJoystick_MovesThePlayerAlongTheCameraAtTheConfiguredSpeed_AndReleaseStopsIt()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+            var start = Player.transform.position;
+            Joystick.HoldAll(new Vector2(-1, 0));
+            game.Run(1f);
+            var moved = Player.transform.position - start;
+            Assert.True(moved.x < -2f && moved.x > -4.1f, $"moved {moved}");
+            Assert.True(Mathf.Abs(moved.z) < 0.01f);
+            Joystick.ReleaseAll();
+            game.Run(0.1f);
+            var stopped = Player.transform.position;
+            game.Run(1f);
+            Assert.Equal(stopped, Player.transform.position);
+        }
+
+        [Fact]
+        public void Damage_TakesALifeEach_AndAtZeroTheLevelIsLost()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+            var level = Project.Resolve<LevelController>();
+            var changes = 0;
+            Project.Resolve<SignalBus>().Subscribe<ChangePlayerHealthValue>(() => changes++);
+            Player.DamagePlayer(1, "Laser");
+            Assert.Equal(2, level.PlayerHealth);
+            Player.DamagePlayer(1, "Laser");
+            Player.DamagePlayer(1, "Laser");
+            Assert.Equal(3, changes);
+            Assert.Equal(0, level.PlayerHealth);
+            Assert.Equal("Laser", level.DeathSourceName);
+            Assert.False(Player.GetComponent<InputPlayerController>().IsPlayerInputting);
+            var position = Player.transform.position;
+            Joystick.HoldAll(new Vector2(1, 0));
+            game.Run(0.5f);
+            Assert.Equal(position, Player.transform.position);
+            Assert.False(level.IsWin);
+        }
+
+        [Fact]
+        public void Income_AddsTheConfiguredCoinsPerType_AndTheShopCounterFollowsThePlayedGames()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+            var user = Project.Resolve<User>();
+            var bus = Project.Resolve<SignalBus>();
+            double before = user.CoinsCount;
+            bus.Fire(new PlayerGetIncome { IncomeType = IncomeType.EnemyDeath });
+            Assert.Equal(before + 5, user.CoinsCount);
+            bus.Fire(new PlayerGetIncome { IncomeType = IncomeType.BonusEnemyDeath });
+            Assert.Equal(before + 15, user.CoinsCount);
+            var level = Project.Resolve<LevelController>();
+            Assert.Equal(1, level.BonusEnemyDeadCount);
+            level.OnShopOpen();
+            Assert.Equal(level.PlayedGames, level.GamesOnLastOpenShop);
+        }
+    }
+}

@@ -1,0 +1,191 @@
+using System.Linq;
+using Content.Scripts.BaseCharacters.Enemy;
+using Content.Scripts.BaseCharacters.Player;
+using Content.Scripts.Game.Items.Base;
+using Content.Scripts.Game.Items.ItemsRealisation;
+using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
+using Content.Scripts.Game.Items.ItemsRealisation.Other.WagonItem;
+using Content.Scripts.Game.Items.ItemsRealisation.TeleportTV;
+using Content.Scripts.Outlines;
+using Raldetra.GameCore.Gameplay.Loader;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The items of the shipped first level: the player is put on an item's trigger (as walking into it
+    // would), the joystick drives or tips it, letting go leaves it.
+    public class ItemTests
+    {
+        internal static PlayerController StartLevel(TestGame game)
+        {
+            game.Boot();
+            game.Click("OnStartGame");
+            Assert.True(game.RunUntil(() => Object.FindObjectOfType<LevelLoader>()?.IsLevelShowed == true));
+            game.Run(0.5f);
+            return Object.FindObjectOfType<PlayerController>();
+        }
+
+        private static T Item<T>(string name) where T : Component =>
+            Object.FindObjectsOfType<T>().First(i => i.name.StartsWith(name));
+
+        // Walks the player into the item's trigger with the joystick held, until the player is inside.
+        private static void Enter(TestGame game, PlayerController player, BaseItemController item, Vector2 direction)
+        {
+            player.transform.position = item.transform.position;
+            Joystick.HoldAll(direction);
+            Assert.True(game.RunUntil(() => item.IsActive && player.InItem));
+            // The player's own walking does not stop inside an item yet (the player's part): stopped here so
+            // that only the item touches the enemies.
+            player.GetComponent<InputPlayerController>().DisableInput();
+        }
+
+        // Stops the level's guard and puts the item at this offset from it.
+        private static EnemyController EnemyAt(Component item, Vector3 offset)
+        {
+            var enemy = Object.FindObjectsOfType<EnemyController>().First(e => e.IsAlive);
+            enemy.StopMovement();
+            item.transform.position = enemy.transform.position - offset;
+            return enemy;
+        }
+
+        [Fact]
+        public void EnteringAnItemHidesThePlayerAndHighlightsItAndLettingGoPutsThePlayerOutAtTheExit()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var ball = Item<BaseItemController>("Ball");
+
+            Enter(game, player, ball, Vector2.up);
+
+            Assert.Equal(ItemState.WithPlayer, ball.ItemState);
+            Assert.True(ball.GetComponentInChildren<OutlineConfigurator>().Outlines.All(o => o.enabled));
+            Assert.True(game.Logged("item_enter"));
+
+            var exit = ball.ItemView.ExitPos.position;
+            Joystick.ReleaseAll();
+            Assert.True(game.RunUntil(() => !player.InItem));
+            game.Run(1f);
+
+            Assert.Equal(ItemState.Empty, ball.ItemState);
+            Assert.DoesNotContain(ball.GetComponentInChildren<OutlineConfigurator>().Outlines, o => o.enabled);
+            Assert.Equal(exit, player.transform.position);
+        }
+
+        [Fact]
+        public void ADrivenBallRollsIntoAnEnemyKillsItAndBreaksOut()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var ball = Item<BaseItemController>("Ball");
+            var enemy = EnemyAt(ball, new Vector3(0f, 0f, 4f));
+
+            Enter(game, player, ball, Vector2.up);
+            Assert.True(game.RunUntil(() => !enemy.IsAlive));
+
+            Assert.True(game.RunUntil(() => ball.ItemState == ItemState.Empty));
+        }
+
+        [Fact]
+        public void EachMovableItemGoesWhereTheJoystickPoints()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            foreach (var name in new[] { "Wheel", "Fan", "Samurai" })
+            {
+                var item = Item<BaseItemController>(name);
+                var start = item.ItemView.transform.position;
+                Enter(game, player, item, Vector2.up);
+                game.Run(1f);
+                Assert.True(Vector3.Distance(start, item.ItemView.transform.position) > 0.5f, name);
+                Joystick.ReleaseAll();
+                Assert.True(game.RunUntil(() => !player.InItem), name);
+                player.transform.position = new Vector3(200f, 0f, 200f);
+                game.Run(0.5f);
+            }
+
+        }
+
+        [Fact]
+        public void AFridgeTippedTheRightWayFallsAndBreaksAndTheWrongWayOnlyShakes()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var fridge = Item<BaseItemController>("Fridge");
+            var enemy = EnemyAt(fridge, new Vector3(1.5f, 0f, 0f));
+
+            Enter(game, player, fridge, Vector2.left);
+            game.Run(1f);
+            Assert.True(fridge.IsActive);
+            Assert.Equal(0f, Quaternion.Angle(Quaternion.identity, fridge.transform.rotation), 1);
+
+            Joystick.HoldAll(Vector2.right);
+            Assert.True(game.RunUntil(() => !player.InItem));
+
+            Assert.True(Quaternion.Angle(Quaternion.identity, fridge.transform.rotation) > 45f);
+            Assert.Equal(ItemState.Empty, fridge.ItemState);
+            Assert.False(enemy.IsAlive);
+        }
+
+        [Fact]
+        public void AWardrobeThatFallsHidesThePlayerBehindItsSprite()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var wardrobe = Item<BaseItemController>("Wardrobe");
+
+            Enter(game, player, wardrobe, Vector2.right);
+            Assert.True(game.RunUntil(() => player.VisibilityState == PlayerVisibilityState.Invisible));
+
+            Assert.Contains(wardrobe.GetComponentInChildren<HidingSpriteView>().GetComponentsInChildren<SpriteRenderer>(), r => r.enabled);
+            Assert.True(player.InItem);
+        }
+
+        [Fact]
+        public void TheTvSendsThePlayerOutOfTheOtherTv()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var tv = Item<TVController>("TV_A");
+            var other = Item<TVController>("TV_B");
+
+            Enter(game, player, tv, Vector2.up);
+            Assert.True(game.RunUntil(() => !player.InItem));
+            Joystick.ReleaseAll();
+            game.Run(1f);
+
+            Assert.Equal(other.ItemView.ExitPos.position, player.transform.position);
+        }
+
+        [Fact]
+        public void AWagonRollsAlongItsRailsWhenThePlayerPushesIt()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var wagon = Item<WagonController>("Wagon");
+            var view = wagon.transform.Find("View");
+            var start = view.position;
+            player.transform.position = wagon.transform.position;
+            game.Run(2f);
+            Assert.True(Vector3.Distance(start, view.position) > 0.5f);
+
+        }
+
+        [Fact]
+        public void ABeltCarriesABallDrivenAlongIt()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var ball = Item<BaseItemController>("Ball");
+            var belt = Item<TransporterLineController>("Belt");
+            ball.transform.position = belt.transform.position;
+            game.Run(0.2f);
+
+            Enter(game, player, ball, Vector2.up);
+            var start = ball.ItemView.transform.position;
+            game.Run(1f);
+
+            Assert.True(ball.ItemView.transform.position.z - start.z > 2f);
+        }
+    }
+}

@@ -1,0 +1,141 @@
+// The meta game (001 AssetsContent, QualitySystem): shop, skins, reward skin, win wheel, quality, in the started game.
+using System.Linq;
+using AssetsContent.Scripts.Game.Skins.Data;
+using AssetsContent.Scripts.UI.Panels.RewardSkin;
+using AssetsContent.Scripts.UI.Panels.Shop;
+using AssetsContent.Scripts.UI.Widgets;
+using Modules.Core.Modules.Scripts.Model.User;
+using Raldetra.QualitySystem.Analyzer;
+using TMPro;
+using UnityEngine;
+using Xunit;
+using Zenject;
+
+namespace Tests
+{
+    public class ShopTests
+    {
+        private static DiContainer Container => ProjectContext.Instance.Container;
+
+        private static TestGame OpenShop()
+        {
+            var game = new TestGame();
+            game.Boot();
+            game.Click("Shop/Button");
+            Assert.True(game.RunUntil(() => Object.FindObjectOfType<ShopPanel>() != null));
+            game.Run(0.2f);
+            return game;
+        }
+
+        [Fact]
+        public void TheShopEquipsATappedSkinOnlyOnceItIsUnlocked()
+        {
+            using var game = OpenShop();
+            var skins = Container.Resolve<SkinData>();
+            Assert.Equal("Default", skins.CurrentSkin);
+
+            game.Click("Ninja/Button");
+            Assert.Equal("Default", skins.CurrentSkin);
+
+            skins.Data.skinsProgress["Ninja"] = 1;
+            game.Click("Ninja/Button");
+            Assert.Equal("Ninja", skins.CurrentSkin);
+        }
+
+        [Fact]
+        public void TheRandomButtonUnlocksASkinForItsPriceAndSaysWhenCoinsOrSkinsRunOut()
+        {
+            using var game = OpenShop();
+            var skins = Container.Resolve<SkinData>();
+            var user = Container.Resolve<User>();
+            var error = Object.FindObjectOfType<ErrorWidget>().GetComponentsInChildren<TextMeshProUGUI>(true).First();
+
+            user.CoinsCount = 499;
+            game.Click("RandomBtn");
+            game.Run(0.1f);
+            Assert.Equal("Not enough coins", error.text);
+            Assert.Single(skins.GetUnlockedSkins());
+
+            user.CoinsCount = 1200;
+            game.Click("RandomBtn");
+            game.Run(0.1f);
+            Assert.Equal(700, user.CoinsCount);
+            Assert.Equal(2, skins.GetUnlockedSkins().Length);
+
+            foreach (var id in new[] { "Ninja", "Robot", "Pirate", "Knight" })
+                skins.Data.skinsProgress[id] = 1;
+            game.Click("RandomBtn");
+            game.Run(0.1f);
+            Assert.Equal("No skins left", error.text);
+            Assert.Equal(700, user.CoinsCount);
+        }
+
+        [Fact]
+        public void TheAdButtonGivesCoinsOnlyAfterAWatchedVideo()
+        {
+            using var game = OpenShop();
+            var user = Container.Resolve<User>();
+            var before = user.CoinsCount;
+            Assert.True(game.RunUntil(() => Container.Resolve<Raldetra.Core.Ads.IAds>().IsRewardedVideoAvailable));
+
+            game.Click("AdBtn");
+            game.Run(0.5f);
+            game.Click("CloseAd");
+            game.Run(1f);
+            Assert.Equal(before, user.CoinsCount);
+
+            Assert.True(game.RunUntil(() => Container.Resolve<Raldetra.Core.Ads.IAds>().IsRewardedVideoAvailable));
+            game.Click("AdBtn");
+            Assert.True(game.RunUntil(() => user.CoinsCount == before + 100));
+        }
+
+        [Fact]
+        public void WonLevelsFillTheRewardSkinWhoseVideoUnlocksAndEquipsItAndMovesOn()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            game.Run(1f);
+            var model = Container.Resolve<RewardSkinModel>();
+            var skins = Container.Resolve<SkinData>();
+            Assert.Equal("Knight", skins.CurrentSkinIdProgress);
+
+            for (int i = 0; i < 3; i++)
+                model.AddProgressPercent(1f / model.CollectPercentCeff);
+            Assert.Equal(1f, model.ProgressValue, 3);
+            model.ActivateRewardSkinPanel();
+            game.Click("AdBtn");
+            Assert.True(game.RunUntil(() => skins.CurrentSkin == "Knight"));
+            Assert.True(skins.IsSkinUnlocked("Knight"));
+            Assert.Equal("Pirate", skins.CurrentSkinIdProgress);
+            Assert.Equal(0f, model.ProgressValue);
+        }
+
+        [Fact]
+        public void TheWheelPaysTheMultiplierUnderTheArrow()
+        {
+            var wheel = JsonUtility.FromJson<MultiplierWheelData>("{\"MinAngle\":0,\"MaxAngle\":180,\"angleMultipliers\":[{\"AngleFrom\":0,\"AngleTo\":36,\"Multiplier\":2},{\"AngleFrom\":36,\"AngleTo\":72,\"Multiplier\":3},{\"AngleFrom\":72,\"AngleTo\":108,\"Multiplier\":5}]}");
+            Assert.Equal(2, wheel.GetMultiplierBy(0));
+            Assert.Equal(3, wheel.GetMultiplierBy(50));
+            Assert.Equal(5, wheel.GetMultiplierBy(108));
+        }
+
+        [Fact]
+        public void QualityStepsUpOnHighFrameRateAndDownOnLow()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            game.Run(0.5f);
+            var quality = Container.Resolve<QualitySystem>();
+            var start = quality.QualityLevel;
+
+            quality.ChangeQualityNeeded(false);
+            var lower = quality.QualityLevel;
+            Assert.True(lower <= start);
+            Assert.Equal((int)lower, QualitySettings.GetQualityLevel());
+
+            quality.ChangeQualityNeeded(true);
+            Assert.True(quality.QualityLevel > lower);
+            Assert.Equal((int)quality.QualityLevel, QualitySettings.GetQualityLevel());
+        }
+    }
+}
