@@ -1,4 +1,5 @@
 using System.Linq;
+using Content.Scripts.CustomLevelStates;
 using Modules.Core.Modules.Scripts.Model.User;
 using Raldetra.GameCore.Configs;
 using Raldetra.GameCore.Extensions;
@@ -24,13 +25,13 @@ namespace Tests
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.MenuPanel) && !ui.IsLoadingVisible));
             var gameState = Object.FindObjectOfType<LevelLoader>().GetComponentInParent<Modules.Core.Modules.Scripts.ReworkModules.PrefabModuleInstaller>()
                 .Container.Resolve<IGameState>();
-            Assert.IsType<MenuState>(gameState.CurrentState);
+            Assert.IsType<CustomMenuState>(gameState.CurrentState);
 
             Assert.True(Start.Commands.Click("OnStartGame"));
             Assert.True(game.RunUntil(() => Object.FindObjectOfType<LevelLoader>().IsLevelShowed));
 
             Assert.Equal("Level_1_1", Object.FindObjectOfType<LevelLoader>().CurrentLevelId);
-            Assert.IsNotType<MenuState>(gameState.CurrentState);
+            Assert.IsNotType<CustomMenuState>(gameState.CurrentState);
             Assert.False(ui.IsShowed(UIPanels.MenuPanel));
         }
 

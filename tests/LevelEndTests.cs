@@ -2,6 +2,7 @@
 // the next level with the profile advanced and saved, a lost one restarts until the restarts run out and
 // then goes to the menu; and the pinned debug options (DebugGame) that drive it in the started game.
 using System.Collections.Generic;
+using Content.Scripts.CustomLevelStates;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using Raldetra.Core.Ads;
@@ -103,7 +104,7 @@ namespace Tests
                 ContinueAndNext(game);
 
                 Assert.True(game.RunUntil(() => InLevel("Level_3_1")));
-                Assert.Equal(new[] { nameof(SubLevelCompleteState), nameof(LevelCompleteState), nameof(LevelStartState),
+                Assert.Equal(new[] { nameof(SubLevelCompleteState), nameof(LevelCompleteState), nameof(CustomLevelStartState),
                     nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
                 Assert.True(container.Resolve<DataModel>().LastSessionData.IsWin);
                 Assert.Equal(1, container.Resolve<User>().Data.CurrentLevelNumber);
@@ -134,7 +135,7 @@ namespace Tests
             OnLosePanel(game, "OnRestartLevel");
 
             Assert.True(game.RunUntil(() => InLevel("Level_1_1")));
-            Assert.Equal(new[] { nameof(LevelFailState), nameof(LevelStartState), nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
+            Assert.Equal(new[] { nameof(LevelFailState), nameof(CustomLevelStartState), nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
             Assert.NotSame(firstLevel, Loader.CurrentLevel);
             Assert.False(container.Resolve<DataModel>().LastSessionData.IsWin);
             Assert.Equal(0, container.Resolve<User>().Data.CurrentLevelIndex.Value);
@@ -160,7 +161,7 @@ namespace Tests
             OnLosePanel(game, "OnReturnToMenu");
 
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.MenuPanel)));
-            Assert.Equal(new[] { nameof(LevelFailState), nameof(MenuState) }, Entered());
+            Assert.Equal(new[] { nameof(LevelFailState), nameof(CustomMenuState) }, Entered());
             Assert.False(Loader.IsLevelShowed);
         }
 
@@ -189,7 +190,7 @@ namespace Tests
             m_entered.Clear();
             Assert.True(Start.Commands.Click("FailLevel"));
             OnLosePanel(game, "OnRestartLevel");
-            Assert.True(game.RunUntil(() => m_entered.Contains(nameof(LevelStartState)) && InLevel("Level_2_1")));
+            Assert.True(game.RunUntil(() => m_entered.Contains(nameof(CustomLevelStartState)) && InLevel("Level_2_1")));
             Assert.Equal(nameof(LevelFailState), m_entered[0]);
             // The lose panel restarts behind an interstitial, which starts its cooldown: clear both to try the ads below.
             Assert.True(game.RunUntil(() => adEvents.Contains("interstitial closed")));

@@ -2,6 +2,7 @@
 // coins, the multiplier offered for a rewarded video, the lose panel's restart, menu and countdown, and
 // the rate-us module at its configured levels.
 using System.Collections.Generic;
+using Content.Scripts.CustomLevelStates;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using Modules.Core.Scripts;
@@ -72,7 +73,7 @@ namespace Tests
             Assert.DoesNotContain("Next", screen);
             Assert.Equal(0, user.CoinsCount);
             Assert.Contains(nameof(LevelCompleteState), m_entered);
-            Assert.DoesNotContain(nameof(LevelStartState), m_entered);
+            Assert.DoesNotContain(nameof(CustomLevelStartState), m_entered);
 
             game.Click("Continue");
             Assert.True(Start.Commands.Click("Continue"));
@@ -151,7 +152,7 @@ namespace Tests
             Assert.Contains("  LosePanel(Clone)\n    TimerWidget\n", Start.Commands.Screen());
             game.Click("OnRestartLevel");
 
-            Assert.True(game.RunUntil(() => Loader.IsLevelShowed && m_entered.Contains(nameof(LevelStartState)) && m_entered[^1] == nameof(BaseGameState)));
+            Assert.True(game.RunUntil(() => Loader.IsLevelShowed && m_entered.Contains(nameof(CustomLevelStartState)) && m_entered[^1] == nameof(BaseGameState)));
             Assert.Equal(nameof(LevelFailState), m_entered[0]);
             Assert.Equal("Level_1_1", Loader.CurrentLevelId);
             Assert.NotSame(firstLevel, Loader.CurrentLevel);
@@ -169,8 +170,8 @@ namespace Tests
             game.Click("OnReturnToMenu");
 
             Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel)));
-            Assert.Contains(nameof(MenuState), m_entered);
-            Assert.DoesNotContain(nameof(LevelStartState), m_entered);
+            Assert.Contains(nameof(CustomMenuState), m_entered);
+            Assert.DoesNotContain(nameof(CustomLevelStartState), m_entered);
             Assert.False(Ui.IsShowed(UIPanels.LosePanel));
             Assert.False(Loader.IsLevelShowed);
         }
@@ -188,8 +189,8 @@ namespace Tests
 
             game.Run(5.5f);
             Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel)));
-            Assert.Contains(nameof(MenuState), m_entered);
-            Assert.DoesNotContain(nameof(LevelStartState), m_entered);
+            Assert.Contains(nameof(CustomMenuState), m_entered);
+            Assert.DoesNotContain(nameof(CustomLevelStartState), m_entered);
             Assert.False(Ui.IsShowed(UIPanels.LosePanel));
         }
 
