@@ -135,7 +135,7 @@ namespace Tests
             OnLosePanel(game, "OnRestartLevel");
 
             Assert.True(game.RunUntil(() => InLevel("Level_1_1")));
-            Assert.Equal(new[] { nameof(LevelFailState), nameof(CustomLevelStartState), nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
+            Assert.Equal(new[] { nameof(CustomLevelFailState), nameof(CustomLevelStartState), nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
             Assert.NotSame(firstLevel, Loader.CurrentLevel);
             Assert.False(container.Resolve<DataModel>().LastSessionData.IsWin);
             Assert.Equal(0, container.Resolve<User>().Data.CurrentLevelIndex.Value);
@@ -161,7 +161,7 @@ namespace Tests
             OnLosePanel(game, "OnReturnToMenu");
 
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.MenuPanel)));
-            Assert.Equal(new[] { nameof(LevelFailState), nameof(CustomMenuState) }, Entered());
+            Assert.Equal(new[] { nameof(CustomLevelFailState), nameof(CustomMenuState) }, Entered());
             Assert.False(Loader.IsLevelShowed);
         }
 
@@ -191,7 +191,7 @@ namespace Tests
             Assert.True(Start.Commands.Click("FailLevel"));
             OnLosePanel(game, "OnRestartLevel");
             Assert.True(game.RunUntil(() => m_entered.Contains(nameof(CustomLevelStartState)) && InLevel("Level_2_1")));
-            Assert.Equal(nameof(LevelFailState), m_entered[0]);
+            Assert.Equal(nameof(CustomLevelFailState), m_entered[0]);
             // The lose panel restarts behind an interstitial, which starts its cooldown: clear both to try the ads below.
             Assert.True(game.RunUntil(() => adEvents.Contains("interstitial closed")));
             adEvents.Clear();

@@ -153,7 +153,7 @@ namespace Tests
             game.Click("OnRestartLevel");
 
             Assert.True(game.RunUntil(() => Loader.IsLevelShowed && m_entered.Contains(nameof(CustomLevelStartState)) && m_entered[^1] == nameof(BaseGameState)));
-            Assert.Equal(nameof(LevelFailState), m_entered[0]);
+            Assert.Equal(nameof(CustomLevelFailState), m_entered[0]);
             Assert.Equal("Level_1_1", Loader.CurrentLevelId);
             Assert.NotSame(firstLevel, Loader.CurrentLevel);
             Assert.False(Ui.IsShowed(UIPanels.LosePanel));
