@@ -74,6 +74,9 @@ namespace Start
                 case "quit":
                     foreach (var behaviour in ActiveBehaviours())
                         Call(behaviour, "OnApplicationQuit");
+                    // As the player does on quitting, every object is destroyed (OnDestroy saves what it keeps).
+                    foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).ToList())
+                        UnityEngine.Object.DestroyImmediate(root.gameObject);
                     return false;
                 default:
                     output.WriteLine($"unknown command '{parts[0]}'");

@@ -1,9 +1,10 @@
 // The player of 001_Content in the started game on the shipped Level_1_1: the joystick walk (direction,
 // speed, stop on release), coins picked up into the profile, the finish to the win, damage to death,
-// and the income per type.
+// the income per type, the interstitial or the shop between levels and the settings toggles.
 using Content.Scripts.BaseCharacters.Player;
 using Content.Scripts.Game;
 using Content.Scripts.Signals;
+using Modules.Core.Modules.Scripts.Audio;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
 using Raldetra.GameCore.Gameplay.Loader;
@@ -24,7 +25,7 @@ namespace Tests
         {
             game.Boot();
             Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel) && !Ui.IsLoadingVisible));
-            Assert.True(Start.Commands.Click("OnStartGame"));
+            Assert.True(Start.Commands.Click("Play"));
             Assert.True(game.RunUntil(() => Loader.IsLevelShowed && !Ui.IsShowed(UIPanels.MenuPanel)));
             game.Run(0.5f);
         }
@@ -40,6 +41,7 @@ namespace Tests
             Assert.True(game.RunUntil(() => Project.Resolve<LevelController>().IsWin));
             Joystick.ReleaseAll();
             Assert.Equal(before + 2, user.CoinsCount);
+            Assert.True(game.Logged("start_click"));
             Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.ResultPanel) || GameObject.Find("ResultPanel(Clone)") != null));
         }
 
@@ -100,6 +102,53 @@ namespace Tests
             Assert.Equal(1, level.BonusEnemyDeadCount);
             level.OnShopOpen();
             Assert.Equal(level.PlayedGames, level.GamesOnLastOpenShop);
+        }
+
+        [Fact]
+        public void BetweenWonLevels_AnInterstitialShows_AndEveryThirdGameTheShop()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+            for (var played = 1; played <= 3; played++)
+            {
+                game.Log.Clear();
+                var levelId = Loader.CurrentLevelId;
+                for (var sublevel = 0; sublevel < 3 && !Ui.IsShowed(UIPanels.ResultPanel); sublevel++)
+                {
+                    Assert.True(Start.Commands.Click("CompleteLevel"));
+                    game.RunUntil(() => Ui.IsShowed(UIPanels.ResultPanel), 3f);
+                }
+                Assert.True(game.RunUntil(() => Start.Commands.Click("Continue") || Start.Commands.Click("NoThanks")));
+                game.Click("Next/Button");
+                Assert.True(game.RunUntil(() => Loader.IsLevelShowed && Loader.CurrentLevelId != levelId));
+                game.Run(0.5f);
+                Assert.Equal(played == 3, Ui.IsShowed(UIPanels.ShopPanel));
+                Assert.True(played > 1 || game.Logged("interstitial 'fake-android-interstitial' shows"));
+            }
+            Assert.Equal(3, Project.Resolve<LevelController>().GamesOnLastOpenShop);
+        }
+
+        [Fact]
+        public void TheSoundAndHapticToggles_FlipTheSettings_MuteTheAudio_AndAreKeptAfterARestart()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel) && !Ui.IsLoadingVisible));
+            game.Click("Settings");
+            Assert.Contains("      Sound: [button]\n        On\n      Haptic: [button]\n        On\n", Start.Commands.Screen());
+            game.Click("Sound");
+            game.Click("Haptic");
+            Assert.False(Project.Resolve<IAudioManager>().IsSoundActive);
+            Assert.Contains("      Sound: [button]\n      Haptic: [button]\n", Start.Commands.Screen());
+            Start.Commands.Execute("quit", System.IO.TextWriter.Null);
+
+            game.Boot();
+            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.MenuPanel) && !Ui.IsLoadingVisible));
+            var user = Project.Resolve<User>();
+            Assert.False(user.Data.SoundEnabled || user.Data.VibrationEnabled);
+            Assert.False(Project.Resolve<IAudioManager>().IsMusicActive);
+            game.Click("Settings");
+            Assert.Contains("      Sound: [button]\n      Haptic: [button]\n", Start.Commands.Screen());
         }
     }
 }

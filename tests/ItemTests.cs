@@ -6,6 +6,7 @@ using Content.Scripts.Game.Items.ItemsRealisation;
 using Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem;
 using Content.Scripts.Game.Items.ItemsRealisation.Other.WagonItem;
 using Content.Scripts.Game.Items.ItemsRealisation.TeleportTV;
+using Content.Scripts.Game.Items.WindowItem;
 using Content.Scripts.Outlines;
 using Raldetra.GameCore.Gameplay.Loader;
 using UnityEngine;
@@ -35,9 +36,6 @@ namespace Tests
             player.transform.position = item.transform.position;
             Joystick.HoldAll(direction);
             Assert.True(game.RunUntil(() => item.IsActive && player.InItem));
-            // The player's own walking does not stop inside an item yet (the player's part): stopped here so
-            // that only the item touches the enemies.
-            player.GetComponent<InputPlayerController>().DisableInput();
         }
 
         // Stops the level's guard and puts the item at this offset from it.
@@ -61,6 +59,10 @@ namespace Tests
             Assert.Equal(ItemState.WithPlayer, ball.ItemState);
             Assert.True(ball.GetComponentInChildren<OutlineConfigurator>().Outlines.All(o => o.enabled));
             Assert.True(game.Logged("item_enter"));
+            // The held joystick drives the item now, not the player.
+            game.Run(1f);
+            Assert.True(Vector3.Distance(ball.transform.position, player.transform.position) < 0.2f);
+            Assert.True(Vector3.Distance(ball.transform.position, ball.ItemView.transform.position) > 0.5f);
 
             var exit = ball.ItemView.ExitPos.position;
             Joystick.ReleaseAll();
@@ -84,6 +86,39 @@ namespace Tests
             Assert.True(game.RunUntil(() => !enemy.IsAlive));
 
             Assert.True(game.RunUntil(() => ball.ItemState == ItemState.Empty));
+        }
+
+        [Fact]
+        public void ADrivenStatueShowsItsHintsAndPushesAnEnemyOutOfTheWindow()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var statue = Item<BaseItemController>("Statue");
+            var enemy = EnemyAt(statue, new Vector3(0f, 0f, 3f));
+            Item<WindowItem>("Window").transform.position = enemy.transform.position + new Vector3(0f, 0f, 2f);
+
+            Enter(game, player, statue, Vector2.up);
+            Assert.True(statue.transform.Find("StatueHint").gameObject.activeSelf);
+            Assert.True(statue.transform.Find("Tutorial/Active").gameObject.activeSelf);
+            Assert.False(statue.transform.Find("Tutorial/Idle").gameObject.activeSelf);
+
+            Assert.True(game.RunUntil(() => enemy == null));
+            Assert.True(game.Logged("GlassBreaking"));
+        }
+
+        [Fact]
+        public void ACannonDrivenUpToAnEnemyKillsIt()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
+            var cannon = Item<BaseItemController>("Cannon");
+            var enemy = EnemyAt(cannon, new Vector3(0f, 0f, 8f));
+
+            Enter(game, player, cannon, Vector2.up);
+            game.Run(0.5f);
+            Assert.True(enemy.IsAlive);
+            Assert.True(game.RunUntil(() => !enemy.IsAlive));
+            Assert.False(game.Logged("Exception"));
         }
 
         [Fact]

@@ -10,7 +10,6 @@ using Raldetra.GameCore.Gameplay;
 using Raldetra.GameCore.Gameplay.Interfaces;
 using Raldetra.GameCore.Gameplay.Loader;
 using Raldetra.GameCore.Gameplay.States;
-using Raldetra.GameCore.Gameplay.States.LevelEnd;
 using Raldetra.GameCore.Main;
 using Raldetra.GameCore.UI.Panels;
 using UnityEngine;
@@ -104,8 +103,8 @@ namespace Tests
                 ContinueAndNext(game);
 
                 Assert.True(game.RunUntil(() => InLevel("Level_3_1")));
-                Assert.Equal(new[] { nameof(SubLevelCompleteState), nameof(LevelCompleteState), nameof(CustomLevelStartState),
-                    nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
+                Assert.Equal(new[] { nameof(SubLevelCompleteState), nameof(CustomLevelCompleteState), nameof(InterstitialState),
+                    nameof(CustomLevelStartState), nameof(SubLevelStartState), nameof(BaseGameState) }, Entered());
                 Assert.True(container.Resolve<DataModel>().LastSessionData.IsWin);
                 Assert.Equal(1, container.Resolve<User>().Data.CurrentLevelNumber);
             }

@@ -11,7 +11,6 @@ using Raldetra.GameCore.Gameplay;
 using Raldetra.GameCore.Gameplay.Interfaces;
 using Raldetra.GameCore.Gameplay.Loader;
 using Raldetra.GameCore.Gameplay.States;
-using Raldetra.GameCore.Gameplay.States.LevelEnd;
 using Raldetra.GameCore.Main;
 using UnityEngine;
 using Xunit;
@@ -72,7 +71,7 @@ namespace Tests
             Assert.Contains("    Money\n      Profit: \"50\"\n      NoMultiplier\n        Continue: [button]\n        Replay: [button]\n", screen);
             Assert.DoesNotContain("Next", screen);
             Assert.Equal(0, user.CoinsCount);
-            Assert.Contains(nameof(LevelCompleteState), m_entered);
+            Assert.Contains(nameof(CustomLevelCompleteState), m_entered);
             Assert.DoesNotContain(nameof(CustomLevelStartState), m_entered);
 
             game.Click("Continue");

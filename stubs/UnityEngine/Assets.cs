@@ -1,6 +1,6 @@
 // Stand-in for Unity's asset database, Resources, Instantiate's copying, JsonUtility and PlayerPrefs.
 // An asset is a JSON file under Assets/ named after its key: a ScriptableObject is {"$type": ..., fields},
-// a prefab is {"name", "active", "position", "components": {type: {fields}}, "children": [...]}.
+// a prefab is {"name", "active", "layer", "position", "components": {type: {fields}}, "children": [...]}.
 // A field that refers to another asset holds that asset's name (or, in a prefab, the path of an object
 // of the same tree). Loading a prefab fills what Unity's serializer would never leave null (see Fill).
 using System;
@@ -168,6 +168,8 @@ namespace UnityEngine
             var go = NewPrefabObject((string)json["name"] ?? "GameObject", parent);
             if (json["tag"] != null)
                 go.tag = (string)json["tag"];
+            if (json["layer"] != null)
+                go.layer = (int)json["layer"];
             if (json["position"] != null)
                 go.transform.localPosition = json["position"].ToObject<Vector3>(UnitySerializer.Serializer);
             if (json["rotation"] != null)
@@ -291,8 +293,8 @@ namespace UnityEngine
 
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
-            // The UnityEvent's prefab wiring (its persistent calls) is read as Unity reads it.
-            for (var t = type; t != null && t != typeof(object) && (!IsEngineType(t) || t == typeof(Events.UnityEvent) || t == typeof(Events.PersistentCall)); t = t.BaseType)
+            // The UnityEvent's prefab wiring (its persistent calls) and a curve's keys are read as Unity reads them.
+            for (var t = type; t != null && t != typeof(object) && (!IsEngineType(t) || typeof(Events.UnityEvent).IsAssignableFrom(t) || t == typeof(Events.PersistentCall) || t == typeof(AnimationCurve)); t = t.BaseType)
                 foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!field.IsInitOnly && !field.IsNotSerialized && (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
                         && !typeof(Delegate).IsAssignableFrom(field.FieldType))

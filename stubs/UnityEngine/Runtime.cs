@@ -182,7 +182,8 @@ namespace UnityEngine
 
     public sealed class Canvas : Behaviour
     {
-        public Camera worldCamera { get; set; }
+        public Camera m_Camera;
+        public Camera worldCamera { get => m_Camera; set => m_Camera = value; }
         public RenderMode renderMode { get; set; }
         public int sortingOrder { get; set; }
     }

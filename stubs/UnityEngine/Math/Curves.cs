@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.AnimationCurve and Keyframe: keys with in/out tangents, evaluated by
-// cubic Hermite interpolation (flat tangents give a smooth ease, slope tangents a straight line).
+// cubic Hermite interpolation (flat tangents give a smooth ease, slope tangents a straight line). In a
+// prefab's JSON a curve is its keys in time order: {"m_keys": [{"time": 0, "value": 1}, ...]}.
 using System;
 using System.Collections.Generic;
 
@@ -20,7 +21,7 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
-        private readonly List<Keyframe> m_keys = new List<Keyframe>();
+        [SerializeField] private List<Keyframe> m_keys = new List<Keyframe>();
 
         public AnimationCurve() { }
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }

@@ -43,7 +43,8 @@ namespace UnityEngine.UI
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
     }
 
     public class Toggle : Selectable

@@ -50,7 +50,7 @@ namespace Content.Scripts.CustomLevelStates
 
 		protected override void PreConfigurateSessionData(SessionArgs sessionData)
 		{
-			sessionData.IsWin = LevelController.IsWin;
+			sessionData.IsWin = true;
 		}
 		
 		protected virtual void OnTrackEvent()

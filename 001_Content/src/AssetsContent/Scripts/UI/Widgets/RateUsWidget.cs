@@ -11,7 +11,8 @@ namespace AssetsContent.Scripts.UI.Widgets {
         }
 
         private void TryShowRateUsModule() {
-            m_modulesController.ShowModule(nameof(Raldetra.Core.Utils.RateUs.Scripts.RateUsModule));
+            if (ModulesLoader.Instance().IsCanShow(nameof(Raldetra.Core.Utils.RateUs.Scripts.RateUsModule), null))
+                m_modulesController.ShowModule(nameof(Raldetra.Core.Utils.RateUs.Scripts.RateUsModule));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Content.Configs;
 using Content.Scripts.Game.Items.Base;
+using Content.Scripts.Signals;
 using Content.Scripts.Utils;
 using MoreMountains.NiceVibrations;
 using DG.Tweening;
@@ -69,6 +70,7 @@ namespace Content.Scripts.BaseCharacters.Player
 
         [Inject] private IAudioManager m_audioManager;
         [Inject] private PlayerMovementConfig m_movementConfig;
+        [Inject] private SignalBus m_signalBus;
         
         public override void Awake()
         {
@@ -146,6 +148,7 @@ namespace Content.Scripts.BaseCharacters.Player
                 m_vfxSettings.EnterDuration - m_vfxSettings.EnterMovePlayerDuration);
             
             ActivateItemRoot(false);
+            m_moveController.SetState(MoveControllerState.Idle);
             
             m_mainRoot.DOMove(itemController.transform.position,
                     m_vfxSettings.EnterMovePlayerDuration)
@@ -154,6 +157,7 @@ namespace Content.Scripts.BaseCharacters.Player
             itemController.ExitItem += OnItemExit;
             itemController.StartItemLogic();
             m_inItem = true;
+            m_signalBus.Fire(new PlayerEnterItem { ItemView = itemController.ItemView, ItemName = itemController.name });
         }
 
         private IEnumerator PlayItemExitLogic(Vector3 exitPos)
@@ -168,13 +172,17 @@ namespace Content.Scripts.BaseCharacters.Player
             m_mainRoot.position = exitPos;
             m_mainRoot.rotation = Quaternion.identity;
             ActivateItemRoot(true);
+            m_moveController.SetState(MoveControllerState.Move);
         }
 
         private void OnItemExit(Vector3 exitPos)
         {
             m_inItem = false;
             if (m_currentItem != null)
+            {
                 m_currentItem.ExitItem -= OnItemExit;
+                m_signalBus.Fire(new PlayerExitItem { ItemView = m_currentItem.ItemView, ItemName = m_currentItem.name });
+            }
             m_currentItem = null;
             StartCoroutine(PlayItemExitLogic(exitPos));
         }

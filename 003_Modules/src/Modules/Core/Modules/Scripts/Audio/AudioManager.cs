@@ -22,6 +22,7 @@ namespace Modules.Core.Modules.Scripts.Audio
 		[Inject] private IAudioDatabase                    m_audioDatabase     = null;
 		[Inject] private PlaySoundCommand.Factory          m_playSoundFactory  = null;
 		[Inject] private ChangeMusicCommand.Factory        m_changeMusicFactory = null;
+		[Inject] private Model.User.User                   m_user              = null;
 
 		[SerializeField] private AudioSource soundsSource = null;
 		[SerializeField] private AudioSource musicSource  = null;
@@ -51,8 +52,8 @@ namespace Modules.Core.Modules.Scripts.Audio
 		private void Awake()
 		{
 			CanPlay = true;
-			IsSoundActive = true;
-			IsMusicActive = true;
+			IsSoundActive = m_user.Data.SoundEnabled;
+			IsMusicActive = m_user.Data.SoundEnabled;
 		}
 
 		private void OnApplicationPause(bool pauseStatus)
