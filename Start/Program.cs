@@ -71,6 +71,9 @@ namespace Start
             new GameObject("SceneContext").AddComponent<SceneContext>();
 
             RunInitializeHooks(RuntimeInitializeLoadType.AfterSceneLoad);
+            // The app has the focus as it starts: Unity tells the behaviours there are.
+            foreach (var behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+                behaviour.GetType().GetMethod("OnApplicationFocus", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, new object[] { true });
         }
 
         private static void RunInitializeHooks(params RuntimeInitializeLoadType[] loadTypes)

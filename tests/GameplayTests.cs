@@ -118,7 +118,7 @@ namespace Tests
                     Assert.True(Start.Commands.Click("CompleteLevel"));
                     game.RunUntil(() => Ui.IsShowed(UIPanels.ResultPanel), 3f);
                 }
-                Assert.True(game.RunUntil(() => Start.Commands.Click("Continue") || Start.Commands.Click("NoThanks")));
+                Assert.True(game.RunUntil(() => Start.Commands.Click("Wheel/Claim")));
                 game.Click("Next/Button");
                 Assert.True(game.RunUntil(() => Loader.IsLevelShowed && Loader.CurrentLevelId != levelId));
                 game.Run(0.5f);

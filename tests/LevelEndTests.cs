@@ -57,7 +57,7 @@ namespace Tests
         {
             var ui = ProjectContext.Instance.Container.Resolve<UIManager>();
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.ResultPanel)));
-            game.Click("Continue");
+            game.Click("Wheel/Claim");
             game.Click("Next/Button");
         }
 

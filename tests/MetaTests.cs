@@ -1,4 +1,4 @@
-// Sound and music, the coins HUD, rewards, and the ads and analytics proxies (003), in the started game.
+// Sound and music, the game's coins HUD, rewards, and the ads and analytics proxies (003), in the started game.
 using System.Collections.Generic;
 using System.Linq;
 using Modules.Core.Modules.Scripts.Audio;
@@ -14,6 +14,8 @@ using Raldetra.Modules.Core.Modules.Rewards;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using AssetsContent.Scripts.UI;
+using Modules.LevelEvent.Scripts.Model.User.Signals;
 using Xunit;
 using Zenject;
 
@@ -79,54 +81,53 @@ namespace Tests
             Assert.False(Source("Music").mute);
         }
 
-        private static CoinsPanel ShowCoinsPanel(TestGame game)
+        // The game's coins HUD (CustomCoinsPanel) behind UIPanels.CoinsPanel.
+        private static CustomCoinsPanel ShowCoinsPanel(TestGame game)
         {
             game.Boot();
             var ui = Container.Resolve<UIManager>();
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.MenuPanel)));
             ui.ShowPanel(UIPanels.CoinsPanel, new CoinsPanel.CoinsPanelData());
             Assert.True(game.RunUntil(() => ui.IsShowed(UIPanels.CoinsPanel)));
-            return Object.FindObjectOfType<CoinsPanel>();
+            return Object.FindObjectOfType<CustomCoinsPanel>();
         }
 
-        private static string ShownCoins(CoinsPanel panel) => panel.transform.Find("Value").GetComponent<TextMeshProUGUI>().text;
+        private static string ShownCoins(CustomCoinsPanel panel) => panel.transform.Find("Value").GetComponent<TextMeshProUGUI>().text;
 
         [Fact]
-        public void TheCoinsHudShowsTheUsersCoinsAndCountsUpWhenCoinsAreAdded()
+        public void TheCoinsHudFollowsTheUsersCoinsUpAndDown()
         {
             using var game = new TestGame();
             var panel = ShowCoinsPanel(game);
             var user = Container.Resolve<User>();
-            Assert.Equal(user.CoinsCount.ToString("0.##"), ShownCoins(panel));
+            Assert.Equal(user.CoinsCount.ToString("0"), ShownCoins(panel));
 
-            var before = user.CoinsCount;
             user.CoinsCount += 100;
-            game.Run(0.5f);
-            var halfway = double.Parse(ShownCoins(panel));
-            Assert.InRange(halfway, before + 1, before + 99);
-            game.Run(1f);
-
-            Assert.Equal((before + 100).ToString("0.##"), ShownCoins(panel));
+            Assert.Equal(user.CoinsCount.ToString("0"), ShownCoins(panel));
+            user.CoinsCount -= 40;
+            Assert.Equal(user.CoinsCount.ToString("0"), ShownCoins(panel));
         }
 
         [Fact]
-        public void CoinsFlyToTheHudAndTheAwaitersCallbackRunsWhenTheyLand()
+        public void CoinsFlyToTheHudWhichPaysThemAsTheyLandAndThenFollowsTheUserAgain()
         {
             using var game = new TestGame();
             var panel = ShowCoinsPanel(game);
             var user = Container.Resolve<User>();
+            var before = user.CoinsCount;
             var landed = false;
 
-            user.CoinsCount += 30;
-            Container.Resolve<SignalBus>().Fire(new CoinsAwaiter { Tag = panel.TargetTag, PreparedCoins = 30, Callback = () => landed = true });
-            game.Run(0.1f);
-            Assert.False(landed);
-            Assert.True(panel.transform.Find("Coins").gameObject.activeSelf);
+            Container.Resolve<SignalBus>().Fire(new AwaitStarsSignal { Coins = 30, Callback = () => landed = true });
+            Assert.Equal((before + 30).ToString("0"), ShownCoins(panel));
+            Assert.Equal(before, user.CoinsCount);
+            Assert.Single(panel.transform.Find("Coins").GetComponentsInChildren<Transform>().Skip(1));
 
             Assert.True(game.RunUntil(() => landed, 5f));
-            Assert.False(panel.transform.Find("Coins").gameObject.activeSelf);
-            game.Run(1f);
-            Assert.Equal(user.CoinsCount.ToString("0.##"), ShownCoins(panel));
+            Assert.Equal(before + 30, user.CoinsCount);
+            game.Run(0.5f);
+            Assert.False(panel.transform.Find("Coins/Coin(Clone)").gameObject.activeSelf);
+            user.CoinsCount += 5;
+            Assert.Equal((before + 35).ToString("0"), ShownCoins(panel));
         }
 
         [Fact]

@@ -58,46 +58,44 @@ namespace Tests
         }
 
         [Fact]
-        public void AfterAWinTheResultPanelShowsItsWidgetsAndContinuePaysTheCoinsOnce()
+        public void AfterAWinTheResultPanelShowsItsWidgetsAndTheWheelsClaimPaysTheCoinsOnce()
         {
             using var game = new TestGame();
             var user = StartLevel(game);
 
             Win(game);
-            game.Run(1f);
+            game.Run(1.2f);
             var screen = Start.Commands.Screen();
             Assert.Contains("  ResultPanel(Clone)\n    Title\n      Win\n", screen);
             Assert.Contains("    Level\n      Text: \"Level 1\"\n", screen);
-            Assert.Contains("    Money\n      Profit: \"50\"\n      NoMultiplier\n        Continue: [button]\n        Replay: [button]\n", screen);
+            Assert.Contains("    Wheel\n      Claim\n      Ads\n      ClaimText: \"100\"\n", screen);
             Assert.DoesNotContain("Next", screen);
             Assert.Equal(0, user.CoinsCount);
             Assert.Contains(nameof(CustomLevelCompleteState), m_entered);
             Assert.DoesNotContain(nameof(CustomLevelStartState), m_entered);
 
-            game.Click("Continue");
-            Assert.True(Start.Commands.Click("Continue"));
-            Assert.Equal(50, user.CoinsCount);
+            game.Click("Wheel/Claim");
+            Assert.False(Start.Commands.Click("Wheel/Claim"));
             Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.CoinsPanel) && Start.Commands.Screen().Contains("    Next\n      Button: [button]\n")));
-            Assert.True(game.RunUntil(() => Start.Commands.Screen().Contains("  CoinsPanel(Clone)\n    Target\n    Value: \"50\"\n")));
-            Assert.Equal(50, user.CoinsCount);
-            Assert.Contains("\\\"Coins\\\":50.0", SavedProfile(game));
+            Assert.Contains("  CoinsPanel(Clone)\n    Target\n    Value: \"100\"\n", Start.Commands.Screen());
+            Assert.Equal(100, user.CoinsCount);
+            Assert.Contains("\\\"Coins\\\":100.0", SavedProfile(game));
 
             game.Click("Next/Button");
             Assert.True(game.RunUntil(() => Loader.IsLevelShowed && Loader.CurrentLevelId == "Level_2_1" && m_entered[^1] == nameof(BaseGameState)));
             Assert.False(Ui.IsShowed(UIPanels.ResultPanel));
-            Assert.Equal(50, user.CoinsCount);
+            Assert.Equal(100, user.CoinsCount);
         }
 
         [Theory]
         [InlineData(AdsRewardCase.RewardWatched, 100)]
-        [InlineData(AdsRewardCase.CloseReward, 50)]
-        [InlineData(AdsRewardCase.NoInternet, 50)]
-        public void TheMultiplierPaysTimesNOnlyAfterAWatchedRewardedVideo(AdsRewardCase rewardCase, int paid)
+        [InlineData(AdsRewardCase.CloseReward, 0)]
+        [InlineData(AdsRewardCase.NoInternet, 0)]
+        public void TheWheelsAdPaysTheMultipliedRewardOnlyAfterAWatchedRewardedVideo(AdsRewardCase rewardCase, int paid)
         {
             using var game = new TestGame();
             game.UseAdsSimulator();
-            // The completed level becomes number 2: the multiplier (×2 below level 10) shows every 2 levels.
-            var user = StartLevel(game, 1);
+            var user = StartLevel(game);
             var adsCase = Resources.Load<RaldetraAdsSimulationConfig>("RaldetraAdsSimulationConfig");
             adsCase.RewardCase = AdsRewardCase.RewardWatched;
             var ads = ProjectContext.Instance.Container.Resolve<IAds>();
@@ -105,39 +103,14 @@ namespace Tests
             ads.EventRewardedVideoAdRewarded += () => rewarded++;
 
             Win(game);
-            game.Run(1f);
-            var screen = Start.Commands.Screen();
-            Assert.Contains("      Multiplier\n", screen);
-            Assert.Contains("        Yes", screen);
-            Assert.DoesNotContain("      NoMultiplier\n", screen);
-
-            // The video offered, as it is shown: watched, closed early, or failing (no internet).
+            Assert.True(game.RunUntil(() => ads.IsRewardedVideoAvailable));
             adsCase.RewardCase = rewardCase;
-            game.Click("Multiplier/Yes");
-            game.Run(3f);
+            game.Click("Wheel/Ads");
+            game.RunUntil(() => user.CoinsCount > 0, 4f);
 
             Assert.Equal(paid, user.CoinsCount);
             Assert.Equal(rewardCase == AdsRewardCase.RewardWatched ? 1 : 0, rewarded);
-            Assert.Contains($"\\\"Coins\\\":{paid}.0", SavedProfile(game));
-            Assert.True(game.RunUntil(() => Ui.IsShowed(UIPanels.CoinsPanel)));
-        }
-
-        [Theory]
-        [InlineData(0, AdsRewardCase.RewardWatched)]
-        [InlineData(1, AdsRewardCase.NoInternet)]
-        public void OffTheMultiplierLevelsOrWithNoVideoTheMoneyWidgetOffersOnlyContinue(int levelNumberBefore, AdsRewardCase rewardCase)
-        {
-            using var game = new TestGame();
-            game.UseAdsSimulator();
-            var user = StartLevel(game, levelNumberBefore);
-            Resources.Load<RaldetraAdsSimulationConfig>("RaldetraAdsSimulationConfig").RewardCase = rewardCase;
-
-            Win(game);
-            game.Run(1f);
-
-            Assert.Equal(levelNumberBefore + 1, user.Data.CurrentLevelNumber);
-            Assert.Contains("      NoMultiplier\n        Continue: [button]\n", Start.Commands.Screen());
-            Assert.DoesNotContain("      Multiplier\n", Start.Commands.Screen());
+            Assert.Equal(paid > 0, Ui.IsShowed(UIPanels.CoinsPanel));
         }
 
         [Fact]

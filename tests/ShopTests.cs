@@ -119,23 +119,59 @@ namespace Tests
             Assert.Equal(5, wheel.GetMultiplierBy(108));
         }
 
+        // A won level shows the wheel on the result screen (the reward skin's bar beside it); its video pays
+        // the level's reward times the multiplier the arrow stopped on, flown into the coins HUD; then Next.
         [Fact]
-        public void QualityStepsUpOnHighFrameRateAndDownOnLow()
+        public void AWonLevelsWheelPaysTheRewardTimesTheArrowsMultiplierAfterAWatchedVideo()
         {
             using var game = new TestGame();
             game.Boot();
-            game.Run(0.5f);
+            game.Click("Play");
+            game.Run(2f);
+            var user = Container.Resolve<User>();
+            var before = user.CoinsCount;
+            game.Click("CompleteLevel");
+            game.Click("Wheel/Ads");
+            Assert.DoesNotContain("Next", Start.Commands.Screen());
+            Assert.True(game.RunUntil(() => Start.Commands.Screen().Contains("    SkinProgress\n      Text: \"1/3\"\n")));
+            var multiplier = int.Parse(Object.FindObjectOfType<CustomMoneyProfitWidget>().transform.Find("AdsText").GetComponent<TextMeshProUGUI>().text.Split(' ')[1].TrimEnd('X'));
+
+            Assert.True(game.RunUntil(() => Start.Commands.Screen().Contains("    Next\n      Button: [button]\n")));
+            Assert.Equal(before + 50 * multiplier, user.CoinsCount);
+            Assert.Contains($"  CoinsPanel(Clone)\n    Target\n    Value: \"{user.CoinsCount}\"\n", Start.Commands.Screen());
+        }
+
+        // The analyzer measures the frame rate (60 here) over the settings' window against the target:
+        // below the decrease bound the quality steps down, above the increase bound it steps up.
+        [Theory]
+        [InlineData(120, "Medium", "Low")]
+        [InlineData(30, "Low", "Medium")]
+        public void QualityStepsDownOnALowFrameRateAndUpOnAHighOne(int target, string start, string next)
+        {
+            using var game = new TestGame();
+            game.SetAsset("QualityAnalyzerSettings", System.IO.File.ReadAllText(System.IO.Path.Combine(AssetDatabase.Root, "QualityAnalyzerSettings.json"))
+                .Replace("\"m_defaultQualityLevel\": \"High\"", $"\"m_defaultQualityLevel\": \"{start}\"").Replace("\"trackFrequency\": 60", $"\"trackFrequency\": {target}"));
+            game.Boot();
             var quality = Container.Resolve<QualitySystem>();
-            var start = quality.QualityLevel;
+            Assert.Equal(start, quality.QualityLevel.ToString());
 
-            quality.ChangeQualityNeeded(false);
-            var lower = quality.QualityLevel;
-            Assert.True(lower <= start);
-            Assert.Equal((int)lower, QualitySettings.GetQualityLevel());
-
-            quality.ChangeQualityNeeded(true);
-            Assert.True(quality.QualityLevel > lower);
+            game.Run(3.5f);
+            Assert.Equal(next, quality.QualityLevel.ToString());
             Assert.Equal((int)quality.QualityLevel, QualitySettings.GetQualityLevel());
+        }
+
+        // The project context's one-shot check picks the high preset when the frame rate is above its band.
+        [Fact]
+        public void CheckPerformanceAppliesItsHighPresetAboveItsBand()
+        {
+            using var game = new TestGame();
+            game.SetAsset("ProjectContext", System.IO.File.ReadAllText(System.IO.Path.Combine(AssetDatabase.Root, "ProjectContext.json"))
+                .Replace("\"CheckPerformance\": {", "\"CheckPerformance\": { \"m_bottomFps\": 30, \"m_topFps\": 45,"));
+            game.Boot();
+            game.Run(3.5f);
+            Assert.False(Object.FindObjectOfType<CheckPerformance>().IsLowPerformance);
+            Assert.Equal(60, Application.targetFrameRate);
+            Assert.Equal(64, QualitySettings.particleRaycastBudget);
         }
     }
 }

@@ -5,7 +5,7 @@
  * coin; when a coin lands it updates CustomCoinsModel, moves anything past maxStorageSize into
  * bankCoins, and completes the awaiter for the panel that provided it. The label also holds state:
  * ShowedCoins reads its number back from the text, and OnCoinsChanged stops rewriting it while an
- * OnCoinsAwait flight is recorded or the total has gone down.
+ * OnCoinsAwait flight is on its way.
  */
 using System;
 using TMPro;
@@ -51,8 +51,8 @@ namespace AssetsContent.Scripts.UI
 
         private IDisposable m_subscriber;
         /// <summary>
-        /// Set by OnCoinsAwait and cleared only by OnCustomCoinsAwait; while it is set,
-        /// OnCoinsChanged leaves the label alone.
+        /// Set by OnCoinsAwait until a coin of it lands (and cleared by OnCustomCoinsAwait); while it
+        /// is set, OnCoinsChanged leaves the label alone.
         /// </summary>
         private CoinsAwaiter m_lastAwaiter;
         /// <summary>
@@ -138,6 +138,7 @@ namespace AssetsContent.Scripts.UI
                 tween.OnComplete(() =>
                 {
                     User.CoinsCount += coins;
+                    m_lastAwaiter = null;
                     awaiter.CompleteAwait(this);
                     RebuildTransforms();
                     m_increaseFxParticleSystem.Play();
@@ -260,13 +261,12 @@ namespace AssetsContent.Scripts.UI
         }
 
         /// <summary>
-        /// The label updates only when no OnCoinsAwait flight is recorded and the user total has
-        /// not dropped since the last call. The count is recorded in every case, so after a drop
-        /// the next rise updates the label again.
+        /// The label follows the user total unless an OnCoinsAwait flight is on its way. The count
+        /// is recorded in every case.
         /// </summary>
         private void OnCoinsChanged(double value)
         {
-            if (m_lastAwaiter != null || m_lastCoinsCount > User.CoinsCount)
+            if (m_lastAwaiter != null)
             {
                 m_lastCoinsCount = User.CoinsCount;
                 return;
@@ -306,7 +306,7 @@ namespace AssetsContent.Scripts.UI
         {
             var coin = m_coinPool.Spawn<Transform>(true);
             coin.position = from;
-            return coin.DOMove(m_contentRectTransform.position, 0.5f).OnComplete(() => m_coinPool.Despawn(coin));
+            return coin.DOMove(m_contentRectTransform.position, 0.5f).OnKill(() => m_coinPool.Despawn(coin));
         }
     }
 }

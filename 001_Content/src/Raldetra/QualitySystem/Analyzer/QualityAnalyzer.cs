@@ -40,6 +40,8 @@ namespace Raldetra.QualitySystem.Analyzer
             // Repeated calls while tracking keep the one existing analyzer.
             if (trackingGO != null) return;
             trackingGO = new GameObject("[Analyzer]");
+            // It measures for the whole app, as the project context's services live across scenes.
+            GameObject.DontDestroyOnLoad(trackingGO);
             var analyzer = trackingGO.AddComponent<FPSAnalyzer>();
             analyzer.Init(settings);
 

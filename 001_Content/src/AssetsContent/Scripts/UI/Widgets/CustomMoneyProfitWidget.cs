@@ -11,6 +11,8 @@ using Raldetra.GameCore.Gameplay;
 using Raldetra.GameCore.Model;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
+using Modules.Core.Modules.Scripts.UI.Panels;
+using Modules.LevelEvent.Scripts.Model.User.Signals;
 using MoreMountains.NiceVibrations;
 using TMPro;
 using UnityEngine;
@@ -110,6 +112,9 @@ namespace AssetsContent.Scripts.UI.Widgets
 			}
 		}
 
+		// The widget's animation ends once the claimed coins have landed.
+		protected override bool FinishesOnShow => false;
+
 		private int GetCurrentReward()
 		{
 			return this.CustomGameConfig.WinReward;
@@ -117,6 +122,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 
 		public override void ShowWidget(UIPanelData data = null, bool immediate = false)
 		{
+			base.ShowWidget(data, immediate);
 			this.claimText.transform.DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.3f).SetEase(Ease.InBack).OnComplete(delegate()
 			{
 				this.claimText.transform.DOScale(new Vector3(1f, 1f, 1f), 0.3f).SetEase(Ease.InSine);
@@ -131,7 +137,6 @@ namespace AssetsContent.Scripts.UI.Widgets
 				this.StartCoroutine(this.EnableButtonsDelayed());
 				this.multiplierSequence.SetLoops(-1, LoopType.Yoyo);
 			}
-			base.ShowWidget(data, immediate);
 		}
 
 		private IEnumerator EnableButtonsDelayed()
@@ -195,10 +200,11 @@ namespace AssetsContent.Scripts.UI.Widgets
 				this.adsButton.SetActive(false);
 				this.received = true;
 				this.coinsPanelAnchorPosition = new Vector3(0f, 1400f, 0f);
-				this.User.CoinsCount += money;
+				// The coins fly to the coins panel, which pays them to the user as they land.
+				this.UiManager.ShowPanel(UIPanels.CoinsPanel, new CoinsPanel.CoinsPanelData { AnchorPosition = this.coinsPanelAnchorPosition }, null,
+					() => this.SignalBus.Fire(new AwaitStarsSignal { Coins = money, Position = coinsTag != null ? coinsTag.position : this.claimButton.transform.position, Callback = this.OnCoinsAnimEnded }));
 				MMVibrationManager.Haptic(HapticTypes.Success);
 				this.AnalyticsCoinsProfit(true);
-				this.OnCoinsAnimEnded();
 			}
 		}
 

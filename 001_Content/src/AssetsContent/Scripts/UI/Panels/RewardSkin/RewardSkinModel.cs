@@ -46,10 +46,10 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
             SkinsProgress.Value = skinData.CurrentSkinIdProgress == null ? 0 : skinData.CurrentSkinPercentProgress;
         }
 
-        // Opens the reward skin's panel once its progress is full.
+        // Opens the reward skin's panel once its progress is full (unless it shows already).
         public void ActivateRewardSkinPanel()
         {
-            if (CurrentSkinReward != null && ProgressValue >= 1)
+            if (CurrentSkinReward != null && ProgressValue >= 1 && !uiManager.IsShowed(UIPanels.RewardSkinPanel))
                 uiManager.ShowPanel(UIPanels.RewardSkinPanel);
         }
 
