@@ -198,7 +198,7 @@ namespace Start
         private static IEnumerable<MonoBehaviour> ActiveBehaviours() =>
             UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.isActiveAndEnabled).ToList();
 
-        private static void Call(MonoBehaviour behaviour, string method, params object[] args)
+        internal static void Call(MonoBehaviour behaviour, string method, params object[] args)
         {
             var info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (info != null && info.GetParameters().Length == args.Length)

@@ -73,7 +73,7 @@ namespace Start
             RunInitializeHooks(RuntimeInitializeLoadType.AfterSceneLoad);
             // The app has the focus as it starts: Unity tells the behaviours there are.
             foreach (var behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
-                behaviour.GetType().GetMethod("OnApplicationFocus", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, new object[] { true });
+                Commands.Call(behaviour, "OnApplicationFocus", true);
         }
 
         private static void RunInitializeHooks(params RuntimeInitializeLoadType[] loadTypes)

@@ -182,7 +182,7 @@ namespace UnityEngine
 
     public sealed class Canvas : Behaviour
     {
-        public Camera m_Camera;
+        [SerializeField] private Camera m_Camera;
         public Camera worldCamera { get => m_Camera; set => m_Camera = value; }
         public RenderMode renderMode { get; set; }
         public int sortingOrder { get; set; }
