@@ -1,7 +1,7 @@
 // The start's typed commands, one a line: wait S (in real time), screen, click NAME, joystick X Y, release, pause,
 // resume, quit. `screen` prints what a person would see: the active UI under each canvas with its
-// texts, fills, buttons and toggles, the level's objects with their positions on the ground, and the pinned
-// debug options.
+// texts, fills, faded groups, buttons and toggles, the level's objects with their positions on the ground,
+// and the pinned debug options.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -132,6 +132,7 @@ namespace Start
                     case Button button: values.Add(button.interactable ? "[button]" : "[button, disabled]"); break;
                     case Toggle toggle: values.Add(toggle.isOn ? "[x]" : "[ ]"); break;
                     case Image image when image.fillAmount < 1f: values.Add($"fill {image.fillAmount * 100f:0}%"); break;
+                    case CanvasGroup group when group.alpha < 1f: values.Add($"alpha {group.alpha * 100f:0}%"); break;
                 }
             }
             text.Append(new string(' ', depth * 2)).Append(go.name);

@@ -89,6 +89,31 @@ namespace Tests
             Assert.True(hits >= 2);
         }
 
+        // The level's health bar: faded in when the player is spotted, a remove-health animation a hit, faded out
+        // its delay after he hides.
+        [Fact]
+        public void TheHealthBarShowsWhenThePlayerIsSpottedLosesALifeAHitAndHidesAfterHeHides()
+        {
+            using var game = new TestGame();
+            StartLevel(game, EnemyLevel);
+            var hits = 0;
+            Bus.Subscribe<ChangePlayerHealthValue>(x => { if (x.ChangeValue < 0) hits++; });
+            var bar = Object.FindObjectOfType<Content.Scripts.UI.HealthBar>().transform.Find("ThreeLives");
+            var group = bar.GetComponent<CanvasGroup>();
+            Assert.Equal(0f, group.alpha);
+
+            var (_, player) = Face(6f);
+            Assert.True(game.RunUntil(() => hits == 1));
+            game.Run(0.5f);
+            Assert.Equal(1f, group.alpha);
+            Assert.Equal("lives_2", bar.GetComponent<Spine.Unity.SkeletonGraphic>().AnimationState.GetCurrent(0).Animation);
+
+            player.MakeInvisible();
+            game.Run(1f);
+            Assert.Equal(1f, group.alpha);
+            Assert.True(game.RunUntil(() => group.alpha == 0f));
+        }
+
         [Fact]
         public void DetectionRules()
         {

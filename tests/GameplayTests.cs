@@ -104,6 +104,24 @@ namespace Tests
             Assert.Equal(level.PlayedGames, level.GamesOnLastOpenShop);
         }
 
+        // The "+N" over the player: each income adds its coins, the text counts up to them after its delay,
+        // and it hides its time after the last income.
+        [Fact]
+        public void TheCoinsText_CountsUpToEachIncome_AndHidesAfterTheLast()
+        {
+            using var game = new TestGame();
+            StartLevel(game);
+            var text = Player.GetComponentInChildren<TMPro.TextMeshPro>(true);
+            Assert.False(text.gameObject.activeInHierarchy);
+            Player.transform.position = Object.FindObjectOfType<Content.Scripts.Game.Items.ItemsRealisation.PickableItems.LevelCoinItem>().transform.position;
+            Assert.True(game.RunUntil(() => text.text == "+1" && text.gameObject.activeInHierarchy));
+            Object.FindObjectOfType<Content.Scripts.BaseCharacters.Enemy.EnemyController>().KillEnemy();
+            Assert.True(game.RunUntil(() => text.text == "+6"));
+            game.Run(1f);
+            Assert.True(text.gameObject.activeInHierarchy);
+            Assert.True(game.RunUntil(() => !text.gameObject.activeInHierarchy));
+        }
+
         [Fact]
         public void BetweenWonLevels_AnInterstitialShows_AndEveryThirdGameTheShop()
         {

@@ -193,34 +193,57 @@ namespace Tests
         }
 
         [Fact]
-        public void AWagonRollsAlongItsRailsWhenThePlayerPushesIt()
+        public void AWagonRollsAlongItsRailsWhenAGuardWalksIntoIt()
         {
             using var game = new TestGame();
-            var player = StartLevel(game);
-            var wagon = Item<WagonController>("Wagon");
-            var view = wagon.transform.Find("View");
+            StartLevel(game);
+            var view = Item<WagonController>("Wagon").transform.Find("View");
             var start = view.position;
-            player.transform.position = wagon.transform.position;
-            game.Run(2f);
-            Assert.True(Vector3.Distance(start, view.position) > 0.5f);
-
+            Assert.True(game.RunUntil(() => view.position.z > start.z + 4f));
+            Assert.Equal(start.x, view.position.x, 3);
         }
 
         [Fact]
-        public void ABeltCarriesABallDrivenAlongIt()
+        public void ADrivenFanBendsAGuardsPathAwayFromIt()
         {
             using var game = new TestGame();
             var player = StartLevel(game);
-            var ball = Item<BaseItemController>("Ball");
+            var fan = Item<BaseItemController>("Fan");
+            var guard = Item<EnemyController>("Guard");
+            fan.transform.position = guard.transform.position - new Vector3(0f, 0f, 4f);
+
+            Enter(game, player, fan, Vector2.up);
+            Assert.True(game.RunUntil(() => guard.transform.position.z > 15f));
+        }
+
+        // The belt carries what stands on its first 2.5 m toward its end, and no farther.
+        [Fact]
+        public void TheBeltCarriesThePlayerAGuardAndADrivenItemWhileTheyStandOnIt()
+        {
+            using var game = new TestGame();
+            var player = StartLevel(game);
             var belt = Item<TransporterLineController>("Belt");
-            ball.transform.position = belt.transform.position;
-            game.Run(0.2f);
+            var guard = Item<EnemyController>("Guard2");
+            Assert.True(game.RunUntil(() => guard.transform.position.x < belt.transform.position.x - 1.5f));
 
-            Enter(game, player, ball, Vector2.up);
-            var start = ball.ItemView.transform.position;
+            player.transform.position = belt.transform.position - new Vector3(0.1f, 0f, 0f);
+            game.Run(2f);
+            var carried = player.transform.position;
+            Assert.True(carried.x < belt.transform.position.x - 2f);
             game.Run(1f);
+            Assert.Equal(carried, player.transform.position);
 
-            Assert.True(ball.ItemView.transform.position.z - start.z > 2f);
+            var ball = Item<BaseItemController>("Ball");
+            ball.transform.position = belt.transform.position - new Vector3(0.5f, 0f, 0f);
+            game.Run(0.2f);
+            var start = ball.ItemView.transform.position;
+            Enter(game, player, ball, Vector2.up);
+            game.Run(2f);
+            var pushed = ball.ItemView.transform.position;
+            Assert.True(pushed.x < start.x - 0.5f);
+            game.Run(1f);
+            Assert.True(Mathf.Abs(ball.ItemView.transform.position.x - pushed.x) < 0.1f);
+            Assert.True(ball.ItemView.transform.position.z > pushed.z + 0.5f);
         }
     }
 }

@@ -139,33 +139,32 @@ namespace Tests
         private static void Set(object target, string field, object value) =>
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
+        // The render look placed on the shipped level: the light settings, the camera's vignette, the floor's
+        // colour mixer; the vertex shift on a mesh of its own.
         [Fact]
-        public void TheRenderLookPushesItsValuesAndBuildsTheVignette()
+        public void TheLevelsRenderLookPushesItsValuesAndBuildsTheVignette()
         {
             using var game = new TestGame();
-            var light = new GameObject("Light").AddComponent<LightSettings>();
-            JsonUtility.FromJsonOverwrite("{\"screenSpaceFog\":true,\"fogStart\":40,\"lutColors\":32,\"useGrayscale\":true,\"grayscaleProgress\":0.5}", light);
-            light.Apply();
-            light.SetFogTopColor(Color.red);
+            ItemTests.StartLevel(game);
             Assert.Equal(40f, Shader.GetGlobalFloat(Shader.PropertyToID("_FogStart")));
             Assert.Equal(32, Shader.GetGlobalInt(Shader.PropertyToID("_LutColors")));
+            Assert.True(Shader.IsKeywordEnabled("_SCREEN_SPACE_FOG"));
+            var light = UnityEngine.Object.FindObjectOfType<LightSettings>();
+            light.SetGrayscale(true, 0.5f);
+            light.SetFogTopColor(Color.red);
             Assert.Equal(Color.red, Shader.GetGlobalColor(Shader.PropertyToID("_FogTopColor")));
-            Assert.True(Shader.IsKeywordEnabled("_SCREEN_SPACE_FOG") && Shader.IsKeywordEnabled("_GRAYSCALE"));
+            Assert.True(Shader.IsKeywordEnabled("_GRAYSCALE"));
 
-            var mixerObject = new GameObject("Mixer");
-            mixerObject.AddComponent<MeshRenderer>().material = new Material(null);
-            var mixer = mixerObject.AddComponent<ColorMixer>();
+            var mixer = UnityEngine.Object.FindObjectOfType<ColorMixer>();
             mixer.SetColors(Color.red, Color.green, Color.blue, Color.white);
-            mixer.SetVisualColorRatio(4, new Vector4(0.5f, 0.5f, 0f, 0f));
-            Assert.Equal(Color.green, mixerObject.GetComponent<MeshRenderer>().material.GetColor(Shader.PropertyToID("_Color2")));
+            Assert.Equal(Color.green, mixer.GetComponent<MeshRenderer>().material.GetColor(Shader.PropertyToID("_Color2")));
             Assert.Equal(new Color(0.5f, 0.5f, 0f, 1f), mixer.MixFinalColorFromRatio(new Vector3(0.5f, 0.5f, 0f)));
 
-            var vignetteObject = new GameObject("Vignette");
-            vignetteObject.AddComponent<MeshRenderer>();
-            var vignette = vignetteObject.AddComponent<VignetteRenderer>();
+            var vignette = UnityEngine.Object.FindObjectOfType<VignetteRenderer>();
+            Assert.NotNull(vignette.GetComponentInParent<Camera>());
             vignette.SetWidth(0.7f);
-            Assert.Equal(4, vignetteObject.GetComponent<MeshFilter>().sharedMesh.vertexCount);
-            Assert.Equal(0.7f, vignetteObject.GetComponent<MeshRenderer>().sharedMaterial.GetFloat(Shader.PropertyToID("_Width")));
+            Assert.Equal(4, vignette.GetComponent<MeshFilter>().sharedMesh.vertexCount);
+            Assert.Equal(0.7f, vignette.GetComponent<MeshRenderer>().sharedMaterial.GetFloat(Shader.PropertyToID("_Width")));
 
             var shifted = new GameObject("Shifted");
             shifted.SetActive(false);

@@ -61,42 +61,99 @@ public class CoinsObtainPanel : MonoBehaviour
 	{
 		get
 		{
-			return false;
+			return currentDelay >= m_delay;
 		}
 	}
 
 	private void Start()
 	{
+		ClearValues();
+		m_coinsText.gameObject.SetActive(false);
+		m_signalBus.Subscribe<PlayerGetIncome>(UpdateValue);
 	}
 
 	private void OnDestroy()
 	{
+		m_signalBus.TryUnsubscribe<PlayerGetIncome>(UpdateValue);
 	}
 
 	private void UpdateValue(PlayerGetIncome obj)
 	{
+		m_endValue += m_customGameConfig.GetCoinsCount(obj.IncomeType);
+		m_timerValue = 0f;
+		if (!m_isTimerStarted)
+		{
+			ShowText(true);
+			m_timerCoroutine = StartCoroutine(TimerCoroutine());
+		}
+		if (m_delayCoroutine == null && m_updateValueCoroutine == null)
+		{
+			m_delayCoroutine = StartCoroutine(DelayCoroutine());
+		}
 	}
 
 	private IEnumerator DelayCoroutine()
 	{
-		return null;
+		currentDelay = 0f;
+		while (!delayExpired)
+		{
+			currentDelay += Time.deltaTime;
+			yield return null;
+		}
+		m_delayCoroutine = null;
+		m_updateValueCoroutine = StartCoroutine(UpdateValueCoroutine());
 	}
 
 	private IEnumerator UpdateValueCoroutine()
 	{
-		return null;
+		while (m_startValue < m_endValue)
+		{
+			m_startValue++;
+			m_coinsText.text = "+" + m_startValue;
+			yield return new WaitForSeconds(m_changeTextPeriod);
+		}
+		m_updateValueCoroutine = null;
 	}
 
 	private IEnumerator TimerCoroutine()
 	{
-		return null;
+		m_isTimerStarted = true;
+		while (m_timerValue < m_hideTimerDuration)
+		{
+			m_timerValue += Time.deltaTime;
+			yield return null;
+		}
+		m_isTimerStarted = false;
+		m_timerCoroutine = null;
+		ShowText(false);
 	}
 
 	private void ShowText(bool value)
 	{
+		m_tweenSequence?.Kill();
+		Transform textTransform = m_coinsText.transform;
+		if (value)
+		{
+			m_coinsText.text = "+" + m_startValue;
+			textTransform.localScale = Vector3.zero;
+			m_coinsText.gameObject.SetActive(true);
+			m_tweenSequence = textTransform.DOScale(1f, m_showingDuration).SetEase(m_showingEase);
+			return;
+		}
+		m_tweenSequence = textTransform.DOScale(0f, m_hidingDuration).SetEase(m_hidingEase).OnComplete(ClearValues);
 	}
 
 	private void ClearValues()
 	{
+		StopAllCoroutines();
+		m_delayCoroutine = null;
+		m_updateValueCoroutine = null;
+		m_timerCoroutine = null;
+		m_isTimerStarted = false;
+		m_startValue = 0;
+		m_endValue = 0;
+		m_timerValue = 0f;
+		currentDelay = 0f;
+		m_coinsText.gameObject.SetActive(false);
 	}
 }

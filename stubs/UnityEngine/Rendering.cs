@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering types that the render-look components use (shaders, materials,
 // meshes, renderers, textures, legacy Animation, RenderSettings, quality settings, gizmos, the screen): plain value keepers. Nothing is
-// drawn; shader globals, keywords and material properties are kept by property id so they can be read back.
+// drawn; shader globals, keywords and material properties are kept by property id so they can be read back,
+// and a keyword turned on or off is logged.
 using System;
 using System.Collections.Generic;
 
@@ -29,8 +30,17 @@ namespace UnityEngine
         public static Color GetGlobalColor(int id) => s_globals.TryGetValue(id, out var value) ? (Color)value : default;
         public static Vector4 GetGlobalVector(int id) => s_globals.TryGetValue(id, out var value) ? (Vector4)value : default;
         public static Texture GetGlobalTexture(int id) => s_globals.TryGetValue(id, out var value) ? (Texture)value : null;
-        public static void EnableKeyword(string keyword) => s_keywords.Add(keyword);
-        public static void DisableKeyword(string keyword) => s_keywords.Remove(keyword);
+        public static void EnableKeyword(string keyword)
+        {
+            if (s_keywords.Add(keyword))
+                Debug.Log($"[Shader] {keyword} on");
+        }
+
+        public static void DisableKeyword(string keyword)
+        {
+            if (s_keywords.Remove(keyword))
+                Debug.Log($"[Shader] {keyword} off");
+        }
         public static bool IsKeywordEnabled(string keyword) => s_keywords.Contains(keyword);
     }
 

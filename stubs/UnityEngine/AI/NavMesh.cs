@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.AI, plain (there is no navigation mesh): a NavMeshAgent moves straight toward
 // its destination at its speed each frame after Update, stops at its stopping distance, turns toward its
 // motion at its angular speed; with updatePosition off only nextPosition moves. A velocity set from outside
-// moves it for that frame. A NavMeshObstacle keeps its values.
+// moves it for that frame; then it steers toward its path again, and its velocity is its own. A
+// NavMeshObstacle keeps its values.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -16,7 +17,7 @@ namespace UnityEngine.AI
         public float m_StoppingDistance;
         public bool m_UpdatePosition = true;
         public bool m_UpdateRotation = true;
-        private Vector3 m_position, m_destination, m_velocity;
+        private Vector3 m_position, m_destination, m_velocity, m_setVelocity;
         private bool m_placed, m_hasPath, m_isStopped, m_velocitySet;
 
         public NavMeshAgent() => s_all.Add(this);
@@ -40,8 +41,8 @@ namespace UnityEngine.AI
 
         public Vector3 velocity
         {
-            get => m_velocity;
-            set { m_velocity = value; m_velocitySet = true; }
+            get => m_velocitySet ? m_setVelocity : m_velocity;
+            set { m_setVelocity = value; m_velocitySet = true; }
         }
 
         public Vector3 nextPosition
@@ -103,17 +104,15 @@ namespace UnityEngine.AI
         private void Step(float dt)
         {
             var from = Position;
-            if (!m_velocitySet)
-            {
-                var toGo = m_hasPath ? m_destination - from : Vector3.zero;
-                m_velocity = m_isStopped || toGo.magnitude <= Mathf.Max(m_StoppingDistance, 0.0001f) ? Vector3.zero
-                    : toGo.normalized * Mathf.Min(m_Speed, toGo.magnitude / Mathf.Max(dt, 0.0001f));
-            }
+            var toGo = m_hasPath ? m_destination - from : Vector3.zero;
+            m_velocity = m_isStopped || toGo.magnitude <= Mathf.Max(m_StoppingDistance, 0.0001f) ? Vector3.zero
+                : toGo.normalized * Mathf.Min(m_Speed, toGo.magnitude / Mathf.Max(dt, 0.0001f));
+            var move = m_velocitySet ? m_setVelocity : m_velocity;
             m_velocitySet = false;
-            if (m_velocity == Vector3.zero)
+            if (move == Vector3.zero)
                 return;
-            nextPosition = from + m_velocity * dt;
-            var flat = new Vector3(m_velocity.x, 0f, m_velocity.z);
+            nextPosition = from + move * dt;
+            var flat = new Vector3(move.x, 0f, move.z);
             if (m_UpdateRotation && flat != Vector3.zero)
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(flat), m_AngularSpeed * dt);
         }

@@ -9,7 +9,7 @@ namespace Content.Scripts.BaseCharacters
     {
         protected NavMeshAgent NavMesh;
         private float m_animationSpeed;
-        private List<TransporterLineController> m_transporterLines;
+        private List<TransporterLineController> m_transporterLines = new List<TransporterLineController>();
 
         public float AnimationSpeed => m_animationSpeed;
 
@@ -65,7 +65,7 @@ namespace Content.Scripts.BaseCharacters
             m_transporterLines.Remove(fanController);
         }
 
-        private Vector3 GetTransporterLineMoveOffset()
+        protected Vector3 GetTransporterLineMoveOffset()
         {
             var offset = Vector3.zero;
 

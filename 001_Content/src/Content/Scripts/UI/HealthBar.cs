@@ -17,7 +17,7 @@ namespace Content.Scripts.UI
 		{
 			get
 			{
-				if (this.m_startHealth != 2)
+				if (this.m_healthConfig.StartHealthCount != 2)
 				{
 					return this.m_threeLivesData;
 				}

@@ -277,6 +277,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         public override void Tick(Transform movingTransform)
         {
+            base.Tick(movingTransform);
             var movingTransformPosition = movingTransform.position;
             movingTransformPosition.y -= 1f;
             
@@ -368,6 +369,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
                 if(Vector3.Distance(transform.position, m_pointsList[nextIndex].transform.position) > Vector3.Distance(transform.position, m_destinationPoint))
                     temp = m_pointsList[nextIndex].transform.position + offset;
 
+                m_destinationPoint = temp;
                 NavMesh.SetDestination(temp);
             }
             

@@ -89,7 +89,7 @@ namespace Content.Scripts.BaseCharacters.Player
                 currentTimer = 0;
             }
 
-            MovementVector = playerVectorDirection;
+            MovementVector = playerVectorDirection + GetTransporterLineMoveOffset();
         }
 
         private float GetSpeed(float touchTime)
