@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Modules.Core.Modules.Scripts.Model.User;
+using Modules.Core.Modules.Scripts.Proxies;
 using Modules.Core.Scripts;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
@@ -19,14 +21,14 @@ namespace Tests
         [Theory]
         [InlineData(AdsRewardCase.RewardWatched, "started success finished closed")]
         [InlineData(AdsRewardCase.CloseReward, "started canceled finished closed")]
-        [InlineData(AdsRewardCase.NoInternet, "error No reward")]
+        [InlineData(AdsRewardCase.NoInternet, "error No reward closed")]
         public void TheBoundSimulatorFollowsItsConfiguredCase(AdsRewardCase rewardCase, string expected)
         {
             using var game = new TestGame();
             game.UseAdsSimulator();
             game.Boot();
             var ads = ProjectContext.Instance.Container.Resolve<IAds>();
-            Assert.IsType<RaldetraAdsSimulator>(ads);
+            Assert.IsType<RaldetraAdsProxy>(ads);
             Resources.Load<RaldetraAdsSimulationConfig>("RaldetraAdsSimulationConfig").RewardCase = rewardCase;
             ads.EventRewardedVideoAdStarted += () => m_calls.Add("started");
             ads.EventRewardedVideoAdCanceled += () => m_calls.Add("canceled");
@@ -35,6 +37,23 @@ namespace Tests
             game.Run(3f);
 
             Assert.Equal(expected, string.Join(" ", m_calls));
+        }
+
+        [Fact]
+        public void ARewardedVideoAskedForWhileTheShopsShowsIsRefusedAndTheShopsIsPaid()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            var user = ProjectContext.Instance.Container.Resolve<User>();
+            game.Click("Shop/Button");
+            Assert.True(game.RunUntil(() => ProjectContext.Instance.Container.Resolve<IAds>().IsRewardedVideoAvailable));
+            var before = user.CoinsCount;
+
+            game.Click("AdBtn");
+            game.Run(1f);
+            game.Click("ShowRewardedVideo");
+            Assert.True(game.RunUntil(() => game.Logged("[MAX] rewarded 'fake-android-rewarded' closed")));
+            Assert.Equal(before + 100, user.CoinsCount);
         }
 
         private class TestAdConfig : AbstractAdConfig { }

@@ -1,7 +1,8 @@
-// Ads through AppLovin MAX (013) in the booted game: the manager is the game's IAds, the MAX stand-in
-// loads, shows, rewards and closes its ads on the player loop; and the manager's rules.
+// Ads through AppLovin MAX (013) in the booted game: the manager is behind the game's IAds (the ads proxy), the
+// MAX stand-in loads, shows, rewards and closes its ads on the player loop; and the manager's rules.
 using System.Collections.Generic;
 using System.Linq;
+using Modules.Core.Modules.Scripts.Proxies;
 using Raldetra.Ads.Applovin;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
@@ -32,7 +33,7 @@ namespace Tests
         {
             using var game = new TestGame();
             var ads = BootAds(game);
-            Assert.IsType<ApplovinAdManager>(ads);
+            Assert.IsType<RaldetraAdsProxy>(ads);
 
             Assert.True(game.RunUntil(() => game.Logged("ApplovinWaiter complete: True")));
             Assert.True(MaxSdk.IsInitialized() && ProjectContext.Instance.Container.Resolve<ApplovinAdManager>().IsInitialized);

@@ -5,12 +5,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Facebook.Unity;
-using Modules.Core.Scripts;
 using Raldetra.Analytics.Facebook;
 using Raldetra.BaseShaders.Custom;
 using Raldetra.BaseShaders.VertexAnimation;
 using Raldetra.BaseShaders.Vignette;
 using Raldetra.Core.Analytics;
+using Raldetra.Core.Modules.Scripts.Proxies;
 using Raldetra.Core.RemoteConfigs;
 using UnityEngine;
 using Xunit;
@@ -111,7 +111,7 @@ namespace Tests
             game.Boot();
             Assert.True(Ready(game));
             var analytics = ProjectContext.Instance.Container.Resolve<IAnalytics>();
-            Assert.IsType<Analytics>(analytics);
+            Assert.IsType<RaldetraAnalyticsProxy>(analytics);
 
             analytics.CustomEvent("bought", new Dictionary<string, object> { ["coins"] = 40 }, AnalyticsType.UA, false);
             analytics.OnShareAnalyticsDataValueSet(AnalyticsStatus.Disabled);
@@ -131,7 +131,7 @@ namespace Tests
             game.Boot();
             var analytics = ProjectContext.Instance.Container.Resolve<IAnalytics>();
 
-            Assert.IsType<RaldetraAnalitycsDummy>(analytics);
+            Assert.IsType<RaldetraAnalyticsProxy>(analytics);
             analytics.CustomEvent("menu_open");
             Assert.True(game.Logged("[Analytics Default] menu_open {}"));
         }
