@@ -81,6 +81,19 @@ namespace Tests
             Assert.False(Source("Music").mute);
         }
 
+        [Fact]
+        public void TheGameCorePlaysTheMainMusicWhichTheSoundToggleMutes()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            Assert.True(game.RunUntil(() => Source("Music").isPlaying));
+            Assert.Equal("music_main", Source("Music").clip.name);
+
+            game.Click("Settings");
+            game.Click("Sound");
+            Assert.True(Source("Music").mute);
+        }
+
         // The game's coins HUD (CustomCoinsPanel) behind UIPanels.CoinsPanel.
         private static CustomCoinsPanel ShowCoinsPanel(TestGame game)
         {

@@ -1,5 +1,5 @@
 /*
- * Starts one named sound on the injected audio manager when the object starts.
+ * Starts one named sound as the music of the injected audio manager when the object starts.
  */
 using UnityEngine;
 using Modules.Core.Modules.Scripts.Audio;
@@ -16,6 +16,6 @@ public class BackgroundMusic : MonoBehaviour
     
     private void Start()
     {
-        m_audioManager.PlaySound(soundName);
+        m_audioManager.PlayMusic(soundName, 0f);
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Unity's audio, particles, canvas groups, layout and editor attributes: AudioSource keeps its clip and
-// volume and logs what it plays; a particle system keeps whether it plays (a force field its values); LayoutGroup,
-// CanvasScaler, ScrollRect keep their values and LayoutRebuilder does nothing (nothing is drawn); ContextMenu, PropertyAttribute and FormerlySerializedAs
-// are markers.
+// volume and logs what it plays and when it is muted or unmuted; a particle system keeps whether it plays (a force
+// field its values); LayoutGroup, CanvasScaler, ScrollRect keep their values and LayoutRebuilder does nothing (nothing
+// is drawn); ContextMenu, PropertyAttribute and FormerlySerializedAs are markers.
 using System;
 
 namespace UnityEngine
@@ -17,7 +17,8 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
+        private bool m_mute;
+        public bool mute { get => m_mute; set { if (m_mute != value) Debug.Log($"[Audio] {name} {(value ? "muted" : "unmuted")}"); m_mute = value; } }
         public bool isPlaying { get; private set; }
 
         public void Play()
