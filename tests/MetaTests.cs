@@ -94,6 +94,15 @@ namespace Tests
             Assert.True(Source("Music").mute);
         }
 
+        [Fact]
+        public void TheMenusPlayButtonPlaysTheClickSound()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            game.Click("Play");
+            Assert.True(game.Logged("[Audio] Sounds plays click at volume 0.8"));
+        }
+
         // The game's coins HUD (CustomCoinsPanel) behind UIPanels.CoinsPanel.
         private static CustomCoinsPanel ShowCoinsPanel(TestGame game)
         {
