@@ -1,5 +1,6 @@
 // UA and retention analytics (005) in the booted game: the saved AnalyticsData, sessions and days, the
-// events, the summaries posted to the REST server on pause; and Amplitude as an analytics back end.
+// events, the summaries posted to the REST server on pause and once at quit; and Amplitude as an analytics
+// back end.
 using System;
 using System.IO;
 using System.Linq;
@@ -41,6 +42,19 @@ namespace Tests
             Assert.True(game.RunUntil(() => game.Log.Count(line => line == "UAEventsWaiter complete: True") == 2));
             Pause();
             Assert.Equal(2, Saved(game).m_sessionsCount);
+        }
+
+        [Fact]
+        public void QuitPostsEachSummaryOnce()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
+            var mark = game.Log.Count;
+
+            Start.Commands.Execute("quit", TextWriter.Null);
+            foreach (var name in new[] { "global", "played", "watched" })
+                Assert.Single(game.Log.Skip(mark), line => line.StartsWith("[REST] POST") && line.Contains("{\"name\":\"" + name + "\""));
         }
 
         [Fact]

@@ -23,7 +23,8 @@ public partial class UAEventsController
         return Array.FindLast(points, point => point <= logged);
     }
 
-    // Unity sends the application's pause and quit only to components: this hidden one passes them on.
+    // Unity sends the application's pause only to components: this hidden one passes it on (the container
+    // disposes the controller at quit).
     private class UnityMessages : MonoBehaviour
     {
         private UAEventsController m_controller;
@@ -36,7 +37,5 @@ public partial class UAEventsController
         }
 
         private void OnApplicationPause(bool pauseStatus) => m_controller.OnApplicationPause(pauseStatus);
-
-        private void OnApplicationQuit() => m_controller.Dispose();
     }
 }

@@ -142,13 +142,18 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             });
         SetAnalitycsParams(adsEvent.Parameters);
         
-        var sesEvtResp = await PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
+        // All three are posted at once: at quit no later frame runs the rest of this method.
+        var sesEvtPost = PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
+        var lvlEvtPost = PlayerRestManager.Instance.PostResult(levelsEvent);
+        var adsEvtPost = PlayerRestManager.Instance.PostResult(adsEvent);
+
+        var sesEvtResp = await sesEvtPost;
         Debug.Log(sesEvtResp);
 
-        var lvlEvtResp = await PlayerRestManager.Instance.PostResult(levelsEvent);
+        var lvlEvtResp = await lvlEvtPost;
         Debug.Log(lvlEvtResp == "ok" ? "" :  lvlEvtResp);
 
-        var adsEvtResp = await PlayerRestManager.Instance.PostResult(adsEvent);
+        var adsEvtResp = await adsEvtPost;
         Debug.Log(adsEvtResp == "ok" ? "" : adsEvtResp);
     }
 
