@@ -2,6 +2,7 @@
 // coins, the multiplier offered for a rewarded video, the lose panel's restart, menu and countdown, and
 // the rate-us module at its configured levels.
 using System.Collections.Generic;
+using System.Linq;
 using Content.Scripts.CustomLevelStates;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
@@ -181,6 +182,26 @@ namespace Tests
             Assert.Equal(levelNumberBefore + 1, user.Data.CurrentLevelNumber);
             Assert.Equal(shows, game.Logged("[GooglePlayReview] RequestReviewInfo"));
             Assert.Equal(shows, game.Logged("[GooglePlayReview] LaunchReviewFlow"));
+        }
+
+        // The result panel is kept and shown again: two configured levels won in one session each ask.
+        [Fact]
+        public void RateUsAsksAtEachConfiguredLevelWonInOneSession()
+        {
+            using var game = new TestGame();
+            game.SetAsset("RateUsConfig", "{ \"$type\": \"RateUsConfig\", \"RateUsShowAt\": [ 1, 2 ] }");
+            StartLevel(game);
+
+            Win(game);
+            game.Click("Wheel/Claim");
+            game.Click("Next/Button");
+            Assert.True(game.RunUntil(() => Loader.CurrentLevelId == "Level_2_1" && m_entered[^1] == nameof(BaseGameState)));
+            Assert.True(Start.Commands.Click("CompleteLevel"));
+            Assert.True(game.RunUntil(() => Loader.CurrentLevelId == "Level_2_2" && m_entered[^1] == nameof(BaseGameState)));
+            Win(game);
+            game.Run(1f);
+
+            Assert.Equal(2, game.Log.Count(line => line.Contains("[GooglePlayReview] LaunchReviewFlow")));
         }
     }
 }

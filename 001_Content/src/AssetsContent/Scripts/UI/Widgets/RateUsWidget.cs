@@ -6,8 +6,17 @@ namespace AssetsContent.Scripts.UI.Widgets {
     public class RateUsWidget : MonoBehaviour {
         [Inject] private ModulesController m_modulesController;
 
-        private void Awake() {
+        private bool m_started;
+
+        // Asked each time the panel shows: the first time at Start, as the panel is created and at once hidden and shown again.
+        private void Start() {
+            m_started = true;
             TryShowRateUsModule();
+        }
+
+        private void OnEnable() {
+            if (m_started)
+                TryShowRateUsModule();
         }
 
         private void TryShowRateUsModule() {
