@@ -111,6 +111,28 @@ namespace Tests
         }
 
         [Fact]
+        public void TheRewardSkinCanBeClaimedAfterAFirstVideoClosedEarly()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            game.Run(1f);
+            var model = Container.Resolve<RewardSkinModel>();
+            var skins = Container.Resolve<SkinData>();
+            var ads = Container.Resolve<Raldetra.Core.Ads.IAds>();
+            model.AddProgressPercent(1f);
+            model.ActivateRewardSkinPanel();
+            Assert.True(game.RunUntil(() => ads.IsRewardedVideoAvailable));
+
+            game.Click("AdBtn");
+            game.Run(0.5f);
+            game.Click("CloseAd");
+            Assert.True(game.RunUntil(() => ads.IsRewardedVideoAvailable));
+            Assert.NotEqual("Knight", skins.CurrentSkin);
+            game.Click("AdBtn");
+            Assert.True(game.RunUntil(() => skins.CurrentSkin == "Knight"));
+        }
+
+        [Fact]
         public void TheWheelPaysTheMultiplierUnderTheArrow()
         {
             var wheel = JsonUtility.FromJson<MultiplierWheelData>("{\"MinAngle\":0,\"MaxAngle\":180,\"angleMultipliers\":[{\"AngleFrom\":0,\"AngleTo\":36,\"Multiplier\":2},{\"AngleFrom\":36,\"AngleTo\":72,\"Multiplier\":3},{\"AngleFrom\":72,\"AngleTo\":108,\"Multiplier\":5}]}");

@@ -77,7 +77,7 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
 
             var name = placementPopupName;
             interactable = false;
-            ads.TryShowRewardedVideo(null, null, AdsRewardSucceed, AdsRewardFailed, name);
+            ads.TryShowRewardedVideo(() => interactable = true, null, AdsRewardSucceed, AdsRewardFailed, name);
             
             return;
 
