@@ -1,6 +1,6 @@
-// The start's typed commands, one a line: wait S (in real time), screen, click NAME, joystick X Y, release, pause,
+// The start's typed commands, one a line: wait S (in real time), screen, click NAME, drag NAME DX DY, joystick X Y, release, pause,
 // resume, quit. `screen` prints what a person would see: the active UI under each canvas with its
-// texts, fills, buttons and toggles, the level's objects with their positions on the ground, and the pinned
+// texts, fills, buttons and toggles, skin models (their mesh and turn), the level's objects with their positions on the ground, and the pinned
 // debug options.
 using System;
 using System.Collections.Generic;
@@ -48,6 +48,12 @@ namespace Start
                 case "click":
                     if (!Click(argument))
                         output.WriteLine($"nothing to click named '{argument}'");
+                    PlayerLoop.Step();
+                    break;
+                case "drag":
+                    var drag = argument.Split(' ');
+                    if (!Drag(string.Join(" ", drag[..^2]), new Vector2(float.Parse(drag[^2], CultureInfo.InvariantCulture), float.Parse(drag[^1], CultureInfo.InvariantCulture))))
+                        output.WriteLine($"nothing to drag named '{argument}'");
                     PlayerLoop.Step();
                     break;
                 case "joystick":
@@ -132,6 +138,7 @@ namespace Start
                     case Button button: values.Add(button.interactable ? "[button]" : "[button, disabled]"); break;
                     case Toggle toggle: values.Add(toggle.isOn ? "[x]" : "[ ]"); break;
                     case Image image when image.fillAmount < 1f: values.Add($"fill {image.fillAmount * 100f:0}%"); break;
+                    case SkinnedMeshRenderer skin: values.Add(FormattableString.Invariant($"mesh {skin.sharedMesh?.name} turned {skin.transform.eulerAngles.y:0}°")); break;
                 }
             }
             text.Append(new string(' ', depth * 2)).Append(go.name);
@@ -190,6 +197,23 @@ namespace Start
                 return !GUI.Pending.Contains(name);
             }
             return false;
+        }
+
+        // Presses the active drag handler whose path ends with the name at the screen's centre, drags it by the
+        // offset in pixels and releases it there.
+        private static bool Drag(string name, Vector2 offset)
+        {
+            var handler = ActiveBehaviours().OfType<UnityEngine.EventSystems.IDragHandler>()
+                .FirstOrDefault(h => Path(((Component)h).transform).EndsWith(name));
+            if (handler == null)
+                return false;
+            var pointer = new UnityEngine.EventSystems.PointerEventData { position = new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height) / 2f };
+            (handler as UnityEngine.EventSystems.IPointerDownHandler)?.OnPointerDown(pointer);
+            pointer.delta = offset;
+            pointer.position += offset;
+            handler.OnDrag(pointer);
+            (handler as UnityEngine.EventSystems.IPointerUpHandler)?.OnPointerUp(pointer);
+            return true;
         }
 
         private static string Path(Transform transform) =>

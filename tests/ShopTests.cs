@@ -42,6 +42,25 @@ namespace Tests
             Assert.Equal("Ninja", skins.CurrentSkin);
         }
 
+        // The preview shows the equipped skin's mesh, a drag over it turns it, equipping another changes it,
+        // and its material fades with the panel's canvas group.
+        [Fact]
+        public void TheShopPreviewShowsTheEquippedSkinWhichADragTurns()
+        {
+            using var game = OpenShop();
+            Assert.Contains("    Preview\n      SkinApplier\n        SkinRenderer: mesh SkinMesh_Default turned 0°\n", Start.Commands.Screen());
+
+            Assert.True(Start.Commands.Execute("drag Preview 270 0", System.IO.TextWriter.Null));
+            Container.Resolve<SkinData>().Data.skinsProgress["Ninja"] = 1;
+            game.Click("Ninja/Button");
+            Assert.Contains("SkinRenderer: mesh SkinMesh_Ninja turned 90°\n", Start.Commands.Screen());
+
+            var panel = Object.FindObjectOfType<ShopPanel>();
+            panel.GetComponent<CanvasGroup>().alpha = 0.25f;
+            game.Run(0.1f);
+            Assert.Equal(0.75f, panel.GetComponentInChildren<SkinnedMeshRenderer>().sharedMaterial.GetFloat(Shader.PropertyToID("_Transparency")));
+        }
+
         [Fact]
         public void TheRandomButtonUnlocksASkinForItsPriceAndSaysWhenCoinsOrSkinsRunOut()
         {
