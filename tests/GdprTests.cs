@@ -1,10 +1,8 @@
 // The consent jobs: the GDPR dialog on a first start (server or offline answer), stored consent, the
 // privacy settings window, the partner links and the iOS tracking permission request.
-using System.Reflection;
 using GDPR;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -66,19 +64,14 @@ namespace Tests
         }
 
         [Fact]
-        public void PrivacySettingsSwitchOffAdsThroughTheAreYouSureScreen()
+        public void TheSettingsPrivacyButtonOpensPrivacySettingsThatSwitchOffAdsThroughTheAreYouSureScreen()
         {
             using var game = new TestGame();
             game.UseAnalyticsDummy();
             game.Boot();
             Assert.True(game.RunUntil(() => game.Logged("Startup waiters ready")));
-            var settings = new GameObject("SettingsButton");
-            settings.SetActive(false);
-            var button = settings.AddComponent<Button>();
-            typeof(GDPRSettingsButton).GetField("m_gdprButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings.AddComponent<GDPRSettingsButton>(), button);
-            settings.SetActive(true);
-
-            button.onClick.Invoke();
+            game.Click("Settings");
+            game.Click("SettingsRoot/Privacy");
             game.Run(0.1f);
             var screen = Start.Commands.Screen();
             Assert.Contains("ShareAdvertisementData: [x]", screen);
