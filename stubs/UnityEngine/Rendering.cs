@@ -1,6 +1,7 @@
 // Stand-in for Unity's rendering types that the render-look components use (shaders, materials,
 // meshes, renderers, textures, legacy Animation, RenderSettings, quality settings, gizmos, the screen): plain value keepers. Nothing is
-// drawn; shader globals, keywords and material properties are kept by property id so they can be read back.
+// drawn; shader globals, keywords and material properties are kept by property id so they can be read back;
+// a change of the quality level is logged.
 using System;
 using System.Collections.Generic;
 
@@ -136,7 +137,14 @@ namespace UnityEngine
         public static int shadowCascades { get; set; } = 1;
         public static int antiAliasing { get; set; }
         public static int GetQualityLevel() => s_level;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) => s_level = index;
+
+        // A change of the quality level is logged, so a person sees what the game chose.
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
+        {
+            if (index != s_level)
+                Debug.Log($"[QualitySettings] quality level {index}");
+            s_level = index;
+        }
     }
 
     // Editor drawing: nothing is drawn.

@@ -1,5 +1,5 @@
 // Stand-in for Unity's runtime statics: Time (driven by PlayerLoop), Debug (to standard output),
-// Application (platform, data folder, OpenURL logged), attributes, and the simple engine components
+// Application (platform, data folder, OpenURL and a change of the target frame rate logged), attributes, and the simple engine components
 // that only keep their values (Camera, Renderer, Sprite, Canvas); colliders are in Physics.cs.
 using System;
 using System.IO;
@@ -67,7 +67,19 @@ namespace UnityEngine
         public static string identifier { get; set; } = "com.raldetra.game";
         public static string bundleIdentifier => identifier;
         public static string version { get; set; } = "1.0";
-        public static int targetFrameRate { get; set; } = -1;
+        private static int s_targetFrameRate = -1;
+
+        // A change of the target frame rate is logged, so a person sees what the game chose.
+        public static int targetFrameRate
+        {
+            get => s_targetFrameRate;
+            set
+            {
+                if (value != s_targetFrameRate)
+                    Debug.Log($"[Application] targetFrameRate {value}");
+                s_targetFrameRate = value;
+            }
+        }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string operatingSystem { get; set; } = "Android OS 13 / API-33";
 
