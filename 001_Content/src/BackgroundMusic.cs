@@ -1,5 +1,5 @@
 /*
- * Starts one named sound as the music of the injected audio manager when the object starts.
+ * Starts one named sound on the injected audio manager when the object starts.
  */
 using UnityEngine;
 using Modules.Core.Modules.Scripts.Audio;

@@ -142,12 +142,11 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             });
         SetAnalitycsParams(adsEvent.Parameters);
         
-        // All three are posted at once: at quit no later frame runs the rest of this method.
-        var sesEvtPost = PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
+        // The other two are posted first: at quit no later frame runs the rest of this method.
         var lvlEvtPost = PlayerRestManager.Instance.PostResult(levelsEvent);
         var adsEvtPost = PlayerRestManager.Instance.PostResult(adsEvent);
 
-        var sesEvtResp = await sesEvtPost;
+        var sesEvtResp = await PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
         Debug.Log(sesEvtResp);
 
         var lvlEvtResp = await lvlEvtPost;

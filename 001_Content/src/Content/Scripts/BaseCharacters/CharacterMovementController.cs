@@ -9,9 +9,12 @@ namespace Content.Scripts.BaseCharacters
     {
         protected NavMeshAgent NavMesh;
         private float m_animationSpeed;
-        private List<TransporterLineController> m_transporterLines = new List<TransporterLineController>();
+        private List<TransporterLineController> m_transporterLines;
 
         public float AnimationSpeed => m_animationSpeed;
+
+        // The belts' push on what stands on them, for a character that moves without its agent.
+        protected Vector3 TransporterLineOffset => m_transporterLines == null ? Vector3.zero : GetTransporterLineMoveOffset();
 
         public virtual void Awake()
         {
@@ -65,7 +68,7 @@ namespace Content.Scripts.BaseCharacters
             m_transporterLines.Remove(fanController);
         }
 
-        protected Vector3 GetTransporterLineMoveOffset()
+        private Vector3 GetTransporterLineMoveOffset()
         {
             var offset = Vector3.zero;
 

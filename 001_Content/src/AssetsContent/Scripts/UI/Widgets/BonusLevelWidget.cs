@@ -63,8 +63,9 @@ namespace AssetsContent.Scripts.UI.Widgets
         }
 
         // Needs a LevelLoader in the scene whose current level is a CustomLevelInfo, because
-        // UpdateText reads its OverallAmount; the loader sets its current level once the level's
-        // objects (this widget among them) have woken, so the count is written here.
+        // UpdateText reads its OverallAmount.
+        // The loader sets its current level once the level's objects (this widget among them)
+        // have woken, so the count is written here.
         private void Start()
         {
             SetupEnemiesCount();

@@ -8,10 +8,13 @@ namespace AssetsContent.Scripts.UI.Widgets {
 
         private bool m_started;
 
-        // Asked each time the panel shows: the first time at Start, as the panel is created and at once hidden and shown again.
+        private void Awake() {
+            TryShowRateUsModule();
+        }
+
+        // Asked again each time the kept panel shows again, not as it is created and at once hidden and shown again.
         private void Start() {
             m_started = true;
-            TryShowRateUsModule();
         }
 
         private void OnEnable() {

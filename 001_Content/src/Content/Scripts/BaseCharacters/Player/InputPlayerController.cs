@@ -71,7 +71,7 @@ namespace Content.Scripts.BaseCharacters.Player
 
         public override void Tick(Transform movingTransform)
         {
-            var playerVectorDirection = Vector3.zero;
+            var playerVectorDirection = TransporterLineOffset;
             if (IsPlayerInputting && m_joystickMovement.MagnetOffset > 0)
             {
                 currentTimer += Time.deltaTime;
@@ -82,14 +82,14 @@ namespace Content.Scripts.BaseCharacters.Player
                 var cameraVectorForwardProjection = Vector3.Cross(cameraVectorRightProjection, tempUpVector).normalized;
                 var joystickVectorProj = joystickVector.x * cameraVectorRightProjection +
                                                 joystickVector.y * cameraVectorForwardProjection;
-                playerVectorDirection = joystickVectorProj * speed;
+                playerVectorDirection += joystickVectorProj * speed;
             }
             else
             {
                 currentTimer = 0;
             }
 
-            MovementVector = playerVectorDirection + GetTransporterLineMoveOffset();
+            MovementVector = playerVectorDirection;
         }
 
         private float GetSpeed(float touchTime)

@@ -3,7 +3,7 @@ namespace Content.Scripts.BaseCharacters.Player
     public enum JoystickState
     {
         Enabled,
-        Disabled,
-        NoTouch
+        NoTouch,
+        Disabled
     }
 }

@@ -16,20 +16,22 @@ namespace Modules.Core.Modules.Scripts.Proxies
 			Timer = 3
         }
         
-        public event Action<bool> EventRewardedVideoAvailabilityChanged { add => Ads.EventRewardedVideoAvailabilityChanged += value; remove => Ads.EventRewardedVideoAvailabilityChanged -= value; }
-        public event Action EventRewardedVideoAdShowFailed { add => Ads.EventRewardedVideoAdShowFailed += value; remove => Ads.EventRewardedVideoAdShowFailed -= value; }
-        public event Action EventRewardedVideoAdStarted { add => Ads.EventRewardedVideoAdStarted += value; remove => Ads.EventRewardedVideoAdStarted -= value; }
-        public event Action EventRewardedVideoAdRewarded { add => Ads.EventRewardedVideoAdRewarded += value; remove => Ads.EventRewardedVideoAdRewarded -= value; }
-        public event Action EventRewardedVideoAdClicked { add => Ads.EventRewardedVideoAdClicked += value; remove => Ads.EventRewardedVideoAdClicked -= value; }
-        public event Action EventRewardedVideoAdRequested { add => Ads.EventRewardedVideoAdRequested += value; remove => Ads.EventRewardedVideoAdRequested -= value; }
-        public event Action EventRewardedVideoAdCanceled { add => Ads.EventRewardedVideoAdCanceled += value; remove => Ads.EventRewardedVideoAdCanceled -= value; }
-        public event Action EventRewardedVideoAdClosed { add => Ads.EventRewardedVideoAdClosed += value; remove => Ads.EventRewardedVideoAdClosed -= value; }
-        public event Action EventInterstitialAdRequested { add => Ads.EventInterstitialAdRequested += value; remove => Ads.EventInterstitialAdRequested -= value; }
-        public event Action EventInterstitialAdClicked { add => Ads.EventInterstitialAdClicked += value; remove => Ads.EventInterstitialAdClicked -= value; }
-        public event Action EventInterstitialAdClosed { add => Ads.EventInterstitialAdClosed += value; remove => Ads.EventInterstitialAdClosed -= value; }
-        public event Action EventInterstitialAdShowFailed { add => Ads.EventInterstitialAdShowFailed += value; remove => Ads.EventInterstitialAdShowFailed -= value; }
-        public event Action EventBannerAdClicked { add => Ads.EventBannerAdClicked += value; remove => Ads.EventBannerAdClicked -= value; }
-        public event Action EventBannerAdLoaded { add => Ads.EventBannerAdLoaded += value; remove => Ads.EventBannerAdLoaded -= value; }
+#pragma warning disable CS0067
+        public event Action<bool> EventRewardedVideoAvailabilityChanged;
+        public event Action EventRewardedVideoAdShowFailed;
+        public event Action EventRewardedVideoAdStarted;
+        public event Action EventRewardedVideoAdRewarded;
+        public event Action EventRewardedVideoAdClicked;
+        public event Action EventRewardedVideoAdRequested;
+        public event Action EventRewardedVideoAdCanceled;
+        public event Action EventRewardedVideoAdClosed;
+        public event Action EventInterstitialAdRequested;
+        public event Action EventInterstitialAdClicked;
+        public event Action EventInterstitialAdClosed;
+        public event Action EventInterstitialAdShowFailed;
+        public event Action EventBannerAdClicked;
+        public event Action EventBannerAdLoaded;
+#pragma warning restore CS0067
 
         public bool IsSkipRewardedVideo { get => Ads.IsSkipRewardedVideo; set => Ads.IsSkipRewardedVideo = value; }
         public bool IsRewardedVideoAvailable => Ads.IsRewardedVideoAvailable;
@@ -46,6 +48,21 @@ namespace Modules.Core.Modules.Scripts.Proxies
         public RaldetraAdsProxy(IAds ads)
         {
             Ads = ads;
+            // The wrapped service's events are the proxy's.
+            ads.EventRewardedVideoAvailabilityChanged += available => EventRewardedVideoAvailabilityChanged?.Invoke(available);
+            ads.EventRewardedVideoAdShowFailed += () => EventRewardedVideoAdShowFailed?.Invoke();
+            ads.EventRewardedVideoAdStarted += () => EventRewardedVideoAdStarted?.Invoke();
+            ads.EventRewardedVideoAdRewarded += () => EventRewardedVideoAdRewarded?.Invoke();
+            ads.EventRewardedVideoAdClicked += () => EventRewardedVideoAdClicked?.Invoke();
+            ads.EventRewardedVideoAdRequested += () => EventRewardedVideoAdRequested?.Invoke();
+            ads.EventRewardedVideoAdCanceled += () => EventRewardedVideoAdCanceled?.Invoke();
+            ads.EventRewardedVideoAdClosed += () => EventRewardedVideoAdClosed?.Invoke();
+            ads.EventInterstitialAdRequested += () => EventInterstitialAdRequested?.Invoke();
+            ads.EventInterstitialAdClicked += () => EventInterstitialAdClicked?.Invoke();
+            ads.EventInterstitialAdClosed += () => EventInterstitialAdClosed?.Invoke();
+            ads.EventInterstitialAdShowFailed += () => EventInterstitialAdShowFailed?.Invoke();
+            ads.EventBannerAdClicked += () => EventBannerAdClicked?.Invoke();
+            ads.EventBannerAdLoaded += () => EventBannerAdLoaded?.Invoke();
         }
 
         public void TryShowRewardedVideo(

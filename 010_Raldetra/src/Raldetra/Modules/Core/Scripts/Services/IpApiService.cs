@@ -31,9 +31,10 @@ namespace Raldetra.Modules.Core.Scripts.Services
             {
                 yield return request.SendWebRequest();
                 GeoData data = null;
-                // On a network error, data stays null, so the callback gets null and the cached
-                // GeoData keeps its old value. An HTTP error status is not a network error, so its
-                // body is still parsed; a body that does not parse also gives null.
+                // On a network error, data stays null, so the callback gets null and the
+                // cached GeoData keeps its old value. An HTTP error status is not a network
+                // error, so its body is still parsed.
+                // A body that does not parse also gives null.
                 if (!request.isNetworkError)
                 {
                     try
