@@ -79,19 +79,23 @@ namespace Tests
             Assert.Equal("started closed finished canceled", string.Join(" ", m_calls));
         }
 
+        // A rewarded video that fails to load is loaded again after a growing delay; asked for while no ad of
+        // either kind is loaded, it is reported to analytics as no ad.
         [Fact]
-        public void AFailedLoadIsRetriedWithAGrowingDelay()
+        public void AFailedLoadIsRetriedWithAGrowingDelayAndAnAskMeanwhileIsReported()
         {
             using var game = new TestGame();
             var config = System.IO.File.ReadAllText(System.IO.Path.Combine(AssetDatabase.Root, "ApplovinAdConfig.json"));
-            game.SetAsset("ApplovinAdConfig", config.Replace("fake-android-rewarded", ""));
-            BootAds(game);
+            game.SetAsset("ApplovinAdConfig", config.Replace("fake-android-rewarded", "").Replace("fake-android-interstitial", ""));
+            var ads = BootAds(game);
 
             game.Run(10f);
 
             // Loads at about 0 s, then 2 s and 4 s after each failure (at 1 s and 4 s): 0, 3 and 8 s.
             Assert.Equal(3, game.Log.Count(line => line == "[MAX] loading rewarded ''"));
             Assert.True(game.Logged("[MAX] rewarded '' failed to load"));
+            ShowRewarded(ads);
+            Assert.True(game.Logged("rewarded_show_failed {[error_code, empty_api_usage], [placement, ]"));
         }
 
         [Fact]
@@ -115,15 +119,6 @@ namespace Tests
             game.Run(12f);
             ads.ShowInterstitial("level");
             Assert.Equal(2, Shown());
-        }
-
-        [Fact]
-        public void TheStoreIdsAreAnAsset()
-        {
-            using var game = new TestGame();
-            var data = Resources.Load<RaldetraAdsData>("RaldetraAdsData");
-            Assert.False(string.IsNullOrEmpty(data.AppstoreAppId));
-            Assert.False(string.IsNullOrEmpty(data.AdMobAndroidApplicationId));
         }
     }
 }

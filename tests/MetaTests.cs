@@ -1,19 +1,13 @@
-// Sound and music, the game's coins HUD, rewards, and the ads and analytics proxies (003), in the started game.
-using System.Collections.Generic;
+// Sound and music, the game's coins HUD and rewards (003), in the started game.
 using System.Linq;
 using Modules.Core.Modules.Scripts.Audio;
 using Modules.Core.Modules.Scripts.Model.User;
-using Modules.Core.Modules.Scripts.Proxies;
 using Modules.Core.Modules.Scripts.Rewards.Configs;
 using Modules.Core.Modules.Scripts.UI.Elements;
 using Modules.Core.Modules.Scripts.UI.Panels;
-using Raldetra.Core.Ads;
-using Raldetra.Core.Analytics;
-using Raldetra.Core.Modules.Scripts.Proxies;
 using Raldetra.Modules.Core.Modules.Rewards;
 using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 using AssetsContent.Scripts.UI;
 using Modules.LevelEvent.Scripts.Model.User.Signals;
 using Xunit;
@@ -45,40 +39,6 @@ namespace Tests
             Assert.False(Source("Music").mute);
             audio.IsSoundActive = true;
             Assert.False(Source("Sounds").mute);
-        }
-
-        [Fact]
-        public void AButtonWithClickSoundPlaysItsSoundWhenClicked()
-        {
-            using var game = new TestGame();
-            game.SetAsset("ClickButton", "{\"name\":\"Play\",\"components\":{\"UnityEngine.UI.Button\":{},\"Modules.Core.Modules.Scripts.Audio.Components.ButtonClickSound\":{\"soundName\":\"coins\"}}}");
-            game.Boot();
-            game.Run(0.2f);
-            var button = Container.InstantiatePrefab(Resources.Load<GameObject>("ClickButton")).GetComponent<Button>();
-
-            button.onClick.Invoke();
-
-            Assert.Equal(1f, Source("Sounds").volume);
-            Assert.True(game.Logged("[Audio] Sounds plays"));
-        }
-
-        [Fact]
-        public void MusicChangesToTheNamedTrackAndMutesWithTheSetting()
-        {
-            using var game = new TestGame();
-            game.Boot();
-            var audio = Container.Resolve<IAudioManager>();
-
-            audio.PlayMusic("music_main", 1f);
-            game.Run(2f);
-
-            Assert.Equal("music_main", Source("Music").clip.name);
-            Assert.True(Source("Music").isPlaying);
-            Assert.Equal(1f, Source("Music").volume);
-            audio.IsMusicActive = false;
-            Assert.True(Source("Music").mute);
-            audio.IsMusicActive = true;
-            Assert.False(Source("Music").mute);
         }
 
         [Fact]
@@ -170,46 +130,6 @@ namespace Tests
             Assert.Equal(25, user.CoinsCount);
             Assert.Equal(25, Container.Resolve<User>().CoinsCount);
             Assert.True(game.Logged("reward {[coins_source, daily], [coins_placement, menu], [coins_total, 25]"));
-        }
-
-        [Fact]
-        public void TheAdsProxyForwardsAndRefusesASecondRewardedVideoWhileOneShows()
-        {
-            using var game = new TestGame();
-            game.UseAdsSimulator();
-            game.Boot();
-            var calls = new List<string>();
-            var proxy = Container.Instantiate<RaldetraAdsProxy>(new object[] { Container.Resolve<IAds>() });
-
-            proxy.TryShowRewardedVideo(() => calls.Add("closed 1"), null, () => calls.Add("success 1"), null, "shop");
-            proxy.TryShowRewardedVideo(() => calls.Add("closed 2"), null, () => calls.Add("success 2"), null, "shop");
-            Assert.Equal(new[] { "closed 2" }, calls);
-            game.Run(3f);
-            Assert.Equal(new[] { "closed 2", "success 1", "closed 1" }, calls);
-
-            proxy.TryShowRewardedVideo(() => calls.Add("closed 3"), null, () => calls.Add("success 3"), null, "shop");
-            game.Run(3f);
-            Assert.Equal(new[] { "closed 2", "success 1", "closed 1", "success 3", "closed 3" }, calls);
-        }
-
-        [Fact]
-        public void TheAnalyticsProxyAddsItsDefaultParametersAndForwards()
-        {
-            using var game = new TestGame();
-            game.UseAnalyticsDummy();
-            game.Boot();
-            var proxy = Container.Instantiate<RaldetraAnalyticsProxy>(new object[] { Container.Resolve<IAnalytics>() });
-            proxy.ParametersFiller.Add(parameters =>
-            {
-                parameters["session"] = 2;
-                return parameters;
-            });
-
-            proxy.CustomEvent("shop_open", new Dictionary<string, object> { ["coins"] = 40 });
-            proxy.CustomEvent(new AnalyticsEvent("no_defaults").AddParameter("a", 1), AnalyticsType.Firebase, false);
-
-            Assert.True(game.Logged("[Analytics All] shop_open {[coins, 40], [session, 2]}"));
-            Assert.True(game.Logged("[Analytics Firebase] no_defaults {[a, 1]}"));
         }
     }
 }

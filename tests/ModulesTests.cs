@@ -2,69 +2,39 @@ using System.Linq;
 using Modules.Core.Modules.Scripts.Model.Item.Currency;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
-using Modules.Core.Modules.Scripts.ReworkModules.Modules;
+using Raldetra.GameCore.Gameplay;
+using Raldetra.ResultScreen;
 using UnityEngine;
 using Xunit;
 using Zenject;
 
 namespace Tests
 {
-    public class ArgsModule : ModuleWithArgs<ArgsModule.ShowArgs>
-    {
-        public class ShowArgs : BaseModule.AbstractArgs
-        {
-            public int Value { get; set; }
-        }
-    }
-
-    public class ArgsValidator : ModuleShowValidatorArgs<ArgsModule.ShowArgs>
-    {
-        protected override bool CanShowArgs(ArgsModule.ShowArgs args) => args.Value > 0;
-    }
-
     public class ModulesTests
     {
         private static T Resolve<T>() => ProjectContext.Instance.Container.Resolve<T>();
 
-        private static void BootWithArgsModule(TestGame game)
-        {
-            game.SetAsset("LoaderConfigs", "{\"$type\":\"Modules.Core.Modules.Scripts.Loading.LoaderConfigs\",\"m_mainModuleConfig\":\"GameCoreModuleConfig\",\"m_configs\":[\"GameCoreModuleConfig\",\"ArgsModuleConfig\"]}");
-            game.SetAsset("ArgsModuleConfig", "{\"$type\":\"Modules.Core.Modules.Scripts.Loading.LoadingModuleConfig\",\"m_name\":\"ArgsModule\",\"m_moduleRef\":\"ArgsModulePrefab\",\"m_validator\":\"ArgsValidator\"}");
-            game.SetAsset("ArgsValidator", "{\"$type\":\"Tests.ArgsValidator\"}");
-            game.SetAsset("ArgsModulePrefab", "{\"name\":\"Args\",\"components\":{\"Modules.Core.Modules.Scripts.ReworkModules.PrefabModuleInstaller\":{}},\"children\":[{\"name\":\"ArgsModule\",\"components\":{\"Tests.ArgsModule\":{}}}]}");
-            game.Boot();
-            Assert.True(game.RunUntil(() => game.Logged("App sub-loaders finished")));
-        }
-
+        // The result screen's module, loaded as its config says, is shown with the session's args and hidden
+        // again; a module that no config names is never shown.
         [Fact]
-        public void AModuleIsLoadedShownWithItsArgsAndHidden()
+        public void AModuleIsShownWithItsArgsAndHiddenAndAnUnknownOneIsNot()
         {
             using var game = new TestGame();
-            BootWithArgsModule(game);
+            game.Boot();
+            Assert.True(game.RunUntil(() => game.Logged("App sub-loaders finished")));
             var controller = Resolve<ModulesController>();
+            var args = new SessionArgs { IsWin = true };
 
-            controller.ShowModule("ArgsModule", new ArgsModule.ShowArgs { Value = 4 });
-            Assert.True(game.RunUntil(() => controller.ActiveModules.OfType<ArgsModule>().Any()));
-            var module = controller.ActiveModules.OfType<ArgsModule>().Single();
-            Assert.Equal(4, module.Args.Value);
+            controller.ShowModule(nameof(ResultScreenModule), args);
+            Assert.True(game.RunUntil(() => controller.ActiveModules.OfType<ResultScreenModule>().Any()));
+            var module = controller.ActiveModules.OfType<ResultScreenModule>().Single();
+            Assert.Same(args, module.Args);
 
             controller.HideModule(module);
             game.Run(0.5f);
             Assert.False(module.IsShowed.Value);
             Assert.Null(module.Args);
-        }
-
-        [Fact]
-        public void AValidatorDecidesWhetherAModuleMayBeShown()
-        {
-            using var game = new TestGame();
-            BootWithArgsModule(game);
-            var loader = Resolve<ModulesLoader>();
-            var container = Resolve<ModulesContainer>();
-
-            Assert.True(loader.IsCanShow("ArgsModule", container, new ArgsModule.ShowArgs { Value = 1 }));
-            Assert.False(loader.IsCanShow("ArgsModule", container, new ArgsModule.ShowArgs { Value = 0 }));
-            Assert.False(loader.IsCanShow("NoSuchModule", container));
+            Assert.False(Resolve<ModulesLoader>().IsCanShow("NoSuchModule", Resolve<ModulesContainer>()));
         }
 
         [Fact]

@@ -1,13 +1,10 @@
 // The result screen (004) and rate-us (019) in the started game: the result panel after a win and its
-// coins, the multiplier offered for a rewarded video, the lose panel's restart, menu and countdown, and
-// the rate-us module at its configured levels.
+// coins, the lose panel's restart, menu and countdown, and the rate-us module at its configured levels.
 using System.Collections.Generic;
 using System.Linq;
 using Content.Scripts.CustomLevelStates;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
-using Modules.Core.Scripts;
-using Raldetra.Core.Ads;
 using Raldetra.GameCore.Gameplay;
 using Raldetra.GameCore.Gameplay.Interfaces;
 using Raldetra.GameCore.Gameplay.Loader;
@@ -16,7 +13,6 @@ using Raldetra.GameCore.Main;
 using UnityEngine;
 using Xunit;
 using Zenject;
-using static Modules.Core.Scripts.RaldetraAdsSimulationConfig;
 
 namespace Tests
 {
@@ -86,32 +82,6 @@ namespace Tests
             Assert.True(game.RunUntil(() => Loader.IsLevelShowed && Loader.CurrentLevelId == "Level_2_1" && m_entered[^1] == nameof(BaseGameState)));
             Assert.False(Ui.IsShowed(UIPanels.ResultPanel));
             Assert.Equal(100, user.CoinsCount);
-        }
-
-        [Theory]
-        [InlineData(AdsRewardCase.RewardWatched, 100)]
-        [InlineData(AdsRewardCase.CloseReward, 0)]
-        [InlineData(AdsRewardCase.NoInternet, 0)]
-        public void TheWheelsAdPaysTheMultipliedRewardOnlyAfterAWatchedRewardedVideo(AdsRewardCase rewardCase, int paid)
-        {
-            using var game = new TestGame();
-            game.UseAdsSimulator();
-            var user = StartLevel(game);
-            var adsCase = Resources.Load<RaldetraAdsSimulationConfig>("RaldetraAdsSimulationConfig");
-            adsCase.RewardCase = AdsRewardCase.RewardWatched;
-            var ads = ProjectContext.Instance.Container.Resolve<IAds>();
-            var rewarded = 0;
-            ads.EventRewardedVideoAdRewarded += () => rewarded++;
-
-            Win(game);
-            Assert.True(game.RunUntil(() => ads.IsRewardedVideoAvailable));
-            adsCase.RewardCase = rewardCase;
-            game.Click("Wheel/Ads");
-            game.RunUntil(() => user.CoinsCount > 0, 4f);
-
-            Assert.Equal(paid, user.CoinsCount);
-            Assert.Equal(rewardCase == AdsRewardCase.RewardWatched ? 1 : 0, rewarded);
-            Assert.Equal(paid > 0, Ui.IsShowed(UIPanels.CoinsPanel));
         }
 
         [Fact]

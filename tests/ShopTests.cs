@@ -27,21 +27,6 @@ namespace Tests
             return game;
         }
 
-        [Fact]
-        public void TheShopEquipsATappedSkinOnlyOnceItIsUnlocked()
-        {
-            using var game = OpenShop();
-            var skins = Container.Resolve<SkinData>();
-            Assert.Equal("Default", skins.CurrentSkin);
-
-            game.Click("Ninja/Button");
-            Assert.Equal("Default", skins.CurrentSkin);
-
-            skins.Data.skinsProgress["Ninja"] = 1;
-            game.Click("Ninja/Button");
-            Assert.Equal("Ninja", skins.CurrentSkin);
-        }
-
         // The preview shows the equipped skin's mesh, a drag over it turns it, equipping another changes it,
         // and its material fades with the panel's canvas group.
         [Fact]

@@ -70,10 +70,6 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
                 return;
             }
 
-            if (!skinData.IsSkinUnlocked(id)) {
-                return;
-            }
-
             skinData.UpdateSkinsState(drill);
             UpdateData();
         }

@@ -1,4 +1,4 @@
-// Stand-in for the Joystick Pack's VariableJoystick, as the project extends it to IJoystickMovement: the
+// The Joystick Pack's VariableJoystick, as the project extends it to IJoystickMovement: the
 // state (no touch / held / not allowed), the drag (MagnetOffset) and its direction, the move direction on
 // the ground (kept after the finger lifts). Letting go raises OnJoystickDisable and the FingerUp signal;
 // touching raises FingerDown. A joystick that is not allowed takes no touch.

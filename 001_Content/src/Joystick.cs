@@ -1,5 +1,6 @@
-// Stand-in for the Joystick Pack's Joystick: the finger's offset from the joystick's centre, as a vector
-// of length at most 1, limited to the axes the AxisOptions allow. There is no touch screen: the start
+// Stand-in for the Joystick Pack's Joystick (the pack's other files are in this folder), the base of the
+// project's VariableJoystick: the finger's offset from the joystick's centre, as a vector of length at
+// most 1, limited to the axes the AxisOptions allow. There is no touch screen: the start
 // program holds the active joysticks (`joystick X Y`) and lets them go (`release`) through Hold/Let go.
 using System.Collections.Generic;
 using UnityEngine;
