@@ -11,17 +11,9 @@ namespace UniRx
         T Value { get; }
     }
 
-    public interface IReactiveProperty<T> : IReadOnlyReactiveProperty<T>
-    {
-        new T Value { get; set; }
-    }
-
-    public class Subject<T> : IObservable<T>, IObserver<T>, IDisposable
+    public class Subject<T> : IObservable<T>
     {
         private readonly List<IObserver<T>> m_observers = new List<IObserver<T>>();
-        private bool m_completed;
-
-        public bool HasObservers => m_observers.Count > 0;
 
         public void OnNext(T value)
         {
@@ -29,36 +21,15 @@ namespace UniRx
                 observer.OnNext(value);
         }
 
-        public void OnError(Exception error)
-        {
-            foreach (var observer in m_observers.ToArray())
-                observer.OnError(error);
-        }
-
-        public void OnCompleted()
-        {
-            m_completed = true;
-            foreach (var observer in m_observers.ToArray())
-                observer.OnCompleted();
-            m_observers.Clear();
-        }
-
         public IDisposable Subscribe(IObserver<T> observer)
         {
-            if (m_completed)
-            {
-                observer.OnCompleted();
-                return Disposable.Empty;
-            }
             m_observers.Add(observer);
             return Disposable.Create(() => m_observers.Remove(observer));
         }
-
-        public void Dispose() => m_observers.Clear();
     }
 
     [Serializable]
-    public class ReactiveProperty<T> : IReactiveProperty<T>, IDisposable
+    public class ReactiveProperty<T> : IReadOnlyReactiveProperty<T>
     {
         [SerializeField] private T value;
         [NonSerialized] private Subject<T> m_subject;
@@ -92,16 +63,11 @@ namespace UniRx
             observer.OnNext(value);
             return subscription;
         }
-
-        public void Dispose() => m_subject?.OnCompleted();
-        public override string ToString() => value?.ToString();
     }
 
     [Serializable] public class BoolReactiveProperty : ReactiveProperty<bool> { public BoolReactiveProperty() { } public BoolReactiveProperty(bool initialValue) : base(initialValue) { } }
     [Serializable] public class IntReactiveProperty : ReactiveProperty<int> { public IntReactiveProperty() { } public IntReactiveProperty(int initialValue) : base(initialValue) { } }
-    [Serializable] public class FloatReactiveProperty : ReactiveProperty<float> { public FloatReactiveProperty() { } public FloatReactiveProperty(float initialValue) : base(initialValue) { } }
-    [Serializable] public class DoubleReactiveProperty : ReactiveProperty<double> { public DoubleReactiveProperty() { } public DoubleReactiveProperty(double initialValue) : base(initialValue) { } }
-    [Serializable] public class StringReactiveProperty : ReactiveProperty<string> { public StringReactiveProperty() { } public StringReactiveProperty(string initialValue) : base(initialValue) { } }
+    [Serializable] public class DoubleReactiveProperty : ReactiveProperty<double> { public DoubleReactiveProperty() { } }
 
     public struct Unit
     {
@@ -133,7 +99,6 @@ namespace UniRx
 
     public static class Disposable
     {
-        public static readonly IDisposable Empty = Create(() => { });
         public static IDisposable Create(Action dispose) => new ActionDisposable(dispose);
 
         private sealed class ActionDisposable : IDisposable
@@ -150,30 +115,12 @@ namespace UniRx
         }
     }
 
-    public sealed class CompositeDisposable : IDisposable
-    {
-        private readonly List<IDisposable> m_items = new List<IDisposable>();
-        public void Add(IDisposable item) => m_items.Add(item);
-
-        public void Dispose()
-        {
-            foreach (var item in m_items.ToArray())
-                item.Dispose();
-            m_items.Clear();
-        }
-    }
-
     public static class Observable
     {
         public static IObservable<T> Create<T>(Func<IObserver<T>, IDisposable> subscribe) => new AnonymousObservable<T>(subscribe);
 
         // Fires once after dueTime of game time, then completes.
         public static IObservable<long> Timer(TimeSpan dueTime) => Timer(dueTime, null);
-
-        // Fires after dueTime, then every period.
-        public static IObservable<long> Timer(TimeSpan dueTime, TimeSpan period) => Timer(dueTime, (TimeSpan?)period);
-
-        public static IObservable<long> Interval(TimeSpan period) => Timer(period, period);
 
         public static IObservable<long> EveryUpdate() => Create<long>(observer =>
         {
@@ -271,18 +218,6 @@ namespace UniRx
 
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) =>
             source.Subscribe(new AnonymousObserver<T>(onNext, e => throw e, null));
-
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted) =>
-            source.Subscribe(new AnonymousObserver<T>(onNext, e => throw e, onCompleted));
-
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError, Action onCompleted) =>
-            source.Subscribe(new AnonymousObserver<T>(onNext, onError, onCompleted));
-
-        public static T AddTo<T>(this T disposable, CompositeDisposable container) where T : IDisposable
-        {
-            container.Add(disposable);
-            return disposable;
-        }
 
         private sealed class AnonymousObservable<T> : IObservable<T>
         {
