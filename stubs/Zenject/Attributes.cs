@@ -1,6 +1,5 @@
-// Stand-in for Zenject's attributes ([Inject], [InjectOptional], [InjectLocal]), its exception, the
-// kernel interfaces (IInitializable, ITickable ...), InjectContext, TypeValuePair, and Zenject-usage's
-// UsedImplicitly attribute.
+// Stand-in for Zenject's attributes ([Inject], [InjectOptional]), its exception, the kernel interfaces
+// (IInitializable, ITickable ...), InjectContext and TypeValuePair.
 using System;
 
 namespace Zenject
@@ -18,7 +17,6 @@ namespace Zenject
     public class InjectAttribute : InjectAttributeBase { }
 
     public class InjectOptionalAttribute : InjectAttributeBase { public InjectOptionalAttribute() => Optional = true; }
-    public class InjectLocalAttribute : InjectAttributeBase { public InjectLocalAttribute() => Source = InjectSources.Local; }
     public class ZenjectException : Exception { public ZenjectException(string message) : base(message) { } }
 
     public interface IInitializable { void Initialize(); }
@@ -38,8 +36,6 @@ namespace Zenject
 
     public class InjectContext
     {
-        public InjectContext() { }
-
         public InjectContext(DiContainer container, Type memberType, object identifier = null, bool optional = false) =>
             (Container, MemberType, Identifier, Optional) = (container, memberType, identifier, optional);
 
@@ -55,10 +51,4 @@ namespace Zenject
         internal InjectContext With(Type memberType) => new InjectContext(Container, memberType, Identifier, Optional)
             { MemberName = MemberName, SourceType = SourceType, ObjectType = ObjectType, ObjectInstance = ObjectInstance };
     }
-}
-
-namespace Zenject_usage
-{
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class UsedImplicitlyAttribute : Attribute { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Zenject's binding statements: BindInfo (what a binding gives and how it makes it) and the
-// fluent binders (To, From..., As..., WithId, WithArguments, When..., NonLazy, IfNotBound ...).
+// fluent binders (To, From..., As..., WithId, When..., NonLazy).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,11 +22,8 @@ namespace Zenject
         public object SourceKey = "new";
         public ScopeKind Scope;
         public List<TypeValuePair> Args = new List<TypeValuePair>();
-        public bool NonLazy, RootResolved, CopyIntoSubContainers;
+        public bool NonLazy, RootResolved;
         public BindingCondition Condition;
-        public List<Action<InjectContext, object>> Instantiated = new List<Action<InjectContext, object>>();
-        public Func<InjectContext, Transform> Parent;
-        public string GameObjectName;
         private Dictionary<Type, object> m_cache = new Dictionary<Type, object>();
 
         public BindInfo(DiContainer container, IEnumerable<Type> contracts)
@@ -35,17 +32,7 @@ namespace Zenject
             Contracts = contracts.ToList();
         }
 
-        public BindInfo CloneInto(DiContainer container)
-        {
-            var copy = (BindInfo)MemberwiseClone();
-            copy.Container = container;
-            copy.Contracts = Contracts.ToList();
-            copy.m_cache = new Dictionary<Type, object>();
-            copy.RootResolved = false;
-            return copy;
-        }
-
-        public Transform ParentFor(InjectContext context) => Parent?.Invoke(context) ?? Container.DefaultParent;
+        public Transform ParentFor(InjectContext context) => Container.DefaultParent;
 
         public List<object> GetInstances(Type contract, InjectContext context) =>
             (Concretes ?? new List<Type> { contract }).Select(c => GetInstance(c, context)).ToList();
@@ -83,8 +70,6 @@ namespace Zenject
         public object Build(Type concrete, InjectContext context, List<TypeValuePair> args, Action<object> onCreated)
         {
             var instance = Provider(this, concrete, context, args, onCreated);
-            if (Creates)
-                Instantiated.ForEach(callback => callback(context, instance));
             if (Creates || Contracts.Any(DiContainer.IsKernelContract))
                 Container.Kernel.Add(instance);
             return instance;
@@ -117,31 +102,12 @@ namespace Zenject
 
         public ScopeConcreteIdArgConditionCopyNonLazyBinder AsSingle() => Do(() => Info.Scope = BindInfo.ScopeKind.Single);
         public ScopeConcreteIdArgConditionCopyNonLazyBinder AsCached() => Do(() => Info.Scope = BindInfo.ScopeKind.Cached);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder AsTransient() => Do(() => Info.Scope = BindInfo.ScopeKind.Transient);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder WithId(object identifier) => Do(() => Info.Id = identifier);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder WithArguments(params object[] args) => Do(() => Value.Args.AddRange(DiContainer.ToArgs(args)));
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder WithArgumentsExplicit(IEnumerable<TypeValuePair> args) => Do(() => Value.Args.AddRange(args));
         public ScopeConcreteIdArgConditionCopyNonLazyBinder When(BindingCondition condition) => Do(() => Info.Condition = condition);
         public ScopeConcreteIdArgConditionCopyNonLazyBinder WhenInjectedInto<T>() => WhenInjectedInto(typeof(T));
         public ScopeConcreteIdArgConditionCopyNonLazyBinder WhenInjectedInto(params Type[] targets) =>
             When(c => c.ObjectType != null && targets.Any(t => t.IsAssignableFrom(c.ObjectType)));
         public ScopeConcreteIdArgConditionCopyNonLazyBinder WhenNotInjectedInto<T>() => When(c => c.ObjectType == null || !typeof(T).IsAssignableFrom(c.ObjectType));
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder CopyIntoAllSubContainers() => Do(() => Info.CopyIntoSubContainers = true);
         public ScopeConcreteIdArgConditionCopyNonLazyBinder NonLazy() => Do(() => Info.NonLazy = true);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder Lazy() => Do(() => Info.NonLazy = false);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder UnderTransform(Transform parent) => Do(() => Value.Parent = c => parent);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder UnderTransform(Func<InjectContext, Transform> parent) => Do(() => Value.Parent = parent);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder WithGameObjectName(string name) => Do(() => Value.GameObjectName = name);
-
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder OnInstantiated<T>(Action<InjectContext, T> callback) =>
-            Do(() => Value.Instantiated.Add((c, o) => { if (o is T t) callback(c, t); }));
-
-        // Binds only the contracts that this container does not bind yet.
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder IfNotBound() => Do(() =>
-        {
-            foreach (var contract in Info.Contracts.Where(c => Info.Container.IsBoundElsewhere(Info, c)).ToList())
-                Info.Container.RemoveContract(Info, contract);
-        });
     }
 
     public class FromBinder : ScopeConcreteIdArgConditionCopyNonLazyBinder
@@ -156,8 +122,6 @@ namespace Zenject
             return this;
         }
 
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromNew() => From((i, c, x, a, o) => i.Container.Create(c, a, o), "new", true);
-
         // As in Zenject, the instance is not injected (unless it was queued with QueueForInject).
         public ScopeConcreteIdArgConditionCopyNonLazyBinder FromInstance(object instance)
         {
@@ -167,28 +131,10 @@ namespace Zenject
         }
 
         public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethodUntyped(Func<InjectContext, object> method) => From((i, c, x, a, o) => method(x), method, false);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromResolve(object subIdentifier = null) =>
-            From((i, c, x, a, o) => i.Container.ResolveId(c, subIdentifier), "resolve", false);
         public ScopeConcreteIdArgConditionCopyNonLazyBinder FromComponentInNewPrefab(Object prefab) => From((i, c, x, a, o) => Spawn(i, prefab, c, x, a), prefab, true);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromComponentInNewPrefabResource(string resourcePath) =>
-            From((i, c, x, a, o) => Spawn(i, DiContainer.LoadResource<GameObject>(resourcePath), c, x, a), resourcePath, true);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromNewComponentOnNewGameObject() =>
-            From((i, c, x, a, o) => i.Container.NewGameObjectComponent(c, i.GameObjectName, i.ParentFor(x), a), "newgo", true);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromNewComponentOn(GameObject gameObject) =>
-            From((i, c, x, a, o) => i.Container.AddComponentInjected(c, gameObject, a), gameObject, true);
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromComponentOn(GameObject gameObject) => From((i, c, x, a, o) =>
-            gameObject.GetComponent(c) ?? throw new ZenjectException($"'{gameObject.name}' has no component '{DiContainer.Name(c)}'"), gameObject, false);
         public ScopeConcreteIdArgConditionCopyNonLazyBinder FromComponentInHierarchy(bool includeInactive = true) => From((i, c, x, a, o) =>
             i.Container.ComponentsInHierarchy(c, includeInactive).FirstOrDefault()
             ?? throw new ZenjectException($"No component '{DiContainer.Name(c)}' was found in the loaded scenes"), "hierarchy", false);
-
-        // The asset itself (not a copy), injected.
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromScriptableObjectResource(string resourcePath) => From((i, c, x, a, o) =>
-        {
-            var asset = DiContainer.LoadResource(resourcePath, c);
-            i.Container.Inject(asset);
-            return asset;
-        }, resourcePath, false);
 
         private static Component Spawn(BindInfo info, Object prefab, Type concrete, InjectContext context, List<TypeValuePair> args)
         {
@@ -200,8 +146,6 @@ namespace Zenject
     public class FromBinderNonGeneric : FromBinder
     {
         internal FromBinderNonGeneric(BindInfo info, BindInfo value = null) : base(info, value) { }
-
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethod<TConcrete>(Func<InjectContext, TConcrete> method) => FromMethodUntyped(c => method(c));
     }
 
     public class FromBinderGeneric<TContract> : FromBinder
@@ -210,23 +154,17 @@ namespace Zenject
 
         public ScopeConcreteIdArgConditionCopyNonLazyBinder FromInstance(TContract instance) => base.FromInstance(instance);
         public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethod(Func<InjectContext, TContract> method) => FromMethodUntyped(c => method(c));
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethod(Func<TContract> method) => FromMethodUntyped(c => method());
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromResolveGetter<TObj>(Func<TObj, TContract> getter) =>
-            From((i, c, x, a, o) => getter(i.Container.Resolve<TObj>()), getter, false);
     }
 
     public class ConcreteIdBinderGeneric<TContract> : FromBinderGeneric<TContract>
     {
         internal ConcreteIdBinderGeneric(BindInfo info) : base(info) { }
 
-        public new ConcreteIdBinderGeneric<TContract> WithId(object identifier)
+        public ConcreteIdBinderGeneric<TContract> WithId(object identifier)
         {
             Info.Id = identifier;
             return this;
         }
-
-        public FromBinderGeneric<TContract> ToSelf() => this;
-        public FromBinderNonGeneric To(IEnumerable<Type> concreteTypes) => To(concreteTypes.ToArray());
 
         public FromBinderGeneric<TConcrete> To<TConcrete>() where TConcrete : TContract
         {
@@ -245,15 +183,13 @@ namespace Zenject
     {
         internal ConcreteIdBinderNonGeneric(BindInfo info) : base(info) { }
 
-        public new ConcreteIdBinderNonGeneric WithId(object identifier)
+        public ConcreteIdBinderNonGeneric WithId(object identifier)
         {
             Info.Id = identifier;
             return this;
         }
 
-        public FromBinderNonGeneric ToSelf() => this;
         public FromBinderNonGeneric To<TConcrete>() => To(typeof(TConcrete));
-        public FromBinderNonGeneric To(IEnumerable<Type> concreteTypes) => To(concreteTypes.ToArray());
 
         public FromBinderNonGeneric To(params Type[] concreteTypes)
         {

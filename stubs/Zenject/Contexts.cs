@@ -14,15 +14,10 @@ namespace Zenject
     {
         [SerializeField] private List<ScriptableObjectInstaller> m_scriptableObjectInstallers = new List<ScriptableObjectInstaller>();
         [SerializeField] private List<MonoInstaller> m_monoInstallers = new List<MonoInstaller>();
-        [SerializeField] private List<MonoInstaller> m_installerPrefabs = new List<MonoInstaller>();
 
         public abstract DiContainer Container { get; }
 
-        public IEnumerable<ScriptableObjectInstaller> ScriptableObjectInstallers { get => m_scriptableObjectInstallers; set => m_scriptableObjectInstallers = value.ToList(); }
-        public IEnumerable<MonoInstaller> Installers { get => m_monoInstallers; set => m_monoInstallers = value.ToList(); }
-        public IEnumerable<MonoInstaller> InstallerPrefabs { get => m_installerPrefabs; set => m_installerPrefabs = value.ToList(); }
-
-        // Scriptable-object installers, then mono installers, then installer prefabs; each list sorted by
+        // Scriptable-object installers, then mono installers; each list sorted by
         // an int Order (the game's IOrder, found by name) when its items have one, else in list order.
         protected void InstallInstallers(DiContainer container) => DiContainer.RunInstalling(container, () =>
         {
@@ -36,8 +31,6 @@ namespace Zenject
                 container.Inject(installer);
                 installer.InstallBindings();
             }
-            foreach (var prefab in Ordered(m_installerPrefabs))
-                ((MonoInstaller)container.InstantiatePrefabForComponent(prefab.GetType(), prefab, transform, null)).InstallBindings();
         });
 
         private static IEnumerable<T> Ordered<T>(IEnumerable<T> installers) where T : IInstaller =>
@@ -114,15 +107,12 @@ namespace Zenject
     public class SceneContext : Context
     {
         public static Action<DiContainer> ExtraBindingsInstallMethod;
-        public static Action<DiContainer> ExtraBindingsLateInstallMethod;
 
         [SerializeField] private bool m_autoRun = true;
         private DiContainer m_container;
 
         public override DiContainer Container => m_container;
-        public bool autoRun { get => m_autoRun; set => m_autoRun = value; }
         public bool HasInstalled { get; private set; }
-        public bool HasResolved { get; private set; }
 
         private void Awake()
         {
@@ -145,28 +135,19 @@ namespace Zenject
             var stateBehaviours = StateBehaviours(roots);
             m_container.Bind(typeof(Context), typeof(SceneContext)).FromInstance(this);
             var extra = ExtraBindingsInstallMethod;
-            var extraLate = ExtraBindingsLateInstallMethod;
-            ExtraBindingsInstallMethod = ExtraBindingsLateInstallMethod = null;
+            ExtraBindingsInstallMethod = null;
             DiContainer.RunInstalling(m_container, () => extra?.Invoke(m_container));
             InstallInstallers(m_container);
-            DiContainer.RunInstalling(m_container, () => extraLate?.Invoke(m_container));
             injectables.ForEach(m_container.QueueForInject);
             stateBehaviours.ForEach(m_container.QueueForInject);
             m_container.FinishInstall();
             m_container.Kernel.Initialize();
-            HasResolved = true;
         }
     }
 
     // Extra bindings go to the SceneContext of the scene being loaded (it runs them before its installers).
     public class ZenjectSceneLoader
     {
-        public void LoadScene(string sceneName, LoadSceneMode loadMode = LoadSceneMode.Single, Action<DiContainer> extraBindings = null)
-        {
-            SceneContext.ExtraBindingsInstallMethod = extraBindings;
-            SceneManager.LoadScene(sceneName, loadMode);
-        }
-
         public AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode loadMode = LoadSceneMode.Single, Action<DiContainer> extraBindings = null)
         {
             SceneContext.ExtraBindingsInstallMethod = extraBindings;

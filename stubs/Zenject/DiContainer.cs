@@ -32,15 +32,11 @@ namespace Zenject
             ParentContainer = parent;
             Kernel = new Kernel(parent?.Kernel);
             DefaultParent = parent?.DefaultParent;
-            foreach (var info in parent?.m_ordered.Where(b => b.CopyIntoSubContainers).ToList() ?? new List<BindInfo>())
-                Register(info.CloneInto(this));
         }
 
         public DiContainer ParentContainer { get; }
         public DiContainer[] ParentContainers => ParentContainer == null ? new DiContainer[0] : new[] { ParentContainer };
-        public IEnumerable<DiContainer> AncestorContainers => Chain(ParentContainer);
         public Transform DefaultParent { get; set; }
-        public bool IsValidating => false;
         public bool HasResolvedRoots { get; private set; }
         internal static DiContainer Installing => s_installing.Count > 0 ? s_installing.Peek() : null;
 
@@ -53,11 +49,7 @@ namespace Zenject
             finally { s_installing.Pop(); }
         }
 
-        public void Install<TInstaller>(params object[] extraArgs) where TInstaller : IInstaller =>
-            RunInstalling(this, () => Instantiate<TInstaller>(extraArgs).InstallBindings());
-
         public ConcreteIdBinderGeneric<TContract> Bind<TContract>() => new ConcreteIdBinderGeneric<TContract>(Register(new BindInfo(this, new[] { typeof(TContract) })));
-        public ConcreteIdBinderNonGeneric Bind<T1, T2>() => Bind(typeof(T1), typeof(T2));
         public ConcreteIdBinderNonGeneric Bind(params Type[] contractTypes) => new ConcreteIdBinderNonGeneric(Register(new BindInfo(this, contractTypes)));
         public ConcreteIdBinderNonGeneric Bind(IEnumerable<Type> contractTypes) => Bind(contractTypes.ToArray());
         public FromBinderNonGeneric BindInterfacesTo<T>() => BindInterfacesTo(typeof(T));
@@ -73,7 +65,6 @@ namespace Zenject
         }
 
         public bool Unbind<TContract>() => UnbindId(typeof(TContract), null);
-        public bool UnbindId<TContract>(object id) => UnbindId(typeof(TContract), id);
 
         public bool UnbindId(Type contract, object id)
         {
@@ -83,8 +74,6 @@ namespace Zenject
         }
 
         public bool HasBinding<TContract>() => HasBindingId(typeof(TContract), null);
-        public bool HasBinding(Type contract) => HasBindingId(contract, null);
-        public bool HasBindingId<TContract>(object id) => HasBindingId(typeof(TContract), id);
         public bool HasBindingId(Type contract, object id) => Chain(this).Any(c => c.LocalMatches(new InjectContext(this, contract, id), contract).Any());
 
         internal BindInfo Register(BindInfo info)
@@ -108,9 +97,6 @@ namespace Zenject
                 m_ordered.Remove(info);
         }
 
-        internal bool IsBoundElsewhere(BindInfo info, Type contract) =>
-            m_bindings.TryGetValue(contract, out var list) && list.Any(b => b != info && Equals(b.Id, info.Id));
-
         private List<BindInfo> LocalMatches(InjectContext context, Type contract) => !m_bindings.TryGetValue(contract, out var list) ? new List<BindInfo>()
             : list.Where(b => Equals(b.Id, context.Identifier) && (b.Condition == null || b.Condition(context))).ToList();
 
@@ -129,8 +115,6 @@ namespace Zenject
         };
 
         public TContract Resolve<TContract>() => (TContract)ResolveId(typeof(TContract), null);
-        public object Resolve(Type contract) => ResolveId(contract, null);
-        public TContract ResolveId<TContract>(object id) => (TContract)ResolveId(typeof(TContract), id);
 
         public object ResolveId(Type contract, object id)
         {
@@ -138,13 +122,8 @@ namespace Zenject
             return TryResolve(context, null, out var value) ? value : throw Missing(context);
         }
 
-        public TContract TryResolve<TContract>() where TContract : class => (TContract)TryResolveId(typeof(TContract), null);
-        public object TryResolve(Type contract) => TryResolveId(contract, null);
-        public TContract TryResolveId<TContract>(object id) where TContract : class => (TContract)TryResolveId(typeof(TContract), id);
-        public object TryResolveId(Type contract, object id) => TryResolve(new InjectContext(this, contract, id, true), null, out var value) ? value : null;
         public List<TContract> ResolveAll<TContract>() => ResolveIdAll<TContract>(null);
         public List<TContract> ResolveIdAll<TContract>(object id) => ResolveIdAll(typeof(TContract), id).Cast<TContract>().ToList();
-        public IList ResolveAll(Type contract) => ResolveIdAll(contract, null);
 
         public IList ResolveIdAll(Type contract, object id) =>
             MakeCollection(typeof(List<>).MakeGenericType(contract), contract, ResolveAllCore(new InjectContext(this, contract, id, true), contract));

@@ -1,7 +1,6 @@
 // Stand-in for Zenject's factories: IFactory<...>, PlaceholderFactory<...> (up to three runtime
 // parameters, matched to the product's constructor by type) and DiContainer.BindFactory.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Zenject
@@ -11,14 +10,13 @@ namespace Zenject
     public interface IFactory<TParam1, TValue> : IFactory { TValue Create(TParam1 param); }
     public interface IFactory<TParam1, TParam2, TValue> : IFactory { TValue Create(TParam1 param1, TParam2 param2); }
     public interface IFactory<TParam1, TParam2, TParam3, TValue> : IFactory { TValue Create(TParam1 param1, TParam2 param2, TParam3 param3); }
-    public interface IPlaceholderFactory : IFactory { }
 
     internal interface IBoundFactory
     {
         BindInfo Binding { set; }
     }
 
-    public abstract class PlaceholderFactoryBase<TValue> : IPlaceholderFactory, IBoundFactory
+    public abstract class PlaceholderFactoryBase<TValue> : IBoundFactory
     {
         [Inject] private DiContainer m_container = null;
         private BindInfo m_binding;
@@ -47,66 +45,30 @@ namespace Zenject
     public class PlaceholderFactory<TParam1, TParam2, TParam3, TValue> : PlaceholderFactoryBase<TValue>, IFactory<TParam1, TParam2, TParam3, TValue>
     { public virtual TValue Create(TParam1 param1, TParam2 param2, TParam3 param3) => CreateInternal(Arg(param1), Arg(param2), Arg(param3)); }
 
-    // What a BindFactory statement configures: From.../WithArguments describe the product, the rest the factory binding.
+    // What a BindFactory statement configures: From... describe the product, the rest the factory binding.
     public abstract class FactoryFromBinderBase<TContract, TSelf> : FromBinderGeneric<TContract> where TSelf : FactoryFromBinderBase<TContract, TSelf>
     {
         internal FactoryFromBinderBase(BindInfo info, BindInfo value) : base(info, value) { }
-
-        public new TSelf WithId(object identifier)
-        {
-            Info.Id = identifier;
-            return (TSelf)this;
-        }
-
-        public TSelf To<TConcrete>() where TConcrete : TContract
-        {
-            Value.Concretes = new List<Type> { typeof(TConcrete) };
-            return (TSelf)this;
-        }
-
-        internal ScopeConcreteIdArgConditionCopyNonLazyBinder Product(Func<BindInfo, List<TypeValuePair>, object> make) =>
-            From((i, c, x, a, o) => make(i, a), make, true);
-
-        internal static T P<T>(List<TypeValuePair> args, int index) => (T)args[index].Value;
-
-        internal ScopeConcreteIdArgConditionCopyNonLazyBinder FromSubFactory<TFactory>(Func<TFactory, List<TypeValuePair>, object> make)
-        {
-            object factory = null;
-            return Product((i, a) => make((TFactory)(factory ??= i.Container.Instantiate<TFactory>()), a));
-        }
     }
 
     public class FactoryFromBinder<TContract> : FactoryFromBinderBase<TContract, FactoryFromBinder<TContract>>
     {
         internal FactoryFromBinder(BindInfo info, BindInfo value) : base(info, value) { }
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethod(Func<DiContainer, TContract> method) => Product((i, a) => method(i.Container));
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromFactory<TFactory>() where TFactory : IFactory<TContract> => FromSubFactory<TFactory>((f, a) => f.Create());
     }
 
     public class FactoryFromBinder<TParam1, TContract> : FactoryFromBinderBase<TContract, FactoryFromBinder<TParam1, TContract>>
     {
         internal FactoryFromBinder(BindInfo info, BindInfo value) : base(info, value) { }
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethod(Func<DiContainer, TParam1, TContract> method) => Product((i, a) => method(i.Container, P<TParam1>(a, 0)));
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromFactory<TFactory>() where TFactory : IFactory<TParam1, TContract> =>
-            FromSubFactory<TFactory>((f, a) => f.Create(P<TParam1>(a, 0)));
     }
 
     public class FactoryFromBinder<TParam1, TParam2, TContract> : FactoryFromBinderBase<TContract, FactoryFromBinder<TParam1, TParam2, TContract>>
     {
         internal FactoryFromBinder(BindInfo info, BindInfo value) : base(info, value) { }
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethod(Func<DiContainer, TParam1, TParam2, TContract> method) =>
-            Product((i, a) => method(i.Container, P<TParam1>(a, 0), P<TParam2>(a, 1)));
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromFactory<TFactory>() where TFactory : IFactory<TParam1, TParam2, TContract> =>
-            FromSubFactory<TFactory>((f, a) => f.Create(P<TParam1>(a, 0), P<TParam2>(a, 1)));
     }
 
     public class FactoryFromBinder<TParam1, TParam2, TParam3, TContract> : FactoryFromBinderBase<TContract, FactoryFromBinder<TParam1, TParam2, TParam3, TContract>>
     {
         internal FactoryFromBinder(BindInfo info, BindInfo value) : base(info, value) { }
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromMethod(Func<DiContainer, TParam1, TParam2, TParam3, TContract> method) =>
-            Product((i, a) => method(i.Container, P<TParam1>(a, 0), P<TParam2>(a, 1), P<TParam3>(a, 2)));
-        public ScopeConcreteIdArgConditionCopyNonLazyBinder FromFactory<TFactory>() where TFactory : IFactory<TParam1, TParam2, TParam3, TContract> =>
-            FromSubFactory<TFactory>((f, a) => f.Create(P<TParam1>(a, 0), P<TParam2>(a, 1), P<TParam3>(a, 2)));
     }
 
     public partial class DiContainer

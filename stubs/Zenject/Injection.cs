@@ -24,7 +24,6 @@ namespace Zenject
         }
 
         public void Inject(object injectable) => InjectExplicit(injectable, null);
-        public void Inject(object injectable, IEnumerable<object> extraArgs) => InjectExplicit(injectable, ToArgs(extraArgs));
 
         public void InjectExplicit(object injectable, List<TypeValuePair> extraArgs)
         {
@@ -113,9 +112,7 @@ namespace Zenject
         }
 
         public T Instantiate<T>(params object[] extraArgs) => (T)InstantiateExplicit(typeof(T), ToArgs(extraArgs));
-        public T Instantiate<T>(IEnumerable<object> extraArgs) => (T)InstantiateExplicit(typeof(T), ToArgs(extraArgs));
         public object Instantiate(Type concreteType, IEnumerable<object> extraArgs = null) => InstantiateExplicit(concreteType, ToArgs(extraArgs));
-        public T InstantiateExplicit<T>(List<TypeValuePair> extraArgs) => (T)InstantiateExplicit(typeof(T), extraArgs);
         public object InstantiateExplicit(Type concreteType, List<TypeValuePair> extraArgs) => Create(concreteType, extraArgs, null);
 
         // onCreated stores a scoped instance before its members are injected, so that circular field
@@ -124,8 +121,8 @@ namespace Zenject
         {
             args = args?.ToList() ?? new List<TypeValuePair>();
             if (typeof(Component).IsAssignableFrom(concrete))
-                throw new ZenjectException($"Cannot instantiate component '{Name(concrete)}' with new: bind it FromInstance, FromComponentInNewPrefab, "
-                    + "FromNewComponentOnNewGameObject or FromComponentInHierarchy, or use InstantiateComponent");
+                throw new ZenjectException($"Cannot instantiate component '{Name(concrete)}' with new: bind it FromInstance, FromComponentInNewPrefab "
+                    + "or FromComponentInHierarchy");
             if (concrete.IsAbstract || concrete.IsInterface || concrete.ContainsGenericParameters)
                 throw new ZenjectException($"Cannot instantiate '{Name(concrete)}': it is abstract, an interface or an open generic; bind it To a concrete type or FromInstance/FromMethod");
             object instance;
@@ -144,32 +141,8 @@ namespace Zenject
             return instance;
         }
 
-        public T InstantiateComponent<T>(GameObject gameObject, IEnumerable<object> extraArgs = null) where T : Component =>
-            (T)InstantiateComponent(typeof(T), gameObject, extraArgs);
-
-        public Component InstantiateComponent(Type componentType, GameObject gameObject, IEnumerable<object> extraArgs = null) =>
-            AddComponentInjected(componentType, gameObject, ToArgs(extraArgs));
-
         public T InstantiateComponentOnNewGameObject<T>(string gameObjectName = null, IEnumerable<object> extraArgs = null) where T : Component =>
             (T)NewGameObjectComponent(typeof(T), gameObjectName, null, ToArgs(extraArgs));
-
-        public T InstantiateComponentOnNewGameObject<T>(IEnumerable<object> extraArgs) where T : Component => InstantiateComponentOnNewGameObject<T>(null, extraArgs);
-
-        internal Component AddComponentInjected(Type type, GameObject gameObject, List<TypeValuePair> args)
-        {
-            bool toggle = gameObject.activeSelf;
-            gameObject.SetActive(false);
-            try
-            {
-                var component = gameObject.AddComponent(type);
-                InjectExplicit(component, args);
-                return component;
-            }
-            finally
-            {
-                gameObject.SetActive(toggle);
-            }
-        }
 
         internal Component NewGameObjectComponent(Type type, string name, Transform parent, List<TypeValuePair> args)
         {
@@ -185,44 +158,17 @@ namespace Zenject
 
         public GameObject InstantiatePrefab(Object prefab) => InstantiatePrefab(prefab, null);
         public GameObject InstantiatePrefab(Object prefab, Transform parentTransform) => SpawnPrefab(prefab, parentTransform, null, null, out _);
-        public GameObject InstantiatePrefabResource(string resourcePath, Transform parentTransform = null) => InstantiatePrefab(LoadResource<GameObject>(resourcePath), parentTransform);
-
-        public GameObject InstantiatePrefab(Object prefab, Vector3 position, Quaternion rotation, Transform parentTransform)
-        {
-            var instance = InstantiatePrefab(prefab, parentTransform);
-            instance.transform.position = position;
-            instance.transform.rotation = rotation;
-            return instance;
-        }
 
         public T InstantiatePrefabForComponent<T>(Object prefab) => InstantiatePrefabForComponent<T>(prefab, null, null);
         public T InstantiatePrefabForComponent<T>(Object prefab, Transform parentTransform) => InstantiatePrefabForComponent<T>(prefab, parentTransform, null);
-        public T InstantiatePrefabForComponent<T>(Object prefab, IEnumerable<object> extraArgs) => InstantiatePrefabForComponent<T>(prefab, null, extraArgs);
         public T InstantiatePrefabForComponent<T>(Object prefab, Transform parentTransform, IEnumerable<object> extraArgs) =>
             (T)InstantiatePrefabForComponent(typeof(T), prefab, parentTransform, extraArgs);
-        public T InstantiatePrefabResourceForComponent<T>(string resourcePath, Transform parentTransform = null) =>
-            InstantiatePrefabForComponent<T>(LoadResource<GameObject>(resourcePath), parentTransform);
 
         public object InstantiatePrefabForComponent(Type concreteType, Object prefab, Transform parentTransform, IEnumerable<object> extraArgs)
         {
             SpawnPrefab(prefab, parentTransform, concreteType, ToArgs(extraArgs), out var component);
             return component;
         }
-
-        public T InstantiateScriptableObjectResource<T>(string resourcePath, IEnumerable<object> extraArgs = null) where T : ScriptableObject =>
-            (T)InstantiateScriptableObjectResource(typeof(T), resourcePath, extraArgs);
-
-        public object InstantiateScriptableObjectResource(Type scriptableObjectType, string resourcePath, IEnumerable<object> extraArgs = null)
-        {
-            var copy = Object.Instantiate(LoadResource(resourcePath, scriptableObjectType));
-            Inject(copy, extraArgs);
-            return copy;
-        }
-
-        internal static T LoadResource<T>(string path) where T : Object => (T)LoadResource(path, typeof(T));
-
-        internal static Object LoadResource(string path, Type type) =>
-            Resources.Load(path, type) is Object asset && asset != null ? asset : throw new ZenjectException($"Resource '{path}' of type '{Name(type)}' was not found");
 
         // Copies the prefab while it is inactive, injects every MonoBehaviour of the copy (extra args go to
         // the wanted component), then activates the copy so that Awake runs after injection.

@@ -36,7 +36,6 @@ namespace Zenject
     }
 
     public class MonoInstaller : MonoInstallerBase { }
-    public class MonoInstaller<TDerived> : MonoInstaller where TDerived : MonoInstaller<TDerived> { }
 
     public class ScriptableObjectInstallerBase : ScriptableObject, IInstaller
     {
@@ -47,5 +46,4 @@ namespace Zenject
     }
 
     public class ScriptableObjectInstaller : ScriptableObjectInstallerBase { }
-    public class ScriptableObjectInstaller<TDerived> : ScriptableObjectInstaller where TDerived : ScriptableObjectInstaller<TDerived> { }
 }

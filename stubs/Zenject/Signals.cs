@@ -7,27 +7,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UniRx;
-using UnityEngine;
 
 namespace Zenject
 {
-    public enum SignalMissingHandlerResponses { Ignore, Throw, Warn }
-
     public class DeclareSignalBinder
     {
         private readonly SignalBus.Declaration m_declaration;
 
         internal DeclareSignalBinder(SignalBus.Declaration declaration) => m_declaration = declaration;
-
-        public DeclareSignalBinder OptionalSubscriber() => With(SignalMissingHandlerResponses.Ignore);
-        public DeclareSignalBinder OptionalSubscriberWithWarning() => With(SignalMissingHandlerResponses.Warn);
-        public DeclareSignalBinder RequireSubscriber() => With(SignalMissingHandlerResponses.Throw);
-
-        private DeclareSignalBinder With(SignalMissingHandlerResponses response)
-        {
-            m_declaration.Missing = response;
-            return this;
-        }
     }
 
     // Binds SignalBus so that each container resolves its own bus.
@@ -56,7 +43,6 @@ namespace Zenject
         internal sealed class Declaration
         {
             public Type Type;
-            public SignalMissingHandlerResponses Missing;
             public readonly List<Subscription> Subscriptions = new List<Subscription>();
         }
 
@@ -75,7 +61,6 @@ namespace Zenject
         internal SignalBus(SignalBus parent) => ParentBus = parent;
 
         public SignalBus ParentBus { get; }
-        public int NumSubscribers => m_subscriptions.Count;
 
         internal static SignalBus Of(DiContainer container)
         {
@@ -94,38 +79,22 @@ namespace Zenject
             return declaration;
         }
 
-        public bool IsSignalDeclared<TSignal>() => IsSignalDeclared(typeof(TSignal));
-        public bool IsSignalDeclared(Type signalType) => Find(signalType) != null;
-
         public void Fire<TSignal>() => Fire(typeof(TSignal), Activator.CreateInstance(typeof(TSignal)), true);
         public void Fire<TSignal>(TSignal signal) => Fire(TypeOf(signal, typeof(TSignal)), signal, true);
-        public void Fire(object signal) => Fire(TypeOf(signal, null), signal, true);
-        public void TryFire<TSignal>() => Fire(typeof(TSignal), Activator.CreateInstance(typeof(TSignal)), false);
         public void TryFire<TSignal>(TSignal signal) => Fire(TypeOf(signal, typeof(TSignal)), signal, false);
-        public void TryFire(object signal) => Fire(TypeOf(signal, null), signal, false);
 
         public void Subscribe<TSignal>(Action callback) => Add(typeof(TSignal), callback, s => callback());
         public void Subscribe<TSignal>(Action<TSignal> callback) => Add(typeof(TSignal), callback, s => callback((TSignal)s));
-        public void Subscribe(Type signalType, Action<object> callback) => Add(signalType, callback, callback);
         public void Unsubscribe<TSignal>(Action callback) => Remove(typeof(TSignal), callback, true);
         public void Unsubscribe<TSignal>(Action<TSignal> callback) => Remove(typeof(TSignal), callback, true);
-        public void Unsubscribe(Type signalType, Action<object> callback) => Remove(signalType, callback, true);
         public void TryUnsubscribe<TSignal>(Action callback) => Remove(typeof(TSignal), callback, false);
         public void TryUnsubscribe<TSignal>(Action<TSignal> callback) => Remove(typeof(TSignal), callback, false);
-        public void TryUnsubscribe(Type signalType, Action<object> callback) => Remove(signalType, callback, false);
 
         public IObservable<TSignal> GetStream<TSignal>() => Observable.Create<TSignal>(observer =>
         {
             var key = new object();
             Add(typeof(TSignal), key, s => observer.OnNext((TSignal)s));
             return Disposable.Create(() => Remove(typeof(TSignal), key, false));
-        });
-
-        public IObservable<object> GetStream(Type signalType) => Observable.Create<object>(observer =>
-        {
-            var key = new object();
-            Add(signalType, key, observer.OnNext);
-            return Disposable.Create(() => Remove(signalType, key, false));
         });
 
         public void LateDispose()
@@ -159,10 +128,6 @@ namespace Zenject
                 return;
             }
             var subscriptions = declaration.Subscriptions.ToList();
-            if (subscriptions.Count == 0 && declaration.Missing == SignalMissingHandlerResponses.Throw)
-                throw new ZenjectException($"Fired signal '{DiContainer.Name(type)}' with no subscriber, and it requires one");
-            if (subscriptions.Count == 0 && declaration.Missing == SignalMissingHandlerResponses.Warn)
-                Debug.LogWarning($"Fired signal '{DiContainer.Name(type)}' with no subscriber");
             foreach (var subscription in subscriptions)
                 if (declaration.Subscriptions.Contains(subscription))
                     subscription.Call(signal);
