@@ -21,8 +21,6 @@ public static class SRDebug
     static SRDebug() => PlayerLoop.Resetting += () => s_instance = null;
 
     public static IDebugService Instance => Service;
-    public static bool IsInitialized => s_instance != null;
-    public static void Init() => _ = Service;
 
     internal static OptionsService Service => s_instance ??= new OptionsService();
 }
@@ -42,7 +40,6 @@ namespace SRDebugger
 
         public string Name { get; }
         public string Category { get; }
-        public int SortPriority => 0;
         public object Container { get; }
         public PropertyInfo Property { get; }
         public MethodInfo Method { get; }
@@ -67,8 +64,6 @@ namespace SRDebugger
                 }
             }
         }
-
-        public override string ToString() => IsProperty ? $"{Category}/{Name} = {Value}{(IsReadOnly ? " (read-only)" : "")}" : $"{Category}/{Name}()";
 
         internal void Invoke()
         {
@@ -105,24 +100,7 @@ namespace SRDebugger
 
         public ICollection<OptionDefinition> Options => m_options.AsReadOnly();
         public IReadOnlyList<OptionDefinition> PinnedOptions => m_pinned.AsReadOnly();
-        public bool IsDebugPanelVisible { get; private set; }
-
-        public void ShowDebugPanel(bool requireEntryCode = true)
-        {
-            IsDebugPanelVisible = true;
-            Debug.Log("[SRDebugger] debug panel shown");
-        }
-
-        public void HideDebugPanel()
-        {
-            IsDebugPanelVisible = false;
-            Debug.Log("[SRDebugger] debug panel hidden");
-        }
-
-        public void AddOptionContainer(object container) => AddContainer(container);
-        public void RemoveOptionContainer(object container) => RemoveContainer(container);
-
-        public void AddContainer(object obj)
+        public void AddOptionContainer(object obj)
         {
             if (obj == null || m_options.Any(o => ReferenceEquals(o.Container, obj)))
                 return;
@@ -137,12 +115,6 @@ namespace SRDebugger
                     m_options.Add(new OptionDefinition(obj, method));
         }
 
-        public void RemoveContainer(object obj)
-        {
-            m_options.RemoveAll(o => ReferenceEquals(o.Container, obj));
-            m_pinned.RemoveAll(o => ReferenceEquals(o.Container, obj));
-        }
-
         public void Pin(OptionDefinition option, int order = -1)
         {
             if (option == null || m_pinned.Contains(option))
@@ -152,21 +124,6 @@ namespace SRDebugger
             else
                 m_pinned.Add(option);
         }
-
-        public void Unpin(OptionDefinition option) => m_pinned.Remove(option);
-        public bool HasPinned(OptionDefinition option) => m_pinned.Contains(option);
-        public void UnpinAll() => m_pinned.Clear();
-
-        public void PinAllOptions(string category)
-        {
-            foreach (var option in m_options.Where(o => o.Category == category).ToList())
-                Pin(option);
-        }
-
-        public void UnpinAllOptions(string category) => m_pinned.RemoveAll(o => o.Category == category);
-        public void PinOption(string name) => Pin(Find(name));
-        public void UnpinOption(string name) => m_pinned.Remove(Find(name));
-        public void ClearPinnedOptions() => m_pinned.Clear();
 
         public bool Invoke(string name)
         {
@@ -223,16 +180,7 @@ namespace SRDebugger.Services
 {
     public interface IDebugService
     {
-        bool IsDebugPanelVisible { get; }
-        void ShowDebugPanel(bool requireEntryCode = true);
-        void HideDebugPanel();
         void AddOptionContainer(object container);
-        void RemoveOptionContainer(object container);
-        void PinAllOptions(string category);
-        void UnpinAllOptions(string category);
-        void PinOption(string name);
-        void UnpinOption(string name);
-        void ClearPinnedOptions();
 
         // The stand-in's own: what the pinned panel would show, and running an option by name.
         IReadOnlyList<OptionDefinition> PinnedOptions { get; }
@@ -243,16 +191,11 @@ namespace SRDebugger.Services
     public interface IOptionsService
     {
         ICollection<OptionDefinition> Options { get; }
-        void AddContainer(object obj);
-        void RemoveContainer(object obj);
     }
 
     public interface IPinnedUIService
     {
         void Pin(OptionDefinition option, int order = -1);
-        void Unpin(OptionDefinition option);
-        bool HasPinned(OptionDefinition option);
-        void UnpinAll();
     }
 }
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Mobile Notifications package on Android (Unity.Notifications.Android): the
-// notification centre keeps the scheduled and cancelled notifications in lists and logs them; the
-// permission is granted at once; the notification the app was opened from is what the device tells.
+// notification centre keeps the scheduled notifications in a list and logs each one scheduled or
+// cancelled; the permission is granted at once; the notification the app was opened from is what the
+// device tells.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,7 +41,6 @@ namespace Unity.Notifications.Android
     public static class AndroidNotificationCenter
     {
         public static readonly List<AndroidNotification> Scheduled = new List<AndroidNotification>();
-        public static readonly List<AndroidNotification> Cancelled = new List<AndroidNotification>();
 
         // Set by the device when the player opens the app from a notification (null: from the launcher).
         public static AndroidNotificationIntentData LastNotificationIntent { get; set; }
@@ -63,7 +63,6 @@ namespace Unity.Notifications.Android
         {
             foreach (var notification in Scheduled)
                 Debug.Log($"[AndroidNotifications] cancelled \"{notification.Title}\"");
-            Cancelled.AddRange(Scheduled);
             Scheduled.Clear();
         }
     }

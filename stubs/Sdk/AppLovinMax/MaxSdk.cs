@@ -24,11 +24,7 @@ public class MaxSdkBase
         public string Message;
     }
 
-    public class Reward
-    {
-        public string Label;
-        public int Amount;
-    }
+    public class Reward { }
 
     public class SdkConfiguration { }
 }
@@ -155,7 +151,7 @@ public class MaxSdk : MaxSdkBase
             watched: () =>
             {
                 Log($"rewarded '{adUnitId}' rewards");
-                MaxSdkCallbacks.Rewarded.ReceivedReward(adUnitId, new Reward { Label = "reward", Amount = 1 }, info);
+                MaxSdkCallbacks.Rewarded.ReceivedReward(adUnitId, new Reward(), info);
                 Log($"rewarded '{adUnitId}' revenue paid");
                 MaxSdkCallbacks.Rewarded.RevenuePaid(adUnitId, info);
             },

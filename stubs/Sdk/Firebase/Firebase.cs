@@ -14,7 +14,7 @@ using UnityEngine;
 
 namespace Firebase
 {
-    public enum DependencyStatus { Available, UnavailableOther }
+    public enum DependencyStatus { Available }
 
     public sealed class FirebaseApp
     {

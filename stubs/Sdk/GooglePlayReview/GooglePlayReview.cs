@@ -24,7 +24,7 @@ namespace Google.Play.Review
 {
     using Google.Play.Common;
 
-    public enum ReviewErrorCode { NoError = 0, ErrorRequestingFlow = 1, ErrorLaunchingFlow = 2 }
+    public enum ReviewErrorCode { NoError = 0 }
 
     public class PlayReviewInfo
     {
