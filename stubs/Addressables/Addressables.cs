@@ -5,10 +5,8 @@
 // both optional; a plain string value is the file key). A key not in it is an asset file key itself. A key
 // with no file gives a blank placeholder: for a GameObject, an object carrying the entry's component.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Newtonsoft.Json.Linq;
 using UnityEngine.ResourceManagement;
 using UnityEngine.ResourceManagement.AsyncOperations;
@@ -18,19 +16,15 @@ namespace UnityEngine.AddressableAssets
     public interface IKeyEvaluator
     {
         object RuntimeKey { get; }
-        bool RuntimeKeyIsValid();
     }
 
     public class InvalidKeyException : Exception
     {
-        public InvalidKeyException(object key, Type type) : base($"No asset for Key={key}, Type={type}") => Key = key;
-        public object Key { get; }
+        public InvalidKeyException(object key, Type type) : base($"No asset for Key={key}, Type={type}") { }
     }
 
     public static class Addressables
     {
-        public enum MergeMode { None = 0, UseFirst = 0, Union = 1, Intersection = 2 }
-
         public const string CatalogName = "AddressablesCatalog";
 
         private static readonly Dictionary<GameObject, HandleOperation> s_instances = new Dictionary<GameObject, HandleOperation>(ReferenceEqualityComparer.Instance);
@@ -54,25 +48,6 @@ namespace UnityEngine.AddressableAssets
                 () => LoadAsset(name, typeof(TObject)) ?? throw new InvalidKeyException(name, typeof(TObject))));
         }
 
-        public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(object key, Action<TObject> callback) =>
-            key is IEnumerable keys && !(key is string) ? LoadAssetsAsync(keys, callback, MergeMode.Union) : LoadAssetsAsync(new[] { key }, callback, MergeMode.Union);
-
-        public static AsyncOperationHandle<IList<TObject>> LoadAssetsAsync<TObject>(IEnumerable keys, Action<TObject> callback, MergeMode mode)
-        {
-            var names = keys.Cast<object>().Select(KeyOf).ToList();
-            return new AsyncOperationHandle<IList<TObject>>(HandleOperation.Later($"LoadAssetsAsync<{typeof(TObject).Name}>({string.Join(",", names)})", () =>
-            {
-                IList<TObject> results = new List<TObject>();
-                foreach (var name in names)
-                    if (LoadAsset(name, typeof(TObject)) is TObject asset)
-                    {
-                        results.Add(asset);
-                        callback?.Invoke(asset);
-                    }
-                return results;
-            }));
-        }
-
         public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null, bool instantiateInWorldSpace = false, bool trackHandle = true) =>
             Instantiate(key, parent, null);
 
@@ -94,14 +69,6 @@ namespace UnityEngine.AddressableAssets
         }
 
         // Loaded assets stay in the asset database; releasing an instantiation's handle destroys the instance.
-        public static void Release<TObject>(TObject obj)
-        {
-            if (obj is GameObject go && s_instances.ContainsKey(go))
-                ReleaseInstance(go);
-        }
-
-        public static void Release<TObject>(AsyncOperationHandle<TObject> handle) => Release((AsyncOperationHandle)handle);
-
         public static void Release(AsyncOperationHandle handle)
         {
             var operation = handle.m_Operation;
@@ -130,14 +97,6 @@ namespace UnityEngine.AddressableAssets
             Object.Destroy(instance);
             return true;
         }
-
-        public static bool ReleaseInstance(AsyncOperationHandle handle)
-        {
-            Release(handle);
-            return true;
-        }
-
-        public static bool ReleaseInstance(AsyncOperationHandle<GameObject> handle) => ReleaseInstance((AsyncOperationHandle)handle);
 
         internal static string KeyOf(object key) => key is IKeyEvaluator evaluator ? evaluator.RuntimeKey?.ToString() : key?.ToString();
 

@@ -1,7 +1,6 @@
-// Stand-in for Addressables' AssetReference and its typed forms (AssetReferenceT, AssetReferenceGameObject,
-// AssetReferenceSprite, AssetReferenceAudioClip). The reference keeps its runtime key (a GUID or a plain
-// name, see Addressables.cs) in the serialized field m_AssetGUID; in a JSON asset file such a field is
-// written as the plain key string.
+// Stand-in for Addressables' AssetReference and its typed forms (AssetReferenceT, AssetReferenceAudioClip).
+// The reference keeps its runtime key (a GUID or a plain name, see Addressables.cs) in the serialized field
+// m_AssetGUID; in a JSON asset file such a field is written as the plain key string.
 using System;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -22,9 +21,7 @@ namespace UnityEngine.AddressableAssets
         public virtual object RuntimeKey => m_AssetGUID ?? "";
         public virtual string AssetGUID => m_AssetGUID;
         public AsyncOperationHandle OperationHandle => m_Operation;
-        public bool IsDone => m_Operation.IsDone;
         public bool IsValid() => m_Operation.IsValid();
-        public virtual Object Asset => m_Operation.IsValid() ? m_Operation.Result as Object : null;
 
         public virtual bool RuntimeKeyIsValid() => !string.IsNullOrEmpty(m_AssetGUID);
 
@@ -78,23 +75,6 @@ namespace UnityEngine.AddressableAssets
     {
         public AssetReferenceT() { }
         public AssetReferenceT(string guid) : base(guid) { }
-
-        public virtual AsyncOperationHandle<TObject> LoadAssetAsync() => LoadAssetAsync<TObject>();
-        public override bool ValidateAsset(Object obj) => obj is TObject;
-    }
-
-    [Serializable]
-    public class AssetReferenceGameObject : AssetReferenceT<GameObject>
-    {
-        public AssetReferenceGameObject() { }
-        public AssetReferenceGameObject(string guid) : base(guid) { }
-    }
-
-    [Serializable]
-    public class AssetReferenceSprite : AssetReferenceT<Sprite>
-    {
-        public AssetReferenceSprite() { }
-        public AssetReferenceSprite(string guid) : base(guid) { }
     }
 
     [Serializable]

@@ -1,8 +1,7 @@
 // Stand-in for Addressables' operation handles (UnityEngine.ResourceManagement.AsyncOperations) and the
 // ResourceManager's chain and completed operations. A handle wraps one operation; an operation started by
-// Addressables completes on a later frame of the player loop. A handle can be yielded in a coroutine.
+// Addressables completes on a later frame of the player loop.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using UnityEngine.ResourceManagement.AsyncOperations;
@@ -15,7 +14,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     {
         private readonly List<(Delegate key, Action<HandleOperation> action)> m_completed = new List<(Delegate, Action<HandleOperation>)>();
         private Action m_step;
-        private Func<object> m_produce;
 
         internal HandleOperation(string name) => DebugName = name;
 
@@ -30,7 +28,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         // Completes on a later frame of the player loop than the one it was started in, producing its result then.
         internal static HandleOperation Later(string name, Func<object> produce)
         {
-            var operation = new HandleOperation(name) { m_produce = produce };
+            var operation = new HandleOperation(name);
             var frame = Time.frameCount;
             operation.m_step = () =>
             {
@@ -83,13 +81,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
                 Call(callback.action);
         }
 
-        // Done now: the producer runs at once (a handle's WaitForCompletion).
-        internal void CompleteNow()
-        {
-            if (!IsDone && m_produce != null)
-                Finish(m_produce);
-        }
-
         internal void AddCompleted(Delegate key, Action<HandleOperation> action)
         {
             if (IsDone)
@@ -129,20 +120,14 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         }
     }
 
-    public struct AsyncOperationHandle<TObject> : IEnumerator, IEquatable<AsyncOperationHandle<TObject>>
+    public struct AsyncOperationHandle<TObject>
     {
         internal readonly HandleOperation m_Operation;
 
         internal AsyncOperationHandle(HandleOperation operation) => m_Operation = operation;
 
         public TObject Result => m_Operation != null && m_Operation.Result is TObject result ? result : default;
-        public AsyncOperationStatus Status => m_Operation?.Status ?? AsyncOperationStatus.None;
-        public bool IsDone => m_Operation != null && m_Operation.IsDone;
-        public float PercentComplete => IsDone ? 1f : 0f;
-        public Exception OperationException => m_Operation?.Error;
-        public string DebugName => m_Operation?.DebugName ?? "InvalidHandle";
         public Task<TObject> Task => m_Operation?.GetTask<TObject>() ?? System.Threading.Tasks.Task.FromResult(default(TObject));
-        public bool IsValid() => m_Operation != null && !m_Operation.Released;
 
         public event Action<AsyncOperationHandle<TObject>> Completed
         {
@@ -150,82 +135,17 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
             remove => m_Operation?.RemoveCompleted(value);
         }
 
-        public event Action<AsyncOperationHandle> CompletedTypeless
-        {
-            add { if (m_Operation != null && value != null) m_Operation.AddCompleted(value, o => value(new AsyncOperationHandle(o))); }
-            remove => m_Operation?.RemoveCompleted(value);
-        }
-
-        public TObject WaitForCompletion()
-        {
-            m_Operation?.CompleteNow();
-            return Result;
-        }
-
-        public AsyncOperationHandle<TObject> Acquire()
-        {
-            if (m_Operation != null)
-                m_Operation.References++;
-            return this;
-        }
-
-        public void Release() => AddressableAssets.Addressables.Release(this);
-
         public static implicit operator AsyncOperationHandle(AsyncOperationHandle<TObject> handle) => new AsyncOperationHandle(handle.m_Operation);
-
-        public bool Equals(AsyncOperationHandle<TObject> other) => ReferenceEquals(m_Operation, other.m_Operation);
-        public override bool Equals(object obj) => obj is AsyncOperationHandle<TObject> other && Equals(other);
-        public override int GetHashCode() => m_Operation?.GetHashCode() ?? 0;
-
-        object IEnumerator.Current => null;
-        bool IEnumerator.MoveNext() => m_Operation != null && !m_Operation.IsDone;
-        void IEnumerator.Reset() { }
     }
 
-    public struct AsyncOperationHandle : IEnumerator, IEquatable<AsyncOperationHandle>
+    public struct AsyncOperationHandle
     {
         internal readonly HandleOperation m_Operation;
 
         internal AsyncOperationHandle(HandleOperation operation) => m_Operation = operation;
 
-        public object Result => m_Operation?.Result;
-        public AsyncOperationStatus Status => m_Operation?.Status ?? AsyncOperationStatus.None;
-        public bool IsDone => m_Operation != null && m_Operation.IsDone;
-        public float PercentComplete => IsDone ? 1f : 0f;
-        public Exception OperationException => m_Operation?.Error;
-        public string DebugName => m_Operation?.DebugName ?? "InvalidHandle";
-        public Task<object> Task => m_Operation?.GetTask<object>() ?? System.Threading.Tasks.Task.FromResult<object>(null);
         public bool IsValid() => m_Operation != null && !m_Operation.Released;
         public AsyncOperationHandle<T> Convert<T>() => new AsyncOperationHandle<T>(m_Operation);
-
-        public event Action<AsyncOperationHandle> Completed
-        {
-            add { if (m_Operation != null && value != null) m_Operation.AddCompleted(value, o => value(new AsyncOperationHandle(o))); }
-            remove => m_Operation?.RemoveCompleted(value);
-        }
-
-        public object WaitForCompletion()
-        {
-            m_Operation?.CompleteNow();
-            return Result;
-        }
-
-        public AsyncOperationHandle Acquire()
-        {
-            if (m_Operation != null)
-                m_Operation.References++;
-            return this;
-        }
-
-        public void Release() => AddressableAssets.Addressables.Release(this);
-
-        public bool Equals(AsyncOperationHandle other) => ReferenceEquals(m_Operation, other.m_Operation);
-        public override bool Equals(object obj) => obj is AsyncOperationHandle other && Equals(other);
-        public override int GetHashCode() => m_Operation?.GetHashCode() ?? 0;
-
-        object IEnumerator.Current => null;
-        bool IEnumerator.MoveNext() => m_Operation != null && !m_Operation.IsDone;
-        void IEnumerator.Reset() { }
     }
 }
 
@@ -247,16 +167,6 @@ namespace UnityEngine.ResourceManagement
             else
                 dependentOp.m_Operation.AddCompleted(null, d => Follow(chain, callback(new AsyncOperationHandle<TObjectDependency>(d)).m_Operation));
             return new AsyncOperationHandle<TObject>(chain);
-        }
-
-        public AsyncOperationHandle CreateChainOperation(AsyncOperationHandle dependentOp, Func<AsyncOperationHandle, AsyncOperationHandle> callback)
-        {
-            var chain = new HandleOperation("Chain");
-            if (dependentOp.m_Operation == null)
-                chain.Complete(null, new Exception("the dependency is an invalid handle"));
-            else
-                dependentOp.m_Operation.AddCompleted(null, d => Follow(chain, callback(new AsyncOperationHandle(d)).m_Operation));
-            return new AsyncOperationHandle(chain);
         }
 
         private static void Follow(HandleOperation chain, HandleOperation next)
