@@ -1,7 +1,7 @@
 // Stand-in for DOTween's static API (DOTween, DOVirtual), its tween manager and its ease curves. Live tweens
 // are updated once a frame from PlayerLoop.Updated with Time.deltaTime (Time.unscaledDeltaTime after
 // SetUpdate(true)); a tween whose target or link is a destroyed engine object is dropped. Ease curves are
-// the usual Sine/Quad/Cubic/Quart/Quint/Expo/Circ/Elastic/Back/Bounce families; Flash eases are linear.
+// the usual Sine/Quad/Cubic/Quart/Quint/Expo/Circ/Elastic/Back/Bounce families.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,16 +14,9 @@ namespace DG.Tweening
 {
     public static class DOTween
     {
-        public static float timeScale = 1f;
-        public static bool useSafeMode = true;
         public static Ease defaultEaseType = Ease.OutQuad;
         public static float defaultEaseOvershootOrAmplitude = 1.70158f;
-        public static float defaultEasePeriod;
         public static bool defaultAutoKill = true;
-        public static LoopType defaultLoopType = LoopType.Restart;
-        public static bool defaultTimeScaleIndependent;
-
-        public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity) { }
 
         public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration) =>
             new TweenerCore<float, float, FloatOptions>(() => getter(), v => setter(v), endValue, duration);
@@ -31,60 +24,14 @@ namespace DG.Tweening
         public static TweenerCore<double, double, NoOptions> To(DOGetter<double> getter, DOSetter<double> setter, double endValue, float duration) =>
             new TweenerCore<double, double, NoOptions>(() => getter(), v => setter(v), endValue, duration);
 
-        public static TweenerCore<int, int, NoOptions> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration) =>
-            new TweenerCore<int, int, NoOptions>(() => getter(), v => setter(v), endValue, duration);
-
-        public static TweenerCore<long, long, NoOptions> To(DOGetter<long> getter, DOSetter<long> setter, long endValue, float duration) =>
-            new TweenerCore<long, long, NoOptions>(() => getter(), v => setter(v), endValue, duration);
-
-        public static TweenerCore<Vector2, Vector2, VectorOptions> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration) =>
-            new TweenerCore<Vector2, Vector2, VectorOptions>(() => getter(), v => setter(v), endValue, duration);
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration) =>
-            new TweenerCore<Vector3, Vector3, VectorOptions>(() => getter(), v => setter(v), endValue, duration);
-
-        public static TweenerCore<Vector4, Vector4, VectorOptions> To(DOGetter<Vector4> getter, DOSetter<Vector4> setter, Vector4 endValue, float duration) =>
-            new TweenerCore<Vector4, Vector4, VectorOptions>(() => getter(), v => setter(v), endValue, duration);
-
-        public static TweenerCore<Color, Color, ColorOptions> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration) =>
-            new TweenerCore<Color, Color, ColorOptions>(() => getter(), v => setter(v), endValue, duration);
-
         // A virtual tween: the setter gets the values from start to end.
         public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration) =>
             new TweenerCore<float, float, FloatOptions>(() => startValue, v => setter(v), endValue, duration);
 
-        public static TweenerCore<Color, Color, ColorOptions> ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
-        {
-            var tween = To(getter, setter, default, duration);
-            tween.m_adjustEnd = (start, end) => new Color(start.r, start.g, start.b, endValue);
-            return tween;
-        }
-
         public static Sequence Sequence() => new Sequence();
-        public static Sequence Sequence(object target) => new Sequence { target = target };
 
         public static int Kill(object targetOrId, bool complete = false) => Each(targetOrId, t => t.Kill(complete));
-        public static int KillAll(bool complete = false) => Each(null, t => t.Kill(complete));
-        public static int Complete(object targetOrId, bool withCallbacks = false) => Each(targetOrId, t => t.CompleteNow());
-        public static int Pause(object targetOrId) => Each(targetOrId, t => t.Pause());
         public static int Play(object targetOrId) => Each(targetOrId, t => t.Play());
-        public static int Restart(object targetOrId, bool includeDelay = true, float changeDelayTo = -1f) => Each(targetOrId, t => t.Restart(includeDelay, changeDelayTo));
-        public static int PauseAll() => Each(null, t => t.Pause());
-        public static int PlayAll() => Each(null, t => t.Play());
-
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false) =>
-            TweenManager.Live.Any(t => Matches(t, targetOrId) && (!alsoCheckIfIsPlaying || t.m_playing));
-
-        public static int TotalPlayingTweens() => TweenManager.Live.Count(t => t.m_playing);
-
-        public static List<Tween> TweensByTarget(object target, bool playingOnly = false) =>
-            TweenManager.Live.Where(t => ReferenceEquals(t.target, target) && (!playingOnly || t.m_playing)).ToList();
-
-        public static List<Tween> TweensById(object id, bool playingOnly = false) =>
-            TweenManager.Live.Where(t => t.id != null && t.id.Equals(id) && (!playingOnly || t.m_playing)).ToList();
-
-        // Forgets every tween without calling anything.
-        public static void Clear(bool destroy = false) => TweenManager.Clear();
 
         private static int Each(object targetOrId, Action<Tween> action)
         {
@@ -109,24 +56,6 @@ namespace DG.Tweening
             sequence.m_independent = ignoreTimeScale;
             return sequence;
         }
-
-        public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate) =>
-            DOTween.To(v => onVirtualUpdate(v), from, to, duration);
-
-        public static Tweener Int(int from, int to, float duration, TweenCallback<int> onVirtualUpdate)
-        {
-            int value = from;
-            return DOTween.To(() => value, v => onVirtualUpdate(value = v), to, duration);
-        }
-
-        public static Tweener Vector3(Vector3 from, Vector3 to, float duration, TweenCallback<Vector3> onVirtualUpdate)
-        {
-            var value = from;
-            return DOTween.To(() => value, v => onVirtualUpdate(value = v), to, duration);
-        }
-
-        public static float EasedValue(float from, float to, float lifetimePercentage, Ease easeType) =>
-            from + (to - from) * Easing.Evaluate(easeType, lifetimePercentage, DOTween.defaultEaseOvershootOrAmplitude, DOTween.defaultEasePeriod);
     }
 
     internal static class TweenManager
@@ -169,18 +98,7 @@ namespace DG.Tweening
                     tween.Deactivate();
                     continue;
                 }
-                if (tween.m_link is GameObject link && !link.activeInHierarchy)
-                {
-                    if (tween.m_linkBehaviour == LinkBehaviour.KillOnDisable || tween.m_linkBehaviour == LinkBehaviour.CompleteAndKillOnDisable
-                        || tween.m_linkBehaviour == LinkBehaviour.RewindAndKillOnDisable)
-                    {
-                        tween.Kill(tween.m_linkBehaviour == LinkBehaviour.CompleteAndKillOnDisable);
-                        continue;
-                    }
-                    if (tween.m_linkBehaviour <= LinkBehaviour.PauseOnDisableRestartOnEnable)
-                        continue;
-                }
-                var dt = (tween.m_independent ? Time.unscaledDeltaTime : Time.deltaTime) * tween.timeScale * DOTween.timeScale;
+                var dt = tween.m_independent ? Time.unscaledDeltaTime : Time.deltaTime;
                 try
                 {
                     tween.Tick(dt);
@@ -200,10 +118,6 @@ namespace DG.Tweening
     {
         internal static float Evaluate(Tween tween, float p)
         {
-            if (tween.m_curve != null)
-                return tween.m_curve.Evaluate(p);
-            if (tween.m_easeFunction != null)
-                return tween.m_easeFunction(p * tween.m_duration, tween.m_duration, tween.m_overshoot, tween.m_period);
             return Evaluate(tween.m_ease, p, tween.m_overshoot, tween.m_period);
         }
 
@@ -212,7 +126,7 @@ namespace DG.Tweening
             if (ease == Ease.Unset)
                 ease = DOTween.defaultEaseType;
             if (ease < Ease.InSine || ease > Ease.InOutBounce)
-                return ease == Ease.INTERNAL_Zero ? 1f : p;
+                return p;
             int family = (ease - Ease.InSine) / 3, kind = (ease - Ease.InSine) % 3;
             switch (kind)
             {
@@ -257,45 +171,32 @@ namespace DG.Tweening
         }
     }
 
-    // Interpolation (unclamped, for overshooting eases), addition (relative tweens) and distance (speed-based
-    // tweens) of each value type a tweener can carry.
+    // Interpolation (unclamped, for overshooting eases) and distance (speed-based tweens) of each value type a
+    // tweener can carry.
     internal static class ValueMath<T>
     {
         internal static readonly Func<T, T, float, T> Lerp;
-        internal static readonly Func<T, T, T> Add;
         internal static readonly Func<T, T, float> Distance;
 
         static ValueMath()
         {
-            object lerp, add, distance;
+            object lerp, distance;
             var type = typeof(T);
             if (type == typeof(float))
-                (lerp, add, distance) = (F<float>((a, b, t) => a + (b - a) * t), A<float>((a, b) => a + b), D<float>((a, b) => Math.Abs(b - a)));
+                (lerp, distance) = (F<float>((a, b, t) => a + (b - a) * t), D<float>((a, b) => Math.Abs(b - a)));
             else if (type == typeof(double))
-                (lerp, add, distance) = (F<double>((a, b, t) => a + (b - a) * t), A<double>((a, b) => a + b), D<double>((a, b) => (float)Math.Abs(b - a)));
-            else if (type == typeof(int))
-                (lerp, add, distance) = (F<int>((a, b, t) => (int)Math.Round(a + (b - a) * (double)t)), A<int>((a, b) => a + b), D<int>((a, b) => Math.Abs(b - a)));
-            else if (type == typeof(long))
-                (lerp, add, distance) = (F<long>((a, b, t) => (long)Math.Round(a + (b - a) * (double)t)), A<long>((a, b) => a + b), D<long>((a, b) => Math.Abs(b - a)));
-            else if (type == typeof(Vector2))
-                (lerp, add, distance) = (F<Vector2>((a, b, t) => a + (b - a) * t), A<Vector2>((a, b) => a + b), D<Vector2>((a, b) => (b - a).magnitude));
+                (lerp, distance) = (F<double>((a, b, t) => a + (b - a) * t), D<double>((a, b) => (float)Math.Abs(b - a)));
             else if (type == typeof(Vector3))
-                (lerp, add, distance) = (F<Vector3>((a, b, t) => a + (b - a) * t), A<Vector3>((a, b) => a + b), D<Vector3>((a, b) => (b - a).magnitude));
-            else if (type == typeof(Vector4))
-                (lerp, add, distance) = (F<Vector4>((a, b, t) => a + (b - a) * t), A<Vector4>((a, b) => a + b), D<Vector4>((a, b) => (b - a).magnitude));
-            else if (type == typeof(Color))
-                (lerp, add, distance) = (F<Color>(Color.LerpUnclamped), A<Color>((a, b) => a + b), D<Color>((a, b) => ((Vector4)(b - a)).magnitude));
+                (lerp, distance) = (F<Vector3>((a, b, t) => a + (b - a) * t), D<Vector3>((a, b) => (b - a).magnitude));
             else if (type == typeof(Quaternion))
-                (lerp, add, distance) = (F<Quaternion>(Quaternion.SlerpUnclamped), A<Quaternion>((a, b) => a * b), D<Quaternion>(Quaternion.Angle));
+                (lerp, distance) = (F<Quaternion>(Quaternion.SlerpUnclamped), D<Quaternion>(Quaternion.Angle));
             else
                 throw new NotSupportedException($"DOTween stand-in: no tweening of {type.Name} values");
             Lerp = (Func<T, T, float, T>)lerp;
-            Add = (Func<T, T, T>)add;
             Distance = (Func<T, T, float>)distance;
         }
 
         private static Func<V, V, float, V> F<V>(Func<V, V, float, V> f) => f;
-        private static Func<V, V, V> A<V>(Func<V, V, V> f) => f;
         private static Func<V, V, float> D<V>(Func<V, V, float> f) => f;
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for DOTween's tween types (DG.Tweening Tween, Tweener, Sequence, DG.Tweening.Core TweenerCore):
 // a tween runs over game time on the engine's player loop (see DOTween.cs), after its delay, through its
-// loops (Restart, Yoyo, Incremental), easing its value and calling its callbacks. A sequence places tweens,
+// loops (Restart, Yoyo), easing its value and calling its callbacks. A sequence places tweens,
 // intervals and callbacks on its own timeline and drives them itself.
 using System;
 using System.Collections.Generic;
@@ -10,47 +10,38 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public delegate void TweenCallback<in T>(T value);
-    public delegate float EaseFunction(float time, float duration, float overshootOrAmplitude, float period);
 
     public enum Ease
     {
         Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
         InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo, InCirc, OutCirc,
-        InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce,
-        Flash, InFlash, OutFlash, InOutFlash, INTERNAL_Zero, INTERNAL_Custom
+        InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce
     }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast }
     public enum ShakeRandomnessMode { Full, Harmonic }
-    public enum UpdateType { Normal, Late, Fixed, Manual }
 
     public enum LinkBehaviour
     {
         PauseOnDisable, PauseOnDisablePlayOnEnable, PauseOnDisableRestartOnEnable, PlayOnEnable, RestartOnEnable,
-        KillOnDisable, KillOnDestroy, CompleteOnDisable, CompleteAndKillOnDisable, RewindOnDisable, RewindAndKillOnDisable
+        KillOnDisable, KillOnDestroy
     }
 
     public abstract class Tween
     {
         public object id;
         public object target;
-        public float timeScale = 1f;
-        public TweenCallback onPlay, onPause, onRewind, onUpdate, onStepComplete, onComplete, onKill;
+        public TweenCallback onPlay, onStepComplete, onComplete, onKill;
         internal TweenCallback onStart;
-        internal Action m_finished;
 
         internal float m_duration, m_delay, m_delayElapsed, m_time;
-        internal int m_loops = 1, m_completedLoops;
-        internal LoopType m_loopType = DOTween.defaultLoopType;
+        internal int m_loops = 1;
+        internal LoopType m_loopType;
         internal Ease m_ease;
-        internal float m_overshoot = DOTween.defaultEaseOvershootOrAmplitude, m_period = DOTween.defaultEasePeriod;
-        internal AnimationCurve m_curve;
-        internal EaseFunction m_easeFunction;
-        internal bool m_independent = DOTween.defaultTimeScaleIndependent, m_autoKill = DOTween.defaultAutoKill, m_relative, m_speedBased;
+        internal float m_overshoot = DOTween.defaultEaseOvershootOrAmplitude, m_period;
+        internal bool m_independent, m_autoKill = DOTween.defaultAutoKill, m_speedBased;
         internal GameObject m_link;
-        internal LinkBehaviour m_linkBehaviour = LinkBehaviour.KillOnDestroy;
         internal Sequence m_parent;
         internal bool m_active = true, m_playing = true, m_playPending = true, m_started, m_complete, m_evaluated;
 
@@ -73,7 +64,6 @@ namespace DG.Tweening
             if (m_started)
                 Apply(0f, 0);
             m_time = 0f;
-            m_completedLoops = 0;
             m_complete = m_evaluated = false;
         }
 
@@ -131,7 +121,6 @@ namespace DG.Tweening
                 for (int k = from; k <= to && m_active; k++)
                 {
                     Evaluate(k - 1, 1f);
-                    m_completedLoops = k;
                     Call(onStepComplete);
                 }
                 if (!m_active)
@@ -147,14 +136,11 @@ namespace DG.Tweening
             }
             else
                 Evaluate(0, 1f);
-            Call(onUpdate);
             if (t >= full && !m_complete && m_active)
             {
                 m_complete = true;
-                m_completedLoops = Math.Max(Loops, 1);
                 Call(onStepComplete);
                 Call(onComplete);
-                m_finished?.Invoke();
                 if (m_parent == null)
                 {
                     m_playing = false;
@@ -181,7 +167,6 @@ namespace DG.Tweening
             m_active = m_playing = false;
             Deactivate();
             Call(onKill);
-            m_finished?.Invoke();
         }
 
         // Silently: a sequence's nested tweens when it dies, a tween whose target was destroyed.
@@ -211,7 +196,6 @@ namespace DG.Tweening
             if (!m_active || !m_playing)
                 return;
             m_playing = false;
-            Call(onPause);
         }
 
         internal void Restart(bool includeDelay, float changeDelayTo)
@@ -275,7 +259,7 @@ namespace DG.Tweening
         }
 
         private readonly List<Item> m_items = new List<Item>();
-        private float m_lastStart, m_lastPosition = -1f;
+        private float m_lastPosition = -1f;
         private int m_lastLoop;
 
         internal Sequence() => m_ease = Ease.Linear;
@@ -306,8 +290,6 @@ namespace DG.Tweening
             var item = new Item { start = at, tween = tween, callback = callback };
             int index = m_items.FindLastIndex(i => i.start <= at) + 1;
             m_items.Insert(prepend ? 0 : index, item);
-            if (tween != null)
-                m_lastStart = at;
             m_duration = prepend ? m_duration + length : Math.Max(m_duration, at + length);
             return this;
         }
@@ -323,13 +305,11 @@ namespace DG.Tweening
         }
 
         internal float End => m_duration;
-        internal float LastStart => m_lastStart;
 
         private void Shift(float length)
         {
             foreach (var item in m_items)
                 item.start += length;
-            m_lastStart += length;
         }
 
         internal override void Begin() { }
@@ -379,7 +359,6 @@ namespace DG.Tweening
             RewindItems();
             m_lastLoop = 0;
             m_time = 0f;
-            m_completedLoops = 0;
             m_complete = m_evaluated = false;
         }
 
@@ -398,11 +377,10 @@ namespace DG.Tweening.Core
     public delegate void DOSetter<in T>(T pNewValue);
 
     // A tweener from a start value (read when it starts) to an end value, of one of the value types of
-    // ValueMath (float, double, int, long, vectors, Color, Quaternion).
+    // ValueMath (float, double, Vector3, Quaternion).
     public sealed class TweenerCore<T1, T2, TPlugOptions> : Tweener where TPlugOptions : struct
     {
         public T2 startValue, endValue;
-        public TPlugOptions plugOptions;
         private readonly Func<T2> m_get;
         private readonly Action<T2> m_set;
         internal Func<T2, T2, T2> m_adjustEnd;
@@ -418,8 +396,6 @@ namespace DG.Tweening.Core
         internal override void Begin()
         {
             startValue = m_get();
-            if (m_relative)
-                endValue = ValueMath<T2>.Add(startValue, endValue);
             if (m_adjustEnd != null)
                 endValue = m_adjustEnd(startValue, endValue);
             if (m_speedBased)
@@ -429,7 +405,7 @@ namespace DG.Tweening.Core
         internal override void Apply(float p, int loop)
         {
             var eased = Eased(p);
-            m_set(ValueMath<T2>.Lerp(startValue, endValue, m_loopType == LoopType.Incremental ? loop + eased : eased));
+            m_set(ValueMath<T2>.Lerp(startValue, endValue, eased));
         }
     }
 }
@@ -437,8 +413,7 @@ namespace DG.Tweening.Core
 namespace DG.Tweening.Plugins.Options
 {
     public struct NoOptions { }
-    public struct FloatOptions { public bool snapping; }
-    public struct VectorOptions { public bool snapping; }
+    public struct FloatOptions { }
+    public struct VectorOptions { }
     public struct QuaternionOptions { }
-    public struct ColorOptions { public bool alphaOnly; }
 }
