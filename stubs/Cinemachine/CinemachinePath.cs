@@ -27,8 +27,6 @@ namespace Cinemachine
         public struct Waypoint
         {
             public Vector3 position;
-            public Vector3 tangent;
-            public float roll;
         }
 
         public bool m_Looped;

@@ -7,11 +7,8 @@ namespace Il2CppDummyDll
     public sealed class TokenAttribute : Attribute { public string Token; }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public sealed class AddressAttribute : Attribute { public string RVA; public string Offset; public string VA; public string Slot; }
+    public sealed class AddressAttribute : Attribute { public string RVA; public string Offset; public string VA; }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public sealed class FieldOffsetAttribute : Attribute { public string Offset; }
-
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public sealed class AttributeAttribute : Attribute { public string Name; public string RVA; public string Offset; }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace MoreMountains.NiceVibrations
 {
-    public enum HapticTypes { Selection, Success, Warning, Failure, LightImpact, MediumImpact, HeavyImpact, RigidImpact, SoftImpact, None }
+    public enum HapticTypes { Selection, Success, Warning, Failure, LightImpact, MediumImpact }
 
     public static class MMVibrationManager
     {

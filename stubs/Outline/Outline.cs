@@ -5,12 +5,12 @@ using UnityEngine;
 
 public class Outline : MonoBehaviour
 {
-    public enum Mode { OutlineAll, OutlineVisible, OutlineHidden, OutlineAndSilhouette, SilhouetteOnly }
+    public enum Mode { OutlineAll }
 
     [Serializable]
     public class Settings
     {
-        public enum BasePropertyPreference { All, WidthOnly, ColorOnly }
+        public enum BasePropertyPreference { All, WidthOnly }
 
         public Color Color = Color.white;
         public float Width = 2f;

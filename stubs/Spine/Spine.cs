@@ -14,7 +14,6 @@ namespace Spine
     public class TrackEntry
     {
         public string Animation { get; internal set; }
-        public bool Loop { get; internal set; }
     }
 
     public class AnimationState
@@ -28,7 +27,7 @@ namespace Spine
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             Debug.Log($"[Spine] track {trackIndex} plays {animationName}{(loop ? " (loop)" : "")}");
-            return m_tracks[trackIndex] = new TrackEntry { Animation = animationName, Loop = loop };
+            return m_tracks[trackIndex] = new TrackEntry { Animation = animationName };
         }
     }
 }

@@ -7,7 +7,6 @@ namespace TMPro
     public partial class TMP_Text : Graphic
     {
         public virtual string text { get; set; } = "";
-        public float fontSize { get; set; } = 36f;
         public void SetText(string sourceText) => text = sourceText;
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.AI, plain (there is no navigation mesh): a NavMeshAgent moves straight toward
 // its destination at its speed each frame after Update, stops at its stopping distance, turns toward its
-// motion at its angular speed; with updatePosition off only nextPosition moves. A velocity set from outside
+// motion at its angular speed; with m_UpdatePosition off only nextPosition moves. A velocity set from outside
 // moves it for that frame; then it steers toward its path again, and its velocity is its own. A
 // NavMeshObstacle keeps its values.
 using System.Collections.Generic;
@@ -23,15 +23,9 @@ namespace UnityEngine.AI
         public NavMeshAgent() => s_all.Add(this);
 
         public float speed { get => m_Speed; set => m_Speed = value; }
-        public float angularSpeed { get => m_AngularSpeed; set => m_AngularSpeed = value; }
-        public float stoppingDistance { get => m_StoppingDistance; set => m_StoppingDistance = value; }
-        public bool updatePosition { get => m_UpdatePosition; set => m_UpdatePosition = value; }
         public bool updateRotation { get => m_UpdateRotation; set => m_UpdateRotation = value; }
         public bool isOnNavMesh => isActiveAndEnabled;
-        public bool hasPath => m_hasPath;
-        public bool pathPending => false;
         public bool isStopped { get => m_isStopped; set => m_isStopped = value; }
-        public float remainingDistance => m_hasPath ? Vector3.Distance(Position, m_destination) : 0f;
 
         public Vector3 destination
         {
@@ -79,13 +73,6 @@ namespace UnityEngine.AI
 
         public void Move(Vector3 offset) => nextPosition = Position + offset;
 
-        public bool Warp(Vector3 newPosition)
-        {
-            ResetPath();
-            nextPosition = newPosition;
-            return true;
-        }
-
         private void OnDisable()
         {
             ResetPath();
@@ -118,18 +105,12 @@ namespace UnityEngine.AI
         }
     }
 
-    public enum NavMeshObstacleShape { Capsule, Box }
-
     public class NavMeshObstacle : Behaviour
     {
         public bool m_Carve;
         public Vector3 m_Size = Vector3.one;
-        public Vector3 m_Center;
-        public NavMeshObstacleShape m_Shape = NavMeshObstacleShape.Box;
 
         public bool carving { get => m_Carve; set => m_Carve = value; }
         public Vector3 size { get => m_Size; set => m_Size = value; }
-        public Vector3 center { get => m_Center; set => m_Center = value; }
-        public NavMeshObstacleShape shape { get => m_Shape; set => m_Shape = value; }
     }
 }

@@ -40,39 +40,30 @@ namespace UnityEngine.Networking
         public byte[] data { get; internal set; }
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
         private static readonly HttpClient s_client = HostMap.NewClient();
 
-        public UnityWebRequest(string url, string method)
+        public UnityWebRequest(string url)
         {
             this.url = url;
-            this.method = method;
         }
 
-        public string url { get; set; }
-        public string method { get; set; }
-        public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
+        public string url { get; }
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public Result result { get; private set; }
-        public string error { get; private set; }
-        public long responseCode { get; private set; }
-        public bool isDone => result != Result.InProgress;
         public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
 
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET");
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
         public void SetRequestHeader(string name, string value) { }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var operation = new UnityWebRequestAsyncOperation { webRequest = this };
+            var operation = new UnityWebRequestAsyncOperation();
             var task = Fetch();
             void Poll()
             {
@@ -90,16 +81,12 @@ namespace UnityEngine.Networking
             try
             {
                 var response = await s_client.GetAsync(HostMap.Apply(url)).ConfigureAwait(false);
-                responseCode = (long)response.StatusCode;
                 downloadHandler.data = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                 downloadHandler.text = System.Text.Encoding.UTF8.GetString(downloadHandler.data);
-                if (!response.IsSuccessStatusCode)
-                    error = $"HTTP/1.1 {responseCode} {response.ReasonPhrase}";
                 result = response.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                error = e.Message;
                 result = Result.ConnectionError;
             }
         }

@@ -10,15 +10,12 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
     }
 
     public class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
-        public Type type { get; set; }
         public void SetNativeSize() { }
     }
 
@@ -35,23 +32,21 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
         public string text { get; set; } = "";
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
     }
 
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         [SerializeField] private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+        public ButtonClickedEvent onClick { get => m_OnClick; }
     }
 
     public class Toggle : Selectable
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         private bool m_isOn;
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        public ToggleEvent onValueChanged { get; } = new ToggleEvent();
 
         public bool isOn
         {
@@ -72,9 +67,9 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         private float m_value;
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        public float minValue { get; }
+        public float maxValue { get; } = 1f;
+        public SliderEvent onValueChanged { get; } = new SliderEvent();
 
         public float value
         {
@@ -136,7 +131,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] private List<Action<T>> m_listeners = new List<Action<T>>();
         public void AddListener(Action<T> call) => (m_listeners ??= new List<Action<T>>()).Add(call);
-        public void RemoveListener(Action<T> call) => m_listeners?.Remove(call);
         public void RemoveAllListeners() => m_listeners?.Clear();
         public void Invoke(T value) { foreach (var l in (m_listeners ?? new List<Action<T>>()).ToArray()) l(value); }
     }
