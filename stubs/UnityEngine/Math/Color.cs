@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Color and Color32: RGBA colors as floats in 0..1 and as bytes,
-// with arithmetic, Lerp, named colors and conversions between the two.
+// with arithmetic, LerpUnclamped, named colors and the conversion from Color32 to Color.
 using System;
 using System.Globalization;
 
@@ -11,57 +11,28 @@ namespace UnityEngine
         public float r, g, b, a;
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1f) { }
-
-        public float this[int index]
-        {
-            get => index switch { 0 => r, 1 => g, 2 => b, 3 => a, _ => throw new IndexOutOfRangeException("Invalid Color index!") };
-            set
-            {
-                switch (index)
-                {
-                    case 0: r = value; break;
-                    case 1: g = value; break;
-                    case 2: b = value; break;
-                    case 3: a = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Color index!");
-                }
-            }
-        }
 
         public static Color red => new Color(1f, 0f, 0f, 1f);
         public static Color green => new Color(0f, 1f, 0f, 1f);
         public static Color blue => new Color(0f, 0f, 1f, 1f);
         public static Color white => new Color(1f, 1f, 1f, 1f);
         public static Color black => new Color(0f, 0f, 0f, 1f);
-        public static Color yellow => new Color(1f, 0.92156863f, 0.015686275f, 1f);
         public static Color cyan => new Color(0f, 1f, 1f, 1f);
         public static Color magenta => new Color(1f, 0f, 1f, 1f);
-        public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-        public static Color grey => gray;
-        public static Color clear => new Color(0f, 0f, 0f, 0f);
 
-        public static Color Lerp(Color x, Color y, float t) => LerpUnclamped(x, y, Mathf.Clamp01(t));
         public static Color LerpUnclamped(Color x, Color y, float t) =>
             new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
 
         public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
         public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-        public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
         public static Color operator *(Color x, float k) => new Color(x.r * k, x.g * k, x.b * k, x.a * k);
-        public static Color operator *(float k, Color x) => new Color(x.r * k, x.g * k, x.b * k, x.a * k);
-        public static Color operator /(Color x, float k) => new Color(x.r / k, x.g / k, x.b / k, x.a / k);
-        public static bool operator ==(Color x, Color y) => (Vector4)x == (Vector4)y;
-        public static bool operator !=(Color x, Color y) => !(x == y);
 
         public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
-        public static implicit operator Color(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
 
         public bool Equals(Color other) => r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
         public override bool Equals(object obj) => obj is Color c && Equals(c);
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         public string ToString(string format, IFormatProvider provider)
         {
             if (string.IsNullOrEmpty(format)) format = "F3";
@@ -71,25 +42,10 @@ namespace UnityEngine
     }
 
     [Serializable]
-    public struct Color32 : IEquatable<Color32>
+    public struct Color32
     {
         public byte r, g, b, a;
 
-        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        public static implicit operator Color32(Color c) => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        private static byte ToByte(float v) => (byte)MathF.Round(Mathf.Clamp01(v) * 255f);
-
-        public static Color32 Lerp(Color32 x, Color32 y, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Color32((byte)(x.r + (y.r - x.r) * t), (byte)(x.g + (y.g - x.g) * t), (byte)(x.b + (y.b - x.b) * t), (byte)(x.a + (y.a - x.a) * t));
-        }
-
-        public bool Equals(Color32 other) => r == other.r && g == other.g && b == other.b && a == other.a;
-        public override bool Equals(object obj) => obj is Color32 c && Equals(c);
-        public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-        public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
     }
 }

@@ -10,12 +10,6 @@ namespace UnityEngine
     public struct Keyframe
     {
         public float time, value, inTangent, outTangent;
-
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent;
-        }
     }
 
     [Serializable]
@@ -24,33 +18,6 @@ namespace UnityEngine
         [SerializeField] private List<Keyframe> m_keys = new List<Keyframe>();
 
         public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
-        {
-            get => m_keys.ToArray();
-            set
-            {
-                m_keys.Clear();
-                if (value != null) m_keys.AddRange(value);
-                m_keys.Sort((p, q) => p.time.CompareTo(q.time));
-            }
-        }
-
-        public int length => m_keys.Count;
-        public Keyframe this[int index] => m_keys[index];
-
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_keys.Count && m_keys[i].time < key.time) i++;
-            if (i < m_keys.Count && m_keys[i].time == key.time) return -1;
-            m_keys.Insert(i, key);
-            return i;
-        }
-
-        public void RemoveKey(int index) => m_keys.RemoveAt(index);
 
         public float Evaluate(float time)
         {
@@ -68,20 +35,5 @@ namespace UnityEngine
             return (2f * s3 - 3f * s2 + 1f) * k0.value + (s3 - 2f * s2 + s) * dt * k0.outTangent
                  + (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * dt * k1.inTangent;
         }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
-            timeStart == timeEnd
-                ? new AnimationCurve(new Keyframe(timeStart, valueStart))
-                : new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value) =>
-            new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
     }
 }

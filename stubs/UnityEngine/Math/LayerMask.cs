@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.LayerMask: a 32-bit layer bit mask that converts to and from int,
-// with the name <-> layer index table (Unity's built-in layers, plus DefineLayer for others).
+// with the name -> layer index table (Unity's built-in layers).
 using System;
 
 namespace UnityEngine
@@ -12,19 +12,10 @@ namespace UnityEngine
         private static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI",
             "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 
-        public int value { get => m_Mask; set => m_Mask = value; }
+        public int value { get => m_Mask; }
 
         public static implicit operator int(LayerMask mask) => mask.m_Mask;
         public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-
-        // Not Unity API: the stand-in's replacement for the project's layer settings.
-        public static void DefineLayer(int layer, string layerName)
-        {
-            if (layer < 0 || layer > 31) throw new ArgumentOutOfRangeException(nameof(layer));
-            s_names[layer] = layerName ?? "";
-        }
-
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_names[layer] : "";
 
         public static int NameToLayer(string layerName)
         {

@@ -14,28 +14,7 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-        public float this[int index]
-        {
-            get => index switch { 0 => x, 1 => y, 2 => z, 3 => w, _ => throw new IndexOutOfRangeException("Invalid Quaternion index!") };
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Quaternion index!");
-                }
-            }
-        }
-
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
-
-        public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
-
-        public Quaternion normalized => Normalize(this);
-        public void Normalize() { this = Normalize(this); }
 
         public static Quaternion Normalize(Quaternion q)
         {
@@ -154,8 +133,6 @@ namespace UnityEngine
             return Normalize(q);
         }
 
-        internal static Quaternion FromMatrixColumns(Vector3 r, Vector3 u, Vector3 f) => FromBasis(r, u, f);
-
         public static Quaternion FromToRotation(Vector3 fromDirection, Vector3 toDirection)
         {
             if (fromDirection.sqrMagnitude < 1e-12f || toDirection.sqrMagnitude < 1e-12f) return identity;
@@ -226,14 +203,10 @@ namespace UnityEngine
                 v.z + q.w * tz + (q.x * ty - q.y * tx));
         }
 
-        public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 1f - kEpsilon;
-        public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-
         public bool Equals(Quaternion other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
         public override bool Equals(object obj) => obj is Quaternion q && Equals(q);
         public override int GetHashCode() => HashCode.Combine(x, y, z, w);
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         public string ToString(string format, IFormatProvider provider)
         {
             if (string.IsNullOrEmpty(format)) format = "F5";

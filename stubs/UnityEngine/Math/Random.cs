@@ -54,37 +54,5 @@ namespace UnityEngine
             long offset = (long)(NextUInt() % (ulong)Math.Abs(span));
             return (int)(span > 0 ? minInclusive + offset : minInclusive - offset);
         }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f), angle = Range(0f, 2f * MathF.PI);
-                float r = MathF.Sqrt(MathF.Max(0f, 1f - z * z));
-                return new Vector3(r * MathF.Cos(angle), r * MathF.Sin(angle), z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere => onUnitSphere * MathF.Cbrt(value);
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, 2f * MathF.PI), r = MathF.Sqrt(value);
-                return new Vector2(r * MathF.Cos(angle), r * MathF.Sin(angle));
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get
-            {
-                // Uniformly distributed unit quaternion from three uniform numbers.
-                float u1 = value, u2 = Range(0f, 2f * MathF.PI), u3 = Range(0f, 2f * MathF.PI);
-                float a = MathF.Sqrt(1f - u1), b = MathF.Sqrt(u1);
-                return new Quaternion(a * MathF.Sin(u2), a * MathF.Cos(u2), b * MathF.Sin(u3), b * MathF.Cos(u3));
-            }
-        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector2, Vector3, Vector4, Vector2Int and Vector3Int: float/int vectors
+// Stand-in for UnityEngine.Vector2, Vector3 and Vector4: float vectors
 // with the arithmetic, comparisons and helpers the game calls (left-handed, Y up, Z forward).
 using System;
 using System.Globalization;
@@ -12,16 +12,9 @@ namespace UnityEngine
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-        public float this[int index]
-        {
-            get => index switch { 0 => x, 1 => y, _ => throw new IndexOutOfRangeException("Invalid Vector2 index!") };
-            set { switch (index) { case 0: x = value; break; case 1: y = value; break; default: throw new IndexOutOfRangeException("Invalid Vector2 index!"); } }
-        }
-
         public static Vector2 zero => new Vector2(0f, 0f);
         public static Vector2 one => new Vector2(1f, 1f);
         public static Vector2 up => new Vector2(0f, 1f);
-        public static Vector2 down => new Vector2(0f, -1f);
         public static Vector2 left => new Vector2(-1f, 0f);
         public static Vector2 right => new Vector2(1f, 0f);
 
@@ -29,33 +22,16 @@ namespace UnityEngine
         public float magnitude => MathF.Sqrt(x * x + y * y);
         public Vector2 normalized { get { var v = this; v.Normalize(); return v; } }
 
-        public void Set(float newX, float newY) { x = newX; y = newY; }
         public void Normalize()
         {
             float m = magnitude;
             this = m > 1e-5f ? this / m : zero;
         }
 
-        public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-        public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t) => new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            Vector2 d = target - current;
-            float dist = d.magnitude;
-            if (dist <= maxDistanceDelta || dist == 0f) return target;
-            return current + d / dist * maxDistanceDelta;
-        }
-        public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
-        public static Vector2 operator *(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-        public static Vector2 operator /(Vector2 a, Vector2 b) => new Vector2(a.x / b.x, a.y / b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-        public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
         public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
         public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
@@ -67,7 +43,6 @@ namespace UnityEngine
         public override bool Equals(object obj) => obj is Vector2 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y);
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         public string ToString(string format, IFormatProvider provider)
         {
             if (string.IsNullOrEmpty(format)) format = "F2";
@@ -103,7 +78,6 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 up => new Vector3(0f, 1f, 0f);
         public static Vector3 down => new Vector3(0f, -1f, 0f);
-        public static Vector3 left => new Vector3(-1f, 0f, 0f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
         public static Vector3 back => new Vector3(0f, 0f, -1f);
@@ -112,9 +86,7 @@ namespace UnityEngine
         public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized => Normalize(this);
 
-        public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
         public void Normalize() { this = Normalize(this); }
-        public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
 
         public static Vector3 Normalize(Vector3 value)
         {
@@ -126,8 +98,6 @@ namespace UnityEngine
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-        public static float Magnitude(Vector3 v) => v.magnitude;
-        public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
 
         public static float Angle(Vector3 from, Vector3 to)
         {
@@ -149,17 +119,6 @@ namespace UnityEngine
             return current + d / dist * maxDistanceDelta;
         }
 
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float sq = onNormal.sqrMagnitude;
-            return sq < Mathf.Epsilon ? zero : onNormal * (Dot(vector, onNormal) / sq);
-        }
-        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) => vector - Project(vector, planeNormal);
-        public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-        {
-            float sq = vector.sqrMagnitude;
-            return sq > maxLength * maxLength ? vector / MathF.Sqrt(sq) * maxLength : vector;
-        }
         public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y), MathF.Min(a.z, b.z));
         public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(MathF.Max(a.x, b.x), MathF.Max(a.y, b.y), MathF.Max(a.z, b.z));
 
@@ -176,7 +135,6 @@ namespace UnityEngine
         public override bool Equals(object obj) => obj is Vector3 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y, z);
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         public string ToString(string format, IFormatProvider provider)
         {
             if (string.IsNullOrEmpty(format)) format = "F2";
@@ -191,119 +149,25 @@ namespace UnityEngine
         public float x, y, z, w;
 
         public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public Vector4(float x, float y, float z) : this(x, y, z, 0f) { }
-        public Vector4(float x, float y) : this(x, y, 0f, 0f) { }
-
-        public float this[int index]
-        {
-            get => index switch { 0 => x, 1 => y, 2 => z, 3 => w, _ => throw new IndexOutOfRangeException("Invalid Vector4 index!") };
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    case 3: w = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector4 index!");
-                }
-            }
-        }
-
-        public static Vector4 zero => new Vector4(0f, 0f, 0f, 0f);
-        public static Vector4 one => new Vector4(1f, 1f, 1f, 1f);
 
         public float sqrMagnitude => x * x + y * y + z * z + w * w;
         public float magnitude => MathF.Sqrt(sqrMagnitude);
-        public Vector4 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-
-        public static float Dot(Vector4 a, Vector4 b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-        public static Vector4 Lerp(Vector4 a, Vector4 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector4(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
-        }
 
         public static Vector4 operator +(Vector4 a, Vector4 b) => new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w);
         public static Vector4 operator -(Vector4 a, Vector4 b) => new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w);
-        public static Vector4 operator -(Vector4 a) => new Vector4(-a.x, -a.y, -a.z, -a.w);
         public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
-        public static Vector4 operator *(float d, Vector4 a) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
-        public static Vector4 operator /(Vector4 a, float d) => new Vector4(a.x / d, a.y / d, a.z / d, a.w / d);
-        public static bool operator ==(Vector4 a, Vector4 b) => (a - b).sqrMagnitude < 9.99999944E-11f;
-        public static bool operator !=(Vector4 a, Vector4 b) => !(a == b);
 
         public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0f);
-        public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
-        public static implicit operator Vector4(Vector2 v) => new Vector4(v.x, v.y, 0f, 0f);
-        public static implicit operator Vector2(Vector4 v) => new Vector2(v.x, v.y);
 
         public bool Equals(Vector4 other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
         public override bool Equals(object obj) => obj is Vector4 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y, z, w);
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         public string ToString(string format, IFormatProvider provider)
         {
             if (string.IsNullOrEmpty(format)) format = "F2";
             provider ??= CultureInfo.InvariantCulture.NumberFormat;
             return $"({x.ToString(format, provider)}, {y.ToString(format, provider)}, {z.ToString(format, provider)}, {w.ToString(format, provider)})";
         }
-    }
-
-    [Serializable]
-    public struct Vector2Int : IEquatable<Vector2Int>
-    {
-        public int x, y;
-
-        public Vector2Int(int x, int y) { this.x = x; this.y = y; }
-
-        public static Vector2Int zero => new Vector2Int(0, 0);
-        public static Vector2Int one => new Vector2Int(1, 1);
-
-        public float magnitude => MathF.Sqrt(x * x + y * y);
-        public int sqrMagnitude => x * x + y * y;
-
-        public static Vector2Int operator +(Vector2Int a, Vector2Int b) => new Vector2Int(a.x + b.x, a.y + b.y);
-        public static Vector2Int operator -(Vector2Int a, Vector2Int b) => new Vector2Int(a.x - b.x, a.y - b.y);
-        public static Vector2Int operator -(Vector2Int a) => new Vector2Int(-a.x, -a.y);
-        public static Vector2Int operator *(Vector2Int a, int d) => new Vector2Int(a.x * d, a.y * d);
-        public static Vector2Int operator *(int d, Vector2Int a) => new Vector2Int(a.x * d, a.y * d);
-        public static bool operator ==(Vector2Int a, Vector2Int b) => a.x == b.x && a.y == b.y;
-        public static bool operator !=(Vector2Int a, Vector2Int b) => !(a == b);
-        public static implicit operator Vector2(Vector2Int v) => new Vector2(v.x, v.y);
-
-        public bool Equals(Vector2Int other) => this == other;
-        public override bool Equals(object obj) => obj is Vector2Int v && Equals(v);
-        public override int GetHashCode() => HashCode.Combine(x, y);
-        public override string ToString() => $"({x}, {y})";
-    }
-
-    [Serializable]
-    public struct Vector3Int : IEquatable<Vector3Int>
-    {
-        public int x, y, z;
-
-        public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
-
-        public static Vector3Int zero => new Vector3Int(0, 0, 0);
-        public static Vector3Int one => new Vector3Int(1, 1, 1);
-
-        public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
-        public int sqrMagnitude => x * x + y * y + z * z;
-
-        public static Vector3Int operator +(Vector3Int a, Vector3Int b) => new Vector3Int(a.x + b.x, a.y + b.y, a.z + b.z);
-        public static Vector3Int operator -(Vector3Int a, Vector3Int b) => new Vector3Int(a.x - b.x, a.y - b.y, a.z - b.z);
-        public static Vector3Int operator -(Vector3Int a) => new Vector3Int(-a.x, -a.y, -a.z);
-        public static Vector3Int operator *(Vector3Int a, int d) => new Vector3Int(a.x * d, a.y * d, a.z * d);
-        public static Vector3Int operator *(int d, Vector3Int a) => new Vector3Int(a.x * d, a.y * d, a.z * d);
-        public static bool operator ==(Vector3Int a, Vector3Int b) => a.x == b.x && a.y == b.y && a.z == b.z;
-        public static bool operator !=(Vector3Int a, Vector3Int b) => !(a == b);
-        public static implicit operator Vector3(Vector3Int v) => new Vector3(v.x, v.y, v.z);
-
-        public bool Equals(Vector3Int other) => this == other;
-        public override bool Equals(object obj) => obj is Vector3Int v && Equals(v);
-        public override int GetHashCode() => HashCode.Combine(x, y, z);
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 }
