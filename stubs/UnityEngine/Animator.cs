@@ -1,6 +1,6 @@
 // Stand-in for Unity's Animator and its state machine (RuntimeAnimatorController, AnimatorStateInfo,
 // AnimatorControllerParameter, StateMachineBehaviour). One layer. Parameters (trigger, bool, int, float)
-// are set and read by name or StringToHash id (CRC-32 of the name); a parameter the controller lacks is
+// are set by name or StringToHash id (CRC-32 of the name) and read by name; a parameter the controller lacks is
 // made when first set. Once a frame, after Update (PlayerLoop.Updated), an active and enabled Animator
 // enters its default state (or the one given to Play) on its first frame, and later either takes the
 // first transition that fires (OnStateExit of the old state's behaviours, then OnStateEnter of the new
@@ -11,7 +11,7 @@
 // {"controller": {
 //   "parameters": {"OnNext": "Trigger", "sublevels": "Int", "won": "Bool", "speed": {"type": "Float", "default": 1}},
 //   "default": "Loading",
-//   "states": [{"name": "Loading", "behaviours": ["Full.Type.Name"], "length": 1, "speed": 1, "tag": ""}, "Menu"],
+//   "states": [{"name": "Loading", "behaviours": ["Full.Type.Name"], "length": 1, "speed": 1}, "Menu"],
 //   "transitions": [{"from": "Loading", "to": "Menu", "conditions": ["OnNext", {"parameter": "sublevels", "mode": "Greater", "value": 0}],
 //                    "exitTime": 0.5, "canTransitionToSelf": false}]}}
 // "default" is the first state when left out; a state's length (seconds, 1 when left out) and speed give
@@ -40,36 +40,7 @@ namespace UnityEngine
         public int nameHash => Animator.StringToHash(name);
     }
 
-    public struct AnimatorStateInfo
-    {
-        internal AnimatorStateInfo(int shortNameHash, int fullPathHash, int tagHash, float normalizedTime, float length, float speed)
-        {
-            this.shortNameHash = shortNameHash;
-            this.fullPathHash = fullPathHash;
-            this.tagHash = tagHash;
-            this.normalizedTime = normalizedTime;
-            this.length = length;
-            this.speed = speed;
-        }
-
-        public int shortNameHash { get; }
-        public int fullPathHash { get; }
-        public int nameHash => fullPathHash;
-        public int tagHash { get; }
-        public float normalizedTime { get; }
-        public float length { get; }
-        public float speed { get; }
-        public float speedMultiplier => 1f;
-        public bool loop => false;
-
-        public bool IsName(string name)
-        {
-            int hash = Animator.StringToHash(name);
-            return hash == shortNameHash || hash == fullPathHash;
-        }
-
-        public bool IsTag(string tag) => Animator.StringToHash(tag) == tagHash;
-    }
+    public struct AnimatorStateInfo { }
 
     public abstract class StateMachineBehaviour : ScriptableObject
     {
@@ -91,7 +62,7 @@ namespace UnityEngine
         internal sealed class State
         {
             public string Name;
-            public int Hash, FullHash, TagHash;
+            public int Hash, FullHash;
             public float Length = 1f, Speed = 1f;
             public List<Type> Behaviours = new List<Type>();
 
@@ -168,8 +139,7 @@ namespace UnityEngine
                 var state = new State(stateName, Animator.StringToHash(stateName))
                 {
                     Length = (float?)stateJson["length"] ?? 1f,
-                    Speed = (float?)stateJson["speed"] ?? 1f,
-                    TagHash = Animator.StringToHash((string)stateJson["tag"] ?? "")
+                    Speed = (float?)stateJson["speed"] ?? 1f
                 };
                 foreach (var typeName in (stateJson["behaviours"] as JArray ?? new JArray()).Select(t => (string)t))
                 {
@@ -225,7 +195,6 @@ namespace UnityEngine
 
         [SerializeField] private string m_controller;
         private RuntimeAnimatorController m_runtimeController;
-        private float m_speed = 1f;
         [NonSerialized] private bool m_loaded;
         [NonSerialized] private readonly Dictionary<int, Parameter> m_parameters = new Dictionary<int, Parameter>();
         [NonSerialized] private readonly Dictionary<RuntimeAnimatorController.State, StateMachineBehaviour[]> m_behaviours =
@@ -235,9 +204,7 @@ namespace UnityEngine
 
         private sealed class Parameter
         {
-            public string Name;
-            public AnimatorControllerParameterType Type;
-            public double Value, Default;
+            public double Value;
         }
 
         public Animator()
@@ -270,76 +237,22 @@ namespace UnityEngine
             return unchecked((int)~crc);
         }
 
-        public float speed { get => m_speed; set => m_speed = value; }
-        public int layerCount => 1;
-        public bool isInitialized => m_state != null;
-
-        // Setting another controller starts over: its parameters, new behaviours, its default state.
-        public RuntimeAnimatorController runtimeAnimatorController
-        {
-            get => Controller;
-            set
-            {
-                m_runtimeController = value;
-                m_controller = value?.name;
-                m_loaded = false;
-                m_parameters.Clear();
-                m_behaviours.Clear();
-                m_state = m_pending = null;
-            }
-        }
-
-        public AnimatorControllerParameter[] parameters => Parameters.Values.Select(p => new AnimatorControllerParameter
-            { name = p.Name, type = p.Type, defaultBool = p.Default != 0, defaultInt = (int)p.Default, defaultFloat = (float)p.Default }).ToArray();
-        public int parameterCount => Parameters.Count;
-        public AnimatorControllerParameter GetParameter(int index) => parameters[index];
-
-        public void SetTrigger(string name) => Set(name, StringToHash(name), AnimatorControllerParameterType.Trigger, 1);
-        public void SetTrigger(int id) => Set(null, id, AnimatorControllerParameterType.Trigger, 1);
-        public void ResetTrigger(string name) => Set(name, StringToHash(name), AnimatorControllerParameterType.Trigger, 0);
-        public void ResetTrigger(int id) => Set(null, id, AnimatorControllerParameterType.Trigger, 0);
-        public void SetBool(string name, bool value) => Set(name, StringToHash(name), AnimatorControllerParameterType.Bool, value ? 1 : 0);
-        public void SetBool(int id, bool value) => Set(null, id, AnimatorControllerParameterType.Bool, value ? 1 : 0);
-        public void SetInteger(string name, int value) => Set(name, StringToHash(name), AnimatorControllerParameterType.Int, value);
-        public void SetInteger(int id, int value) => Set(null, id, AnimatorControllerParameterType.Int, value);
-        public void SetFloat(string name, float value) => Set(name, StringToHash(name), AnimatorControllerParameterType.Float, value);
-        public void SetFloat(int id, float value) => Set(null, id, AnimatorControllerParameterType.Float, value);
-        public bool GetBool(string name) => Get(StringToHash(name)) != 0;
-        public bool GetBool(int id) => Get(id) != 0;
+        public void SetTrigger(string name) => Set(StringToHash(name), 1);
+        public void SetTrigger(int id) => Set(id, 1);
+        public void SetBool(string name, bool value) => Set(StringToHash(name), value ? 1 : 0);
+        public void SetInteger(string name, int value) => Set(StringToHash(name), value);
+        public void SetInteger(int id, int value) => Set(id, value);
+        public void SetFloat(string name, float value) => Set(StringToHash(name), value);
+        public void SetFloat(int id, float value) => Set(id, value);
         public int GetInteger(string name) => (int)Get(StringToHash(name));
-        public int GetInteger(int id) => (int)Get(id);
-        public float GetFloat(string name) => (float)Get(StringToHash(name));
-        public float GetFloat(int id) => (float)Get(id);
 
         // The state switches on the Animator's next update; normalizedTime (when given) sets its time.
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => PlayState(stateName, StringToHash(stateName), normalizedTime);
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) => PlayState(null, stateNameHash, normalizedTime);
-        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) =>
-            Play(stateName, layer, normalizedTimeOffset);
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) =>
-            Play(stateHashName, layer, normalizedTimeOffset);
-
-        public bool HasState(int layerIndex, int stateID) => Controller?.Find(stateID) != null;
-        public bool IsInTransition(int layerIndex) => false;
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            var state = m_state ?? m_pending ?? Controller?.DefaultState;
-            return state == null ? default : Info(state, state == m_state ? m_time : 0f);
-        }
 
         public T GetBehaviour<T>() where T : StateMachineBehaviour => GetBehaviours<T>().FirstOrDefault();
 
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour =>
             (Controller?.States ?? new List<RuntimeAnimatorController.State>()).SelectMany(BehavioursOf).OfType<T>().ToArray();
-
-        // Back to the parameters' defaults and, on the next update, the default state (no exit callbacks).
-        public void Rebind()
-        {
-            foreach (var parameter in Parameters.Values)
-                parameter.Value = parameter.Default;
-            m_state = m_pending = null;
-        }
 
         // One step of the state machine by deltaTime seconds, as the player loop does once a frame.
         public void Update(float deltaTime)
@@ -352,7 +265,7 @@ namespace UnityEngine
                     Switch(next, m_pending != null ? m_pendingTime : 0f);
                 return;
             }
-            m_time += deltaTime * m_speed * m_state.Speed;
+            m_time += deltaTime * m_state.Speed;
             var transition = controller?.Transitions.FirstOrDefault(Fires);
             if (transition != null)
             {
@@ -364,7 +277,7 @@ namespace UnityEngine
             }
             var current = m_state;
             foreach (var behaviour in BehavioursOf(current))
-                PlayerLoop.Safe(() => behaviour.OnStateUpdate(this, Info(current, m_time), 0));
+                PlayerLoop.Safe(() => behaviour.OnStateUpdate(this, default, 0));
         }
 
         private static void UpdateAll()
@@ -399,7 +312,7 @@ namespace UnityEngine
                 {
                     double initial = parameter.type == AnimatorControllerParameterType.Float ? parameter.defaultFloat
                         : parameter.type == AnimatorControllerParameterType.Int ? parameter.defaultInt : parameter.defaultBool ? 1 : 0;
-                    m_parameters[parameter.nameHash] = new Parameter { Name = parameter.name, Type = parameter.type, Value = initial, Default = initial };
+                    m_parameters[parameter.nameHash] = new Parameter { Value = initial };
                 }
                 return m_runtimeController;
             }
@@ -414,10 +327,10 @@ namespace UnityEngine
             }
         }
 
-        private void Set(string name, int id, AnimatorControllerParameterType type, double value)
+        private void Set(int id, double value)
         {
             if (!Parameters.TryGetValue(id, out var parameter))
-                m_parameters[id] = parameter = new Parameter { Name = name ?? id.ToString(), Type = type };
+                m_parameters[id] = parameter = new Parameter();
             parameter.Value = value;
         }
 
@@ -449,11 +362,11 @@ namespace UnityEngine
             m_pending = null;
             if (old != null)
                 foreach (var behaviour in BehavioursOf(old))
-                    PlayerLoop.Safe(() => behaviour.OnStateExit(this, Info(old, m_time), 0));
+                    PlayerLoop.Safe(() => behaviour.OnStateExit(this, default, 0));
             m_state = next;
             m_time = time;
             foreach (var behaviour in BehavioursOf(next))
-                PlayerLoop.Safe(() => behaviour.OnStateEnter(this, Info(next, time), 0));
+                PlayerLoop.Safe(() => behaviour.OnStateEnter(this, default, 0));
         }
 
         private bool Fires(RuntimeAnimatorController.Transition transition) =>
@@ -485,8 +398,5 @@ namespace UnityEngine
         }
 
         private static float NormalizedTime(RuntimeAnimatorController.State state, float time) => state.Length > 0f ? time / state.Length : 0f;
-
-        private AnimatorStateInfo Info(RuntimeAnimatorController.State state, float time) =>
-            new AnimatorStateInfo(state.Hash, state.FullHash, state.TagHash, NormalizedTime(state, time), state.Length, m_speed * state.Speed);
     }
 }

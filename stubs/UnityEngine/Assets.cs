@@ -64,8 +64,6 @@ namespace UnityEngine
             return Directory.EnumerateFiles(Root, fileName, SearchOption.AllDirectories).FirstOrDefault();
         }
 
-        public static bool Exists(string key) => FindFile(key) != null;
-
         // Loads the asset of this key as the asked type, or null when there is no file.
         public static Object Load(string key, Type type)
         {
@@ -275,8 +273,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path, Type type) =>
             AssetDatabase.IsArt(type) ? AssetDatabase.LoadOrPlaceholder(path, type) : AssetDatabase.Load(path, type);
-        public static Object Load(string path) => AssetDatabase.Load(path, null);
-        public static void UnloadUnusedAssets() { }
     }
 
     // Unity's serialization rule: public and [SerializeField] instance fields, no properties.
@@ -538,13 +534,9 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v.Type == JTokenType.Integer ? (int)v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v.Type == JTokenType.Float ? (float)v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v.Type == JTokenType.String ? (string)v : defaultValue;
         public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save()
         {

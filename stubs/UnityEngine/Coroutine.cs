@@ -80,7 +80,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -113,16 +112,7 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        private Action<AsyncOperation> m_completed;
         public bool isDone { get; private set; }
-        public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add { if (isDone) value(this); else m_completed += value; }
-            remove => m_completed -= value;
-        }
 
         // Completes on the next frame, as Unity's loading operations do at the earliest.
         internal AsyncOperation CompleteNextFrame(Action onDone = null)
@@ -132,7 +122,6 @@ namespace UnityEngine
                 PlayerLoop.Updated -= Complete;
                 onDone?.Invoke();
                 isDone = true;
-                m_completed?.Invoke(this);
             }
             PlayerLoop.Updated += Complete;
             return this;
@@ -141,7 +130,6 @@ namespace UnityEngine
         internal void CompleteNow()
         {
             isDone = true;
-            m_completed?.Invoke(this);
         }
     }
 }
