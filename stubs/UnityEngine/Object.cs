@@ -9,8 +9,6 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
-
     public class Object
     {
         private static int s_nextId;
@@ -19,8 +17,6 @@ namespace UnityEngine
         internal bool m_destroyed;
 
         public virtual string name { get => m_name; set => m_name = value; }
-        public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() => m_instanceId;
 
         public static bool operator ==(Object a, Object b)
         {
@@ -36,9 +32,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, parent);
         public static Object Instantiate(Object original) => Cloner.Clone(original, null);
-        public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, parent);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
         {
@@ -86,8 +80,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -103,7 +95,6 @@ namespace UnityEngine
         public Scene scene => transform.root.gameObject.m_scene;
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy => m_activeSelf && !m_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool isStatic { get; set; }
 
         public bool CompareTag(string value) => tag == value;
 
@@ -122,7 +113,7 @@ namespace UnityEngine
             if (type == typeof(RectTransform) || type.IsSubclassOf(typeof(RectTransform)))
                 return transform as RectTransform ?? Transform.MakeRect(this);
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var required in new[] { require.m_Type0, require.m_Type1 })
+                foreach (var required in new[] { require.m_Type0 })
                     if (required != null && GetComponent(required) == null)
                         AddComponent(required);
             var component = (Component)Activator.CreateInstance(type, true);
@@ -137,20 +128,12 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => m_components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.m_destroyed);
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(string typeName) => m_components.FirstOrDefault(c => c.GetType().Name == typeName);
         public T[] GetComponents<T>() => m_components.Where(c => c is T && !c.m_destroyed).Cast<T>().ToArray();
         public Component[] GetComponents(Type type) => m_components.Where(c => type.IsInstanceOfType(c) && !c.m_destroyed).ToArray();
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
         public bool TryGetComponent<T>(out T component)
         {
             component = GetComponent<T>();
-            return component != null;
-        }
-
-        public bool TryGetComponent(Type type, out Component component)
-        {
-            component = GetComponent(type);
             return component != null;
         }
 
@@ -169,18 +152,7 @@ namespace UnityEngine
             return default;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var result = new List<T>();
-            for (var t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy)
-                    result.AddRange(t.gameObject.GetComponents<T>());
-            return result.ToArray();
-        }
-
         public static GameObject Find(string name) => FindObjectsOfType<GameObject>().FirstOrDefault(g => g.name == name);
-        public static GameObject FindWithTag(string tag) => FindObjectsOfType<GameObject>().FirstOrDefault(g => g.tag == tag);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => FindObjectsOfType<GameObject>().Where(g => g.tag == tag).ToArray();
     }
 
@@ -194,15 +166,12 @@ namespace UnityEngine
         public override string name { get => m_gameObject?.name; set { if (m_gameObject != null) m_gameObject.name = value; } }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
-        public bool CompareTag(string value) => gameObject.tag == value;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>(bool includeInactive = false) => gameObject.GetComponentInParent<T>(includeInactive);
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
     }
 
     public class Behaviour : Component
@@ -227,8 +196,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!gameObject.activeInHierarchy)
@@ -240,10 +207,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(Coroutine routine) => routine?.Stop();
-        public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, routine);
         public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, null);
-
-        public static void print(object message) => Debug.Log(message);
 
         // Calls the method of this name after the delay, as Unity's Invoke.
         public void Invoke(string methodName, float time) => PlayerLoop.StartCoroutine(this, InvokeLater(methodName, time));

@@ -38,10 +38,6 @@ namespace UnityEngine
         public static void LogWarning(object message) => Write(message, LogType.Warning);
         public static void LogError(object message) => Write(message, LogType.Error);
         public static void LogException(Exception exception) => Write(exception, LogType.Exception);
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 
         private static void Write(object message, LogType type)
         {
@@ -53,7 +49,7 @@ namespace UnityEngine
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
-    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
@@ -62,8 +58,6 @@ namespace UnityEngine
         private static string s_persistentDataPath;
 
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
         public static string identifier { get; set; } = "com.raldetra.game";
         public static string bundleIdentifier => identifier;
         public static string version { get; set; } = "1.0";
@@ -101,19 +95,17 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) => Debug.Log($"[Application] OpenURL {url}");
-        public static void Quit() => Debug.Log("[Application] Quit");
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+    public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
@@ -129,15 +121,11 @@ namespace UnityEngine
         public int order { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) => m_Type0 = requiredComponent;
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) => m_Type1 = requiredComponent2;
     }
 
     public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad, AfterAssembliesLoaded, BeforeSplashScreen, SubsystemRegistration }
@@ -145,7 +133,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {
-        public RuntimeInitializeOnLoadMethodAttribute() : this(RuntimeInitializeLoadType.AfterSceneLoad) { }
         public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) => this.loadType = loadType;
         public RuntimeInitializeLoadType loadType { get; }
     }
@@ -170,12 +157,6 @@ namespace UnityEngine
     {
         public static Camera main => FindObjectOfType<Camera>();
         public static Camera[] allCameras => FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
-        public float fieldOfView { get; set; } = 60f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public Color backgroundColor { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public float depth { get; set; }
     }
 
     public class Renderer : Component
@@ -190,13 +171,9 @@ namespace UnityEngine
         public Material[] materials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
     public sealed class Canvas : Behaviour
     {
         [SerializeField] private Camera m_Camera;
         public Camera worldCamera { get => m_Camera; set => m_Camera = value; }
-        public RenderMode renderMode { get; set; }
-        public int sortingOrder { get; set; }
     }
 }

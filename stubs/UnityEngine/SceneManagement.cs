@@ -16,10 +16,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData data) => m_data = data;
 
         public string name => m_data?.Name;
-        public int buildIndex => m_data?.BuildIndex ?? -1;
-        public bool isLoaded => m_data != null && m_data.Loaded;
         public bool IsValid() => m_data != null;
-        public int rootCount => m_data?.Roots.Count ?? 0;
         public GameObject[] GetRootGameObjects() => m_data?.Roots.ToArray() ?? new GameObject[0];
         internal List<GameObject> Roots => m_data.Roots;
 
@@ -33,7 +30,6 @@ namespace UnityEngine.SceneManagement
     {
         public string Name;
         public int BuildIndex;
-        public bool Loaded = true;
         public readonly List<GameObject> Roots = new List<GameObject>();
     }
 
@@ -49,7 +45,6 @@ namespace UnityEngine.SceneManagement
         public static List<string> BuildScenes { get; } = new List<string>();
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
         // What a scene holds is created by code: the start program and the game register builders by name.
         public static event Action<Scene> SceneContentRequested;
 
@@ -57,7 +52,6 @@ namespace UnityEngine.SceneManagement
 
         internal static Scene SceneForNewObjects => new Scene(s_loading ?? s_active ?? (s_active = NewScene("Untitled")));
 
-        public static Scene GetActiveScene() => new Scene(s_active);
         public static bool SetActiveScene(Scene scene) { s_active = scene.m_data; return true; }
         public static Scene GetSceneAt(int index) => new Scene(s_scenes[index]);
         public static Scene GetSceneByName(string name) => new Scene(s_scenes.FirstOrDefault(s => s.Name == name));
@@ -107,7 +101,6 @@ namespace UnityEngine.SceneManagement
             s_active = null;
             BuildScenes.Clear();
             sceneLoaded = null;
-            sceneUnloaded = null;
             SceneContentRequested = null;
         }
 
@@ -152,11 +145,9 @@ namespace UnityEngine.SceneManagement
         {
             foreach (var root in scene.Roots.ToList())
                 Lifecycle.DestroyNow(root);
-            scene.Loaded = false;
             s_scenes.Remove(scene);
             if (s_active == scene)
                 s_active = s_scenes.FirstOrDefault();
-            sceneUnloaded?.Invoke(new Scene(scene));
         }
     }
 }

@@ -7,8 +7,6 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform m_parent;
@@ -22,10 +20,6 @@ namespace UnityEngine
         public Transform root => m_parent == null ? this : m_parent.root;
         public int childCount => m_children.Count;
         public Transform GetChild(int index) => m_children[index];
-        public int GetSiblingIndex() => m_parent?.m_children.IndexOf(this) ?? 0;
-        public void SetAsLastSibling() { if (m_parent != null) { m_parent.m_children.Remove(this); m_parent.m_children.Add(this); } }
-        public void SetAsFirstSibling() { if (m_parent != null) { m_parent.m_children.Remove(this); m_parent.m_children.Insert(0, this); } }
-        public void SetSiblingIndex(int index) { if (m_parent != null) { m_parent.m_children.Remove(this); m_parent.m_children.Insert(Mathf.Clamp(index, 0, m_parent.m_children.Count), this); } }
         public IEnumerator GetEnumerator() => m_children.ToList().GetEnumerator();
 
         public void SetParent(Transform newParent) => SetParent(newParent, true);
@@ -75,13 +69,9 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-        public Vector3 TransformVector(Vector3 vector) => rotation * Vector3.Scale(lossyScale, vector);
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
         public Vector3 InverseTransformPoint(Vector3 point)
         {
@@ -92,22 +82,7 @@ namespace UnityEngine
 
         private static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            var delta = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-                localRotation = localRotation * delta;
-            else
-                rotation = delta * rotation;
-        }
-
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position); }
         public void LookAt(Vector3 worldPosition, Vector3 worldUp) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position, worldUp); }
-        public void LookAt(Transform target) => LookAt(target.position);
 
         public Transform Find(string path)
         {
@@ -119,14 +94,6 @@ namespace UnityEngine
                     return null;
             }
             return current;
-        }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (var t = this; t != null; t = t.m_parent)
-                if (t == other)
-                    return true;
-            return false;
         }
 
         internal IEnumerable<Transform> SelfAndDescendants()
