@@ -6,17 +6,13 @@ using System;
 
 namespace UnityEngine
 {
-    public sealed class AudioClip : Object
-    {
-        public float length { get; set; } = 1f;
-    }
+    public sealed class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
         private bool m_mute;
         public bool mute { get => m_mute; set { if (m_mute != value) Debug.Log($"[Audio] {name} {(value ? "muted" : "unmuted")}"); m_mute = value; } }
         public bool isPlaying { get; private set; }
@@ -27,11 +23,7 @@ namespace UnityEngine
             Debug.Log($"[Audio] {name} plays {(clip != null ? clip.name : "nothing")} at volume {volume:0.##}{(mute ? " (muted)" : "")}");
         }
 
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) =>
-            Debug.Log($"[Audio] {name} plays {(oneShot != null ? oneShot.name : "nothing")} once{(mute ? " (muted)" : "")}");
-
         public void Stop() => isPlaying = false;
-        public void Pause() => isPlaying = false;
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -51,7 +43,6 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
         public void Play(bool withChildren) => isPlaying = true;
         public void Stop() => isPlaying = false;
-        public void Stop(bool withChildren) => isPlaying = false;
         public MainModule main => new MainModule(this);
         public ExternalForcesModule externalForces => new ExternalForcesModule(this);
         public TriggerModule trigger => new TriggerModule(this);
@@ -126,8 +117,6 @@ namespace UnityEngine.Serialization
 namespace UnityEngine.UI
 {
     public class LayoutGroup : MonoBehaviour { }
-    public class HorizontalLayoutGroup : LayoutGroup { }
-    public class VerticalLayoutGroup : LayoutGroup { }
 
     public class GridLayoutGroup : LayoutGroup
     {
@@ -141,9 +130,7 @@ namespace UnityEngine.UI
 
     public class ScrollRect : MonoBehaviour
     {
-        public RectTransform content { get; set; }
         public float verticalNormalizedPosition { get; set; }
-        public float horizontalNormalizedPosition { get; set; }
     }
 
     public static class LayoutRebuilder

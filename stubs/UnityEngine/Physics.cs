@@ -11,7 +11,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Force = 0, Impulse = 1, Acceleration = 5 }
 
     public class Collider : Component
     {
@@ -23,7 +23,6 @@ namespace UnityEngine
         public Collider() => s_all.Add(this);
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
         public Rigidbody attachedRigidbody => gameObject.GetComponentInParent<Rigidbody>(true);
 
         internal virtual Vector3 LocalCenter => Vector3.zero;
@@ -43,8 +42,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 ClosestPoint(Vector3 position) => bounds.ClosestPoint(position);
-
         internal bool Live => !m_destroyed && m_Enabled && gameObject != null && gameObject.activeInHierarchy
             && (attachedRigidbody is var body && (body == null || body.m_DetectCollisions));
     }
@@ -54,8 +51,6 @@ namespace UnityEngine
         public Vector3 m_Center;
         public Vector3 m_Size = Vector3.one;
 
-        public Vector3 center { get => m_Center; set => m_Center = value; }
-        public Vector3 size { get => m_Size; set => m_Size = value; }
         internal override Vector3 LocalCenter => m_Center;
         internal override Vector3 LocalSize => m_Size;
     }
@@ -74,17 +69,12 @@ namespace UnityEngine
         public Rigidbody() => s_all.Add(this);
 
         public Vector3 velocity { get => m_Velocity; set => m_Velocity = value; }
-        public Vector3 linearVelocity { get => m_Velocity; set => m_Velocity = value; }
         public Vector3 centerOfMass { get => m_CenterOfMass; set => m_CenterOfMass = value; }
-        public float mass { get => m_Mass; set => m_Mass = value; }
         public bool isKinematic { get => m_IsKinematic; set => m_IsKinematic = value; }
         public bool detectCollisions { get => m_DetectCollisions; set => m_DetectCollisions = value; }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
 
         public void WakeUp() => m_sleeping = false;
         public void Sleep() { m_sleeping = true; m_Velocity = Vector3.zero; }
-        public bool IsSleeping() => m_sleeping;
-        public void MovePosition(Vector3 position) => transform.position = position;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -129,9 +119,6 @@ namespace UnityEngine
 
         public Collider collider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
-        public Vector3 relativeVelocity => rigidbody != null ? rigidbody.velocity : Vector3.zero;
     }
 
     public struct Ray
@@ -144,7 +131,6 @@ namespace UnityEngine
 
         public Vector3 origin { get; set; }
         public Vector3 direction { get; set; }
-        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct RaycastHit
@@ -153,8 +139,6 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 
     public static class Physics
@@ -245,9 +229,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
             Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
 
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
-            Raycast(ray.origin, ray.direction, out _, maxDistance, layerMask);
-
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
             Raycast(origin, direction, out _, maxDistance, layerMask);
 
@@ -311,15 +292,12 @@ namespace UnityEngine
     {
         public float min;
         public float max;
-        public float bounciness;
     }
 
     public class HingeJoint : Component
     {
         public JointLimits m_Limits;
-        public bool m_UseLimits;
 
         public JointLimits limits { get => m_Limits; set => m_Limits = value; }
-        public bool useLimits { get => m_UseLimits; set => m_UseLimits = value; }
     }
 }

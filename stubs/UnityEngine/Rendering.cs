@@ -28,8 +28,6 @@ namespace UnityEngine
         public static float GetGlobalFloat(int id) => s_globals.TryGetValue(id, out var value) ? Convert.ToSingle(value) : 0f;
         public static int GetGlobalInt(int id) => s_globals.TryGetValue(id, out var value) ? Convert.ToInt32(value) : 0;
         public static Color GetGlobalColor(int id) => s_globals.TryGetValue(id, out var value) ? (Color)value : default;
-        public static Vector4 GetGlobalVector(int id) => s_globals.TryGetValue(id, out var value) ? (Vector4)value : default;
-        public static Texture GetGlobalTexture(int id) => s_globals.TryGetValue(id, out var value) ? (Texture)value : null;
         public static void EnableKeyword(string keyword)
         {
             if (s_keywords.Add(keyword))
@@ -60,10 +58,7 @@ namespace UnityEngine
         public void SetVector(int id, Vector4 value) => m_properties[id] = value;
         public void SetTexture(int id, Texture value) => m_properties[id] = value;
         public float GetFloat(int id) => m_properties.TryGetValue(id, out var value) ? Convert.ToSingle(value) : 0f;
-        public int GetInt(int id) => m_properties.TryGetValue(id, out var value) ? Convert.ToInt32(value) : 0;
         public Color GetColor(int id) => m_properties.TryGetValue(id, out var value) ? (Color)value : default;
-        public Vector4 GetVector(int id) => m_properties.TryGetValue(id, out var value) ? (Vector4)value : default;
-        public Texture GetTexture(int id) => m_properties.TryGetValue(id, out var value) ? (Texture)value : null;
     }
 
     public class Texture : Object { }
@@ -106,7 +101,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public sealed class Animation : Behaviour
@@ -126,10 +120,10 @@ namespace UnityEngine
         public static int height { get; set; } = 1920;
     }
 
-    public enum ShadowResolution { Low, Medium, High, VeryHigh }
+    public enum ShadowResolution { Low, Medium, High }
     public enum ShadowQuality { Disable, HardOnly, All }
-    public enum AnisotropicFiltering { Disable, Enable, ForceEnable }
-    public enum SkinWeights { None = 0, OneBone = 1, TwoBones = 2, FourBones = 4, Unlimited = 255 }
+    public enum AnisotropicFiltering { Disable, Enable }
+    public enum SkinWeights { TwoBones = 2, FourBones = 4 }
 
     public static class QualitySettings
     {
