@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Color and Color32: RGBA colors as floats in 0..1 and as bytes,
-// with arithmetic, LerpUnclamped, named colors and the conversion from Color32 to Color.
+// with arithmetic, named colors and the conversion from Color32 to Color.
 using System;
 using System.Globalization;
 
@@ -20,14 +20,8 @@ namespace UnityEngine
         public static Color cyan => new Color(0f, 1f, 1f, 1f);
         public static Color magenta => new Color(1f, 0f, 1f, 1f);
 
-        public static Color LerpUnclamped(Color x, Color y, float t) =>
-            new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-
         public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-        public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
         public static Color operator *(Color x, float k) => new Color(x.r * k, x.g * k, x.b * k, x.a * k);
-
-        public static implicit operator Vector4(Color c) => new Vector4(c.r, c.g, c.b, c.a);
 
         public bool Equals(Color other) => r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
         public override bool Equals(object obj) => obj is Color c && Equals(c);
