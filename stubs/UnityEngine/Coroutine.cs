@@ -1,6 +1,6 @@
 // Stand-in for Unity's coroutines and yield instructions: null waits a frame, WaitForSeconds waits game
-// time, WaitUntil/WaitWhile poll each frame, a nested IEnumerator runs in place, a Coroutine or
-// AsyncOperation is waited for; WaitForEndOfFrame resumes after LateUpdate.
+// time, WaitUntil polls each frame, a nested IEnumerator runs in place, a Coroutine or
+// AsyncOperation is waited for.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,9 +28,9 @@ namespace UnityEngine
 
         internal void Stop() => m_stack.Clear();
 
-        internal void Resume(bool endOfFrame)
+        internal void Resume()
         {
-            if (IsDone || (m_waitFor is WaitForEndOfFrame) != endOfFrame || !Ready())
+            if (IsDone || !Ready())
                 return;
             m_waitFor = null;
             while (m_stack.Count > 0)
@@ -79,8 +79,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => m_Seconds = seconds;
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -94,13 +92,6 @@ namespace UnityEngine
         private readonly Func<bool> m_predicate;
         public WaitUntil(Func<bool> predicate) => m_predicate = predicate;
         public override bool keepWaiting => !m_predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-        public WaitWhile(Func<bool> predicate) => m_predicate = predicate;
-        public override bool keepWaiting => m_predicate();
     }
 
     public sealed class WaitForSecondsRealtime : CustomYieldInstruction

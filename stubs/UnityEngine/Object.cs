@@ -32,7 +32,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
-        public static Object Instantiate(Object original) => Cloner.Clone(original, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
         {

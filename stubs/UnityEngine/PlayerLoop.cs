@@ -37,14 +37,11 @@ namespace UnityEngine
             AI.NavMeshAgent.StepAll(Time.deltaTime);
             s_context.Run();
             foreach (var coroutine in s_coroutines.ToList())
-                coroutine.Resume(false);
+                coroutine.Resume();
             s_coroutines.RemoveAll(c => c.IsDone);
             Safe(() => Updated?.Invoke());
             Broadcast("LateUpdate");
             Broadcast("OnGUI");
-            foreach (var coroutine in s_coroutines.ToList())
-                coroutine.Resume(true);
-            s_coroutines.RemoveAll(c => c.IsDone);
             foreach (var entry in s_destroyQueue.Where(e => e.time <= Time.time).ToList())
             {
                 s_destroyQueue.Remove(entry);
@@ -117,7 +114,7 @@ namespace UnityEngine
         {
             var coroutine = new Coroutine(owner, routine);
             s_coroutines.Add(coroutine);
-            coroutine.Resume(false);
+            coroutine.Resume();
             return coroutine;
         }
 

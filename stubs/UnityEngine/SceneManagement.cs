@@ -64,8 +64,6 @@ namespace UnityEngine.SceneManagement
             return new Scene(data);
         }
 
-        public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) => Load(name, mode);
-
         public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single) =>
             new AsyncOperation().CompleteNextFrame(() => Load(name, mode));
 
