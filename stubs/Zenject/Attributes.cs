@@ -1,5 +1,5 @@
 // Stand-in for Zenject's attributes ([Inject], [InjectOptional]), its exception, the kernel interfaces
-// (IInitializable, ITickable ...), InjectContext and TypeValuePair.
+// (IInitializable, ILateDisposable), InjectContext and TypeValuePair.
 using System;
 
 namespace Zenject
@@ -20,9 +20,6 @@ namespace Zenject
     public class ZenjectException : Exception { public ZenjectException(string message) : base(message) { } }
 
     public interface IInitializable { void Initialize(); }
-    public interface ITickable { void Tick(); }
-    public interface ILateTickable { void LateTick(); }
-    public interface IFixedTickable { void FixedTick(); }
     public interface ILateDisposable { void LateDispose(); }
 
     public class TypeValuePair

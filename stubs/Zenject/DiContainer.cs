@@ -14,7 +14,7 @@ namespace Zenject
     {
         private static readonly Stack<DiContainer> s_installing = new Stack<DiContainer>();
         private static readonly Type[] s_kernelTypes =
-            { typeof(IInitializable), typeof(ITickable), typeof(ILateTickable), typeof(IFixedTickable), typeof(IDisposable), typeof(ILateDisposable) };
+            { typeof(IInitializable), typeof(IDisposable), typeof(ILateDisposable) };
         private static readonly Type[] s_collections =
             { typeof(List<>), typeof(IList<>), typeof(IEnumerable<>), typeof(IReadOnlyList<>), typeof(ICollection<>), typeof(IReadOnlyCollection<>) };
 

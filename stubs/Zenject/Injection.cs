@@ -156,9 +156,6 @@ namespace Zenject
             return component;
         }
 
-        public GameObject InstantiatePrefab(Object prefab) => InstantiatePrefab(prefab, null);
-        public GameObject InstantiatePrefab(Object prefab, Transform parentTransform) => SpawnPrefab(prefab, parentTransform, null, null, out _);
-
         public T InstantiatePrefabForComponent<T>(Object prefab) => InstantiatePrefabForComponent<T>(prefab, null, null);
         public T InstantiatePrefabForComponent<T>(Object prefab, Transform parentTransform) => InstantiatePrefabForComponent<T>(prefab, parentTransform, null);
         public T InstantiatePrefabForComponent<T>(Object prefab, Transform parentTransform, IEnumerable<object> extraArgs) =>

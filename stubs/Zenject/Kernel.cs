@@ -1,10 +1,9 @@
-// Stand-in for Zenject's kernel (InitializableManager, TickableManager, DisposableManager) and its
+// Stand-in for Zenject's kernel (InitializableManager, DisposableManager) and its
 // MonoKernel components (ProjectKernel, SceneKernel) that the engine's player loop drives by name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace Zenject
 {
@@ -16,7 +15,7 @@ namespace Zenject
         private readonly List<Kernel> m_children = new List<Kernel>();
         private Kernel m_parent;
 
-        // A bare sub-container's kernel runs with its parent's until a context drives it (Detach).
+        // A bare sub-container's kernel is disposed with its parent's until a context drives it (Detach).
         public Kernel(Kernel parent)
         {
             m_parent = parent;
@@ -34,8 +33,7 @@ namespace Zenject
 
         public void Add(object instance)
         {
-            if (Disposed || !(instance is IInitializable || instance is ITickable || instance is ILateTickable || instance is IFixedTickable
-                || instance is IDisposable || instance is ILateDisposable) || !m_known.Add(instance))
+            if (Disposed || !(instance is IInitializable || instance is IDisposable || instance is ILateDisposable) || !m_known.Add(instance))
                 return;
             m_items.Add(instance);
             if (instance is IInitializable initializable && Initialized)
@@ -63,10 +61,6 @@ namespace Zenject
             }
         }
 
-        public void Tick() => Run<ITickable>(t => t.Tick(), k => k.Tick());
-        public void LateTick() => Run<ILateTickable>(t => t.LateTick(), k => k.LateTick());
-        public void FixedTick() => Run<IFixedTickable>(t => t.FixedTick(), k => k.FixedTick());
-
         public void Dispose()
         {
             if (Disposed)
@@ -76,16 +70,6 @@ namespace Zenject
             m_items.OfType<IDisposable>().ToList().ForEach(d => Safe(d.Dispose));
             m_items.OfType<ILateDisposable>().ToList().ForEach(d => Safe(d.LateDispose));
             Detach();
-        }
-
-        private void Run<T>(Action<T> call, Action<Kernel> child)
-        {
-            if (Disposed || !Initialized)
-                return;
-            foreach (var item in m_items.OfType<T>().ToList())
-                if (!(item is Object unityObject) || unityObject != null)
-                    Safe(() => call(item));
-            m_children.ToList().ForEach(child);
         }
 
         private static void Safe(Action action)
@@ -99,9 +83,6 @@ namespace Zenject
     {
         internal Kernel Kernel;
 
-        private void Update() => Kernel?.Tick();
-        private void FixedUpdate() => Kernel?.FixedTick();
-        private void LateUpdate() => Kernel?.LateTick();
         private void OnDestroy() => Kernel?.Dispose();
     }
 
