@@ -175,8 +175,7 @@ namespace Start
                 toggle.isOn = !toggle.isOn;
                 return true;
             }
-            var handler = ActiveBehaviours().OfType<UnityEngine.EventSystems.IPointerClickHandler>()
-                .FirstOrDefault(h => Path(((Component)h).transform).EndsWith(name));
+            var handler = Handler<UnityEngine.EventSystems.IPointerClickHandler>(name);
             if (handler != null)
             {
                 handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData());
@@ -204,8 +203,7 @@ namespace Start
         // offset in pixels and releases it there.
         private static bool Drag(string name, Vector2 offset)
         {
-            var handler = ActiveBehaviours().OfType<UnityEngine.EventSystems.IDragHandler>()
-                .FirstOrDefault(h => Path(((Component)h).transform).EndsWith(name));
+            var handler = Handler<UnityEngine.EventSystems.IDragHandler>(name);
             if (handler == null)
                 return false;
             var pointer = new UnityEngine.EventSystems.PointerEventData { position = new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height) / 2f };
@@ -216,6 +214,10 @@ namespace Start
             (handler as UnityEngine.EventSystems.IPointerUpHandler)?.OnPointerUp(pointer);
             return true;
         }
+
+        // The active behaviour of that kind whose path ends with the name.
+        private static T Handler<T>(string name) where T : class =>
+            ActiveBehaviours().OfType<T>().FirstOrDefault(h => Path(((Component)(object)h).transform).EndsWith(name));
 
         private static string Path(Transform transform) =>
             transform.parent == null ? transform.name : Path(transform.parent) + "/" + transform.name;
