@@ -68,7 +68,6 @@ public class CoinsObtainPanel : MonoBehaviour
 	private void Start()
 	{
 		ClearValues();
-		m_coinsText.gameObject.SetActive(false);
 		m_signalBus.Subscribe<PlayerGetIncome>(UpdateValue);
 	}
 
