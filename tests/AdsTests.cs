@@ -44,8 +44,9 @@ namespace Tests
             using var game = new TestGame();
             game.Boot();
             var user = ProjectContext.Instance.Container.Resolve<User>();
+            var ads = ProjectContext.Instance.Container.Resolve<IAds>();
             game.Click("Shop/Button");
-            Assert.True(game.RunUntil(() => ProjectContext.Instance.Container.Resolve<IAds>().IsRewardedVideoAvailable));
+            Assert.True(game.RunUntil(() => ads.IsRewardedVideoAvailable));
             var before = user.CoinsCount;
 
             game.Click("AdBtn");
@@ -53,6 +54,13 @@ namespace Tests
             game.Click("ShowRewardedVideo");
             Assert.True(game.RunUntil(() => game.Logged("[MAX] rewarded 'fake-android-rewarded' closed")));
             Assert.Equal(before + 100, user.CoinsCount);
+
+            // Asked for while the next video loads, a video ends at once unpaid; the shop's next one shows and pays.
+            game.Click("ShowRewardedVideo");
+            Assert.True(game.RunUntil(() => ads.IsRewardedVideoAvailable));
+            Assert.Equal(before + 100, user.CoinsCount);
+            game.Click("AdBtn");
+            Assert.True(game.RunUntil(() => user.CoinsCount == before + 200));
         }
     }
 }

@@ -62,6 +62,8 @@ namespace Raldetra.Ads.Applovin
         {
             if (IsRewardedVideoReady())
                 MaxSdk.ShowRewardedAd(RewardedAdUnitId);
+            else
+                RewardedVideoAdShowFailedEvent(AdStatus.EmptyApiUsageError);
         }
         
         protected override void ShowInterstitial()
