@@ -78,11 +78,15 @@ namespace Start
                     PlayerLoop.Step();
                     break;
                 case "quit":
-                    foreach (var behaviour in ActiveBehaviours())
-                        Call(behaviour, "OnApplicationQuit");
-                    // As the player does on quitting, every object is destroyed (OnDestroy saves what it keeps).
-                    foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).ToList())
-                        UnityEngine.Object.DestroyImmediate(root.gameObject);
+                    // The run ends once what quitting began (the UA summaries' posts) is answered or has failed.
+                    PlayerLoop.Quit(() =>
+                    {
+                        foreach (var behaviour in ActiveBehaviours())
+                            Call(behaviour, "OnApplicationQuit");
+                        // As the player does on quitting, every object is destroyed (OnDestroy saves what it keeps).
+                        foreach (var root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).ToList())
+                            UnityEngine.Object.DestroyImmediate(root.gameObject);
+                    });
                     return false;
                 default:
                     output.WriteLine($"unknown command '{parts[0]}'");

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
@@ -104,6 +105,7 @@ namespace Tests
                 while (m_listener.IsListening)
                 {
                     var context = await m_listener.GetContextAsync();
+                    Interlocked.Increment(ref m_requests);
                     context.Response.StatusCode = status;
                     var bytes = System.Text.Encoding.UTF8.GetBytes(body);
                     await context.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
@@ -111,6 +113,11 @@ namespace Tests
                 }
             });
         }
+
+        private int m_requests;
+
+        // The requests received so far.
+        public int Requests => m_requests;
 
         public int Port { get; }
         public string Url => $"http://127.0.0.1:{Port}/";

@@ -1,5 +1,5 @@
 // UA and retention analytics (005) in the booted game: the saved AnalyticsData, sessions and days, the
-// events, the summaries posted to the REST server on pause and once at quit; and Amplitude as an analytics
+// events, the summaries posted to the REST server once at quit; and Amplitude as an analytics
 // back end.
 using System;
 using System.IO;
@@ -20,11 +20,11 @@ namespace Tests
 
         private static void Pause() => Start.Commands.Execute("pause", TextWriter.Null);
 
-        // Whether the line was logged after the mark (posts of a game torn down before may still answer).
-        private static bool LoggedAfter(TestGame game, int mark, string line) => game.Log.Skip(mark).Contains(line);
+        private static void Quit() => Start.Commands.Execute("quit", TextWriter.Null);
 
+        // A pause posts no summary; quit saves and posts global, played and watched, and ends once they are answered.
         [Fact]
-        public void EachStartCountsASessionAndAPausePostsTheSummariesAndSaves()
+        public void EachStartCountsASessionAndQuitEndsOnceItsSummariesAreAnswered()
         {
             using var game = new TestGame();
             using var server = new LocalServer(200, "ok");
@@ -32,29 +32,21 @@ namespace Tests
 
             game.Boot();
             Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
-            var mark = game.Log.Count;
             Pause();
+            game.Run(1f);
+            Assert.Equal(0, server.Requests);
+            var mark = game.Log.Count;
+            Quit();
+            Assert.Equal(3, server.Requests);
             Assert.Equal(1, Saved(game).m_sessionsCount);
-            Assert.True(game.RunUntil(() => LoggedAfter(game, mark, "ok")));
+            foreach (var name in new[] { "global", "played", "watched" })
+                Assert.Single(game.Log.Skip(mark), line => line.StartsWith("[REST] POST") && line.Contains("{\"name\":\"" + name + "\""));
             Assert.True(game.Logged("[REST] POST " + server.Url + "events {\"name\":\"global\",\"parameters\":{\"group\":\"session\",\"custom_data\":{\"count\":\"0\",\"total\":\"1\"}"));
 
             Start.Program.Boot(game.DataFolder);
             Assert.True(game.RunUntil(() => game.Log.Count(line => line == "UAEventsWaiter complete: True") == 2));
-            Pause();
+            Quit();
             Assert.Equal(2, Saved(game).m_sessionsCount);
-        }
-
-        [Fact]
-        public void QuitPostsEachSummaryOnce()
-        {
-            using var game = new TestGame();
-            game.Boot();
-            Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
-            var mark = game.Log.Count;
-
-            Start.Commands.Execute("quit", TextWriter.Null);
-            foreach (var name in new[] { "global", "played", "watched" })
-                Assert.Single(game.Log.Skip(mark), line => line.StartsWith("[REST] POST") && line.Contains("{\"name\":\"" + name + "\""));
         }
 
         [Fact]
@@ -73,6 +65,7 @@ namespace Tests
             Assert.True(game.Logged("\"retention_day_1_return_count\":1"));
             Pause();
             Assert.True(game.Logged(AnalyticsEventConstants.Event1stRetention));
+            Quit();
             Assert.True(Saved(game).m_wasDay1Retention == false && Saved(game).m_sessionsCount == 2);
         }
 
@@ -95,7 +88,7 @@ namespace Tests
             Assert.True(Start.Commands.Click("ClickAd"));
             Assert.True(game.Logged(AnalyticsEventConstants.AdvertisementRewardClickName));
             game.Run(3f);
-            Pause();
+            Quit();
             Assert.Equal(1, Saved(game).m_watchedAdsCount);
             Assert.Equal(1, Saved(game).m_loggedSet);
         }

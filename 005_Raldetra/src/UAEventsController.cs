@@ -142,17 +142,13 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             });
         SetAnalitycsParams(adsEvent.Parameters);
         
-        // The other two are posted first: at quit no later frame runs the rest of this method.
-        var lvlEvtPost = PlayerRestManager.Instance.PostResult(levelsEvent);
-        var adsEvtPost = PlayerRestManager.Instance.PostResult(adsEvent);
-
         var sesEvtResp = await PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
         Debug.Log(sesEvtResp);
 
-        var lvlEvtResp = await lvlEvtPost;
+        var lvlEvtResp = await PlayerRestManager.Instance.PostResult(levelsEvent);
         Debug.Log(lvlEvtResp == "ok" ? "" :  lvlEvtResp);
 
-        var adsEvtResp = await adsEvtPost;
+        var adsEvtResp = await PlayerRestManager.Instance.PostResult(adsEvent);
         Debug.Log(adsEvtResp == "ok" ? "" : adsEvtResp);
     }
 
@@ -180,12 +176,6 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
     
     private void OnApplicationPause(bool pauseStatus)
     {
-        if (pauseStatus)
-        {
-            BiInstallAsoEvent();
-            SaveData();
-        }
-
         if (DateTime.Now.Date == Data.m_lastLaunch.Date)
             return;
 

@@ -142,10 +142,33 @@ namespace UnityEngine
             }
         }
 
+        // Runs the quitting work under a context of its own, then what it posts, until the async methods that it
+        // began (such as posts to a server) have ended: the process does not end while they are in flight.
+        public static void Quit(Action quitting)
+        {
+            var context = new FrameContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            quitting();
+            while (context.Running > 0)
+            {
+                context.Run();
+                Thread.Sleep(1);
+            }
+            SynchronizationContext.SetSynchronizationContext(s_context);
+        }
+
         // Unity's synchronization context: continuations of awaited tasks run on the main loop.
         private sealed class FrameContext : SynchronizationContext
         {
             private readonly Queue<(SendOrPostCallback, object)> m_posted = new Queue<(SendOrPostCallback, object)>();
+            private int m_running;
+
+            // The async void methods begun under this context that have not ended.
+            public int Running => m_running;
+
+            public override void OperationStarted() => Interlocked.Increment(ref m_running);
+
+            public override void OperationCompleted() => Interlocked.Decrement(ref m_running);
 
             public override void Post(SendOrPostCallback d, object state)
             {
