@@ -16,7 +16,7 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> s_pendingStart = new List<MonoBehaviour>();
         private static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         private static readonly List<(Object target, float time)> s_destroyQueue = new List<(Object, float)>();
-        private static readonly FrameContext s_context = new FrameContext();
+        private static FrameContext s_context = new FrameContext();
 
         public const float DefaultFrame = 1f / 60f;
 
@@ -59,8 +59,8 @@ namespace UnityEngine
         // Raised by Reset, so libraries forget the statics of the last session (as a domain reload would).
         public static event Action Resetting;
 
-        // Destroys every object and scene and forgets all frame work and loaded assets: a fresh engine
-        // for a test or a start.
+        // Destroys every object and scene and forgets all frame work (the last session's awaits too) and loaded
+        // assets: a fresh engine for a test or a start.
         public static void Reset()
         {
             Resetting?.Invoke();
@@ -73,6 +73,8 @@ namespace UnityEngine
             s_coroutines.Clear();
             s_destroyQueue.Clear();
             Updated = null;
+            s_context = new FrameContext();
+            SynchronizationContext.SetSynchronizationContext(s_context);
         }
 
         internal static void Register(MonoBehaviour behaviour)
