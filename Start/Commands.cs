@@ -141,6 +141,7 @@ namespace Start
                     case Text plain: values.Add($"\"{plain.text}\""); break;
                     case Button button: values.Add(button.interactable ? "[button]" : "[button, disabled]"); break;
                     case Toggle toggle: values.Add(toggle.isOn ? "[x]" : "[ ]"); break;
+                    case Image image when !image.enabled: values.Add("hidden"); break;
                     case Image image when image.fillAmount < 1f: values.Add($"fill {image.fillAmount * 100f:0}%"); break;
                     case CanvasGroup group when group.alpha < 1f: values.Add($"alpha {group.alpha * 100f:0}%"); break;
                     case SkinnedMeshRenderer skin: values.Add(FormattableString.Invariant($"mesh {skin.sharedMesh?.name} turned {skin.transform.eulerAngles.y:0}°")); break;

@@ -36,7 +36,7 @@ namespace Tests
             Assert.Contains("    Preview\n      SkinApplier\n        SkinRenderer: mesh SkinMesh_Default turned 0°\n", Start.Commands.Screen());
 
             Assert.True(Start.Commands.Execute("drag Preview 270 0", System.IO.TextWriter.Null));
-            Container.Resolve<SkinData>().Data.skinsProgress["Ninja"] = 1;
+            Container.Resolve<SkinData>().Data.unlockedSkins.Add("Ninja");
             game.Click("Ninja/Button");
             Assert.Contains("SkinRenderer: mesh SkinMesh_Ninja turned 90°\n", Start.Commands.Screen());
 
@@ -67,7 +67,7 @@ namespace Tests
             Assert.Equal(2, skins.GetUnlockedSkins().Length);
 
             foreach (var id in new[] { "Ninja", "Robot", "Pirate", "Knight" })
-                skins.Data.skinsProgress[id] = 1;
+                skins.Data.unlockedSkins.Add(id);
             game.Click("RandomBtn");
             game.Run(0.1f);
             Assert.Equal("No skins left", error.text);
@@ -134,6 +134,34 @@ namespace Tests
             Assert.NotEqual("Knight", skins.CurrentSkin);
             game.Click("AdBtn");
             Assert.True(game.RunUntil(() => skins.CurrentSkin == "Knight"));
+        }
+
+        // A full reward bar owns nothing: the declined skin stays locked, a click on it in the shop equips
+        // nothing, and the shop's random unlock can give it.
+        [Fact]
+        public void ADeclinedRewardSkinStaysLockedAndOnlyTheShopsRandomUnlockGivesIt()
+        {
+            using var game = new TestGame();
+            game.Boot();
+            game.Run(1f);
+            var model = Container.Resolve<RewardSkinModel>();
+            var skins = Container.Resolve<SkinData>();
+            model.AddProgressPercent(1f);
+            model.ActivateRewardSkinPanel();
+            game.Click("NoThanksBtn");
+            game.Run(1f);
+
+            game.Click("Shop/Button");
+            Assert.True(game.RunUntil(() => Object.FindObjectOfType<ShopPanel>() != null));
+            game.Run(0.2f);
+            game.Click("Knight/Button");
+            Assert.NotEqual("Knight", skins.CurrentSkin);
+
+            foreach (var id in new[] { "Ninja", "Robot", "Pirate" })
+                skins.Data.unlockedSkins.Add(id);
+            Container.Resolve<User>().CoinsCount = 500;
+            game.Click("RandomBtn");
+            Assert.True(skins.IsSkinUnlocked("Knight"));
         }
 
         [Fact]

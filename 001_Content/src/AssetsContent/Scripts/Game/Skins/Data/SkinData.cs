@@ -1,9 +1,8 @@
 /*
- * The saved skin state (SkinDataModel), kept like User: the equipped skin, the unlocked skins (progress
- * of 1), the reward-skin progress, the shop's "new" flags and its ad counters. Each change is saved.
+ * The saved skin state (SkinDataModel), kept like User: the equipped skin (only an unlocked one), the unlocked
+ * skins, the reward-skin progress, the shop's "new" flags and its ad counters. Each change is saved.
  */
 using System;
-using System.Linq;
 using Modules.Core.Modules.Scripts.Model.Common;
 
 namespace AssetsContent.Scripts.Game.Skins.Data
@@ -38,19 +37,22 @@ namespace AssetsContent.Scripts.Game.Skins.Data
             set { Data.AdClickedCount = value; Save(); }
         }
 
-        public string[] GetUnlockedSkins() => Data.skinsProgress.Where(p => p.Value >= 1).Select(p => p.Key).ToArray();
+        public string[] GetUnlockedSkins() => Data.unlockedSkins.ToArray();
 
-        public bool IsSkinUnlocked(string id) => Data.skinsProgress.TryGetValue(id, out var p) && p >= 1;
+        public bool IsSkinUnlocked(string id) => Data.unlockedSkins.Contains(id);
 
         public void UpdateUnlockedSkins(SkinConfig skin)
         {
-            Data.skinsProgress[skin.Id] = 1;
+            if (!IsSkinUnlocked(skin.Id))
+                Data.unlockedSkins.Add(skin.Id);
             Data.NeedNotify[ESkinType.PlayerSkin] = true;
             Save();
         }
 
         public void UpdateSkinsState(SkinConfig skin)
         {
+            if (!IsSkinUnlocked(skin.Id))
+                return;
             Data.EquippedSkinId = skin.Id;
             Save();
             OnSkinChanged?.Invoke(skin.Id);

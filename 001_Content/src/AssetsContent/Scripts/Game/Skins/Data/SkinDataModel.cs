@@ -6,6 +6,7 @@ namespace AssetsContent.Scripts.Game.Skins.Data
     public class SkinDataModel
     {
         public Dictionary<string, float> skinsProgress = new Dictionary<string, float>();
+        public List<string> unlockedSkins = new List<string>();
         public string EquippedSkinId;
         public string CurrentProgressionSkinId;
         public ESkinType CurrentProgressionSkinCategory;
