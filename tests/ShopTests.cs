@@ -139,7 +139,7 @@ namespace Tests
         // A full reward bar owns nothing: the declined skin stays locked, a click on it in the shop equips
         // nothing, and the shop's random unlock can give it.
         [Fact]
-        public void ADeclinedRewardSkinStaysLockedAndOnlyTheShopsRandomUnlockGivesIt()
+        public void ADeclinedRewardSkinStaysLockedInTheShopWhoseRandomUnlockCanGiveIt()
         {
             using var game = new TestGame();
             game.Boot();
