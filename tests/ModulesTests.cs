@@ -1,7 +1,9 @@
 using System.Linq;
+using Modules.Core.Modules.Scripts.Commands.custom;
 using Modules.Core.Modules.Scripts.Model.Item.Currency;
 using Modules.Core.Modules.Scripts.Model.User;
 using Modules.Core.Modules.Scripts.ReworkModules;
+using Modules.Core.Modules.Scripts.ReworkModules.Modules;
 using Raldetra.GameCore.Gameplay;
 using Raldetra.ResultScreen;
 using UnityEngine;
@@ -78,6 +80,33 @@ namespace Tests
             var coins = Assert.IsType<CoinsCurrency>(restored.GetItem("coins"));
             Assert.Equal(7, coins.Value);
             Assert.True(restored.IsEquippedItem(coins));
+
+            // A timed bonus ends once its time has passed.
+            restored.Data.SetBonusTime(2, 0.2f);
+            Assert.True(restored.Data.IsBonusTimeActive.Value);
+            Assert.True(game.RunUntil(() => !restored.Data.IsBonusTimeActive.Value, 2f));
+            Assert.Equal(1f, restored.Data.GetBonusMultiplier());
+        }
+
+        private class BindingsModule : Module
+        {
+            public int Bindings;
+            public override void ExtraBindings(DiContainer container) => Bindings++;
+        }
+
+        // A module scene's modules each add their extra bindings once, with or without children.
+        [Fact]
+        public void EachModuleOfASceneAddsItsExtraBindingsOnce()
+        {
+            using var game = new TestGame();
+            var parent = new GameObject("Parent").AddComponent<BindingsModule>();
+            new GameObject("Child1").transform.SetParent(parent.transform);
+            new GameObject("Child2").transform.SetParent(parent.transform);
+            var alone = new GameObject("Alone").AddComponent<BindingsModule>();
+
+            LoadModuleSceneCommand.ExtraBindingsFromGameObjects(new DiContainer(), new[] { parent.gameObject, alone.gameObject });
+            Assert.Equal(1, parent.Bindings);
+            Assert.Equal(1, alone.Bindings);
         }
     }
 }

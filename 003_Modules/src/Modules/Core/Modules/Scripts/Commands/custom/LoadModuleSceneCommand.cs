@@ -43,11 +43,9 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
 				// add their bindings.
 				foreach (var rootTransform in rootObj.GetComponentsInChildren<Transform>(true))
 				{
-					// A transform that carries a BaseModule itself is skipped. Only descendants
-					// without one look upward for the nearest enclosing module. A module with
-					// several such descendants is added once for each of them, so its
-					// ExtraBindings runs that many times.
-					if (rootTransform.TryGetComponent<BaseModule>(out _))
+					// Only a transform that carries a BaseModule adds it (found on itself first),
+					// so each module runs its ExtraBindings once, whatever its children.
+					if (!rootTransform.TryGetComponent<BaseModule>(out _))
 						continue;
 					
 					var module = rootTransform.GetComponentInParent<BaseModule>(true);

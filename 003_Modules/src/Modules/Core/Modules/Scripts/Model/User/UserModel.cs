@@ -90,8 +90,8 @@ namespace Modules.Core.Modules.Scripts.Model.User
             // The refresh can null an expired bonus, hence the second check.
             if (!hasBonus || CurrentTimeBonus == null)
                 return;
-            // Re-evaluates only when EndTime differs from the previous frame's value.
-            m_activeBonusWaiter = Observable.EveryUpdate().Select(_ => CurrentTimeBonus.EndTime)
+            // Re-evaluates when the value changes: EndTime while the bonus runs, then 0 once it has passed.
+            m_activeBonusWaiter = Observable.EveryUpdate().Select(_ => GetIsBonusTimeActive() ? CurrentTimeBonus.EndTime : 0)
                 .DistinctUntilChanged().Subscribe(RefreshBonusTimeActiveState);
         }
 
