@@ -10,6 +10,8 @@ using Raldetra.GameCore.Gameplay.Interfaces;
 using Raldetra.GameCore.Gameplay.Loader;
 using Raldetra.GameCore.Gameplay.States;
 using Raldetra.GameCore.Main;
+using Raldetra.ResultScreen.UI.Data;
+using Raldetra.ResultScreen.UI.Widgets;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -135,6 +137,27 @@ namespace Tests
             Assert.Contains(nameof(CustomMenuState), m_entered);
             Assert.DoesNotContain(nameof(CustomLevelStartState), m_entered);
             Assert.False(Ui.IsShowed(UIPanels.LosePanel));
+        }
+
+        // A model widget given a model of the panel's own (no copy) hides with it and shows that model again.
+        [Fact]
+        public void AModelWidgetHidesAndShowsItsGivenModelAgain()
+        {
+            using var game = new TestGame();
+            var widget = Object.Instantiate((Model3DWidget)AssetDatabase.LoadOrPlaceholder("Model3DWidget", typeof(Model3DWidget)));
+            var data = new ModelData { Model3d = new GameObject("Skin") };
+
+            widget.ShowWidget(data, true);
+            widget.HideWidget(true);
+            game.Run(0.1f);
+            Assert.False(widget.gameObject.activeSelf);
+            Assert.True(data.Model3d);
+
+            widget.ShowWidget(data, true);
+            game.Run(0.1f);
+            Assert.True(widget.gameObject.activeSelf);
+            Assert.True(data.Model3d);
+            Assert.Same(widget.transform, data.Model3d.transform.parent.parent);
         }
 
         [Theory]

@@ -17,8 +17,8 @@ namespace Raldetra.ResultScreen.UI.Widgets
 			
 			Debug.Log("Create 3D Model for " + Data.Model3d.name);
 			
-			// Delete 3D resource if exists
-			if (m_productUI3DObject.transform.childCount > 0)
+			// Delete 3D resource if exists (a copy made here; a given model is not ours to destroy)
+			if (m_instantiateNewGameObject && m_productUI3DObject.transform.childCount > 0)
 			{
 				Object.Destroy(m_productUI3DObject.transform.GetChild(0).gameObject);
 			}
@@ -33,10 +33,11 @@ namespace Raldetra.ResultScreen.UI.Widgets
 		
 		public override void HideWidget(bool immediate = false)
 		{
-			if (m_productUI3DObject.transform.childCount > 0)
+			if (m_instantiateNewGameObject && m_productUI3DObject.transform.childCount > 0)
 			{
 				Object.Destroy(m_productUI3DObject.transform.GetChild(0).gameObject);
 			}
+			base.HideWidget(immediate);
 		}
 	}
 }

@@ -75,10 +75,10 @@ namespace Raldetra.ResultScreen.UI.Widgets
             
             m_NoThanksButton.onClick.AddListener(OnMultiplierNoButtonClicked);
             m_multiplierYesButton.onClick.AddListener(OnMultiplierYesButtonClicked);
-            m_noMultiplierContinue.onClick.AddListener(OnNoMultiplierContinueClicked);
-            m_noMultiplierContinueShort.onClick.AddListener(OnNoMultiplierContinueClicked);
-            m_noMultiplierReplay.onClick.AddListener(OnReplayClicked);
-            m_noMultiplierReplayShort.onClick.AddListener(OnReplayClicked);
+            if (m_noMultiplierContinue) m_noMultiplierContinue.onClick.AddListener(OnNoMultiplierContinueClicked);
+            if (m_noMultiplierContinueShort) m_noMultiplierContinueShort.onClick.AddListener(OnNoMultiplierContinueClicked);
+            if (m_noMultiplierReplay) m_noMultiplierReplay.onClick.AddListener(OnReplayClicked);
+            if (m_noMultiplierReplayShort) m_noMultiplierReplayShort.onClick.AddListener(OnReplayClicked);
             
             if(m_received)
                 return;
@@ -103,10 +103,10 @@ namespace Raldetra.ResultScreen.UI.Widgets
             base.HideWidget(immediate);
             m_NoThanksButton.onClick.RemoveListener(OnMultiplierNoButtonClicked);
             m_multiplierYesButton.onClick.RemoveListener(OnMultiplierYesButtonClicked);
-            m_noMultiplierContinue.onClick.RemoveListener(OnNoMultiplierContinueClicked);
-            m_noMultiplierContinueShort.onClick.RemoveListener(OnNoMultiplierContinueClicked);
-            m_noMultiplierReplay.onClick.RemoveListener(OnReplayClicked);
-            m_noMultiplierReplayShort.onClick.RemoveListener(OnReplayClicked);
+            if (m_noMultiplierContinue) m_noMultiplierContinue.onClick.RemoveListener(OnNoMultiplierContinueClicked);
+            if (m_noMultiplierContinueShort) m_noMultiplierContinueShort.onClick.RemoveListener(OnNoMultiplierContinueClicked);
+            if (m_noMultiplierReplay) m_noMultiplierReplay.onClick.RemoveListener(OnReplayClicked);
+            if (m_noMultiplierReplayShort) m_noMultiplierReplayShort.onClick.RemoveListener(OnReplayClicked);
         }
 
         private void OnMultiplierYesButtonClicked()
