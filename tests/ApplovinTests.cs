@@ -80,7 +80,7 @@ namespace Tests
         }
 
         // A rewarded video that fails to load is loaded again after a growing delay; asked for while no ad of
-        // either kind is loaded, it is reported to analytics as no ad.
+        // either kind is loaded, it is reported to analytics as no ad and pays, each callback once.
         [Fact]
         public void AFailedLoadIsRetriedWithAGrowingDelayAndAnAskMeanwhileIsReported()
         {
@@ -96,6 +96,7 @@ namespace Tests
             Assert.True(game.Logged("[MAX] rewarded '' failed to load"));
             ShowRewarded(ads);
             Assert.True(game.Logged("rewarded_show_failed {[error_code, empty_api_usage], [placement, ]"));
+            Assert.Equal("success closed finished", string.Join(" ", m_calls));
         }
 
         [Fact]

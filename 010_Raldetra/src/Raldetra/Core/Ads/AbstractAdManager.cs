@@ -84,7 +84,6 @@ namespace Raldetra.Core.Ads
             {
                 OnAdFailedEvent(AdStatus.RewardedShowFailed, AdStatus.EmptyApiUsageError);
 
-                m_onRewardedVideoAdFinishedCommonAction?.Invoke();
                 RewardedVideoAdRewardedEvent();
                 RewardedVideoAdClosedEvent();
             }
