@@ -22,7 +22,8 @@ namespace Tests
 
         private static void Quit() => Start.Commands.Execute("quit", TextWriter.Null);
 
-        // A pause posts no summary; quit saves and posts global, played and watched, and ends once they are answered.
+        // A pause (also one before the data is read) posts no summary; quit saves and posts global, played and
+        // watched, and ends once they are answered.
         [Fact]
         public void EachStartCountsASessionAndQuitEndsOnceItsSummariesAreAnswered()
         {
@@ -31,6 +32,7 @@ namespace Tests
             game.SetAsset("PlayerRestManager", $"{{\"$type\": \"PlayerRestManager\", \"m_url\": \"{server.Url}events\"}}");
 
             game.Boot();
+            Pause();
             Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
             Pause();
             game.Run(1f);
@@ -67,6 +69,25 @@ namespace Tests
             Assert.True(game.Logged(AnalyticsEventConstants.Event1stRetention));
             Quit();
             Assert.True(Saved(game).m_wasDay1Retention == false && Saved(game).m_sessionsCount == 2);
+        }
+
+        // Days on, a level complete whose session count is none of the points sends no retention and keeps the last launch.
+        [Fact]
+        public void ALevelCompleteOffTheSessionPointsSendsNoRetention()
+        {
+            using var game = new TestGame();
+            var fourDaysAgo = DateTime.Now.AddDays(-4);
+            Directory.CreateDirectory(game.DataFolder);
+            File.WriteAllText(Path.Combine(game.DataFolder, "AnalyticsData"), JsonConvert.SerializeObject(
+                new AnalyticsData { m_firstLaunch = fourDaysAgo, m_lastLaunch = fourDaysAgo, m_sessionsCount = 1, m_loggedSession = 1 }));
+
+            game.Boot();
+            Assert.True(game.RunUntil(() => game.Logged("UAEventsWaiter complete: True")));
+            ProjectContext.Instance.Container.Resolve<ILevelCompleteListener>().OnLevelComplete(2);
+
+            Assert.False(game.Logged(AnalyticsEventConstants.Event2ndRetention));
+            Quit();
+            Assert.Equal(fourDaysAgo, Saved(game).m_lastLaunch);
         }
 
         [Fact]

@@ -176,7 +176,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
     
     private void OnApplicationPause(bool pauseStatus)
     {
-        if (DateTime.Now.Date == Data.m_lastLaunch.Date)
+        if (Data == null || DateTime.Now.Date == Data.m_lastLaunch.Date)
             return;
 
         var days = (DateTime.Now - Data.m_lastLaunch).Days;
@@ -314,7 +314,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
             return;
 
         var t = Array.FindIndex(m_sessionsForLog, x => x.Equals(Data.m_loggedSession));
-        if(t > 2)
+        if(t < 0 || t > 2)
         {
             return;
         }
