@@ -109,10 +109,10 @@ namespace Tests
             ads.EventInterstitialAdClosed += () => closed++;
             Assert.True(game.RunUntil(() => ads.IsInterstitialAvailable));
 
-            ads.ShowInterstitial("level");
+            Assert.True(ads.ShowInterstitial("level"));
             game.Run(3.5f);
             Assert.Equal(1, closed);
-            ads.ShowInterstitial("level");
+            Assert.False(ads.ShowInterstitial("level"));
             game.Run(20f);
             ads.ShowInterstitial("level");
             Assert.Equal(1, Shown());

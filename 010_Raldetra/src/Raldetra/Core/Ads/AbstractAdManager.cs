@@ -112,6 +112,8 @@ namespace Raldetra.Core.Ads
 
         public bool ShowInterstitial(string placement)
         {
+            var isAvailable = IsInterstitialAvailable;
+
             if (HasAds() && m_isInterstitialCooldown == false && IsSkipInterstitial == false)
             {
                 m_placement = placement;
@@ -124,7 +126,7 @@ namespace Raldetra.Core.Ads
                 InterstitialAdShowFailedEvent(AdStatus.EmptyApiUsageError);
             }
 
-            return IsInterstitialAvailable;
+            return isAvailable;
         }
 
         public void DisplayBanner()
