@@ -80,7 +80,7 @@ namespace Tests
         }
 
         // A rewarded video that fails to load is loaded again after a growing delay; asked for while no ad of
-        // either kind is loaded, it is reported to analytics as no ad.
+        // either kind is loaded, it is reported to analytics as no ad and pays, each callback once.
         [Fact]
         public void AFailedLoadIsRetriedWithAGrowingDelayAndAnAskMeanwhileIsReported()
         {
@@ -96,6 +96,7 @@ namespace Tests
             Assert.True(game.Logged("[MAX] rewarded '' failed to load"));
             ShowRewarded(ads);
             Assert.True(game.Logged("rewarded_show_failed {[error_code, empty_api_usage], [placement, ]"));
+            Assert.Equal("success closed finished", string.Join(" ", m_calls));
         }
 
         [Fact]
@@ -108,10 +109,10 @@ namespace Tests
             ads.EventInterstitialAdClosed += () => closed++;
             Assert.True(game.RunUntil(() => ads.IsInterstitialAvailable));
 
-            ads.ShowInterstitial("level");
+            Assert.True(ads.ShowInterstitial("level"));
             game.Run(3.5f);
             Assert.Equal(1, closed);
-            ads.ShowInterstitial("level");
+            Assert.False(ads.ShowInterstitial("level"));
             game.Run(20f);
             ads.ShowInterstitial("level");
             Assert.Equal(1, Shown());

@@ -84,7 +84,6 @@ namespace Raldetra.Core.Ads
             {
                 OnAdFailedEvent(AdStatus.RewardedShowFailed, AdStatus.EmptyApiUsageError);
 
-                m_onRewardedVideoAdFinishedCommonAction?.Invoke();
                 RewardedVideoAdRewardedEvent();
                 RewardedVideoAdClosedEvent();
             }
@@ -113,6 +112,8 @@ namespace Raldetra.Core.Ads
 
         public bool ShowInterstitial(string placement)
         {
+            var isAvailable = IsInterstitialAvailable;
+
             if (HasAds() && m_isInterstitialCooldown == false && IsSkipInterstitial == false)
             {
                 m_placement = placement;
@@ -125,7 +126,7 @@ namespace Raldetra.Core.Ads
                 InterstitialAdShowFailedEvent(AdStatus.EmptyApiUsageError);
             }
 
-            return IsInterstitialAvailable;
+            return isAvailable;
         }
 
         public void DisplayBanner()
