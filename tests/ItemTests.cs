@@ -117,6 +117,12 @@ namespace Tests
             Enter(game, player, cannon, Vector2.up);
             game.Run(0.5f);
             Assert.True(enemy.IsAlive);
+            // Its first volley spreads 60° at most (the third and fourth shots turned 30° and 60°).
+            game.Run(0.15f);
+            var shots = Object.FindObjectsOfType<Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon.CannonProjectile>()
+                .Select(p => Vector3.Scale(p.GetComponent<Rigidbody>().velocity, new Vector3(1f, 0f, 1f))).ToList();
+            Assert.True(shots.Count >= 3);
+            Assert.All(shots, a => Assert.All(shots, b => Assert.True(Vector3.Angle(a, b) < 62f, $"{a} {b}")));
             Assert.True(game.RunUntil(() => !enemy.IsAlive));
             Assert.False(game.Logged("Exception"));
         }

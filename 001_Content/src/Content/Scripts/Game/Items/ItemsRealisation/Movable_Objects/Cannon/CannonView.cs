@@ -125,7 +125,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
             while (m_isFire)
             {
                 if (root != null)
-                    CreateProjectile(m_startSideOffset, m_startSideAnglesOffset);
+                    CreateProjectile(m_startSideOffset, m_startSideAnglesOffset * m_shootAngle);
                 m_currentTimer = m_reloadTime;
                 while (m_currentTimer >= 0)
                 {
@@ -146,7 +146,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
         {
             var direction = m_camera.transform.position - root.position;
             var spreadRotation = Quaternion.AngleAxis(m_shootAngle, Vector3.Cross(direction, Vector3.up));
-            var rotation = Quaternion.AngleAxis(upAngleOffset * m_shootAngle, Vector3.up);
+            var rotation = Quaternion.AngleAxis(upAngleOffset, Vector3.up);
 
             return rotation * spreadRotation * direction;
         }
