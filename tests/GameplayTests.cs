@@ -71,8 +71,16 @@ namespace Tests
             var level = Project.Resolve<LevelController>();
             var changes = 0;
             Project.Resolve<SignalBus>().Subscribe<ChangePlayerHealthValue>(() => changes++);
+            // A hit flashes the view's material slot (here its second), then puts that slot's material back.
+            var view = Player.View;
+            var materials = new[] { new Material(), new Material() };
+            view.GetComponentInChildren<Renderer>(true).sharedMaterials = materials;
+            typeof(Content.Scripts.BaseCharacters.CharacterView).GetField("materialIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(view, 1);
+            typeof(Content.Scripts.BaseCharacters.CharacterView).GetMethod("Awake", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, null);
             Player.DamagePlayer(1, "Laser");
             Assert.Equal(2, level.PlayerHealth);
+            game.Run(0.5f);
+            Assert.Equal(materials, view.GetComponentInChildren<Renderer>(true).sharedMaterials);
             Player.DamagePlayer(1, "Laser");
             Player.DamagePlayer(1, "Laser");
             Assert.Equal(3, changes);

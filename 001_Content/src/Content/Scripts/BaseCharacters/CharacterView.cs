@@ -17,7 +17,7 @@ namespace Content.Scripts.BaseCharacters
 
         protected void Awake()
         {
-            m_startMaterial = m_characterRenderer.materials[0];
+            m_startMaterial = m_characterRenderer.materials[materialIndex];
         }
 
         public virtual void DisableView()
@@ -41,7 +41,8 @@ namespace Content.Scripts.BaseCharacters
             materials[materialIndex] = mat;
             m_characterRenderer.materials = materials;
             yield return new WaitForSeconds(resetTime);
-            m_characterRenderer.material = m_startMaterial;
+            materials[materialIndex] = m_startMaterial;
+            m_characterRenderer.materials = materials;
             foreach (var renderer in m_outlineRenderers)
             {
                 renderer.sharedMaterials[materialIndex] = renderer.sharedMaterials[0];
