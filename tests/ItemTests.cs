@@ -207,6 +207,16 @@ namespace Tests
             var start = view.position;
             Assert.True(game.RunUntil(() => view.position.z > start.z + 4f));
             Assert.Equal(start.x, view.position.x, 3);
+            Assert.True(Vector3.Angle(Vector3.forward, view.forward) < 1f, $"faces {view.forward}");
+
+            // Pushed from the other side (the player steps into it from the north), it rolls back south.
+            Item<EnemyController>("Guard2").gameObject.SetActive(false);
+            game.Run(1f);
+            var pushed = view.position;
+            Object.FindObjectOfType<PlayerController>().transform.position = pushed + new Vector3(0f, 0f, 0.9f);
+            game.Run(1f);
+            Assert.True(view.position.z < pushed.z - 0.5f, $"at {view.position}");
+            Assert.True(Vector3.Angle(Vector3.forward, view.forward) < 1f, $"faces {view.forward}");
         }
 
         [Fact]

@@ -1,5 +1,6 @@
-// Stand-in for Cinemachine's path: waypoints joined by straight lines (no bezier tangents), evaluated in
-// path units (waypoint index), distance or normalized (0..1 of the length); positions are in world space.
+// Stand-in for Cinemachine's path: waypoints joined by straight lines (no bezier tangents: a tangent is its
+// segment's way), evaluated in path units (waypoint index), distance or normalized (0..1 of the length);
+// positions and tangents are in world space.
 using System;
 using UnityEngine;
 
@@ -11,6 +12,7 @@ namespace Cinemachine
 
         public abstract float MaxPos { get; }
         public abstract Vector3 EvaluatePosition(float pos);
+        public abstract Vector3 EvaluateTangent(float pos);
         public abstract float PathLength { get; }
         protected abstract float DistanceToPos(float distance);
 
@@ -19,6 +21,9 @@ namespace Cinemachine
 
         public Vector3 EvaluatePositionAtUnit(float pos, PositionUnits units) =>
             EvaluatePosition(units == PositionUnits.PathUnits ? pos : DistanceToPos(units == PositionUnits.Normalized ? pos * PathLength : pos));
+
+        public Vector3 EvaluateTangentAtUnit(float pos, PositionUnits units) =>
+            EvaluateTangent(units == PositionUnits.PathUnits ? pos : DistanceToPos(units == PositionUnits.Normalized ? pos * PathLength : pos));
     }
 
     public class CinemachinePath : CinemachinePathBase
@@ -56,6 +61,14 @@ namespace Cinemachine
             int i = Mathf.Min((int)pos, Mathf.Max(0, Count - 1));
             var local = Count <= 0 ? Point(0) : Vector3.Lerp(Point(i), Point(i + 1), pos - i);
             return transform.TransformPoint(local);
+        }
+
+        public override Vector3 EvaluateTangent(float pos)
+        {
+            if (Count <= 0)
+                return transform.rotation * Vector3.forward;
+            int i = Mathf.Min((int)Mathf.Clamp(pos, 0f, MaxPos), Count - 1);
+            return transform.rotation * (Point(i + 1) - Point(i));
         }
 
         protected override float DistanceToPos(float distance)

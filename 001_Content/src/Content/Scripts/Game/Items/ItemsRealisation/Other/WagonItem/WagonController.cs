@@ -104,11 +104,11 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Other.WagonItem
         {
             var playerController = other.gameObject.GetComponent<PlayerController>();
             if(playerController != null)
-                AddPush(WagonPushType.Player, Vector3.forward);
+                AddPush(WagonPushType.Player, m_view.transform.position - other.transform.position);
 
             var enemyController = other.gameObject.GetComponent<EnemyController>();
             if(enemyController != null)
-                AddPush(WagonPushType.Enemy, Vector3.forward);
+                AddPush(WagonPushType.Enemy, m_view.transform.position - other.transform.position);
         }
 
         private void OnCollisionEnter(Collision other)
@@ -118,13 +118,13 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Other.WagonItem
             var enemyController = other.gameObject.GetComponent<EnemyController>();
             if (enemyController != null)
             {
-                AddPush(WagonPushType.Enemy, Vector3.forward);
+                AddPush(WagonPushType.Enemy, m_view.transform.position - other.gameObject.transform.position);
                 return;
             }
 
             var bonusEnemyController = other.gameObject.GetComponent<BonusEnemyController>();
             if (bonusEnemyController != null)
-                AddPush(WagonPushType.Enemy, Vector3.forward);
+                AddPush(WagonPushType.Enemy, m_view.transform.position - other.gameObject.transform.position);
         }
 
         private float GetSign(Vector3 dir)
@@ -190,8 +190,8 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Other.WagonItem
             {
                 m_view.transform.localPosition =
                     m_path.EvaluatePositionAtUnit(m_smoothProgress, CinemachinePathBase.PositionUnits.Normalized);
-                var dir = m_path.EvaluatePosition(
-                    (m_smoothProgress + 0.001f));
+                var dir = m_path.EvaluateTangentAtUnit(
+                    m_smoothProgress, CinemachinePathBase.PositionUnits.Normalized);
                 var rotation = Quaternion.LookRotation(dir, Vector3.up);
                 m_view.transform.rotation = Quaternion.Euler(0f, rotation.eulerAngles.y, 0f);
             }
