@@ -240,7 +240,8 @@ namespace Content.Scripts.BaseCharacters.Enemy
                         }
                                 
                         absDistance = Mathf.Abs(((nextPoint.transform.position - transform.position).normalized - nextPoint.Direction).magnitude);
-                        nextPoint = nextPoint.NextPoint;
+                        if (absDistance > 0.1f)
+                            nextPoint = nextPoint.NextPoint;
                     }
 
                     currentPoint = nextPoint;
