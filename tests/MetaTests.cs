@@ -9,6 +9,7 @@ using Raldetra.Modules.Core.Modules.Rewards;
 using TMPro;
 using UnityEngine;
 using AssetsContent.Scripts.UI;
+using Modules.LevelEvent.Scripts.Model.User;
 using Modules.LevelEvent.Scripts.Model.User.Signals;
 using Xunit;
 using Zenject;
@@ -110,6 +111,36 @@ namespace Tests
             Assert.False(panel.transform.Find("Coins/Coin(Clone)").gameObject.activeSelf);
             user.CoinsCount += 5;
             Assert.Equal((before + 35).ToString("0"), ShownCoins(panel));
+
+            // Several coins pay the reward and call back once, as the last lands.
+            var callbacks = 0;
+            Container.Resolve<SignalBus>().Fire(new AwaitStarsSignal { Coins = 30, Count = 3, Callback = () => callbacks++ });
+            game.Run(2f);
+            Assert.Equal(before + 65, user.CoinsCount);
+            Assert.Equal(1, callbacks);
+        }
+
+        // A custom flight adds one coin per landing to the user and the game total, and only the excess
+        // over the storage size goes to the bank.
+        [Fact]
+        public void CustomCoinsLandOneEachAndOnlyTheExcessOverTheStorageGoesToTheBank()
+        {
+            using var game = new TestGame();
+            ShowCoinsPanel(game);
+            var user = Container.Resolve<User>();
+            var before = user.CoinsCount;
+            (CustomCoinsModel.gameCoins, CustomCoinsModel.bankCoins, CustomCoinsModel.maxStorageSize) = (98, 0, 100);
+            try
+            {
+                Container.Resolve<SignalBus>().Fire(new AwaitCustomStarsSignal { Coins = 3, Count = 3 });
+                game.Run(2f);
+                Assert.Equal(before + 3, user.CoinsCount);
+                Assert.Equal((100d, 1d), (CustomCoinsModel.gameCoins, CustomCoinsModel.bankCoins));
+            }
+            finally
+            {
+                (CustomCoinsModel.gameCoins, CustomCoinsModel.bankCoins, CustomCoinsModel.maxStorageSize) = (0, 0, double.MaxValue);
+            }
         }
 
         [Fact]

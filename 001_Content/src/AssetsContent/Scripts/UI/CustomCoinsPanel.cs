@@ -1,7 +1,7 @@
 /*
  * Shows the player's coin total and animates coin rewards flying into it. Initialize registers two
  * signal handlers that drive the flights. OnCoinsAwait flies pooled coins to the content rect and
- * adds to the panel data as each one lands. OnCustomCoinsAwait fires a FlyMoneyEffectSignal per
+ * adds to the panel data as the last lands. OnCustomCoinsAwait fires a FlyMoneyEffectSignal per
  * coin; when a coin lands it updates CustomCoinsModel, moves anything past maxStorageSize into
  * bankCoins, and completes the awaiter for the panel that provided it. The label also holds state:
  * ShowedCoins reads its number back from the text, and OnCoinsChanged stops rewriting it while an
@@ -51,7 +51,7 @@ namespace AssetsContent.Scripts.UI
 
         private IDisposable m_subscriber;
         /// <summary>
-        /// Set by OnCoinsAwait until a coin of it lands (and cleared by OnCustomCoinsAwait); while it
+        /// Set by OnCoinsAwait until its last coin lands (and cleared by OnCustomCoinsAwait); while it
         /// is set, OnCoinsChanged leaves the label alone.
         /// </summary>
         private CoinsAwaiter m_lastAwaiter;
@@ -121,6 +121,7 @@ namespace AssetsContent.Scripts.UI
             var coins = awaiter.Coins;
             // The label jumps by the full amount at once, before any coin lands.
             ShowedCoins += coins;
+            var landed = 0;
             for (int i = 0; i < awaiter.Count; i++)
             {
                 var pos = awaiter.Position;
@@ -133,13 +134,16 @@ namespace AssetsContent.Scripts.UI
                 {
                     m_audioManager.PlaySound(StarRise);
                 });
-                // Runs once per flown item, so with Count 3 the data gains the coins three times
-                // and CompleteAwait is called three times.
+                // Runs once per flown item; the last one to land pays the coins and completes the
+                // awaiter, once.
                 tween.OnComplete(() =>
                 {
-                    User.CoinsCount += coins;
-                    m_lastAwaiter = null;
-                    awaiter.CompleteAwait(this);
+                    if (++landed == awaiter.Count)
+                    {
+                        User.CoinsCount += coins;
+                        m_lastAwaiter = null;
+                        awaiter.CompleteAwait(this);
+                    }
                     RebuildTransforms();
                     m_increaseFxParticleSystem.Play();
 
@@ -209,14 +213,13 @@ namespace AssetsContent.Scripts.UI
                     if (awaiter.Provider == null)
                     {
                         var newGameCoins = newCount;
-                        // Overflow example: with maxStorageSize 100, gameCoins 90 and a new total
-                        // of 120, bankCoins grows by 90 + 120 - 100 = 110 and gameCoins becomes
-                        // 100.
+                        // Overflow example: with maxStorageSize 100 and a new total of 120,
+                        // bankCoins grows by 120 - 100 = 20 and gameCoins becomes 100.
                         if (newGameCoins <= CustomCoinsModel.maxStorageSize)
                             CustomCoinsModel.gameCoins = newGameCoins;
                         else
                         {
-                            var bankCoins = CustomCoinsModel.gameCoins + newGameCoins - CustomCoinsModel.maxStorageSize;
+                            var bankCoins = newGameCoins - CustomCoinsModel.maxStorageSize;
                             CustomCoinsModel.bankCoins += bankCoins;
                             CustomCoinsModel.gameCoins = CustomCoinsModel.maxStorageSize;
                         }
@@ -232,15 +235,15 @@ namespace AssetsContent.Scripts.UI
                     else
                     {
                         {
-                            // The user gains one coin per landing while the game total gains
-                            // Count, with the same overflow into bankCoins.
+                            // The user and the game total gain one coin per landing, with the
+                            // same overflow into bankCoins.
                             User.CoinsCount += 1;
-                            var newGameCoins = CustomCoinsModel.gameCoins + awaiter.Count;
+                            var newGameCoins = CustomCoinsModel.gameCoins + 1;
                             if (newGameCoins <= CustomCoinsModel.maxStorageSize)
                                 CustomCoinsModel.gameCoins = newGameCoins;
                             else
                             {
-                                var bankCoins = CustomCoinsModel.gameCoins + newGameCoins - CustomCoinsModel.maxStorageSize;
+                                var bankCoins = newGameCoins - CustomCoinsModel.maxStorageSize;
                                 CustomCoinsModel.bankCoins += bankCoins;
                                 CustomCoinsModel.gameCoins = CustomCoinsModel.maxStorageSize;
                             }
