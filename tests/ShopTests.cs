@@ -112,6 +112,12 @@ namespace Tests
             Assert.True(skins.IsSkinUnlocked("Knight"));
             Assert.Equal("Pirate", skins.CurrentSkinIdProgress);
             Assert.Equal(0f, model.ProgressValue);
+
+            // Once every skin is unlocked there is no reward skin left: a claim reports them all unlocked.
+            skins.Data.unlockedSkins.Add("Pirate");
+            model.ResetCurrentProgressIdAndGetNext();
+            model.TryUnlockAndEquipCurrentProgressSkin();
+            Assert.True(model.AllSkinsUnlocked);
         }
 
         [Fact]

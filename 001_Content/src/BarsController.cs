@@ -35,12 +35,13 @@ public class BarsController : ToggleableItemController
     public override void AssignItemToButton(bool isDisabled)
     {
         Debug.Log($"Assign invoked with {isDisabled}");
-        m_isDisabled = isDisabled;
 
-        if (m_isDisabled)
+        // Closes the bars before the flag stops Toggle.
+        if (isDisabled)
         {
             Toggle(false);
         }
+        m_isDisabled = isDisabled;
     }
 
     public override void Toggle(bool value)

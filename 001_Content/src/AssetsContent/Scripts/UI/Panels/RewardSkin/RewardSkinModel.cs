@@ -57,7 +57,7 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
         {
             var skinProgressConfig = skinsProgressConfig.GetConfigByProgressId(skinData.CurrentSkinIdProgress);
             allSkinsUnlocked = false;
-            var unlocked = skinProgressConfig.SkinType switch
+            var unlocked = skinProgressConfig?.SkinType switch
             {
                 ESkinType.PlayerSkin => TryUnlockAndEquipDrill(skinProgressConfig.Id),
                 _ => false
