@@ -98,6 +98,12 @@ namespace Tests
 
             Assert.Equal(leftFrame, bars.transform.Find("LeftFrame").position);
             Assert.Equal(1f, bars.transform.Find("Handler").localScale.z, 3);
+
+            // A button that turns disabled closes the bars it holds open.
+            StepTo(game, player, button, 1f);
+            bars.AssignItemToButton(true);
+            game.Run(1f);
+            Assert.True(obstacle.enabled);
         }
 
         [Fact]
