@@ -19,11 +19,12 @@ namespace Cinemachine
         public float MaxUnit(PositionUnits units) =>
             units == PositionUnits.Normalized ? 1f : units == PositionUnits.Distance ? PathLength : MaxPos;
 
-        public Vector3 EvaluatePositionAtUnit(float pos, PositionUnits units) =>
-            EvaluatePosition(units == PositionUnits.PathUnits ? pos : DistanceToPos(units == PositionUnits.Normalized ? pos * PathLength : pos));
+        public Vector3 EvaluatePositionAtUnit(float pos, PositionUnits units) => EvaluatePosition(ToPathUnits(pos, units));
 
-        public Vector3 EvaluateTangentAtUnit(float pos, PositionUnits units) =>
-            EvaluateTangent(units == PositionUnits.PathUnits ? pos : DistanceToPos(units == PositionUnits.Normalized ? pos * PathLength : pos));
+        public Vector3 EvaluateTangentAtUnit(float pos, PositionUnits units) => EvaluateTangent(ToPathUnits(pos, units));
+
+        private float ToPathUnits(float pos, PositionUnits units) =>
+            units == PositionUnits.PathUnits ? pos : DistanceToPos(units == PositionUnits.Normalized ? pos * PathLength : pos);
     }
 
     public class CinemachinePath : CinemachinePathBase
