@@ -1,4 +1,4 @@
-// The enemies of 001_Content in the started game, on the shipped levels: the patrol, the detection and
+// The enemies in the started game, on the shipped levels: the patrol, the detection and
 // its rules (close range at once, the detect timer, a hidden player, the reload after leaving an item),
 // the hit until the loss, a single death with its income, the bonus level, and the walls' colours.
 using System.Linq;

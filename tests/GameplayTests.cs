@@ -1,4 +1,4 @@
-// The player of 001_Content in the started game on the shipped Level_1_1: the joystick walk (direction,
+// The player in the started game on the shipped Level_1_1: the joystick walk (direction,
 // speed, stop on release), coins picked up into the profile, the finish to the win, damage to death,
 // the income per type, the interstitial or the shop between levels and the settings toggles.
 using Content.Scripts.BaseCharacters.Player;
