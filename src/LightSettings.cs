@@ -1,9 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
-using Il2CppDummyDll;
 using UnityEngine;
 
-[Token(Token = "0x2000002")]
 public class LightSettings : MonoBehaviour
 {
 	private static readonly int UseCustomSpecDir;
@@ -102,34 +100,24 @@ public class LightSettings : MonoBehaviour
 	[SerializeField]
 	private float grayscaleProgress;
 
-	[Token(Token = "0x6000001")]
-	[Address(RVA = "0x1CD8E40", Offset = "0x1CD8E40", VA = "0x1CD8E40")]
 	public void Reset()
 	{
 	}
 
-	[Token(Token = "0x6000002")]
-	[Address(RVA = "0x1CD8E5C", Offset = "0x1CD8E5C", VA = "0x1CD8E5C")]
 	public void OnValidate()
 	{
 		Apply();
 	}
 
-	[Token(Token = "0x6000003")]
-	[Address(RVA = "0x1CD90EC", Offset = "0x1CD90EC", VA = "0x1CD90EC")]
 	public void Awake()
 	{
 		Apply();
 	}
 
-	[Token(Token = "0x6000004")]
-	[Address(RVA = "0x1CD90F0", Offset = "0x1CD90F0", VA = "0x1CD90F0")]
 	public void OnDrawGizmos()
 	{
 	}
 
-	[Token(Token = "0x6000005")]
-	[Address(RVA = "0x1CD8E60", Offset = "0x1CD8E60", VA = "0x1CD8E60")]
 	public void Apply()
 	{
 		Shader.SetGlobalFloat(ShadowDistance, shadowDistance);
@@ -143,8 +131,6 @@ public class LightSettings : MonoBehaviour
 		SetGrayscale(useGrayscale, grayscaleProgress);
 	}
 
-	[Token(Token = "0x6000006")]
-	[Address(RVA = "0x1CD932C", Offset = "0x1CD932C", VA = "0x1CD932C")]
 	public void SetGrayscale(bool enable, float progress)
 	{
 		useGrayscale = enable;
@@ -153,8 +139,6 @@ public class LightSettings : MonoBehaviour
 		Shader.SetGlobalFloat(Shader.PropertyToID("_GrayscaleProgress"), progress);
 	}
 
-	[Token(Token = "0x6000007")]
-	[Address(RVA = "0x1CD9148", Offset = "0x1CD9148", VA = "0x1CD9148")]
 	private void UpdateSpecDir()
 	{
 		Shader.SetGlobalInt(UseCustomSpecDir, useCustomSpecDir ? 1 : 0);
@@ -164,16 +148,12 @@ public class LightSettings : MonoBehaviour
 		}
 	}
 
-	[Token(Token = "0x6000008")]
-	[Address(RVA = "0x1CD9248", Offset = "0x1CD9248", VA = "0x1CD9248")]
 	private void SetFogSettings(bool enabled, float start, float length)
 	{
 		SetKeywordEnabled("_SCREEN_SPACE_FOG", enabled);
 		SetFogValues(start, length);
 	}
 
-	[Token(Token = "0x6000009")]
-	[Address(RVA = "0x1CD93E4", Offset = "0x1CD93E4", VA = "0x1CD93E4")]
 	private void SetFogValues(float start, float length)
 	{
 		Shader.SetGlobalFloat(FogStartId, start);
@@ -186,64 +166,48 @@ public class LightSettings : MonoBehaviour
 		Shader.SetGlobalFloat(FogDepthOpacityId, fogDepthOpacity);
 	}
 
-	[Token(Token = "0x600000A")]
-	[Address(RVA = "0x1CD9788", Offset = "0x1CD9788", VA = "0x1CD9788")]
 	public void SetFogTopColor(Color color)
 	{
 		fogTopColor = color;
 		Shader.SetGlobalColor(FogTopColorId, color);
 	}
 
-	[Token(Token = "0x600000B")]
-	[Address(RVA = "0x1CD9844", Offset = "0x1CD9844", VA = "0x1CD9844")]
 	public void SetFogBottomColor(Color color)
 	{
 		fogBottomColor = color;
 		Shader.SetGlobalColor(FogBottomColorId, color);
 	}
 
-	[Token(Token = "0x600000C")]
-	[Address(RVA = "0x1CD9900", Offset = "0x1CD9900", VA = "0x1CD9900")]
 	public void SetFogStart(float start)
 	{
 		fogStart = start;
 		Shader.SetGlobalFloat(FogStartId, start);
 	}
 
-	[Token(Token = "0x600000D")]
-	[Address(RVA = "0x1CD9998", Offset = "0x1CD9998", VA = "0x1CD9998")]
 	public void SetFogLength(float length)
 	{
 		fogLength = length;
 		Shader.SetGlobalFloat(FogLengthId, length);
 	}
 
-	[Token(Token = "0x600000E")]
-	[Address(RVA = "0x1CD9A1C", Offset = "0x1CD9A1C", VA = "0x1CD9A1C")]
 	public void SetFogDepthStart(float depthStart)
 	{
 		fogDepthStart = depthStart;
 		Shader.SetGlobalFloat(FogDepthStartId, depthStart);
 	}
 
-	[Token(Token = "0x600000F")]
-	[Address(RVA = "0x1CD9AB4", Offset = "0x1CD9AB4", VA = "0x1CD9AB4")]
 	public void SetFogDepthLength(float depthLength)
 	{
 		fogDepthLength = depthLength;
 		Shader.SetGlobalFloat(FogDepthLengthId, depthLength);
 	}
 
-	[Token(Token = "0x6000010")]
-	[Address(RVA = "0x1CD9B4C", Offset = "0x1CD9B4C", VA = "0x1CD9B4C")]
 	public void SetFogDepthOpacity(float depthOpacity)
 	{
 		fogDepthOpacity = depthOpacity;
 		Shader.SetGlobalFloat(FogDepthOpacityId, depthOpacity);
 	}
 
-	[Token(Token = "0x6000011")]
-	[Address(RVA = "0x1CD9230", Offset = "0x1CD9230", VA = "0x1CD9230")]
 	private void SetKeywordEnabled(string key, bool value)
 	{
 		if (value)
@@ -256,8 +220,6 @@ public class LightSettings : MonoBehaviour
 		}
 	}
 
-	[Token(Token = "0x6000013")]
-	[Address(RVA = "0x1CD9C8C", Offset = "0x1CD9C8C", VA = "0x1CD9C8C")]
 	static LightSettings()
 	{
 		UseCustomSpecDir = Shader.PropertyToID("_UseCustomSpecDir");
