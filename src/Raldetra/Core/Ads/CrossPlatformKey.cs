@@ -4,24 +4,18 @@
  * step, and the public fields can also be written directly afterwards.
  */
 using System;
-using Il2CppDummyDll;
 using UnityEngine;
 namespace Raldetra.Core.Ads
 {
 	[Serializable]
-	[Token(Token = "0x200003E")]
 	public struct CrossPlatformKey
 	{
-		[Token(Token = "0x600012F")]
-		[Address(RVA = "0x1BF50D8", Offset = "0x1BF50D8", VA = "0x1BF50D8")]
 		public CrossPlatformKey(string android, string ios)
 		{
 			m_androidKey = android;
 			m_iosKey = ios;
 		}
 
-		[Token(Token = "0x6000130")]
-		[Address(RVA = "0x1BF50E0", Offset = "0x1BF50E0", VA = "0x1BF50E0")]
 		public string GetKey()
 		{
 			switch (Application.platform)
@@ -35,16 +29,12 @@ namespace Raldetra.Core.Ads
 			}
 		}
 
-		[Token(Token = "0x6000131")]
-		[Address(RVA = "0x1BF5104", Offset = "0x1BF5104", VA = "0x1BF5104")]
 		public void Check(string android, string ios)
 		{
 			CheckKey(m_androidKey, android, nameof(m_androidKey));
 			CheckKey(m_iosKey, ios, nameof(m_iosKey));
 		}
 
-		[Token(Token = "0x6000132")]
-		[Address(RVA = "0x1BF518C", Offset = "0x1BF518C", VA = "0x1BF518C")]
 		private static void CheckKey(string configKey, string checkWithKey, string name)
 		{
 			if (configKey == checkWithKey)
@@ -57,12 +47,8 @@ namespace Raldetra.Core.Ads
 		/// Public and serialized, so an inspector edit and the constructor both write this same
 		/// value.
 		/// </summary>
-		[Token(Token = "0x4000092")]
-		[FieldOffset(Offset = "0x0")]
 		public string m_androidKey;
 
-		[Token(Token = "0x4000093")]
-		[FieldOffset(Offset = "0x4")]
 		public string m_iosKey;
 	}
 }

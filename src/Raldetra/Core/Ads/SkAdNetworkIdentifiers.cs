@@ -4,11 +4,9 @@
  */
 using System;
 using System.Collections.Generic;
-using Il2CppDummyDll;
 using UnityEngine;
 namespace Raldetra.Core.Ads
 {
-	[Token(Token = "0x200003F")]
 	[CreateAssetMenu]
 	public class SkAdNetworkIdentifiers : ScriptableObject
 	{
@@ -16,9 +14,7 @@ namespace Raldetra.Core.Ads
 		/// Private but serialized, so Unity fills it from the asset's saved data and no other code
 		/// sees it.
 		/// </summary>
-		[Token(Token = "0x4000094")]
 		[SerializeField]
-		[FieldOffset(Offset = "0xC")]
 		private List<string> m_skAdNetworkIdentifiers;
 	}
 }

@@ -6,10 +6,8 @@ using Zenject;
 
 namespace Modules.Core.Modules.Scripts.Commands
 {
-	// Token: 0x02000009 RID: 9
 	public sealed partial class SequenceCommand : MacroCommand
 	{
-		// Token: 0x06000011 RID: 17 RVA: 0x01BF99B0
 		public override void Add(ICommand command)
 		{
 			_commands.Enqueue(command);
@@ -25,13 +23,11 @@ namespace Modules.Core.Modules.Scripts.Commands
 			Add(new ActionCommand(callback => action(argument, callback)));
 		}
 
-		// Token: 0x06000012 RID: 18 RVA: 0x01BF9A20
 		public override void Execute()
 		{
 			RunNextCommand();
 		}
 
-		// Token: 0x06000013 RID: 19 RVA: 0x01BF9C94
 		private void OnCommandCompleted(ICommand command, bool result)
 		{
 			command.Completed -= OnCommandCompleted;
@@ -39,7 +35,6 @@ namespace Modules.Core.Modules.Scripts.Commands
 			RunNextCommand();
 		}
 
-		// Token: 0x06000014 RID: 20 RVA: 0x01BF9A24
 		private void RunNextCommand()
 		{
 			if (_commands.Count == 0)
@@ -52,12 +47,10 @@ namespace Modules.Core.Modules.Scripts.Commands
 			command.Execute();
 		}
 
-		// Token: 0x06000015 RID: 21 RVA: 0x01BF9EBC
 		public SequenceCommand()
 		{
 		}
 
-		// Token: 0x04000009 RID: 9
 		private readonly Queue<ICommand> _commands = new Queue<ICommand>();
 
 		private bool _result = true;
