@@ -107,27 +107,27 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
             }
             catch (Exception e)
             {
-                string result2 = " Failed get value " + typeof(T) + " from container with key name " + moduleName 
+                string message = " Failed get value " + typeof(T) + " from container with key name " + moduleName 
                            + ". Container keys count is " + m_moduleNameContainerMap.Count 
                            + ". Container modules count is " + m_moduleContainers.Count;
 
                 if (m_moduleContainers.Exists(c => c.Module.TypeName == moduleName))
                 {
-                    result2 += " Module exists with type name " + moduleName;
+                    message += " Module exists with type name " + moduleName;
                 }
 
                 if (m_moduleNameContainerMap.ContainsKey(moduleName))
                 {
-                    result2 += " M_NameContainer contains key " + moduleName;
-                    result2 += " M_containerName type is " + m_moduleNameContainerMap[moduleName].GetType();
+                    message += " M_NameContainer contains key " + moduleName;
+                    message += " M_containerName type is " + m_moduleNameContainerMap[moduleName].GetType();
                 }
 
-                result2 += " M_containers contains view for " + moduleName + " " +
+                message += " M_containers contains view for " + moduleName + " " +
                            m_moduleContainers.Exists(c => c.Module.TypeName == moduleName && c.View != null);
                 
-                UnityEngine.Debug.LogError(result2);
+                UnityEngine.Debug.LogError(message);
                 
-                throw new Exception(result2);
+                throw new Exception(message);
             }
 
             return result;
