@@ -76,9 +76,9 @@ namespace Modules.Core.Modules.Scripts.ReworkModules
             return GetInternal(moduleName, k => m_moduleNameContainerMap[k]);
         }
 
-        public Container GetContainer(Module moduleName)
+        public Container GetContainer(Module module)
         {
-            return m_moduleContainerMap[moduleName];
+            return m_moduleContainerMap[module];
         }
 
         public IEnumerable<T> GetModulesRealisation<T>()
