@@ -22,10 +22,10 @@ namespace Raldetra.Modules.Core.Modules.Rewards
                 {
                     User.CoinsCount += config.GetRewardItem().Value;
 
-                    var at = new AnalyticsEvent("reward");
-                    at.AddParameter("coins_source", config.Id);
-                    at.AddParameter("coins_total", User.CoinsCount);
-                    Analytics.CustomEvent(at);
+                    var analyticsEvent = new AnalyticsEvent("reward");
+                    analyticsEvent.AddParameter("coins_source", config.Id);
+                    analyticsEvent.AddParameter("coins_total", User.CoinsCount);
+                    Analytics.CustomEvent(analyticsEvent);
                     break;
                 }
             }
@@ -39,11 +39,11 @@ namespace Raldetra.Modules.Core.Modules.Rewards
                 {
                     User.CoinsCount += config.GetRewardItem().Value;
 
-                    var at = new AnalyticsEvent("reward");
-                    at.AddParameter("coins_source", config.Id);
-                    at.AddParameter("coins_placement", placement);
-                    at.AddParameter("coins_total", User.CoinsCount);
-                    Analytics.CustomEvent(at);
+                    var analyticsEvent = new AnalyticsEvent("reward");
+                    analyticsEvent.AddParameter("coins_source", config.Id);
+                    analyticsEvent.AddParameter("coins_placement", placement);
+                    analyticsEvent.AddParameter("coins_total", User.CoinsCount);
+                    Analytics.CustomEvent(analyticsEvent);
                     break;
                 }
             }
