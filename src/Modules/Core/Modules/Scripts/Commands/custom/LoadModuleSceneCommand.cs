@@ -41,14 +41,14 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
 			{
 				// Passing true includes inactive objects, so modules under disabled objects still
 				// add their bindings.
-				foreach (var rootTransform in rootObj.GetComponentsInChildren<Transform>(true))
+				foreach (var transform in rootObj.GetComponentsInChildren<Transform>(true))
 				{
 					// Only a transform that carries a BaseModule adds it (found on itself first),
 					// so each module runs its ExtraBindings once, whatever its children.
-					if (!rootTransform.TryGetComponent<BaseModule>(out _))
+					if (!transform.TryGetComponent<BaseModule>(out _))
 						continue;
 					
-					var module = rootTransform.GetComponentInParent<BaseModule>(true);
+					var module = transform.GetComponentInParent<BaseModule>(true);
 					if (module != null)
 						baseModules.Add(module);
 				}
@@ -74,15 +74,15 @@ namespace Modules.Core.Modules.Scripts.Commands.custom
         {
             // Matching uses the exact runtime type, so subclasses of these installers fall to 999
             // and sort after all of them.
-            var objToExtract = baseModule.GetType();
+            var type = baseModule.GetType();
             
-            if (objToExtract == typeof(PrefabModuleInstaller))
+            if (type == typeof(PrefabModuleInstaller))
                 return 0;
 
-            if (objToExtract == typeof(SceneOrderLast))
+            if (type == typeof(SceneOrderLast))
                 return 2;
 
-            if (objToExtract == typeof(SceneModuleInstaller))
+            if (type == typeof(SceneModuleInstaller))
                 return 1;
             
             return 999;
