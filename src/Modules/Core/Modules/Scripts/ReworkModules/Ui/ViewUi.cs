@@ -14,8 +14,7 @@ namespace Modules.Core.Modules.Scripts.ReworkModules.Ui {
         }
 
         private void OnShowed(bool isShowed) {
-            var applyData = CreatePanelData();
-            UiManager.ApplyPanelData(applyData);
+            UiManager.ApplyPanelData(CreatePanelData());
         }
     }
 
