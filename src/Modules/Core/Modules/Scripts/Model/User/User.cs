@@ -84,13 +84,13 @@ namespace Modules.Core.Modules.Scripts.Model.User
             Save();
         }
 
-        public void DecreaseItem<T>(T addItem) where T : IItem
+        public void DecreaseItem<T>(T item) where T : IItem
         {
-            if (IsEquippedItem(addItem))
+            if (IsEquippedItem(item))
             {
-                UnequipItem(addItem);
+                UnequipItem(item);
             }
-            Data.Items.Remove(addItem);
+            Data.Items.Remove(item);
 
             Save();
         }
