@@ -25,9 +25,9 @@ namespace Raldetra.Core.Modules.Scripts.Utils
             }
             return "";
         }
-        public static string GetMoneyShortVariant(int i, string defaultFormat = "0")
+        public static string GetMoneyShortVariant(int value, string defaultFormat = "0")
         {
-            double doubleValue = i;
+            double doubleValue = value;
             for (int idx = NUMBERS_NAMES.Length - 1; idx >= 0; idx--)
             {
                 if (doubleValue >= 1000)
@@ -38,7 +38,7 @@ namespace Raldetra.Core.Modules.Scripts.Utils
                 {
                     if (idx == NUMBERS_NAMES.Length - 1)
                     {
-                        return i.ToString(defaultFormat);
+                        return value.ToString(defaultFormat);
                     }
                     return doubleValue.ToString("0.##") + NUMBERS_NAMES[NUMBERS_NAMES.Length - 2 - idx];
                 }
