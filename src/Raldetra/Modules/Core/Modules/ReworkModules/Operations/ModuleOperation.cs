@@ -25,9 +25,7 @@ namespace Raldetra.Modules.Core.Modules.ReworkModules.Operations
 
         protected void LoadModule(string moduleName, AbstractArgs args = null, Action<bool, BaseModule> callback = null)
         {
-            var command = GetModuleLoader(moduleName, args, callback);
-
-            command.Execute();
+            GetModuleLoader(moduleName, args, callback).Execute();
         }
 
         private Raldetra.Core.Commands.AbstractCommand GetModuleLoader(
