@@ -27,8 +27,7 @@ namespace Modules.Core.Modules.Scripts.Audio.Commands
         {
             if (!string.IsNullOrEmpty(_audioConfig.audioClipName))
             {
-                var asset = Resources.Load<AudioClip>(_audioConfig.audioClipName);
-                PlaySound(asset);
+                PlaySound(Resources.Load<AudioClip>(_audioConfig.audioClipName));
                 return;
             }
 
