@@ -46,9 +46,9 @@ namespace Raldetra.QualitySystem.Analyzer
         }
 
         // The analyzer passes true when the frame rate is high (quality up) and false when it is low.
-        public void ChangeQualityNeeded (bool lower)
+        public void ChangeQualityNeeded (bool raise)
         {
-            if (lower)
+            if (raise)
                 SetNextQuality();
             else
                 SetPrevQuality();
