@@ -30,12 +30,12 @@ public class RandomVisualRoot : MonoBehaviour
     {
         for (int i = 0; i < m_visualRoots.Count; i++)
         {
-            GameObject arrow = m_visualRoots[i];
+            GameObject root = m_visualRoots[i];
 
-            if (arrow == null)
+            if (root == null)
                 continue;
 
-            arrow.SetActive(rootIndex == i);
+            root.SetActive(rootIndex == i);
         }
     }
 
