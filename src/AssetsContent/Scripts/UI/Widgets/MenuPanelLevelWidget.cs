@@ -13,27 +13,23 @@ namespace AssetsContent.Scripts.UI.Widgets
 		private void Start()
 		{
 			this.m_levelLoader = FindObjectOfType<LevelLoader>();
-			bool flag = this.m_levelLoader != null;
-			if (flag)
+			if (this.m_levelLoader != null)
 			{
-				CustomLevelInfo componentFromBehaviour = this.m_levelLoader.CurrentLevel as CustomLevelInfo;
-				bool flag2 = componentFromBehaviour != null;
-				if (flag2)
+				CustomLevelInfo levelInfo = this.m_levelLoader.CurrentLevel as CustomLevelInfo;
+				if (levelInfo != null)
 				{
-					this.m_currentLevel = componentFromBehaviour;
+					this.m_currentLevel = levelInfo;
 				}
 			}
-			bool condition = this.m_currentLevel != null && this.m_currentLevel.IsBonusLevel;
-			this.m_bonusLevelGO.SetActive(condition);
-			TextMeshProUGUI meshPro = this.m_meshPro;
-			meshPro.text = string.Concat(new string[]
+			bool isBonusLevel = this.m_currentLevel != null && this.m_currentLevel.IsBonusLevel;
+			this.m_bonusLevelGO.SetActive(isBonusLevel);
+			this.m_meshPro.text = string.Concat(new string[]
 			{
 				this.m_levelTextFormat,
 				" ",
 				(this.m_user.Data.CurrentLevelNumber + 1).ToString()
 			});
-			TextMeshProUGUI meshPro2 = this.m_meshPro;
-			meshPro2.text += " ";
+			this.m_meshPro.text += " ";
 		}
 
 		[SerializeField]
