@@ -56,7 +56,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 			this.multiplierSequence.Append(DOTween.To(() => this.multiplerArrow.localEulerAngles.z, delegate(float progress)
 			{
 				this.multiplerArrow.localEulerAngles = new Vector3(0f, 0f, progress);
-			}, this.multiplierWheelData.MinAngle, (float)this.wheelRotationDuration).OnComplete(delegate()
+			}, this.multiplierWheelData.MinAngle, this.wheelRotationDuration).OnComplete(delegate()
 			{
 				int currentReward = this.GetCurrentReward();
 				int multiplierBy = this.multiplierWheelData.GetMultiplierBy(this.multiplerArrow.localEulerAngles.z);
@@ -79,7 +79,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 			})).Append(DOTween.To(() => this.multiplerArrow.localEulerAngles.z, delegate(float value)
 			{
 				this.multiplerArrow.localEulerAngles = new Vector3(0f, 0f, value);
-			}, this.multiplierWheelData.MaxAngle, (float)this.wheelRotationDuration).OnComplete(delegate()
+			}, this.multiplierWheelData.MaxAngle, this.wheelRotationDuration).OnComplete(delegate()
 			{
 				int currentReward = this.GetCurrentReward();
 				int multiplierBy = this.multiplierWheelData.GetMultiplierBy(this.multiplerArrow.localEulerAngles.z);
@@ -168,7 +168,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 			if (this.currentMultiplier != 1)
 			{
 				this.StopMultiplierWheelRotation();
-				num *= (double)this.currentMultiplier;
+				num *= this.currentMultiplier;
 				this.AddMoneyFromTag(num, null);
 			}
 			else
@@ -187,7 +187,7 @@ namespace AssetsContent.Scripts.UI.Widgets
 			this.StopMultiplierWheelRotation();
 			this.Ads.TryShowRewardedVideo(null, null, delegate
 			{
-				double num = money * (double)this.currentMultiplier;
+				double num = money * this.currentMultiplier;
 				this.AddMoneyFromTag(num, null);
 			}, null, this.placementPopupName);
 		}
