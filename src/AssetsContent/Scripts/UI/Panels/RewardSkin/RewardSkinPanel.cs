@@ -75,9 +75,8 @@ namespace AssetsContent.Scripts.UI.Panels.RewardSkin
         {
             if (!interactable) return;
 
-            var name = placementPopupName;
             interactable = false;
-            ads.TryShowRewardedVideo(() => interactable = true, null, AdsRewardSucceed, AdsRewardFailed, name);
+            ads.TryShowRewardedVideo(() => interactable = true, null, AdsRewardSucceed, AdsRewardFailed, placementPopupName);
             
             return;
 
