@@ -84,8 +84,7 @@ public class BarsController : ToggleableItemController
 
     private void SetFrameOffset(Transform frame, float startOffset)
     {
-        Vector3 offset = new Vector3(frame.position.x + startOffset, frame.position.y, frame.position.z);
-        frame.position = offset;
+        frame.position = new Vector3(frame.position.x + startOffset, frame.position.y, frame.position.z);
     }
     
     private void SetObstacleWidth()
