@@ -35,9 +35,9 @@ public class BaseTutorialController : MonoBehaviour
 		ShowTutorialRoots(m_isTutorialEnabled, false);
 	}
 
-	private void ShowTutorialRoots(bool inactiveRoot, bool activeRoot)
+	private void ShowTutorialRoots(bool showInactiveRoot, bool showActiveRoot)
 	{
-		m_inactiveStateRoot.SetActive(inactiveRoot);
-		m_activeStateRoot.SetActive(activeRoot);
+		m_inactiveStateRoot.SetActive(showInactiveRoot);
+		m_activeStateRoot.SetActive(showActiveRoot);
 	}
 }
