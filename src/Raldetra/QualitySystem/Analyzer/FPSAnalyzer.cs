@@ -65,16 +65,16 @@ namespace Raldetra.QualitySystem.Analyzer
         {
             averageFps = frame / duration;
 
-            var targetFpsTreshholdIncrease = targetFps + targetFps * settings.IncreaseRatio;
-            var targetFpsTreshholdDecrease = targetFps * settings.DecreaseRatio;
+            var targetFpsThresholdIncrease = targetFps + targetFps * settings.IncreaseRatio;
+            var targetFpsThresholdDecrease = targetFps * settings.DecreaseRatio;
 
             // With target 60 and ratios 0.1 and 0.9, the bounds are 66 and 54, so an average of 50
             // fires LowFPS and one of 58 fires neither.
-            if (averageFps < targetFpsTreshholdDecrease)
+            if (averageFps < targetFpsThresholdDecrease)
             {
                 FireLowFPS();
             }
-            else if (averageFps > targetFpsTreshholdIncrease)
+            else if (averageFps > targetFpsThresholdIncrease)
             {
                 FireHighFPS();
             }
