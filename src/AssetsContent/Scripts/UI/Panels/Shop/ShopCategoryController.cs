@@ -50,7 +50,7 @@ namespace AssetsContent.Scripts.UI.Panels.Shop {
             }
 
             rangeId = Mathf.Max(Mathf.Min(rangeId, currentData.Length), 0);
-            float vertRange = Mathf.Lerp(1, 0, (float)rangeId / (float)currentData.Length);
+            float vertRange = Mathf.Lerp(1, 0, (float)rangeId / currentData.Length);
             Debug.Log($"{rangeId} / {vertRange}");
             scrollRect.verticalNormalizedPosition = 1;
         }
