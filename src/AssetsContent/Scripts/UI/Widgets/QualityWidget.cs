@@ -9,8 +9,7 @@ namespace AssetsContent.Scripts.UI.Widgets {
         [Inject] private QualitySystem m_qualitySystem;
 
         private void Awake() {
-            var level = m_qualitySystem.QualityLevel;
-            UpdateText(level);
+            UpdateText(m_qualitySystem.QualityLevel);
         }
 
         private void OnDestroy() {
