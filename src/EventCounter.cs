@@ -27,9 +27,9 @@ public class EventCounter : MonoBehaviour
 		UpdateText();
 	}
 
-	public void AddCount(int i = 1)
+	public void AddCount(int amount = 1)
 	{
-		count += i;
+		count += amount;
 		UpdateText();
 
 		if (count >= m_countTarget)
