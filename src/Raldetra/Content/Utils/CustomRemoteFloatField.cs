@@ -12,9 +12,9 @@ namespace Raldetra.Content.Utils
     {
         public override bool TryParse(string stringValue, out object convertedValue)
         {
-            var (convert, convertedFloat) = ConvertToFloat(stringValue);
+            var (parsed, convertedFloat) = ConvertToFloat(stringValue);
             convertedValue = convertedFloat;
-            return convert;
+            return parsed;
         }
 
         public (bool, float) ConvertToFloat(string input)
