@@ -29,7 +29,7 @@ namespace Raldetra.Core.Ads {
         
         public float InterstitialTimeout => m_interstitialTimeout;
         public int InterstitialReloadTimeoutSec => m_interstitialReloadTimeoutSec;
-        public int IntersitialReloadMaxAttempts => m_interstitialReloadMaxAttempts;
+        public int InterstitialReloadMaxAttempts => m_interstitialReloadMaxAttempts;
         public bool EnableBannerOnStart => m_enableBannerOnStart;
         public BannerPosition BannerPosition => m_bannerPosition;
         public bool ShouldLoadAds => m_shouldLoadAds;

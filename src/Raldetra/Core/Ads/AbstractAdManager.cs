@@ -223,7 +223,7 @@ namespace Raldetra.Core.Ads
         {
             m_interstitialReloadAttempts++;
 
-            if (m_interstitialReloadAttempts < m_adsConfig.IntersitialReloadMaxAttempts)
+            if (m_interstitialReloadAttempts < m_adsConfig.InterstitialReloadMaxAttempts)
             {
                 ReloadInterstitial();
             }
