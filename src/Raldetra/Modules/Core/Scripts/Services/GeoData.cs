@@ -11,7 +11,7 @@ namespace Raldetra.Modules.Core.Scripts.Services
     [Serializable]
     public class GeoData
     {
-        private readonly List<string> EUROPEAN_CONTRIES = new List<string>
+        private readonly List<string> EUROPEAN_COUNTRIES = new List<string>
         {
             "AT", "BE", "BG", "HR", "CY", "CZ", "DK", "EE", "FI", "FR", "DE", "GR", "HU", "IE", "IT", "LV", "LT", "LU",
             "MT", "NL", "PL", "PT", "RO", "SK", "SI", "ES", "SE", "IS", "LI", "NO", "GB"
@@ -22,7 +22,7 @@ namespace Raldetra.Modules.Core.Scripts.Services
         /// The list match is exact and case-sensitive: "FR" gives true, while "fr" or a null
         /// Country gives false.
         /// </summary>
-        public bool InEu => EUROPEAN_CONTRIES.Contains(Country);
+        public bool InEu => EUROPEAN_COUNTRIES.Contains(Country);
         public bool InCn => Country == "CN";
         public bool InCalifornia => Country == "US";
 
