@@ -6,9 +6,9 @@ public class GDPRSettingsButton : MonoBehaviour
     [SerializeField]
     private Button m_gdprButton;
 
-    private void OnEnable() => m_gdprButton.onClick.AddListener(OnOpenGdrp);
+    private void OnEnable() => m_gdprButton.onClick.AddListener(OnOpenGdpr);
 
-    private void OnDisable() => m_gdprButton.onClick.RemoveListener(OnOpenGdrp);
+    private void OnDisable() => m_gdprButton.onClick.RemoveListener(OnOpenGdpr);
 
-    public void OnOpenGdrp() => GDPR.GdprRoot.Instance.ShowPrivacySettings();
+    public void OnOpenGdpr() => GDPR.GdprRoot.Instance.ShowPrivacySettings();
 }
