@@ -53,7 +53,7 @@ namespace GDPR
             privacySettingsWindowController = new PrivacySettingsWindowController(new PrivacySettingsWindowController.PrivacySettingsWindowControllerData
             {
                 GdprModel = gdprModel, GdprLinksSettings = gdprLinksSettings, MainCanvas = ownCanvasRef,
-                View = privacySettingsWindowViewReference, Analitics = Analytics
+                View = privacySettingsWindowViewReference, Analytics = Analytics
             });
             privacySettingsWindowController.Initialize();
         }

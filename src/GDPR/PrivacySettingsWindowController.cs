@@ -12,7 +12,7 @@ namespace GDPR
             public GdprLinksSettings GdprLinksSettings;
             public Canvas MainCanvas;
             public PrivacySettingsWindowView View;
-            public IAnalytics Analitics;
+            public IAnalytics Analytics;
         }
 
         private readonly PrivacySettingsWindowControllerData m_privacySettingsWindowControllerData;
@@ -70,7 +70,7 @@ namespace GDPR
 
         private void ApplyChanges()
         {
-            m_privacySettingsWindowControllerData.Analitics.OnShareAnalyticsDataValueSet(m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData ? AnalyticsStatus.Enabled : AnalyticsStatus.Disabled);
+            m_privacySettingsWindowControllerData.Analytics.OnShareAnalyticsDataValueSet(m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData ? AnalyticsStatus.Enabled : AnalyticsStatus.Disabled);
             m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementDataNotify = m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementData;
 
             CloseWindow();
