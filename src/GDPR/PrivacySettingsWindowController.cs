@@ -43,9 +43,7 @@ namespace GDPR
 
         private void OnConfirmChangesButtonClick()
         {
-            var changesAreApply = m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementData && m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData;
-
-            if (changesAreApply)
+            if (m_privacySettingsWindowControllerData.GdprModel.ShareAdvertisementData && m_privacySettingsWindowControllerData.GdprModel.ShareAnalyticsAndSupportData)
             {
                 ApplyChanges();
             }
