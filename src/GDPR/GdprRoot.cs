@@ -68,9 +68,9 @@ namespace GDPR
             privacySettingsWindowController.Show();
         }
 
-        public Coroutine StartAsync(IEnumerator coroutineName)
+        public Coroutine StartAsync(IEnumerator coroutine)
         {
-            return StartCoroutine(coroutineName);
+            return StartCoroutine(coroutine);
         }
     }
 }

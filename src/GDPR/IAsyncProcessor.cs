@@ -4,6 +4,6 @@ namespace GDPR
 {
     public interface IAsyncProcessor
     {
-        Coroutine StartAsync(System.Collections.IEnumerator coroutineName);
+        Coroutine StartAsync(System.Collections.IEnumerator coroutine);
     }
 }
