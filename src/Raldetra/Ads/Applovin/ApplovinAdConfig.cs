@@ -30,7 +30,7 @@ namespace Raldetra.Ads.Applovin
         /// </summary>
         public string RewardedAdUnitId => m_keys.m_rewardedlAdUnitId.GetKey();
         public string InterstitialAdUnitId => m_keys.m_interstitialAdUnitId.GetKey();
-        public string BannerAdUnityId => m_keys.m_bannerAdUnityId.GetKey();
+        public string BannerAdUnitId => m_keys.m_bannerAdUnityId.GetKey();
 
         /// <summary>
         /// Only fields named in the JSON, such as "m_maxSdkKey", change; the others keep their

@@ -22,7 +22,7 @@ namespace Raldetra.Ads.Applovin
         private ApplovinAdConfig ApplovinSettings => (ApplovinAdConfig)m_adsConfig;
         private string RewardedAdUnitId => ApplovinSettings.RewardedAdUnitId;
         private string InterstitialAdUnitId =>  ApplovinSettings.InterstitialAdUnitId;
-        private string BannerAdUnitId => ApplovinSettings.BannerAdUnityId;
+        private string BannerAdUnitId => ApplovinSettings.BannerAdUnitId;
 
         public bool IsInitialized { get; private set; }
 
