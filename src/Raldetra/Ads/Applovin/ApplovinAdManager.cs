@@ -5,7 +5,6 @@ using Raldetra.Core;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
 using Raldetra.Modules.Core.Scripts.Services;
-using JetBrains.Annotations;
 using UniRx;
 using UnityEngine;
 using Zenject;
