@@ -32,14 +32,14 @@ namespace Raldetra.Modules.Core.Loading
 
                 subLoadersCount += 1;
 
-                var subscsription = progress.Subscribe(property =>
+                var subscription = progress.Subscribe(property =>
                 {
                     totalProgress = 0f;
                     m_progresses.ForEach(progressProperty => totalProgress += progressProperty.Value);
                     LoaderChangeProgress(totalProgress / subLoadersCount);
                 });
 
-                m_disposables.Add(subscsription);
+                m_disposables.Add(subscription);
 
                 loadingCommand.Add(subLoader.GetLoader());
             });
