@@ -27,7 +27,7 @@ namespace Raldetra.Ads.Applovin
 
         private uint m_rewardedAdRetryAttempt;
         private uint m_interstitialRetryAttempt;
-        private int m_delayMiliseconds = 10000;
+        private int m_delayMilliseconds = 10000;
 
         private IDisposable m_reloadRewardedAd;
         private IDisposable m_reloadInterstitial;
