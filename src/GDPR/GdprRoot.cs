@@ -53,7 +53,7 @@ namespace GDPR
             privacySettingsWindowController = new PrivacySettingsWindowController(new PrivacySettingsWindowController.PrivacySettingsWindowControllerData
             {
                 GdprModel = gdprModel, GdprLinksSettings = gdprLinksSettings, MainCanvas = ownCanvasRef,
-                View = privacySettingsWindowViewReference, Analitics = Analytics
+                View = privacySettingsWindowViewReference, Analytics = Analytics
             });
             privacySettingsWindowController.Initialize();
         }
@@ -68,9 +68,9 @@ namespace GDPR
             privacySettingsWindowController.Show();
         }
 
-        public Coroutine StartAsync(IEnumerator coroutineName)
+        public Coroutine StartAsync(IEnumerator coroutine)
         {
-            return StartCoroutine(coroutineName);
+            return StartCoroutine(coroutine);
         }
     }
 }

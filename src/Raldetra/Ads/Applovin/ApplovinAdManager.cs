@@ -5,7 +5,6 @@ using Raldetra.Core;
 using Raldetra.Core.Ads;
 using Raldetra.Core.Analytics;
 using Raldetra.Modules.Core.Scripts.Services;
-using JetBrains.Annotations;
 using UniRx;
 using UnityEngine;
 using Zenject;
@@ -22,13 +21,13 @@ namespace Raldetra.Ads.Applovin
         private ApplovinAdConfig ApplovinSettings => (ApplovinAdConfig)m_adsConfig;
         private string RewardedAdUnitId => ApplovinSettings.RewardedAdUnitId;
         private string InterstitialAdUnitId =>  ApplovinSettings.InterstitialAdUnitId;
-        private string BannerAdUnitId => ApplovinSettings.BannerAdUnityId;
+        private string BannerAdUnitId => ApplovinSettings.BannerAdUnitId;
 
         public bool IsInitialized { get; private set; }
 
         private uint m_rewardedAdRetryAttempt;
         private uint m_interstitialRetryAttempt;
-        private int m_delayMiliseconds = 10000;
+        private int m_delayMilliseconds = 10000;
 
         private IDisposable m_reloadRewardedAd;
         private IDisposable m_reloadInterstitial;
