@@ -18,17 +18,17 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
         FieldOfViewController fieldOfViewController;
 
         private bool isReadyToFly = true;
-        private bool melody_Timer = true;
+        private bool m_canPlayMelody = true;
 
         public override void Update()
         {
             base.Update();
             if (fieldOfViewController.CurrentTarget != null && isReadyToFly)
             {
-                if (melody_Timer == true)
+                if (m_canPlayMelody == true)
                 {
                     m_audioManager.PlaySound("robotic");
-                    melody_Timer = false;
+                    m_canPlayMelody = false;
                     StartCoroutine(RoboticMelodyPlayback());
                 }
                 fieldOfViewController.CurrentTarget.GetComponent<EnemyController>().KillEnemy();
@@ -46,7 +46,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
         private IEnumerator RoboticMelodyPlayback()
         {
             yield return new WaitForSeconds(0.7f);
-            melody_Timer = true;
+            m_canPlayMelody = true;
         }
 
         public override void BaseBreakLogic()
