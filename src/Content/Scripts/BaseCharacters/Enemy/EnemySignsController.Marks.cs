@@ -12,9 +12,9 @@ namespace Content.Scripts.BaseCharacters.Enemy
                 EnableQuestionMark();
         }
 
-        private IEnumerator DisableAfterX(float x)
+        private IEnumerator DisableAfterDelay(float delay)
         {
-            yield return new WaitForSeconds(x);
+            yield return new WaitForSeconds(delay);
             m_currentSign?.SetActive(false);
             m_currentSign = null;
         }

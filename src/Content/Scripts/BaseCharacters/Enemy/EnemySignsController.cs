@@ -66,7 +66,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void DisableCurrentMark()
         {
-            StartCoroutine(DisableAfterX(1.0f));
+            StartCoroutine(DisableAfterDelay(1.0f));
         }
 
         private void OnDestroy()
