@@ -50,22 +50,22 @@ namespace Content.Scripts.BaseCharacters
             NavMesh.velocity += GetTransporterLineMoveOffset();
         }
 
-        public void AddTransporterLine(TransporterLineController fanController)
+        public void AddTransporterLine(TransporterLineController transporterLine)
         {
             m_transporterLines ??= new List<TransporterLineController>();
 
-            if (m_transporterLines.Contains(fanController))
+            if (m_transporterLines.Contains(transporterLine))
                 return;
 
-            m_transporterLines.Add(fanController);
+            m_transporterLines.Add(transporterLine);
         }
 
-        public void RemoveTransporterLine(TransporterLineController fanController)
+        public void RemoveTransporterLine(TransporterLineController transporterLine)
         {
-            if (m_transporterLines == null || m_transporterLines.Contains(fanController) == false)
+            if (m_transporterLines == null || m_transporterLines.Contains(transporterLine) == false)
                 return;
             
-            m_transporterLines.Remove(fanController);
+            m_transporterLines.Remove(transporterLine);
         }
 
         private Vector3 GetTransporterLineMoveOffset()

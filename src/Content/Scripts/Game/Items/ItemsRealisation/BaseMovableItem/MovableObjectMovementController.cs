@@ -98,14 +98,14 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseMovableItem
             m_agent.velocity += GetTransporterLineMoveOffset();
         }
 
-        public void AddTransporterLine(TransporterLineController fanController)
+        public void AddTransporterLine(TransporterLineController transporterLine)
         {
-            m_transporterLines.Add(fanController);
+            m_transporterLines.Add(transporterLine);
         }
 
-        public void RemoveTransporterLine(TransporterLineController fanController)
+        public void RemoveTransporterLine(TransporterLineController transporterLine)
         {
-            m_transporterLines.Remove(fanController);
+            m_transporterLines.Remove(transporterLine);
         }
 
 
