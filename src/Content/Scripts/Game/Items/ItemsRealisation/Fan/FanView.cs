@@ -27,7 +27,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
 
             base.Activate();
             m_audioSource.pitch = 1;
-            PlayFunSounds(true);
+            PlayFanSounds(true);
             ToggleVFX(true);
             m_rotatable.SetRotatableState(true);
         }
@@ -50,7 +50,7 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
             }
         }
 
-        public void PlayFunSounds(bool value)
+        public void PlayFanSounds(bool value)
         {
             if (value)
             {
