@@ -18,7 +18,7 @@ namespace Content.Scripts.Game.Items.WindowItem
         [SerializeField] private float m_deathDelay;
 
         private PlayerController m_characterController;
-        private Transform m_playerTransform;
+        private Transform m_enemyTransform;
 
         private bool m_isBroken;
 
@@ -49,9 +49,9 @@ namespace Content.Scripts.Game.Items.WindowItem
 
         private IEnumerator KillBonusEnemy(Collider other, BonusEnemyController enemyController)
         {
-            m_playerTransform = other.transform;
-            m_playerTransform.SetParent(transform);
-            m_playerTransform.DOMove(m_fallTrajectory.position, m_flyDuration);
+            m_enemyTransform = other.transform;
+            m_enemyTransform.SetParent(transform);
+            m_enemyTransform.DOMove(m_fallTrajectory.position, m_flyDuration);
             
             yield return new WaitForSeconds(1.67f);
             
@@ -60,9 +60,9 @@ namespace Content.Scripts.Game.Items.WindowItem
         
         private IEnumerator KillEnemy(Collider other, EnemyController enemyController)
         {
-            m_playerTransform = other.transform;
-            m_playerTransform.SetParent(transform);
-            m_playerTransform.DOMove(m_fallTrajectory.position, m_flyDuration);
+            m_enemyTransform = other.transform;
+            m_enemyTransform.SetParent(transform);
+            m_enemyTransform.DOMove(m_fallTrajectory.position, m_flyDuration);
             enemyController.StopMovement();
             
             yield return new WaitForSeconds(1.67f);
