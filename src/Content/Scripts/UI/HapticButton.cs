@@ -19,13 +19,13 @@ namespace Content.Scripts.UI
 			set
 			{
 				this._user.Data.VibrationEnabled = value;
-				this.UdpateView();
+				this.UpdateView();
 			}
 		}
 
 		private void Awake()
 		{
-			this.UdpateView();
+			this.UpdateView();
 			this._hapticButton.onClick.AddListener(new UnityAction(this.OnHapticClick));
 		}
 
@@ -38,7 +38,7 @@ namespace Content.Scripts.UI
 			seq.Insert(0.12f, this.EnabledIcon.transform.DOScaleX(1, 0.12f).SetEase(Ease.InOutQuad).SetDelay(0f));
 		}
 
-		private void UdpateView()
+		private void UpdateView()
 		{
 			this.EnabledIcon.SetActive(this.IsHapticEnabled);
 		}

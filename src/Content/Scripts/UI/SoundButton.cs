@@ -21,13 +21,13 @@ namespace Content.Scripts.UI
 			set
 			{
 				this._user.Data.SoundEnabled = value;
-				this.UdpateView();
+				this.UpdateView();
 			}
 		}
 
 		private void Awake()
 		{
-			this.UdpateView();
+			this.UpdateView();
 			this._hapticButton.onClick.AddListener(new UnityAction(this.OnSoundClick));
 			this.m_signalBus.Subscribe<VolumeChangeSignal>((VolumeChangeSignal signal) => this.SetSoundState(signal.volume));
 		}
@@ -48,7 +48,7 @@ namespace Content.Scripts.UI
 			this.IsSoundEnabled = state;
 		}
 
-		private void UdpateView()
+		private void UpdateView()
 		{
 			this.EnabledIcon.SetActive(this.IsSoundEnabled);
 		}
