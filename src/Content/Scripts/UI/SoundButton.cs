@@ -34,13 +34,13 @@ namespace Content.Scripts.UI
 
 		private void OnSoundClick()
 		{
-			bool flag = !this.IsSoundEnabled;
-			this.IsSoundEnabled = flag;
+			bool isSoundEnabled = !this.IsSoundEnabled;
+			this.IsSoundEnabled = isSoundEnabled;
 			Sequence seq = DOTween.Sequence();
 			seq.Insert(0f, this.EnabledIcon.transform.DOScaleX(0f, 0.12f).SetEase(Ease.InOutQuad));
 			seq.Insert(0.12f, this.EnabledIcon.transform.DOScaleX(1, 0.12f).SetEase(Ease.InOutQuad).SetDelay(0f));
-			this.m_audioManager.IsSoundActive = flag;
-			this.m_audioManager.IsMusicActive = flag;
+			this.m_audioManager.IsSoundActive = isSoundEnabled;
+			this.m_audioManager.IsMusicActive = isSoundEnabled;
 		}
 
 		private void SetSoundState(bool state)
