@@ -13,9 +13,9 @@ namespace Content.Scripts.Utils
 
 		private void CopyValues()
 		{
-			float num = 1920f / (float)Screen.width * (float)Screen.height;
-			float num2 = num / 1080f;
-			this.m_gridLayout.cellSize = new Vector2(this.m_gridLayout.cellSize.x, this.m_fullHdHeight * (1f - num2) * (1f / this.m_scaleCoeff));
+			float scaledHeight = 1920f / Screen.width * Screen.height;
+			float heightRatio = scaledHeight / 1080f;
+			this.m_gridLayout.cellSize = new Vector2(this.m_gridLayout.cellSize.x, this.m_fullHdHeight * (1f - heightRatio) * (1f / this.m_scaleCoeff));
 		}
 
 		[SerializeField]
