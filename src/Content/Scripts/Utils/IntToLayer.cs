@@ -7,10 +7,10 @@ namespace Content.Scripts.Utils
 	{
 		public static int ToLayer(int bitmask)
 		{
-			float num = Mathf.Log((float)bitmask, 2f);
-			if (num % 1f == 0f)
+			float layer = Mathf.Log(bitmask, 2f);
+			if (layer % 1f == 0f)
 			{
-				return (int)num;
+				return (int)layer;
 			}
 			throw new Exception("Bitmask was used where layer was expected. Only LayerMasks using one layer are allowed.");
 		}
