@@ -138,8 +138,8 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Movable_Objects.Cannon
         private void CreateProjectile(float localOffset = 0, float localAngleOffset = 0)
         {
             var offset = new Vector3(transform.localScale.x * localOffset, 0, 0);
-            var shootPoint = Instantiate(m_projectilePrefab, root.position + offset, root.rotation);
-            shootPoint.AddShootForce(GetDirection(localAngleOffset) * m_shootForce);
+            var projectile = Instantiate(m_projectilePrefab, root.position + offset, root.rotation);
+            projectile.AddShootForce(GetDirection(localAngleOffset) * m_shootForce);
         }
 
         private Vector3 GetDirection(float upAngleOffset = 0)
