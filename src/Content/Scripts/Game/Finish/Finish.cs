@@ -4,9 +4,6 @@ using UnityEngine;
 using Zenject;
 
 namespace Content.Scripts.Game.Finish
-/**
- * Namespace: Content.Scripts.Game.Finish
- */
 {
     public class Finish : MonoBehaviour
     {

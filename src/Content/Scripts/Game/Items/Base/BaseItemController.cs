@@ -11,9 +11,6 @@ using UnityEngine.Events;
 using Zenject;
 
 namespace Content.Scripts.Game.Items.Base
-/**
- * Namespace: Content.Scripts.Game.Items.Base
- */
 {
     public class BaseItemController : MonoBehaviour
     {

@@ -5,9 +5,6 @@ using UnityEngine;
 using Zenject;
 
 namespace Content.Scripts.Game.Items.Base
-/**
- * Namespace: Content.Scripts.Game.Items.Base
- */
 {
     public class BaseItemMovementController : MonoBehaviour, IMovementController, IItemController
     {

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 namespace Content.Scripts.Game.Items.Base
-/**
- * Namespace: Content.Scripts.Game.Items.Base
- */
 {
     public class BaseItemVfxController : MonoBehaviour
     {

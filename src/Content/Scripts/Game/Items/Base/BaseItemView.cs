@@ -7,9 +7,6 @@ using UnityEngine.AI;
 using Zenject;
 
 namespace Content.Scripts.Game.Items.Base
-/**
- * Namespace: Content.Scripts.Game.Items.Base
- */
 {
     public class BaseItemView : MonoBehaviour
     {
