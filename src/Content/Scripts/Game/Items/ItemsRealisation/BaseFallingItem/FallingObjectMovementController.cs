@@ -61,18 +61,18 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.BaseFallingItem
 
         private Direction ReturnDirection(Vector3 vector)
         {
-            if (vector.x > 0 && DeltaEquals(vector.x, vector.z, m_minAxisValue))
+            if (vector.x > 0 && DeltaExceeds(vector.x, vector.z, m_minAxisValue))
                 return Direction.Right;
-            if (vector.z > 0 && DeltaEquals(vector.z, vector.x, m_minAxisValue))
+            if (vector.z > 0 && DeltaExceeds(vector.z, vector.x, m_minAxisValue))
                 return Direction.Up;
-            if (vector.x < 0 && DeltaEquals(vector.x, vector.z, m_minAxisValue))
+            if (vector.x < 0 && DeltaExceeds(vector.x, vector.z, m_minAxisValue))
                 return Direction.Left;
-            if (vector.z < 0 && DeltaEquals(vector.z, vector.x, m_minAxisValue))
+            if (vector.z < 0 && DeltaExceeds(vector.z, vector.x, m_minAxisValue))
                 return Direction.Down;
             return Direction.Down;
         }
 
-        private bool DeltaEquals(float a, float b, float delta)
+        private bool DeltaExceeds(float a, float b, float delta)
         {
             return Mathf.Abs(a - b) > delta;
         }
