@@ -21,26 +21,26 @@ namespace Content.Scripts.UI
 			set
 			{
 				this._user.Data.SoundEnabled = value;
-				this.UdpateView();
+				this.UpdateView();
 			}
 		}
 
 		private void Awake()
 		{
-			this.UdpateView();
+			this.UpdateView();
 			this._hapticButton.onClick.AddListener(new UnityAction(this.OnSoundClick));
 			this.m_signalBus.Subscribe<VolumeChangeSignal>((VolumeChangeSignal signal) => this.SetSoundState(signal.volume));
 		}
 
 		private void OnSoundClick()
 		{
-			bool flag = !this.IsSoundEnabled;
-			this.IsSoundEnabled = flag;
+			bool isSoundEnabled = !this.IsSoundEnabled;
+			this.IsSoundEnabled = isSoundEnabled;
 			Sequence seq = DOTween.Sequence();
 			seq.Insert(0f, this.EnabledIcon.transform.DOScaleX(0f, 0.12f).SetEase(Ease.InOutQuad));
 			seq.Insert(0.12f, this.EnabledIcon.transform.DOScaleX(1, 0.12f).SetEase(Ease.InOutQuad).SetDelay(0f));
-			this.m_audioManager.IsSoundActive = flag;
-			this.m_audioManager.IsMusicActive = flag;
+			this.m_audioManager.IsSoundActive = isSoundEnabled;
+			this.m_audioManager.IsMusicActive = isSoundEnabled;
 		}
 
 		private void SetSoundState(bool state)
@@ -48,7 +48,7 @@ namespace Content.Scripts.UI
 			this.IsSoundEnabled = state;
 		}
 
-		private void UdpateView()
+		private void UpdateView()
 		{
 			this.EnabledIcon.SetActive(this.IsSoundEnabled);
 		}
