@@ -117,7 +117,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 current_session = Data.m_sessionsCount,
                 days = (int)(Data.m_lastLaunch - Data.m_firstLaunch).TotalDays
             });
-        SetAnalitycsParams(sessionGlobalEvent.Parameters);
+        SetAnalyticsParams(sessionGlobalEvent.Parameters);
 
         var levelsEvent = new AnalyticsEvent("played")
             .AddParameter("group", "level")
@@ -126,7 +126,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 ["sets"] = $"{sets}",
                 ["total"] = $"{Data.m_loggedSet}"
             });
-        SetAnalitycsParams(levelsEvent.Parameters);
+        SetAnalyticsParams(levelsEvent.Parameters);
 
         var adsEvent = new AnalyticsEvent("watched")
             .AddParameter("group", "ads")
@@ -140,7 +140,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 current_adwatch = Data.m_watchedAdsCount - Data.m_loggedWatchedAds,
                 total_adwatch = Data.m_watchedAdsCount
             });
-        SetAnalitycsParams(adsEvent.Parameters);
+        SetAnalyticsParams(adsEvent.Parameters);
         
         var sesEvtResp = await PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
         Debug.Log(sesEvtResp);
@@ -164,7 +164,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         var e = new AnalyticsEvent("return")
             .AddParameter("group", "retention_day_1");
         
-        SetAnalitycsParams(e.Parameters);
+        SetAnalyticsParams(e.Parameters);
 
         Storage.GetPersistence(out PlayerScoreHolder pers);
         pers.Score.DayOneRetentionCount++;
@@ -374,7 +374,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         File.WriteAllText(SavePath, JsonConvert.SerializeObject(Data));
     }
 
-    private Dictionary<string, object> SetAnalitycsParams(Dictionary<string, object> customEventParams)
+    private Dictionary<string, object> SetAnalyticsParams(Dictionary<string, object> customEventParams)
     {
         if (customEventParams == null)
             customEventParams = new Dictionary<string, object>();
