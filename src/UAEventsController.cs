@@ -85,7 +85,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         else
         {
             Data = JsonConvert.DeserializeObject<AnalyticsData>(File.ReadAllText(SavePath));
-            ReturnUserAfter24Hourses();
+            ReturnUserAfter24Hours();
         }
 
         Data.m_sessionsCount++;
@@ -152,7 +152,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         Debug.Log(adsEvtResp == "ok" ? "" : adsEvtResp);
     }
 
-    private void ReturnUserAfter24Hourses()
+    private void ReturnUserAfter24Hours()
     {
         if (DateTime.Now.Date == Data.m_lastLaunch.Date)
             return;
