@@ -313,14 +313,14 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         if (Data.m_loggedSession == 0 || (DateTime.Now - Data.m_lastLaunch).Days < m_logSessionsDays)
             return;
 
-        var t = Array.FindIndex(m_sessionsForLog, x => x.Equals(Data.m_loggedSession));
-        if(t < 0 || t > 2)
+        var logPointIndex = Array.FindIndex(m_sessionsForLog, x => x.Equals(Data.m_loggedSession));
+        if(logPointIndex < 0 || logPointIndex > 2)
         {
             return;
         }
 
         string[] paramsNamesForEvent;
-        switch (t)
+        switch (logPointIndex)
         {
             case 0:
                 paramsNamesForEvent = new[]
