@@ -364,9 +364,9 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
     
     private void AdsClickedEvent()
     {
-        var m_advertsisementrwardParams = new Dictionary<string, object>();
-        Analytics.CustomEvent(AnalyticsEventConstants.AdvertisementRewardClickName, m_advertsisementrwardParams);
-        Analytics.CustomEvent("Ads_clicked", m_advertsisementrwardParams);
+        var clickParams = new Dictionary<string, object>();
+        Analytics.CustomEvent(AnalyticsEventConstants.AdvertisementRewardClickName, clickParams);
+        Analytics.CustomEvent("Ads_clicked", clickParams);
     }
     
     private void SaveData()
