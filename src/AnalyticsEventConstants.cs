@@ -35,7 +35,7 @@ public static class AnalyticsEventConstants
     public const string EventLevelCompleteParameterLevels71_80Avg = "levels_71_80_avg";
     public const string EventLevelCompleteParameterLevels81_90Avg = "levels_81_90_avg";
     public const string EventLevelCompleteParameterLevels91_100Avg = "levels_91_100_avg";
-    public const string EventLevelCompleteParameterPlaerIsFromOurPromotion = "player_is_from_our_promotion";
+    public const string EventLevelCompleteParameterPlayerIsFromOurPromotion = "player_is_from_our_promotion";
 
     public const string AdvertisementRewardClickName = "advertisement_reward_click";
 }

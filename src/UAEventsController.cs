@@ -399,7 +399,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
 
         if (AnalyticsHelper.IsSharingAnalyticsData)
         {
-            customEventParams[AnalyticsEventConstants.EventLevelCompleteParameterPlaerIsFromOurPromotion] =
+            customEventParams[AnalyticsEventConstants.EventLevelCompleteParameterPlayerIsFromOurPromotion] =
                 AnalyticsHelper.IsComeWithOurPromotion;
         }
 
