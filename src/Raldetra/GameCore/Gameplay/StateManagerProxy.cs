@@ -16,14 +16,14 @@ namespace Raldetra.GameCore.Gameplay
 		public event Action OnLevelRestartEvent;
 		public event Action OnLevelFailEvent;
 		public BaseGameState CurrentState { get; private set; }
-		public BaseGameState PreviewState { get; private set; }
+		public BaseGameState PreviousState { get; private set; }
 
 		public BaseGameStateEvent StateEnterSubscribers { get; } = new();
 		public BaseGameStateEvent StateExitSubscribers { get; } = new();
 
 		public void OnStateEnter(BaseGameState baseGameState)
 		{
-			PreviewState = CurrentState;
+			PreviousState = CurrentState;
 			CurrentState = baseGameState;
 			StateEnterSubscribers.CallEvent(baseGameState);
 		}

@@ -5,6 +5,6 @@ namespace Raldetra.GameCore.Gameplay.Interfaces
     public interface IGameState
     {
         BaseGameState CurrentState { get; }
-        BaseGameState PreviewState { get; }
+        BaseGameState PreviousState { get; }
     }
 }
