@@ -24,10 +24,10 @@ namespace Raldetra.GameCore.Gameplay.States
 
         private void StartLoading()
         {
-            LevelLoader.Load(User.GetTargetLevelId(GameConfig), OnLeveLoaded);
+            LevelLoader.Load(User.GetTargetLevelId(GameConfig), OnLevelLoaded);
         }
 
-        private void OnLeveLoaded(LevelResourceLoader resourceLoader)
+        private void OnLevelLoaded(LevelResourceLoader resourceLoader)
         {
             IsComplete = true;
             OnStateComplete();
