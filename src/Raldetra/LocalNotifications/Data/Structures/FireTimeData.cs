@@ -24,12 +24,12 @@ namespace Raldetra.LocalNotifications.Data.Structures
 
 		private DateTime GetFireTime()
 		{
-			DateTime fireTime = DateTime.Now;
+			DateTime now = DateTime.Now;
 
-			int daysToFire = m_day == WeekDayType.AnyDay ? 0 : ((int) m_day - (int) fireTime.DayOfWeek + NotificationSystemConstants.MAX_DAYS_IN_WEEK) % NotificationSystemConstants.MAX_DAYS_IN_WEEK;
-			DateTime result = fireTime.Date.AddDays(daysToFire).AddHours(m_hours).AddMinutes(m_minutes);
+			int daysToFire = m_day == WeekDayType.AnyDay ? 0 : ((int) m_day - (int) now.DayOfWeek + NotificationSystemConstants.MAX_DAYS_IN_WEEK) % NotificationSystemConstants.MAX_DAYS_IN_WEEK;
+			DateTime result = now.Date.AddDays(daysToFire).AddHours(m_hours).AddMinutes(m_minutes);
 
-			if (result < fireTime)
+			if (result < now)
 				result = result.AddDays(m_day == WeekDayType.AnyDay ? 1 : NotificationSystemConstants.MAX_DAYS_IN_WEEK);
 
 			return result;
