@@ -26,7 +26,7 @@ namespace Raldetra.LocalNotifications.Managers
 		{
 			if (!m_initialized)
 			{
-				InitializeNotificationLogic();
+				RefreshStatisticsOnLaunch();
 
 				HandleStatistics();
 
@@ -91,7 +91,7 @@ namespace Raldetra.LocalNotifications.Managers
 			m_notificationLogic = new AndroidNotificationLogic();
 		}
 
-		private void InitializeNotificationLogic()
+		private void RefreshStatisticsOnLaunch()
 		{
 			if (m_config.IsRefreshGameplayStatisticsOnLaunch)
 				NotificationStatistics.SessionsCount = 0;
