@@ -40,11 +40,11 @@ namespace Raldetra.GameCore.Configs
             for(int i = 0; i < Levels.Count; i++)
             {
                 LevelConfig l = Levels[i];
-                int levelId = index - totalLeveled;
+                int subLevelIndex = index - totalLeveled;
 
-                if(levelId >= 0 && levelId < l.SubLevels.Count)
+                if(subLevelIndex >= 0 && subLevelIndex < l.SubLevels.Count)
                 {
-                    levelConfig.LevelId = l.SubLevels[levelId];
+                    levelConfig.LevelId = l.SubLevels[subLevelIndex];
                     levelConfig.RepeatLevel = l.RepeatLevel;
                     return true;
                 }
