@@ -7,8 +7,8 @@ namespace Raldetra.GameCore.Extensions
     {
         public static string GetTargetLevelId(this User user, GameCoreConfig gameConfig)
         {
-            var levelId = user.Data.CurrentLevelIndex.Value;
-            var levelConfig = gameConfig.LevelsConfig.GetLevelConfig(levelId);
+            var levelIndex = user.Data.CurrentLevelIndex.Value;
+            var levelConfig = gameConfig.LevelsConfig.GetLevelConfig(levelIndex);
 
             if(levelConfig != null)
             {
