@@ -85,14 +85,14 @@ namespace Raldetra.GameCore.Main
 
 		private string GetSublevelId()
 		{
-			var sublevelType = m_user.Data.CurrentSubLevel.Value;
+			var subLevel = m_user.Data.CurrentSubLevel.Value;
 
-			if (sublevelType <= 0)
+			if (subLevel <= 0)
 			{
-				sublevelType = 1;
+				subLevel = 1;
 			}
 			
-			return $"{sublevelType}";
+			return $"{subLevel}";
 		}
 	}
 }
