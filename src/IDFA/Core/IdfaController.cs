@@ -57,9 +57,8 @@ namespace IDFA.Core
 			string systemVersion = Device.systemVersion;
 			UnityDebug.Log($"<color=magenta>IDFA:CheckIOSVersion.systemVersion = {systemVersion}</color>");
 			// For example, "16.1.1" gives 14.5 <= 16.1.1, so true; "14.4" gives false. Off iOS it is false.
-			bool result = UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer
+			return UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer
 				&& new Version(MIN_IOS_VERSION).CompareTo(new Version(systemVersion)) <= 0;
-			return result;
 		}
 
 		private static bool IsRequestShowed
