@@ -85,7 +85,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         else
         {
             Data = JsonConvert.DeserializeObject<AnalyticsData>(File.ReadAllText(SavePath));
-            ReturnUserAfter24Hourses();
+            ReturnUserAfter24Hours();
         }
 
         Data.m_sessionsCount++;
@@ -117,7 +117,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 current_session = Data.m_sessionsCount,
                 days = (int)(Data.m_lastLaunch - Data.m_firstLaunch).TotalDays
             });
-        SetAnalitycsParams(sessionGlobalEvent.Parameters);
+        SetAnalyticsParams(sessionGlobalEvent.Parameters);
 
         var levelsEvent = new AnalyticsEvent("played")
             .AddParameter("group", "level")
@@ -126,7 +126,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 ["sets"] = $"{sets}",
                 ["total"] = $"{Data.m_loggedSet}"
             });
-        SetAnalitycsParams(levelsEvent.Parameters);
+        SetAnalyticsParams(levelsEvent.Parameters);
 
         var adsEvent = new AnalyticsEvent("watched")
             .AddParameter("group", "ads")
@@ -140,7 +140,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
                 current_adwatch = Data.m_watchedAdsCount - Data.m_loggedWatchedAds,
                 total_adwatch = Data.m_watchedAdsCount
             });
-        SetAnalitycsParams(adsEvent.Parameters);
+        SetAnalyticsParams(adsEvent.Parameters);
         
         var sesEvtResp = await PlayerRestManager.Instance.PostResult(sessionGlobalEvent);
         Debug.Log(sesEvtResp);
@@ -152,7 +152,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         Debug.Log(adsEvtResp == "ok" ? "" : adsEvtResp);
     }
 
-    private void ReturnUserAfter24Hourses()
+    private void ReturnUserAfter24Hours()
     {
         if (DateTime.Now.Date == Data.m_lastLaunch.Date)
             return;
@@ -164,7 +164,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         var e = new AnalyticsEvent("return")
             .AddParameter("group", "retention_day_1");
         
-        SetAnalitycsParams(e.Parameters);
+        SetAnalyticsParams(e.Parameters);
 
         Storage.GetPersistence(out PlayerScoreHolder pers);
         pers.Score.DayOneRetentionCount++;
@@ -313,14 +313,14 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         if (Data.m_loggedSession == 0 || (DateTime.Now - Data.m_lastLaunch).Days < m_logSessionsDays)
             return;
 
-        var t = Array.FindIndex(m_sessionsForLog, x => x.Equals(Data.m_loggedSession));
-        if(t < 0 || t > 2)
+        var logPointIndex = Array.FindIndex(m_sessionsForLog, x => x.Equals(Data.m_loggedSession));
+        if(logPointIndex < 0 || logPointIndex > 2)
         {
             return;
         }
 
         string[] paramsNamesForEvent;
-        switch (t)
+        switch (logPointIndex)
         {
             case 0:
                 paramsNamesForEvent = new[]
@@ -364,9 +364,9 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
     
     private void AdsClickedEvent()
     {
-        var m_advertsisementrwardParams = new Dictionary<string, object>();
-        Analytics.CustomEvent(AnalyticsEventConstants.AdvertisementRewardClickName, m_advertsisementrwardParams);
-        Analytics.CustomEvent("Ads_clicked", m_advertsisementrwardParams);
+        var clickParams = new Dictionary<string, object>();
+        Analytics.CustomEvent(AnalyticsEventConstants.AdvertisementRewardClickName, clickParams);
+        Analytics.CustomEvent("Ads_clicked", clickParams);
     }
     
     private void SaveData()
@@ -374,7 +374,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
         File.WriteAllText(SavePath, JsonConvert.SerializeObject(Data));
     }
 
-    private Dictionary<string, object> SetAnalitycsParams(Dictionary<string, object> customEventParams)
+    private Dictionary<string, object> SetAnalyticsParams(Dictionary<string, object> customEventParams)
     {
         if (customEventParams == null)
             customEventParams = new Dictionary<string, object>();
@@ -399,7 +399,7 @@ public partial class UAEventsController : IPersistence, IInitializable, IDisposa
 
         if (AnalyticsHelper.IsSharingAnalyticsData)
         {
-            customEventParams[AnalyticsEventConstants.EventLevelCompleteParameterPlaerIsFromOurPromotion] =
+            customEventParams[AnalyticsEventConstants.EventLevelCompleteParameterPlayerIsFromOurPromotion] =
                 AnalyticsHelper.IsComeWithOurPromotion;
         }
 
