@@ -27,21 +27,20 @@ namespace Content.Scripts.UI
 
 		private void Start()
 		{
-			this.m_startHealth = this.m_healthConfig.StartHealthCount;
+			this.m_currentHealth = this.m_healthConfig.StartHealthCount;
 			this.m_signalBus.Subscribe<ChangePlayerHealthValue>(new Action<ChangePlayerHealthValue>(this.OnChangePlayerHealthValueChange));
 			this.m_signalBus.Subscribe<PlayerDetectedState>(new Action<PlayerDetectedState>(this.OnPlayerDetectedStateChange));
 		}
 
 		private void ChangeHealth(int count)
 		{
-			this.m_startHealth -= count;
+			this.m_currentHealth -= count;
 			Component component;
-			if (this.m_startHealth != 1)
+			if (this.m_currentHealth != 1)
 			{
-				if (this.m_startHealth != 0)
+				if (this.m_currentHealth != 0)
 				{
-					int startHealth = this.m_startHealth;
-					component = ((startHealth != 2) ? this.m_twoLivesData.m_skeletonGraphic : this.CurrentData.m_skeletonGraphic);
+					component = ((this.m_currentHealth != 2) ? this.m_twoLivesData.m_skeletonGraphic : this.CurrentData.m_skeletonGraphic);
 				}
 				else
 				{
@@ -53,14 +52,13 @@ namespace Content.Scripts.UI
 				component = this.CurrentData.m_skeletonGraphic;
 			}
 			SkeletonGraphic skeletonGraphic = component as SkeletonGraphic;
-			if (this.m_startHealth != 1)
+			if (this.m_currentHealth != 1)
 			{
-				if (this.m_startHealth != 0)
+				if (this.m_currentHealth != 0)
 				{
-					int startHealth2 = this.m_startHealth;
-					if (startHealth2 != 2)
+					if (this.m_currentHealth != 2)
 					{
-						if (startHealth2 == 3)
+						if (this.m_currentHealth == 3)
 						{
 							this.PlayAnimation(skeletonGraphic, this.CurrentData.m_removeHealthAnimations[2]);
 						}
@@ -92,8 +90,7 @@ namespace Content.Scripts.UI
 			Debug.LogException(new Exception(name));
 			skeletonGraphic.skeleton.SetToSetupPose();
 			skeletonGraphic.AnimationState.ClearTracks();
-			bool loop = false;
-			skeletonGraphic.AnimationState.SetAnimation(0, name, loop);
+			skeletonGraphic.AnimationState.SetAnimation(0, name, false);
 			skeletonGraphic.AnimationState.TimeScale = this.m_animationsTimeScale;
 		}
 
@@ -151,7 +148,7 @@ namespace Content.Scripts.UI
 		[Inject]
 		private PlayerHealthConfig m_healthConfig;
 
-		private int m_startHealth = 3;
+		private int m_currentHealth = 3;
 
 		[Serializable]
 		private class HealthBarAnimationData
