@@ -52,18 +52,18 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
 
         void CheckEnemies()
         {
-            var hash = new HashSet<Transform>();
+            var visibleEnemies = new HashSet<Transform>();
             if (fieldOfViewController.CurrentTarget != null)
             {
-                hash.Add(fieldOfViewController.CurrentTarget);
+                visibleEnemies.Add(fieldOfViewController.CurrentTarget);
             }
             
             foreach (var enemy in fieldOfViewController.TargetsVicinity)
             {
-                hash.Add(enemy);
+                visibleEnemies.Add(enemy);
             }
 
-            if (hash.Count == 0)
+            if (visibleEnemies.Count == 0)
             {
                 foreach (var enemy in enemies)
                 {
@@ -76,18 +76,18 @@ namespace Content.Scripts.Game.Items.ItemsRealisation.Fan
             foreach (var enemy in new List<Transform>(enemies))
             {
                 var fanInteractable = enemy.GetComponent<IFanInteractable>();
-                if (hash.Contains(enemy) == false)
+                if (visibleEnemies.Contains(enemy) == false)
                 {
                     fanInteractable?.RemoveFan(this);
                     enemies.Remove(enemy);
                 }
                 else
                 {
-                    hash.Remove(enemy);
+                    visibleEnemies.Remove(enemy);
                 }
             }
             
-            foreach (var enemy in hash)
+            foreach (var enemy in visibleEnemies)
             {
                 enemies.Add(enemy);
                 enemy.GetComponent<IFanInteractable>()?.AddFan(this);
