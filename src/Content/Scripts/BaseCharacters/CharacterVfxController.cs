@@ -32,7 +32,7 @@ namespace Content.Scripts.BaseCharacters
         private void PlayFlowAnimation()
         {
             var flowParticle = vfxDatas.Find(x => x.Type == VfxType.PlayerFlow);
-            var obj = Instantiate(flowParticle.vfx,
+            Instantiate(flowParticle.vfx,
                 Vector3.zero, Quaternion.identity, transform);
         }
 
