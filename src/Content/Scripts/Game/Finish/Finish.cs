@@ -12,8 +12,7 @@ namespace Content.Scripts.Game.Finish
 
         private void OnTriggerEnter(Collider other)
         {
-            bool isPlayer = other.TryGetComponent(out PlayerController player);
-            if (isPlayer)
+            if (other.TryGetComponent(out PlayerController player))
             {
                 this.m_signalBus.Fire(new PlayerEnterFinish());
             }
