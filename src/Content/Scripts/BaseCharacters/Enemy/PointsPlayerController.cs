@@ -361,17 +361,17 @@ namespace Content.Scripts.BaseCharacters.Enemy
                 
                 m_destinationPoint = m_pointsList[nearestIndex].transform.position + offset;
                 
-                var temp = m_destinationPoint;
+                var destination = m_destinationPoint;
                 
                 var nextIndex = nearestIndex + 1 >= m_pointsList.Count
                     ? 0
                     : nearestIndex + 1;
             
                 if(Vector3.Distance(transform.position, m_pointsList[nextIndex].transform.position) > Vector3.Distance(transform.position, m_destinationPoint))
-                    temp = m_pointsList[nextIndex].transform.position + offset;
+                    destination = m_pointsList[nextIndex].transform.position + offset;
 
-                m_destinationPoint = temp;
-                NavMesh.SetDestination(temp);
+                m_destinationPoint = destination;
+                NavMesh.SetDestination(destination);
             }
             
         }
