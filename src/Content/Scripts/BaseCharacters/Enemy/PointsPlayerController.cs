@@ -168,7 +168,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             m_focusCoroutine = null;
             m_pushCoroutine = null;
             
-            StopRotationCoroutines();
+            StopRotationTweens();
         }
 
         private IEnumerator PatrollingCoroutine()
@@ -384,7 +384,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             if(m_focusCoroutine != null)
                 StopCoroutine(m_focusCoroutine);
             
-            StopRotationCoroutines();
+            StopRotationTweens();
 
             m_pushCoroutine = StartCoroutine(PushChar(curve, force, duration));
         }
@@ -457,7 +457,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
             if (m_focusCoroutine != null)
                 StopCoroutine(m_focusCoroutine);
 
-            StopRotationCoroutines();
+            StopRotationTweens();
 
             var targetRotation = Quaternion.Euler(transform.eulerAngles.x, directionPoint.eulerAngles.y, transform.eulerAngles.z);
 
@@ -466,7 +466,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void SaveRotation()
         {
-            StopRotationCoroutines();
+            StopRotationTweens();
 
             m_rotationSaved = true;
             
@@ -477,7 +477,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
 
         private void ResetRotation(Action action)
         {
-            StopRotationCoroutines();
+            StopRotationTweens();
 
             m_rotationSaved = false;
             
@@ -490,7 +490,7 @@ namespace Content.Scripts.BaseCharacters.Enemy
                 .OnComplete(() => action?.Invoke());
         }
 
-        private void StopRotationCoroutines()
+        private void StopRotationTweens()
         {
             DOTween.Kill(m_resetRotationTween);
             DOTween.Kill(m_rotationTween);
